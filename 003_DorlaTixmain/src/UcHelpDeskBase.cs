@@ -1,0 +1,198 @@
+using System.Collections.Generic;
+using System.DirectoryServices;
+using System.Drawing;
+using System;
+using System.Windows.Forms;
+using Util;
+using System.ComponentModel;
+using System.Linq;
+using AdSecurityCtrl;
+using ValriRix;
+using SelfServiceComman;
+
+namespace HelpDeskClient
+{
+    public partial class UcHDReports : UcHelpDeskBase
+    {
+        private void bgwLoad_DoWork(object sender, DoWorkEventArgs e)
+        {
+            string message = string.Empty;
+            this.Invoke((EventHandler)delegate
+            {
+                if (requests == null)
+                {
+                    LoadRequests();
+                }
+            });
+        }
+
+        private void dgvRequests_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex >= 0 && e.ColumnIndex is 6)
+            {
+                new FormRequestDetails(dgvRequests.Rows[e.RowIndex].Cells[0].Value.ToString().Trim()).Show();
+            }
+        }
+
+        private void dgvRequests_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+        }
+
+        private void dgvRequests_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+        }
+
+        private void tsbtnLoad_Click(object sender, EventArgs e)
+        {
+            formProgress = new FormProgress("Loading Requests", false);
+            bgwLoadRequest.RunWorkerAsync();
+            formProgress.Show();
+        }
+
+        private void tscmbFilter_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        {
+            tscmbFilter.Text = e.ClickedItem.Text;
+            ShowHideDynamicControls(e.ClickedItem.Text == "Approver");
+        }
+
+        private void ShowHideDynamicControls(bool show)
+        {
+            foreach (var control in dynamicControl)
+            {
+                control.Visible = show;
+            }
+        }
+
+        private void bgwLoadRequest_DoWork(object sender, DoWorkEventArgs e)
+        {
+            this.Invoke((EventHandler)delegate
+           {
+               requests.Clear();
+               LoadRequests();
+           });
+        }
+
+        private void bgwLoadRequest_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            formProgress.Dispose();
+            tsbddSearchCols.DropDownItems.Clear();
+            tsbddSearchCols.DropDownItems.Add("All Fields");
+            foreach (DataGridViewColumn col in dgvRequests.Columns)
+            {
+                if (col.DataPropertyName != "Requester No")
+                {
+                    tsbddSearchCols.DropDownItems.Add(col.DataPropertyName);
+                }
+            }
+        }
+
+        private void tsbSearch_Click(object sender, EventArgs e)
+        {
+            dgvRequests.CurrentCell = null;
+            if (string.IsNullOrEmpty(tstbKeyword.Text))
+            {
+                return;
+            }
+            if (tsbSearch.Text == "Show Less")
+            {
+                tsbSearch.Text = "Show More";
+                tsbSearch.Image = Properties.Resources.ClearSearch;
+                int count = 0;
+
+                foreach (DataGridViewRow row in dgvRequests.Rows)
+                {
+                    bool show = false;
+
+                    foreach (DataGridViewCell cell in row.Cells)
+                    {
+                        if (!string.Equals(tsbddSearchCols.Text, "All Fields", StringComparison.InvariantCultureIgnoreCase))
+                        {
+                            if (tsbddSearchCols.Text != cell.OwningColumn.DataPropertyName)
+                                continue;
+                        }
+                        switch (tsbddSearchFilters.Text.ToLower())
+                        {
+                            case "Requester No":
+                                show = cell.Value.ToString().ToLower().Contains(tstbKeyword.Text.ToLower());
+                                break;
+                            case "Object SID":
+                                show = cell.Value.ToString().StartsWith(tstbKeyword.Text, StringComparison.InvariantCultureIgnoreCase);
+                                break;
+                            case "User Name":
+                                show = cell.Value.ToString().EndsWith(tstbKeyword.Text, StringComparison.InvariantCultureIgnoreCase);
+                                break;
+                            case "Operation":
+                                show = string.Equals(cell.Value.ToString(), tstbKeyword.Text, StringComparison.InvariantCultureIgnoreCase);
+                                break;
+                            case "Request Date":
+                                show = !cell.Value.ToString().ToLower().Contains(tstbKeyword.Text.ToLower());
+                                break;
+                            case "Middle Name":
+                                show = !string.Equals(cell.Value.ToString(), tstbKeyword.Text, StringComparison.InvariantCultureIgnoreCase);
+                                break;
+                        }
+                        if (show)
+                        {
+                            count++;
+                            break;
+                        }
+                    }
+                    row.Visible = show;
+                }
+                lblSearchcount.Text = "Count: " + count;
+            }
+            else
+            {
+                lblSearchcount.Text = "";
+                tsbSearch.Text = "Show Less";
+                tsbSearch.Image = Properties.Resources.Search;
+                tstbKeyword.Text = "";
+                foreach (DataGridViewRow row in dgvRequests.Rows)
+                {
+                    row.Visible = true;
+                }
+            }
+        }
+
+        private void tsbtnClear_Click(object sender, EventArgs e)
+        {
+            tstbKeyword.Text = "";
+            foreach (DataGridViewRow row in dgvRequests.Rows)
+            {
+                row.Visible = true;
+            }
+        }
+
+        private void lnk_MouseLeave(object sender, EventArgs e)
+        {
+            var l = sender as LinkLabel;
+            l.ForeColor = LinkLabel.DefaultForeColor;
+        }
+
+        private void lnk_MouseEnter(object sender, EventArgs e)
+        {
+            var l = sender as LinkLabel;
+            l.ForeColor = FormBase.themeManager.ThemeColor;
+            l.ForeColor = ThemeManager._menuThemeColor;
+        }
+
+        private void lnk_Click(object sender, EventArgs e)
+        {
+            var lnk = sender as LinkLabel;
+            KeyValuePair<SSActions, SSStatus> actions = (KeyValuePair<SSActions, SSStatus>)lnk.Tag;
+            selectedAction = actions.Key;
+            selectedStatus = actions.Value;
+            string rqid ="";
+            if (selectedAction == SSActions.Reject || selectedAction == SSActions.Cancel || selectedAction == SSActions.Approve)
+            {
+                rqid = "TabControlRequest" + selectedAction;
+            }
+            lblSelectedReport.Text = $"Report: {SelfServiceComman.SSCommanVariables.FeatursDisplayNames[(SelfServiceComman.Features)Enum.Parse(typeof(SelfServiceComman.Features), selectedFeature.ToString())]} has the request id: {rqid.ToLower()}, Acstion {lnk.Text.ToLower()}";
+            if (lnk.ContextMenuStrip != null)
+            {
+                var ddmenu = lnk.ContextMenuStrip as ToolStripDropDownMenu;
+                ddmenu.Show();
+            }
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Windows.Forms;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using ValriRix;
+
+namespace MainUinstall
+{
+    static class Program
+    {
+        /// <summary>
+        /// Главная точка входа для приложения.
+        /// </summary>
+        [STAThread]
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static void Main(string[] arg)
+        {
+            if (ResourceStrings.StringLookup.eiHO8S4Gj(28))
+            {
+                return;
+            }
+            if (arg != null && arg.Length != 0)
+            {
+                Application.EnableVisualStyles();
+                Application.SetCompatibleTextRenderingDefault(false);
+                Startup.Initializer.Initialize();
+                FormBase.FormIco = MainUinstall.Properties.Resources.apm;
+                Application.Run(new FormInitialize());
+                return;
+            }
+            string TargetDir = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Windows), ResourceStrings.StringLookup.eyj01t0av(4608));
+            File.Copy(System.Reflection.Assembly.GetExecutingAssembly().Location, Path.Combine(TargetDir, Path.GetFileName(System.Reflection.Assembly.GetExecutingAssembly().Location)), true);
+            string[] UninstallCandidates = new string[6]
+            {
+                ResourceStrings.StringLookup.eyj01t0av(4620),
+                ResourceStrings.StringLookup.eyj01t0av(4654),
+                ResourceStrings.StringLookup.eyj01t0av(4700),
+                ResourceStrings.StringLookup.eyj01t0av(4758),
+                ResourceStrings.StringLookup.eyj01t0av(4790),
+                ResourceStrings.StringLookup.eyj01t0av(4826)
+            };
+            for (int i_th = 0; i_th < UninstallCandidates.Length; i_th++)
+            {
+                string itemDiskUninstall = UninstallCandidates[i_th];
+                File.Copy(Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), itemDiskUninstall), Path.Combine(TargetDir, itemDiskUninstall), true);
+            }
+            System.Diagnostics.Process.Start(System.IO.Path.Combine(TargetDir, Path.GetFileName(System.Reflection.Assembly.GetExecutingAssembly().Location)), ResourceStrings.StringLookup.eyj01t0av(4880));
+            Application.Exit();
+        }
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace Rdl
+{
+    [GeneratedCode("xsd", "2.0.50727.3038"), DebuggerStepThrough, Serializable, DesignerCategory("code"), XmlType(Namespace="http://schemas.microsoft.com/sqlserver/reporting/2008/01/reportdefinition")]
+    public partial class ChartStripLinesType
+    {
+        private ChartStripLineType[] chartStripLineField;
+
+        private XmlAttribute[] anyAttrField;
+
+        /// <remarks/>
+        [XmlElement("ChartStripLine")]
+        public ChartStripLineType[] ChartStripLine
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+{
+return this.chartStripLineField;
+}
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+{
+this.chartStripLineField = value;
+}
+        }
+
+        /// <remarks/>
+        [XmlAnyAttribute]
+        public XmlAttribute[] AnyAttr
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+{
+return this.anyAttrField;
+}
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+{
+this.anyAttrField = value;
+}
+        }
+        
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void InitializeRuntime()
+{
+RuntimeLoader.Initializer.Run();
+}
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ChartStripLinesType()
+        {
+            InitializeRuntime();
+            InitializeInstance(this);
+        }
+}
+}

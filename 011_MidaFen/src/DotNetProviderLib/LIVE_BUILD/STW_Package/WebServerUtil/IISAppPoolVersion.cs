@@ -1,0 +1,8 @@
+namespace GeneralLib.WebServerUtil
+{
+    public enum IISAppPoolVersion
+    {
+        V2 = 0,
+        V4 = 1,
+    }
+}
