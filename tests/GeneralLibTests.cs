@@ -1,0 +1,8 @@
+using Xunit;
+
+namespace Tests
+{
+    public class GeneralLibTests
+    {
+    }
+}
