@@ -8,7 +8,6 @@ using ISSManager;
 using ValriRix;
 using SelfServiceComman;
 using System.ServiceModel;
-using ActiveDirectoryService;
 namespace AdminConsole
 {
     public partial class FormMain : FormBase
@@ -85,12 +84,16 @@ namespace AdminConsole
                 CheckForIllegalCrossThreadCalls = false;
                 fontMode = ValriRix.FontMode.Small;
                 InitializeComponent();
+#if OTHER_VERSION
                 this.Text = LanguageParser.GetString("frmMain", "title") + String.Format(" - {0}", SelfServiceComman.SSCommanVariables.ApplicationName);
+#endif
             }
 
             catch (Exception ex)
             {
+#if OTHER_VERSION
                 CommanVariables.WriteErrorLog(ex);
+#endif
             }
         }
         #endregion Constructor
@@ -234,6 +237,7 @@ namespace AdminConsole
                 ShowControls(ucScopeManagement);
             }
         }
+#if OTHER_VERSION
         private void bgwLoad_DoWork(object sender, DoWorkEventArgs e)
         {
             Invoke(new EventHandler(delegate
@@ -266,10 +270,12 @@ namespace AdminConsole
                 }
             }));
         }
+#endif
         private void bgwLoad_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             formProgress.Close();
         }
+#if OTHER_VERSION
         private void bgwScopeConnection_DoWork(object sender, DoWorkEventArgs e)
         {
             Invoke(new EventHandler(delegate
@@ -320,6 +326,7 @@ namespace AdminConsole
                 }
             }));
         }
+#endif
         private void bgwScopeConnection_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             formProgress.Close();
@@ -367,6 +374,7 @@ namespace AdminConsole
             }
         }
 
+#if OTHER_VERSION
         private void bgwLoadScope_DoWork(object sender, DoWorkEventArgs e)
         {
             try
@@ -407,6 +415,7 @@ namespace AdminConsole
             }
         }
 
+#endif
         private void bgwLoadScope_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             formProgress.Close();

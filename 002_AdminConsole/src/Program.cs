@@ -14,7 +14,7 @@ namespace AdminConsole {
         static void Main() {
             Application.SetCompatibleTextRenderingDefault(false);
             Application.EnableVisualStyles();
-            ValriRix.FormBase.FormIco = Resources.apm;
+            ValriRix.FormBase.FormIco = AdminConsole.Properties.Resources.apm;
             Application.Run(new FormInitialize());
         }
     }

@@ -30,7 +30,7 @@ namespace HelpDeskClient
             string resp;
 
             HideControls();
-            setting = (ServiceSetting)GlobalClass.DeserializeFromFile(Path.Combine(Application.StartupPath, "ServiceSetting.xml"));
+            setting = ServiceSetting.Load(Path.Combine(Application.StartupPath, "ServiceSetting.xml"));
             resp = string.Empty;
 
             if (setting == null)
@@ -45,7 +45,7 @@ namespace HelpDeskClient
                         prefered_server = dic["PreferedServer"];
                         if (File.Exists(Path.Combine(prefered_server, "ServiceSetting.xml")))
                         {
-                            setting = (ServiceSetting)GlobalClass.DeserializeFromFile(Path.Combine(prefered_server, "ServiceSetting.xml"));
+                            setting = ServiceSetting.Load(Path.Combine(prefered_server, "ServiceSetting.xml"));
                             File.Copy(Path.Combine(prefered_server, "ServiceSetting.xml"), Path.Combine(Application.StartupPath, "ServiceSetting.xml"));
                         }
                     }
@@ -69,7 +69,7 @@ namespace HelpDeskClient
                 client = new ServiceClient(setting.Host, setting.TcpPort.ToString());
                 cmmnClient = client.GetCommonClient(out resp);
 
-                if (!client.IsConnected)
+                if (!client.IsServiceRunning)
                 {
                     connector = new FormServiceConnector();
                     connector.Text = "Service Configuration";
@@ -79,7 +79,7 @@ namespace HelpDeskClient
                         Application.Exit();
                         return;
                     }
-                    setting = (ServiceSetting)GlobalClass.DeserializeFromFile(Path.Combine(Application.StartupPath, "ServiceSetting.xml"));
+                    setting = ServiceSetting.Load(Path.Combine(Application.StartupPath, "ServiceSetting.xml"));
                     client = new ServiceClient(setting.Host, setting.TcpPort.ToString());
                     cmmnClient = client.GetCommonClient(out resp);
                 }
@@ -87,7 +87,7 @@ namespace HelpDeskClient
                 mConfig = MissingConfiguration.AuthorizationServiceConfiguration;
                 version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
 
-                if (cmmnClient.GetServerVersion() != version)
+                if (cmmnClient.ServiceVersion() != version)
                 {
                     MessageBox.Show("The server version does not match the console version.", SelfServiceComman.SSCommanVariables.ApplicationName, MessageBoxButtons.OK,
                         MessageBoxIcon.Exclamation);
@@ -114,7 +114,7 @@ namespace HelpDeskClient
             {
                 commonClient = client.GetCommonClient(out resp);
 
-                if (client.IsConnected)
+                if (client.IsServiceRunning)
                 {
                     if (commonClient.LoadConfiguredDomainsXml().Count > 0)
                     {
@@ -158,6 +158,7 @@ namespace HelpDeskClient
             {
                 this.WindowState = FormWindowState.Maximized;
                 this.ShowInTaskbar = true;
+                this.Show();
                 this.Activate();
                 return;
             }
@@ -210,12 +211,12 @@ namespace HelpDeskClient
         private void FormHDClient_Load(object sender, EventArgs e)
         {
             string output = string.Empty;
-            string settings = cmmnClient.GetDisplaySettings(out output);
+            string settings = cmmnClient == null ? null : cmmnClient.GetDisplaySettings(out output);
             if (string.IsNullOrEmpty(settings))
                 return;
 
             string image = "";
-            SelfServiceComman.DisplaySettings ds = (SelfServiceComman.DisplaySettings)GlobalClass.Deserialize(settings);
+            SelfServiceComman.DisplaySettings ds = SelfServiceComman.DisplaySettings.GetSettingsFromXMLString(settings);
             if (ds.UseOneToAll)
             {
                 image = ds.images[AuthorizationType.MIMEHandling];

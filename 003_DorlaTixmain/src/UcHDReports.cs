@@ -1,17 +1,22 @@
+#if OTHER_VERSION
 using ValriRix.Common;
 using GeneralLib.CommonMethods;
 using ISSManager.ControlBase;
 using ISSManager.CommonMethods;
 using SydaVanUIAccess.XMLOperations;
+#endif
 using SelfServiceComman;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+#if OTHER_VERSION
 using SydaVanUIAccess.ProcessReport;
 using SydaVanUAccess.UAccessDataStore;
 using ASNExportManagerLib;
+#endif
 using HelpDeskClient.Localization;
 using System.Runtime.CompilerServices;
+using ValriRix;
 
 namespace HelpDeskClient
 {

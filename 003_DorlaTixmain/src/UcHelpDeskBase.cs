@@ -3,10 +3,14 @@ using System.DirectoryServices;
 using System.Drawing;
 using System;
 using System.Windows.Forms;
+#if OTHER_VERSION
 using Util;
+#endif
 using System.ComponentModel;
 using System.Linq;
+#if OTHER_VERSION
 using AdSecurityCtrl;
+#endif
 using ValriRix;
 using SelfServiceComman;
 
@@ -163,6 +167,7 @@ namespace HelpDeskClient
             }
         }
 
+#if OTHER_VERSION
         private void lnk_MouseLeave(object sender, EventArgs e)
         {
             var l = sender as LinkLabel;
@@ -194,5 +199,6 @@ namespace HelpDeskClient
                 ddmenu.Show();
             }
         }
+#endif
     }
 }

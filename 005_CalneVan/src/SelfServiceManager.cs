@@ -5,6 +5,8 @@ using System.ServiceModel;
 using SelfServiceComman;
 using System.IO;
 using System.ServiceModel.Description;
+using System.Linq;
+using ISSManager;
 
 namespace CalneVan
 {
@@ -63,28 +65,32 @@ namespace CalneVan
         /// </summary>
         public void StartService(string port)
         {
-            foreach (AuthorizationType item in Enum.GetValues(typeof(AuthorizationType)))
+            ServiceHost serviceHost = null;       // Mono: one host (one listener per port) with one endpoint per contract, sharing one binding
+            NetTcpBinding netTcpBinding = new NetTcpBinding();
+            foreach (AuthorizationType item in Enum.GetValues(typeof(AuthorizationType)).Cast<AuthorizationType>().Distinct())
             {
                 AuthorizationType authorization = item;
 
-                ServiceHost serviceHost;
                 Uri uri;
 
                 #region paraMeter
                 uri = new Uri(string.Format("net.tcp://localhost:{0}/{1}/", port, authorization));
-                serviceHost = new ServiceHost(typeof(SelfService), uri);
+                if (serviceHost == null)
+                    serviceHost = new ServiceHost(typeof(ASNSSManager), new Uri(string.Format("net.tcp://localhost:{0}/", port)));
 
                 ServiceThrottlingBehavior throttle = new ServiceThrottlingBehavior();
                 throttle.MaxConcurrentCalls = int.MaxValue;
                 throttle.MaxConcurrentInstances = int.MaxValue;
                 throttle.MaxConcurrentSessions = int.MaxValue;
 
-                NetTcpBinding netTcpBinding = new NetTcpBinding();
                 netTcpBinding.MaxReceivedMessageSize = int.MaxValue;
 
                 netTcpBinding.MaxBufferPoolSize = int.MaxValue;
-                netTcpBinding.ReliableSession.Enabled = true;
-                netTcpBinding.ReliableSession.InactivityTimeout = TimeSpan.MaxValue;
+                if (netTcpBinding.ReliableSession != null) // null on Mono
+                {
+                    netTcpBinding.ReliableSession.Enabled = true;
+                    netTcpBinding.ReliableSession.InactivityTimeout = TimeSpan.MaxValue;
+                }
                 netTcpBinding.ReceiveTimeout = TimeSpan.MaxValue;
                 netTcpBinding.SendTimeout = TimeSpan.MaxValue;
 
@@ -103,37 +109,37 @@ namespace CalneVan
                         userHost = serviceHost;
                          
                         serviceHost.AddServiceEndpoint(
-                            typeof(ISelfService), netTcpBinding, "");                         
+                            typeof(IUserClient), netTcpBinding, uri);                         
                         break;
 
                     case AuthorizationType.Admin:
                         netTcpBinding.Security.Mode = SecurityMode.None;
                         adminHost = serviceHost;
                         serviceHost.AddServiceEndpoint(
-                            typeof(ISSManagerService), netTcpBinding, "");                        
+                            typeof(IAdminClient), netTcpBinding, uri);                        
                         break;
                     case AuthorizationType.Helpdesk:
                         netTcpBinding.Security.Mode = SecurityMode.None;
                         hdHost = serviceHost;
                         serviceHost.AddServiceEndpoint(
-                            typeof(ISSManagerService), netTcpBinding, "");
+                            typeof(IHDClient), netTcpBinding, uri);
                         break;
                     default:
                         netTcpBinding.Security.Mode = SecurityMode.None;
                         commonHost = serviceHost;
                         serviceHost.AddServiceEndpoint(
-                            typeof(ISSManagerService), netTcpBinding, "");
+                            typeof(ICommonClient), netTcpBinding, uri);
                         break;
                 }
 
-                serviceHost.Description.Behaviors.Add(throttle);
+                if (serviceHost.Description.Behaviors.Find<ServiceThrottlingBehavior>() == null)
+                    serviceHost.Description.Behaviors.Add(throttle);
 
                 serviceHost.CloseTimeout = TimeSpan.FromSeconds(3);
                 serviceHost.OpenTimeout = TimeSpan.FromMinutes(3);
                 #endregion
-
-                serviceHost.Open();
             }
+            serviceHost.Open();
             ServiceHelperUtil.ServiceStartupConfiguration();
         }
     }

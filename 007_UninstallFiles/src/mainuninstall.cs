@@ -26,10 +26,12 @@ namespace MainUinstall
                 Application.SetCompatibleTextRenderingDefault(false);
                 Startup.Initializer.Initialize();
                 FormBase.FormIco = MainUinstall.Properties.Resources.apm;
-                Application.Run(new FormInitialize());
+                Application.Run(new Form1());
                 return;
             }
-            string TargetDir = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Windows), ResourceStrings.StringLookup.eyj01t0av(4608));
+            string windowsDir = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Windows);
+            string TargetDir = System.IO.Path.Combine(windowsDir.Length != 0 ? windowsDir : System.IO.Path.GetTempPath(), ResourceStrings.StringLookup.eyj01t0av(4608));
+            Directory.CreateDirectory(TargetDir);
             File.Copy(System.Reflection.Assembly.GetExecutingAssembly().Location, Path.Combine(TargetDir, Path.GetFileName(System.Reflection.Assembly.GetExecutingAssembly().Location)), true);
             string[] UninstallCandidates = new string[6]
             {

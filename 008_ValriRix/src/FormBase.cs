@@ -214,7 +214,7 @@ namespace ValriRix
             {
                 ((ComboBox)ctrl).DrawMode = DrawMode.OwnerDrawFixed;
 
-                ((ComboBox)ctrl).BackColor = StringToColor("White");
+                ((ComboBox)ctrl).BackColor = Color.White;
 
                 (ctrl as ComboBox).ForeColor = Color.White;
 

@@ -44,10 +44,10 @@ namespace WelleTor
         {
             switch (theme)
             {
-                case "tableBlue": return TableBlueStyle;
-                case "tableRed": return TableRedStyle;
-                case "tableGray": return TableGrayStyle;
-                case "tableGreen": return TableGreenStyle;
+                case "tableBlue": case "Blue": return TableBlueStyle;
+                case "tableRed": case "Red": return TableRedStyle;
+                case "tableGray": case "Gray": return TableGrayStyle;
+                case "tableGreen": case "Green": return TableGreenStyle;
                 default: return string.Empty;
             }
         }

@@ -44,13 +44,13 @@ namespace WelleTor
             {
                 switch (Theme)
                 {
-                    case "ffcl":
+                    case "ffcl": case "Blue":
                         fontColor = "#052335";
                         break;
-                    case "third-rock-theme":
+                    case "third-rock-theme": case "Green":
                         fontColor = "#009e71";
                         break;
-                    case "dark":
+                    case "dark": case "Gray":
                         fontColor = "#FFFFFF";
                         break;
                 }
@@ -65,13 +65,13 @@ namespace WelleTor
             {
                 switch (Theme)
                 {
-                    case "ffcl":
+                    case "ffcl": case "Blue":
                         fontColor = "#0B4268";
                         break;
-                    case "third-rock-theme":
+                    case "third-rock-theme": case "Green":
                         fontColor = "#04e5aa";
                         break;
-                    case "dark":
+                    case "dark": case "Gray":
                         fontColor = "#BFBFBFFF";
                         break;
                 }

@@ -24,7 +24,10 @@ namespace WelleTor
         PDF,
         XLS,
         HTML,
-        DOC
+        DOC,
+        Excel_CSV = CSV,
+        Excel_XLS = XLS,
+        Excel_XLSX = 5
     }
 
     public enum RequestedAction
@@ -41,14 +44,16 @@ namespace WelleTor
         Textbox,
         TablixHeaderRowCell,
         TablixRowCell,
-        None
+        None,
+        Header = HeaderTextbox
     }
 
     public enum RenderState
     {
         Started,
         Completed,
-        NotStarted
+        NotStarted,
+        Rendering
     }
 }
 

@@ -26,46 +26,46 @@ namespace GeneralLib.ADUtil
 									{
 										if (objType != DesktopControls.ObjectType.GroupPolicyContainer)
 										{
-											result = string.Empty;
+											result = objType == DesktopControls.ObjectType.Domain ? "(objectCategory=domainDNS)" : objType == DesktopControls.ObjectType.OrganizationalUnit ? "(objectCategory=organizationalUnit)" : string.Empty;
 										}
 										else
 										{
-											result = string.Format("$STR_ActiveDirQueries007", objType.ToString().Replace('_', '-'));
+											result = string.Format("(objectClass={0})", objType.ToString().Replace('_', '-'));
 										}
 									}
 									else
 									{
-										result = "$STR_ActiveDirQueries002";
+										result = "(&(objectCategory=person)(objectClass=contact)(mailNickname=*))";
 									}
 								}
 								else
 								{
-									result = "$STR_ActiveDirQueries003";
+									result = "(&(objectCategory=group)(mailNickname=*)(!(groupType:1.2.840.113556.1.4.803:=2147483648)))";
 								}
 							}
 							else
 							{
-								result = "$STR_ActiveDirQueries004";
+								result = "(&(objectCategory=group)(mailNickname=*))";
 							}
 						}
 						else
 						{
-							result = "$STR_ActiveDirQueries005";
+							result = "(&(objectCategory=person)(objectClass=user)(mailNickname=*)(!(homeMDB=*)))";
 						}
 					}
 					else
 					{
-						result = "$STR_ActiveDirQueries006";
+						result = "(&(objectCategory=person)(objectClass=user)(homeMDB=*))";
 					}
 				}
 				else
 				{
-					result = string.Format("$STR_ActiveDirQueries007", objType.ToString().Replace('_', '-'));
+					result = string.Format("(objectClass={0})", objType.ToString().Replace('_', '-'));
 				}
 			}
 			else
 			{
-				result = string.Format("$STR_ActiveDirQueries001", objType.ToString());
+				result = string.Format("(objectCategory={0})", objType.ToString());
 			}
 			return result;
 		}

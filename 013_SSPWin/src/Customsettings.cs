@@ -79,9 +79,10 @@ namespace SelfServiceComman
 
 
 
+    [System.Xml.Serialization.XmlRoot("installmode")]
     public class InstallerMode
     {
-        public string Mode;
+        [System.Xml.Serialization.XmlElement("mode")] public string Mode;
 
         public static readonly string attrMode;
         public static readonly string attrParentElt;

@@ -6,6 +6,7 @@ using System.Linq;
 using GeneralLib;
 using SelfServiceComman;
 using System.Runtime.CompilerServices;
+using ADUtil = GeneralLib.ADUtil;
 
 namespace ADLibrary
 {
@@ -51,6 +52,7 @@ namespace ADLibrary
             try
             {
                 objEntry.CommitChanges();
+                success = success || string.IsNullOrWhiteSpace(message);
             }
             catch (Exception ex)
             {
@@ -66,7 +68,7 @@ namespace ADLibrary
                 if (audittype == AuditType.UnlockUser && !string.IsNullOrEmpty(language))
                     message = LanguageSettings.GetLanguageValue("msgUnlockSuccess", language);
                 else
-                    message = string.Format("msg3;");
+                    message = "USER_PROFILE_UPDATED";
             }
             return message;
         }
@@ -108,7 +110,7 @@ namespace ADLibrary
                                     {
                                         singlevalueobj = new DirectoryEntry(string.Format("LDAP://{0}", _trimmedValue_));
                                     }
-                                    singlevalueobj.Properties["adspath"].Add(objEntry.Properties[(string)ldapAttr][0].ToString());
+                                    singlevalueobj.Properties["member"].Add(objEntry.Properties["distinguishedName"][0].ToString());
                                 }
                                 else
                                 {
@@ -121,7 +123,7 @@ namespace ADLibrary
                                     {
                                         singlevalueobj = new DirectoryEntry(string.Format("LDAP://{0}", _trimmedValue_));
                                     }
-                                    singlevalueobj.Properties["adspath"].Remove(objEntry.Properties[(string)ldapAttr][0].ToString());
+                                    singlevalueobj.Properties["member"].Remove(objEntry.Properties["distinguishedName"][0].ToString());
                                 }
                                 singlevalueobj.CommitChanges();
                             }

@@ -6,7 +6,6 @@ using GeneralLib;
 using System.ServiceModel;
 using ValriRix;
 using ADLibrary;
-using ADProperty;
 using AdminConsole.Properties;
 using SelfServiceComman;
 using ISSManager;
@@ -17,10 +16,12 @@ namespace AdminConsole
     {
         #region Event Handles
 
+#if OTHER_VERSION
         private void FormMain_Load(object sender, EventArgs e)
         {
             LoadScopes();
         }
+#endif
 
         private void FormMain_Shown(object sender, EventArgs e)
         {

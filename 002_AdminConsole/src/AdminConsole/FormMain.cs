@@ -16,7 +16,7 @@ namespace AdminConsole
         {
             lblGlobalInfo.Visible = false;
             #region |..Load Service Connector..|
-            ServiceSetting ss = (ServiceSetting)Util.ParseFromXml(Application.StartupPath + "\\ServiceSetting.xml");
+            ServiceSetting ss = (ServiceSetting)ServiceSetting.Load(System.IO.Path.Combine(Application.StartupPath, "ServiceSetting.xml"));
             #endregion
 
             if (ss == null)
@@ -28,10 +28,10 @@ namespace AdminConsole
                     if (RegValues.Count > 0)
                     {
                         hosttobeshowed = RegValues["SSHOST"];
-                        if (System.IO.File.Exists(hosttobeshowed + "\\ServiceSetting.xml"))
+                        if (System.IO.File.Exists(System.IO.Path.Combine(hosttobeshowed, "ServiceSetting.xml")))
                         {
-                            ss = (ServiceSetting)Util.ParseFromXml(hosttobeshowed + "\\ServiceSetting.xml");
-                            System.IO.File.Copy(hosttobeshowed + "\\ServiceSetting.xml", Application.StartupPath + "\\ServiceSetting.xml");
+                            ss = (ServiceSetting)ServiceSetting.Load(System.IO.Path.Combine(hosttobeshowed, "ServiceSetting.xml"));
+                            System.IO.File.Copy(System.IO.Path.Combine(hosttobeshowed, "ServiceSetting.xml"), System.IO.Path.Combine(Application.StartupPath, "ServiceSetting.xml"));
                         }
                     }
                 }
@@ -58,17 +58,17 @@ namespace AdminConsole
                 #region |..COmmon Client INit..|
                 commonClient = serviceClient.GetCommonClient(out token);
                 #endregion
-                if (!serviceClient.IsConnected())
+                if (!serviceClient.IsServiceRunning)
                 {
                     FormServiceConnector formService = new FormServiceConnector();
                     formService.Text = "Service Connector";
                     formService.PropertyLoad(false);
-                    if (DialogResult.OK != ShowDialog(formService))
+                    if (DialogResult.OK != formService.ShowDialog())
                     {
                         Application.Exit();
                         return;
                     }
-                    ss = (ServiceSetting)Util.ParseFromXml(Application.StartupPath + "\\ServiceSetting.xml");
+                    ss = (ServiceSetting)ServiceSetting.Load(System.IO.Path.Combine(Application.StartupPath, "ServiceSetting.xml"));
                     serviceClient = new ISSManager.ServiceClient(ss.Host, ss.TcpPort.ToString());
                     commonClient = serviceClient.GetCommonClient(out token);
                 }
@@ -76,7 +76,7 @@ namespace AdminConsole
                 #region |..Check For Chnages..|
                 MissingConfiguration startup = MissingConfiguration.ConfigNotLoaded;
                 string appVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
-                if (commonClient.GetServiceVersion() != appVersion)
+                if (commonClient.ServiceVersion() != appVersion)
                 {
                     MessageBox.Show(Properties.Resources.LoadConfigFailure, SSCommanVariables.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
@@ -105,12 +105,12 @@ namespace AdminConsole
                 return;
             }
 
-            if (!serviceClient.IsConnected())
+            if (!serviceClient.IsServiceRunning)
             {
                 FormServiceConnector frmservices = new FormServiceConnector();
                 frmservices.Text = "Service Connector";
                 frmservices.PropertyLoad(false);
-                if (DialogResult.OK != ShowDialog(frmservices))
+                if (DialogResult.OK != frmservices.ShowDialog())
                 {
                     Application.Exit();
                 }
@@ -150,7 +150,7 @@ namespace AdminConsole
 
             foreach (object item in asnCmbScope.Items)
             {
-                if (!string.Equals((item as ListItemExtender).GetValue().ToString(), SelfServiceComman.GlobalVariables.ConnectedScope, StringComparison.InvariantCultureIgnoreCase))
+                if (!string.Equals((item as ListItemExtender).Value.ToString(), SelfServiceComman.GlobalVariables.ConnectedScope, StringComparison.InvariantCultureIgnoreCase))
                 {
                     continue;
                 }
@@ -166,19 +166,21 @@ namespace AdminConsole
             asncmbTheme.Text = "Select Theme";
             pnlMenuContainer.Visible = true;
             CheckLicense();
+#if OTHER_VERSION
             if (!commonClient.IsSyncCompleted())
             {
                 this.lblGlobalInfo.Visible = true;
                 this.lblGlobalInfo.Text = "RESYNC IN PROGRESS . . .";
             }
+#endif
         }
 
         private void asnCmbScope_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if ((asnCmbScope.SelectedItem as ListItemExtender).GetValue().ToString() != SelfServiceComman.GlobalVariables.ConnectedScope && this._fromuser)
+            if ((asnCmbScope.SelectedItem as ListItemExtender).Value.ToString() != SelfServiceComman.GlobalVariables.ConnectedScope && this._fromuser)
             {
                 formProgress = new FormProgress(string.Format("Connecting to {0} . . .", asnCmbScope.Text), false);
-                bgwScopeConnection.RunWorkerAsync((asnCmbScope.SelectedItem as ListItemExtender).GetValue().ToString());
+                bgwScopeConnection.RunWorkerAsync((asnCmbScope.SelectedItem as ListItemExtender).Value.ToString());
                 formProgress.ShowDialog();
             }
             else
@@ -223,7 +225,7 @@ namespace AdminConsole
         public void ShowChartReport(SelfServiceComman.Features feature, SelfServiceComman.SSActions action)
         {
             rbReports.Checked = true;
-            ucReports.LoadReportFunctions(feature, action);
+            ucReports.ShowChartReport(feature, action);
         }
     }
 }

@@ -74,8 +74,8 @@ namespace AdminConsole
             if (e.ClickedItem.Text == "Add User Groups")
             {
                 ObjectType[] types = new ObjectType[2];
-                types[0] = ObjectType.user;
-                types[1] = ObjectType.group;
+                types[0] = ObjectType.User;
+                types[1] = ObjectType.Group;
                 FormObjectPicker objectPicker = new FormObjectPicker(types, true);
                 objectPicker.searchAdObjects = new SearchADObjects(SearchClick);
                 objectPicker.Scope_Expand = new ExpandEventHandler(ScopeExpand);
@@ -117,8 +117,8 @@ namespace AdminConsole
             else if (0 == e.ColumnIndex)
             {
                 ObjectType[] types = new ObjectType[2];
-                types[0] = ObjectType.user;
-                types[1] = ObjectType.group;
+                types[0] = ObjectType.User;
+                types[1] = ObjectType.Group;
                 FormObjectPicker objectPicker = new FormObjectPicker(types, true);
                 objectPicker.Scope_Expand = new ExpandEventHandler(ScopeExpand);
                 objectPicker.searchAdObjects = new SearchADObjects(SearchClick);

@@ -131,6 +131,7 @@ namespace AdminConsole
             this.formprogress.ShowDialog();
         }
 
+#if OTHER_VERSION
         private void bgwReportLoad_DoWork(object sender, DoWorkEventArgs e)
         {
             this.Invoke(new EventHandler(delegate
@@ -171,6 +172,7 @@ namespace AdminConsole
         }));
         }
 
+#endif
         private void bgwReportLoad_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             this.formprogress.Close();

@@ -11,7 +11,7 @@ using ValriRix;
 
 namespace AdminConsole
 {
-    public class UCStatistics : FormBase
+    public partial class UCStatistics : FormBase
     {
         #region Constructors
 

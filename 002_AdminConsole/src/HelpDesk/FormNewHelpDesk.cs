@@ -62,7 +62,7 @@ namespace AdminConsole
                 lstUserAlreadyAdded.Add(dr.Cells[1].Value.ToString());
             }
 
-            FormObjectPicker obj = new FormObjectPicker(new ObjectType[] { ObjectType.Domain, ObjectType.OrganizationUnit }, true);
+            FormObjectPicker obj = new FormObjectPicker(new ObjectType[] { ObjectType.Domain, ObjectType.OrganizationalUnit }, true);
             obj.Text = "Select Objects";
             obj.searchAdObjects = new SearchADObjects(SearchClick);
             obj.Scope_Expand = new ExpandEventHandler(ScopeExpand);
@@ -90,7 +90,7 @@ namespace AdminConsole
 
             if (clickedProp == "Add Managed Object")
             {
-                ObjectType[] objType = new ObjectType[] { ObjectType.Domain, ObjectType.OrganizationUnit};
+                ObjectType[] objType = new ObjectType[] { ObjectType.Domain, ObjectType.OrganizationalUnit};
                 obj = new FormObjectPicker(objType, true);
                 obj.Text = "Select Managed Objects";
                 obj.searchAdObjects += new SearchADObjects(SearchClick);

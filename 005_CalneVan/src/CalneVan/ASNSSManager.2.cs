@@ -223,7 +223,7 @@ namespace CalneVan
                     {
                         try
                         {
-                            passwordPolicy = passwordPolicies.Single(p => { return p.Name.ToLower() == policyName.ToLower(); });
+                            passwordPolicy = passwordPolicies.Single(p => { return p.PolicyName.ToLower() == policyName.ToLower(); });
                         }
                         catch
                         {

@@ -12,6 +12,7 @@ using ADLibrary;
 using GeneralLib;
 using ISSManager;
 using SydaVan;
+using ADUtil = GeneralLib.ADUtil;
 
 namespace CalneVan
 {

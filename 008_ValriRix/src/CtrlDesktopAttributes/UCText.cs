@@ -21,6 +21,11 @@ namespace ValriRix
         private ToolTip ttHelp;
         #endregion
 
+        public UCText()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Clean up any resources being used.
         /// </summary>

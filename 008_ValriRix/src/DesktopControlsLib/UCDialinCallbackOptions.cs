@@ -19,6 +19,12 @@ namespace ValriRix
 		private System.Windows.Forms.RadioButton rbAlways;
 		private System.Windows.Forms.RadioButton rbSet;
 		private System.Windows.Forms.RadioButton rbNo;
+
+		public UCDialinCallbackOptions()
+		{
+			InitializeComponent();
+		}
+
 		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>

@@ -58,6 +58,20 @@ namespace ValriRix
             }
         }
 
+        public FormObjectPicker(ObjectType[] types, bool multiSelect)
+        {
+            InitializeComponent();
+
+            foreach (ObjectType type in types)
+                cmbCategory.Items.Add(type);
+
+            if (cmbCategory.Items.Count > 0)
+                cmbCategory.SelectedIndex = 0;
+
+            dgvData.MultiSelect = multiSelect;
+            tbScope.Text = CurrentDomainScope;
+        }
+
         private void btnOK_Click(object sender, EventArgs e)
         {
             if (dgvData.SelectedRows.Count == 0)

@@ -20,6 +20,11 @@ namespace ValriRix
     private PictureBox pbHelp;
     private ToolTip ttHelp;
 
+    public UCProfileHomeFolder()
+    {
+      InitializeComponent();
+    }
+
     private void cbEdit_CheckedChanged(object sender, EventArgs e)
     {
       pnlContainer.Enabled = cbEdit.Checked;
@@ -48,7 +53,7 @@ namespace ValriRix
         {
           this.rbConnect.Checked = true;
           this.tbConnect.Text = array[1];
-          this.cmbConnect.SelectedValue = array[0] + "\ufffeU*[;U<u_:\uffff9D5N,W";
+          this.cmbConnect.SelectedItem = array[0];
         }
       }
 
@@ -57,7 +62,7 @@ namespace ValriRix
 
     public override System.Collections.Generic.KeyValuePair<string, object> GetAttribute()
     {
-      object value = this.rbLocal.Checked ? this.tbLocal.Text : string.Format("saY脵dg:氟TYM依A余杖ih妥B件撕晕r", this.cmbConnect.SelectedValue, this.tbConnect.Text);
+      object value = this.rbLocal.Checked ? this.tbLocal.Text : string.Format("{0}; {1}", this.cmbConnect.SelectedItem, this.tbConnect.Text);
       string key = this.NeedUpdate() ? this.AttrPar.LdapName : string.Empty;
       return new System.Collections.Generic.KeyValuePair<string, object>(key, value);
     }
@@ -134,30 +139,30 @@ namespace ValriRix
       this.cmbConnect.FormattingEnabled = true;
       this.cmbConnect.Items.AddRange(new object[]
       {
-        "屹\u0614╤╠d└悍\u3092",
-        string.Empty,
-        string.Empty,
-        string.Empty,
-        string.Empty,
-        string.Empty,
-        string.Empty,
-        string.Empty,
-        string.Empty,
-        string.Empty,
-        string.Empty,
-        string.Empty,
-        string.Empty,
-        string.Empty,
-        string.Empty,
-        string.Empty,
-        string.Empty,
-        string.Empty,
-        string.Empty,
-        string.Empty,
-        string.Empty,
-        string.Empty,
-        string.Empty,
-        string.Empty
+        "C:",
+        "D:",
+        "E:",
+        "F:",
+        "G:",
+        "H:",
+        "I:",
+        "J:",
+        "K:",
+        "L:",
+        "M:",
+        "N:",
+        "O:",
+        "P:",
+        "Q:",
+        "R:",
+        "S:",
+        "T:",
+        "U:",
+        "V:",
+        "W:",
+        "X:",
+        "Y:",
+        "Z:"
       });
       this.cmbConnect.Location = new Point(81, 28);
       this.cmbConnect.Name = "cmbConnect";
@@ -187,7 +192,7 @@ namespace ValriRix
       this.rbLocal.Text = string.Empty;
       this.rbLocal.UseVisualStyleBackColor = true;
 
-      this.pbHelp.Image = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("砢唏\u3002\u3109\u3106\ud841\udeb9ᬻBEൾ╠㭻㥋␄徲⩭᳾捪᥌ち暤ⱛⰚⱪᦶﺼािܵໆဨၱ汝ௐ綠㉰۞ྒ\u3007\udb63\udfc7䄍၏ď\u2fd0ﴚ࠽羫⺖巠ļ"));
+      this.pbHelp.Image = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("ValriRix.Images.question-mark-md.png"));
       this.pbHelp.Location = new Point(3, 6);
       this.pbHelp.Name = "pbHelp";
       this.pbHelp.Size = new Size(19, 20);

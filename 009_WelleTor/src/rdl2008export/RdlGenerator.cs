@@ -29,16 +29,16 @@ namespace WelleTor
 
                 switch (theme)
                 {
-                    case "Light":
+                    case "Light": case "Gray":
                         fontColor = "Black";
                         break;
-                    case "Lilac":
+                    case "Lilac": case "Blue":
                         fontColor = "#4F1E68";
                         break;
-                    case "Orange County":
+                    case "Orange County": case "Red":
                         fontColor = "#593224";
                         break;
-                    case "Dark Blue":
+                    case "Dark Blue": case "Green":
                         fontColor = "#243227";
                         break;
                     default:
@@ -348,7 +348,7 @@ namespace WelleTor
                 new object[]
 					{
                         "0in", "0in",
-						"=First(Fields!Value.Value, \"ReportData\")",
+						"ImageName",
 						ImageTypeSource.Embedded,
 						ImageTypeSizing.Fit,
 						"2in",

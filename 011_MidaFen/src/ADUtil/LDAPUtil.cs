@@ -134,6 +134,7 @@ namespace GeneralLib.ADUtil
                         case "objectclass":
                         case "objectcategory":
                         case "memberof":
+                        case "member":
                         case "proxyaddresses":
                         case "serverreferencebl":
                         case "otherhomephone":
@@ -166,7 +167,7 @@ namespace GeneralLib.ADUtil
                             datetime = new DateTime(1601, 1, 1);
                             try
                             {
-                                datetime = DateTime.FromFileTime((long)searchResult.Properties[attribute][0]);
+                                datetime = DateTime.FromFileTime(Convert.ToInt64(searchResult.Properties[attribute][0]));
                             }
                             catch
                             {

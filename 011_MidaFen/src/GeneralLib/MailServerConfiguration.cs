@@ -17,7 +17,7 @@ namespace GeneralLib
             attrTimeout = @"timeout";
             attrSender = @"fromaddress";
             attrUser = @"authuser";
-            attrPwd = @"authpwd x:secure";
+            attrPwd = @"authpwd";
             attrSsl = @"enablessl";
         }
 

@@ -24,6 +24,10 @@ namespace GeneralLib.ImpersonateUtil
         /// The windows impersonation context
         /// </summary>
         private readonly WindowsImpersonationContext _context;
+        private SafeTokenHandle _handle;
+
+        [DllImport("advapi32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
+        private static extern bool LogonUser(string lpszUsername, string lpszDomain, string lpszPassword, int dwLogonType, int dwLogonProvider, out SafeTokenHandle phToken);
         #endregion Variables
 
         #region Constructors

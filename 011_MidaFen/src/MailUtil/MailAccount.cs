@@ -180,7 +180,7 @@ namespace GeneralLib.MailUtil
             try
             {
                 string strRecip = (recipient is string) ?
-                    recipient.ToString() : string.Join(";", (recipient as List<string>).ToArray());
+                    recipient.ToString() : string.Join(",", (recipient as List<string>).ToArray());
                 mail = new MailMessage(
                     string.IsNullOrEmpty(senderId) ? this.loginMailId : senderId,
                     strRecip,

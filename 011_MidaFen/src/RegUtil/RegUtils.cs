@@ -7,7 +7,7 @@ namespace GeneralLib.RegUtil
     /// <summary>
     /// Utiliites to manage registry entries
     /// </summary>
-    public class RegUtils
+    public partial class RegUtils
     {
         /// <summary>
         /// Readonly variable to get Registry path to register product in Registry

@@ -51,7 +51,7 @@ namespace GeneralLib.SchedulerUtil
 
         public override string GetStringFromInstance()
         {
-            XElement dailySch = new XElement("dailySchedule");
+            XElement dailySch = new XElement("DailySchedule");
 
             dailySch.Add  ( new XAttribute("startTime",   StartTime.ToString(CultureInfo.InvariantCulture)),
                             new XAttribute("endTime",     EndTime.ToString(CultureInfo.InvariantCulture)),

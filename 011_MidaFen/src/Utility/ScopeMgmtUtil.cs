@@ -39,7 +39,7 @@ namespace GeneralLib
                                 DirectoryEntry ldsEntry = new DirectoryEntry(ldsPath, scope.Username, scope.Password);
                                 using (ldsEntry)
                                 {
-                                    var s = ldsEntry.NativeObject;
+                                    ldsEntry.RefreshCache();
                                     connDC = dcName;
                                     ScopesWithConnectedDC[scope.Scope.ToLower()] = dcName;
                                     break;
@@ -79,7 +79,7 @@ namespace GeneralLib
                             DirectoryEntry ldsEntry = new DirectoryEntry(ldsPath, scope.Username, scope.Password);
                             using (ldsEntry)
                             {
-                                var s = ldsEntry.NativeObject;
+                                ldsEntry.RefreshCache();
                                 connectedDC = dcName;
                                 bb = true;
                                 message = string.Format("Domain Controller {0} is reachable from MEN Server.", dcName);
@@ -90,7 +90,7 @@ namespace GeneralLib
                     }
                     catch (Exception ex)
                     {
-                        message = string.Format("Domain Controller {0} is not reachable from MEN Server because of error ({1}).", ex.Message, dcName);
+                        message = string.Format("Domain Controller {0} is not reachable from MEN Server because of error ({1}).", dcName, ex.Message);
                     }
                 }
             }

@@ -1,5 +1,6 @@
 using System;
 using System.ServiceModel;
+using System.ServiceModel.Channels;
 using SelfServiceComman;
 
 namespace ISSManager
@@ -147,8 +148,11 @@ namespace ISSManager
             NetTcpBinding netTcpBinding = new NetTcpBinding();
             netTcpBinding.MaxReceivedMessageSize = Int32.MaxValue;
             netTcpBinding.MaxBufferPoolSize = Int32.MaxValue;
-            netTcpBinding.ReliableSession.Enabled = true;
-            netTcpBinding.ReliableSession.InactivityTimeout = TimeSpan.MaxValue;
+            if (netTcpBinding.ReliableSession != null) // null on Mono: the service's binding skips it too
+            {
+                netTcpBinding.ReliableSession.Enabled = true;
+                netTcpBinding.ReliableSession.InactivityTimeout = TimeSpan.MaxValue;
+            }
             netTcpBinding.ReceiveTimeout = TimeSpan.MaxValue;
             netTcpBinding.SendTimeout = TimeSpan.MaxValue;
             netTcpBinding.ReaderQuotas.MaxDepth = 100;

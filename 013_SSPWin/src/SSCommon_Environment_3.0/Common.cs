@@ -5,7 +5,6 @@ using System .Data;
 using System .IO ;
 using System .Security .Cryptography ;
 using System .Net .Mail;
-using GeneralLib.Log ;
 using System .Net .Sockets ;
 using System .Resources ;
 using System .Reflection ;
@@ -132,7 +131,7 @@ namespace SelfServiceComman
             IsAdDomain = false;
             HasManyScopes = false;
             ConnectedServer = string.Empty;
-            CurrentTheme = GeneralLib.Export.ASNThemes.ASNgrey;
+            CurrentTheme = GeneralLib.Export.ASNThemes.Gray;
             UserName = string.Empty;
             Password = string.Empty;
             HasSelfService = false;
@@ -168,7 +167,7 @@ namespace SelfServiceComman
             ConnectedScopeName = string.Empty;
             ConnectedScope = string.Empty;
             ConnectedDomain = string.Empty;
-            CurrentTheme = GeneralLib.Export.ASNThemes.ASNgrey;
+            CurrentTheme = GeneralLib.Export.ASNThemes.Gray;
             ConnectedServer = string.Empty;
             UserName = string.Empty;
             Password = string.Empty;

@@ -15,7 +15,7 @@ using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 namespace SelfServiceComman
 {
-         public static class SSCommonMethods
+         public static partial class SSCommonMethods
     {
 
         public delegate void Progress(string text);
@@ -171,7 +171,7 @@ namespace SelfServiceComman
          [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Sendmail(string scopeDn, string subject, string content, List<string> emailsids, out string message)
         {
-            MailServerConfiguration objconfig = MailServerConfiguration.ConvertXmlToInstance(SSCommonMethods.LoadSettings(System.IO.Path.Combine(scopeDn ?? string.Empty, "Mail.xml")));
+            MailServerConfiguration objconfig = MailServerConfiguration.ConvertXmlToInstance(SSCommonMethods.LoadSettings(System.IO.Path.Combine(scopeDn ?? string.Empty, GeneralVariables.MailServerConfigurationFileName)));
             MailClient objMailClient = new MailClient(objconfig.HostName, objconfig.Port, objconfig.LoginMailId, objconfig.LoginPassword, objconfig.EnableSSL);
 
             objMailClient.SendMail(

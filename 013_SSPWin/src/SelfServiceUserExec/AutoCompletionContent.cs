@@ -27,7 +27,7 @@ namespace SelfServiceComman
             completionContent.FormName = element2.Attribute("Name").Value;
             Dictionary<string, List<string>> dictionary = new Dictionary<string, List<string>>();
             foreach (XElement element3 in element2.Elements("Control"))
-              dictionary[element3.Attribute("ContextValue") != null ? element3.Attribute("Name").Value : string.Empty] = ((IEnumerable<string>) element3.Attribute("List").Value.Split(new string[1]
+              dictionary[element3.Attribute("Name") != null ? element3.Attribute("Name").Value : string.Empty] = ((IEnumerable<string>) element3.Attribute("List").Value.Split(new string[1]
               {
                 ";"
               }, StringSplitOptions.RemoveEmptyEntries)).ToList<string>();

@@ -43,11 +43,68 @@ namespace ADLibrary
                 }
 
             }
+            catch (NotImplementedException)
+            {
+                // Mono implements no System.DirectoryServices.ActiveDirectory: the same lists are read from the schema partition
+                attributes = LoadSchemaClassAttributes(SSCommonMethods.GetScopeMgmt(scope) ?? GetLocalScopeManagement(), type.ToString().ToLower(), out message);
+            }
             catch (Exception e)
             {
                 message = e.Message;
             }
             return attributes;
+        }
+
+        /// <summary>
+        /// Mandatory, then optional attributes of a schema class, with those of its super and auxiliary classes
+        /// (what ActiveDirectorySchemaClass.MandatoryProperties / OptionalProperties give), by LDAP searches of the schema.
+        /// </summary>
+        private static List<string> LoadSchemaClassAttributes(ScopeManagement scopeMgmt, string className, out string message)
+        {
+            var mandatory = new List<string>();
+            var optional = new List<string>();
+            try
+            {
+                var dc = GetConnectedDC(scopeMgmt, out message);
+                using (var root = string.IsNullOrEmpty(scopeMgmt.Password) ? new DirectoryEntry(string.Format("LDAP://{0}/{1}", dc, scopeMgmt.Scope)) : new DirectoryEntry(string.Format("LDAP://{0}/{1}", dc, scopeMgmt.Scope), scopeMgmt.Username, scopeMgmt.Password))
+                {
+                    // every objectCategory value is a DN in the schema partition
+                    var category = root.Properties["objectCategory"].Value.ToString();
+                    var schemaPath = string.Format("LDAP://{0}/{1}", dc, category.Substring(category.IndexOf(',') + 1));
+                    using (var schema = string.IsNullOrEmpty(scopeMgmt.Password) ? new DirectoryEntry(schemaPath) : new DirectoryEntry(schemaPath, scopeMgmt.Username, scopeMgmt.Password))
+                    {
+                        var pending = new Queue<string>(new[] { className });
+                        var seen = new List<string>();
+                        while (pending.Count > 0)
+                        {
+                            var name = pending.Dequeue().ToLower();
+                            if (seen.Contains(name)) continue;
+                            seen.Add(name);
+                            using (var search = new DirectorySearcher(schema, "(&(objectClass=classSchema)(lDAPDisplayName=" + EscapeLdapFilterValue(name) + "))"))
+                            {
+                                var result = search.FindOne();
+                                if (result == null) throw new ArgumentException(string.Format("Class {0} not found in the schema.", name));
+                                foreach (string attr in new[] { "mustcontain", "systemmustcontain", "maycontain", "systemmaycontain", "subclassof", "auxiliaryclass", "systemauxiliaryclass" })
+                                {
+                                    if (result.Properties[attr] == null) continue;
+                                    foreach (var value in result.Properties[attr])
+                                    {
+                                        var target = attr.EndsWith("mustcontain") ? mandatory : attr.EndsWith("maycontain") ? optional : null;
+                                        if (target == null) pending.Enqueue(value.ToString());
+                                        else if (!target.Contains(value.ToString().ToLower())) target.Add(value.ToString().ToLower());
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+                message = string.Empty;
+            }
+            catch (Exception e)
+            {
+                message = e.Message;
+            }
+            return mandatory.Concat(optional.Where(x => !mandatory.Contains(x))).ToList();
         }
 
         private static Dictionary<string, int> totalUsersCount = new Dictionary<string, int>();
@@ -82,7 +139,7 @@ namespace ADLibrary
                             using (DirectoryEntry rootEntry = string.IsNullOrEmpty(scope.Password) ? new DirectoryEntry(ldapPath) : new DirectoryEntry(ldapPath, scope.Username, scope.Password))
                             {
                                 // get native object to force recieving exception if dc is not responding
-                                var nativeObj = rootEntry.NativeObject;
+                                rootEntry.RefreshCache();
                                 returnValue = dc;
                                 ScopesWithConnectedDC[scope.Scope.ToLower()] = dc;
                                 return returnValue;
@@ -121,7 +178,7 @@ namespace ADLibrary
                         using (DirectoryEntry rootEntry = string.IsNullOrEmpty(scope.Password) ? new DirectoryEntry(ldapPath) : new DirectoryEntry(ldapPath, scope.Username, scope.Password))
                         {
                             // get native object to force recieving exception if dc is not responding
-                            var nativeObj = rootEntry.NativeObject;
+                            rootEntry.RefreshCache();
                             dcName = dc;
                             ScopesWithConnectedDC[scope.Scope.ToLower()] = dc;
                             status = true;
@@ -197,6 +254,7 @@ namespace ADLibrary
             }
             catch
             {
+                scope = null;
             }
             return scope;
         }
@@ -399,7 +457,7 @@ namespace ADLibrary
             {
                 message = string.Empty;
 
-                using (var search = new DirectorySearcher(rootEntry, "(samaccountname=" + EscapeLdapFilterValue(username) + ")"))
+                using (var search = new DirectorySearcher(rootEntry, "(samaccountname=" + EscapeLdapFilterValue(username.Split('\\').Last().Split('@')[0]) + ")"))
                 {
                     var result = search.FindOne();
 
@@ -478,7 +536,7 @@ namespace ADLibrary
             message = string.Empty;
             try
             {
-                entry.Properties["lockoutTime"].Value = 0;
+                entry.Properties["lockoutTime"].Value = "0";
                 entry.CommitChanges();
                 message = "Account unlocked successfully!";
                 success = true;
@@ -620,7 +678,7 @@ namespace ADLibrary
                     message = string.Empty;
                     var userEntry = (scopeMgmt == null || string.IsNullOrEmpty(scopeMgmt.Password)) ? new DirectoryEntry(ldapPath) : new DirectoryEntry(ldapPath, scopeMgmt.Username, scopeMgmt.Password);
                     var strDN = (string)userEntry.Properties["distinguishedName"].Value;
-                    objclassDnlist[strDN] = userEntry.SchemaClassName;
+                    objclassDnlist[strDN] = userEntry.Properties["objectClass"][userEntry.Properties["objectClass"].Count - 1].ToString(); // SchemaClassName: "top" on Mono
                 }
                 catch (Exception ex)
                 {
@@ -742,15 +800,15 @@ namespace ADLibrary
             var rootEntry = (scopeMgmt == null || string.IsNullOrEmpty(scopeMgmt.Password)) ? new DirectoryEntry("LDAP://" + objDn) : new DirectoryEntry(string.Format("LDAP://{0}/{1}", scopeMgmt.ConnectedDC, objDn), scopeMgmt.Username, scopeMgmt.Password);
             try
             {
-                var flags = (int)rootEntry.Properties["useraccountcontrol"].Value;
+                var flags = Convert.ToInt32(rootEntry.Properties["useraccountcontrol"].Value);
                 if (enable)
                 {
-                    rootEntry.Properties["useraccountcontrol"].Value = flags & ~2;
+                    rootEntry.Properties["useraccountcontrol"].Value = (flags & ~2).ToString();
                     message = "Account enabled successfully!";
                 }
                 else
                 {
-                    rootEntry.Properties["useraccountcontrol"].Value = flags | 2;
+                    rootEntry.Properties["useraccountcontrol"].Value = (flags | 2).ToString();
                     message = "Account disabled successfully!";
                 }
                 rootEntry.CommitChanges();
@@ -924,7 +982,7 @@ namespace ADLibrary
                 {
                     passwordPolicy.LockoutDuration = num;
                 }
-                passwordPolicy.PasswordHistoryLength = (int)defaultPolicy.Properties["pwdHistoryLength"].Value;
+                passwordPolicy.PasswordHistoryLength = Convert.ToInt32(defaultPolicy.Properties["pwdHistoryLength"].Value);
             }
             return passwordPolicy;
         }
@@ -935,7 +993,7 @@ namespace ADLibrary
             string resolvedPolicyName = "Default Domain Policy";
             var ldapPath = string.Empty;
             var message = string.Empty;
-            ldapPath = string.Format("LDAP://{0}/{1}", GetConnectedDC(scopeManagement, out message), scopeManagement.Scope);
+            ldapPath = string.Format("LDAP://{0}/{1}", GetConnectedDC(scopeManagement, out message), objDn);
             using (var setting = string.IsNullOrEmpty(scopeManagement.Password) ? new DirectoryEntry(ldapPath) : new DirectoryEntry(ldapPath, scopeManagement.Username, scopeManagement.Password))
             {
                 setting.RefreshCache(new[] { "msDS-ResultantPSO" });

@@ -45,7 +45,7 @@ namespace AdminConsole
                 else if (action == SSActions.OtherRequest.ToString())
                     dc["Data"] = FormMain.adminClient.GetOtherRequestData(token);
                 else if (status == SSStatus.Failed.ToString())
-                    dc[DBVariables.Message] = FormMain.adminClient.GetErrorMessage(token);
+                    dc[DBVariables.Message] = FormMain.adminClient.GetTokenMessage(token);
             }
 
             FormDetails details = new FormDetails();

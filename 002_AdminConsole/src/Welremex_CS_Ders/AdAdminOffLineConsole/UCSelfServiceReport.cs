@@ -126,12 +126,14 @@ namespace AdminConsole
                 tsi.Visible = show;
         }
 
+#if OTHER_VERSION
         private void btnSearch_Click(object sender, EventArgs e)
         {
             formprogress = new FormProgress("Please wait...", false);
             bgwSearch.RunWorkerAsync();
             formprogress.ShowDialog();
         }
+#endif
 
 
         private void ddnExport_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)

@@ -82,7 +82,7 @@ namespace AdminConsole
             {
                 foreach (GeneralLib.FormUtil.ListItemExtender li in asnCmbScope.Items)
                 {
-                    if (li.ExtenderValue.ToString().Equals(SelfServiceComman.GlobalVariables.ConnectedScope, StringComparison.InvariantCultureIgnoreCase))
+                    if (li.Value.ToString().Equals(SelfServiceComman.GlobalVariables.ConnectedScope, StringComparison.InvariantCultureIgnoreCase))
                     {
                         if (asnCmbScope.SelectedIndex != asnCmbScope.Items.IndexOf(li))
                         {
@@ -109,9 +109,9 @@ namespace AdminConsole
             {
                 LoadScopes();
 
-                foreach (FormUtil.ListItemExtender li in asnCmbScope.Items)
+                foreach (GeneralLib.FormUtil.ListItemExtender li in asnCmbScope.Items)
                 {
-                    if (li.ExtenderValue.ToString().Equals(SelfServiceComman.GlobalVariables.ConnectedScope, StringComparison.InvariantCultureIgnoreCase))
+                    if (li.Value.ToString().Equals(SelfServiceComman.GlobalVariables.ConnectedScope, StringComparison.InvariantCultureIgnoreCase))
                     {
                         if (asnCmbScope.SelectedIndex != asnCmbScope.Items.IndexOf(li))
                         {
@@ -176,9 +176,9 @@ namespace AdminConsole
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                foreach (FormUtil.ListItemExtender li in asnCmbScope.Items)
+                foreach (GeneralLib.FormUtil.ListItemExtender li in asnCmbScope.Items)
                 {
-                    if (li.ExtenderValue.ToString().Equals(value, StringComparison.InvariantCultureIgnoreCase))
+                    if (li.Value.ToString().Equals(value, StringComparison.InvariantCultureIgnoreCase))
                     {
                         if (asnCmbScope.SelectedIndex != asnCmbScope.Items.IndexOf(li))
                         {

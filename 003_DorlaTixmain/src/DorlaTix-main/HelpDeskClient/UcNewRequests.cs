@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using ISSManager;
 using SelfServiceComman;
+using ValriRix;
 
 namespace HelpDeskClient
 {
@@ -144,7 +145,7 @@ namespace HelpDeskClient
                 }
 
                 if (tsddbActions.Text != "All")
-                    actionFilter = (SSActions)Enum.Parse(typeof(SSActions), tsddbActions.Tag.ToString());
+                    actionFilter = (SSActions)Enum.Parse(typeof(SSActions), tsddbActions.Tag.ToString().Replace(" ", ""), true);
                 else
                     actionFilter = SSActions.ALL;
                 actReq = string.Empty;

@@ -2,7 +2,9 @@ using ValriRix;
 using GeneralLib;
 using HelpDeskClient.Properties;
 using ISSManager;
+#if OTHER_VERSION
 using ISSManager.Datacontracts;
+#endif
 using SelfServiceComman;
 using System;
 using System.Collections.Generic;
@@ -47,7 +49,7 @@ namespace HelpDeskClient
         private System.Windows.Forms.Panel pnlStartUPContainer;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private System.Windows.Forms.Label lblLoginUser;
-        private ValriRix.ASNComboBox asncmbTheme;
+        private ValriRix.BELLARIAComboBox asncmbTheme;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;
         private System.Windows.Forms.Panel panel1;
@@ -76,7 +78,9 @@ namespace HelpDeskClient
         static DateTime lastNotified = new DateTime();
         #region Controls
 
+#if OTHER_VERSION
         private UcLogin ucLogin;
+#endif
         private UcResetPassword ucReset;
         private UcUnlock ucUnlock;
         private UcUpdateProfile ucProfile;
@@ -92,6 +96,7 @@ namespace HelpDeskClient
         #region Constructor
 
         bool _isFirstLoad;
+#if OTHER_VERSION
         public FormHDClient()
         {
             _isFirstLoad = true;
@@ -107,6 +112,7 @@ namespace HelpDeskClient
 
             tlpContent.Visible = false;
         }
+#endif
 
         #endregion
 
@@ -119,6 +125,7 @@ namespace HelpDeskClient
             base.Dispose(disposing);
         }
 
+#if OTHER_VERSION
         private void InitFormClient()
         {
             try
@@ -409,6 +416,7 @@ namespace HelpDeskClient
                 }
             }
         }
+#endif
     }
 
 }

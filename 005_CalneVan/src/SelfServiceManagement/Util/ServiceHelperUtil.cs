@@ -58,7 +58,7 @@ namespace CalneVan
             try
             {
                 //// Get the install path form the regisrty.
-                ProgramInfo program = ProgramInfo.GetProductInfo(SydaVan.ClientInstUtil.GardaLinSSRegkeyPath);
+                ProgramInfo program = ProgramInfo.GetProductInfo(SelfServiceComman.SSCommonMethods.GardaLinSSRegkeyPath);
                 string msiPath;
                 string[] installProviderDlls = new string[2];
                 installProviderDlls[0] = SydaVan.ClientInstUtil.GardaLinSSLogonProvider32Msi;
@@ -1392,6 +1392,52 @@ namespace CalneVan
             catch
             {
             }
+        }
+
+        /// <summary>
+        /// File of the display settings (titles and logos of the clients) in the config folder.
+        /// </summary>
+        private const string DisplaySettingsFileName = "DisplaySettings.xml";
+
+        /// <summary>
+        /// Account management settings of a scope (missing member; the work is AccountManagement.Load's).
+        /// </summary>
+        /// <param name="scopeDn">Scope DN</param>
+        /// <returns>AccountManagement of the scope</returns>
+        public static AccountManagement GetAccountMgmtInstance(string scopeDn)
+        {
+            return AccountManagement.Load(scopeDn);
+        }
+
+        /// <summary>
+        /// Display settings XML of the clients (missing member).
+        /// </summary>
+        /// <returns>Display settings XML or empty</returns>
+        public static string GetSelfServiceSettings()
+        {
+            return SSCommonMethods.LoadSettings(DisplaySettingsFileName);
+        }
+
+        /// <summary>
+        /// Writes a settings XML into the config folder (missing member; the work is SSCommonMethods.SaveSettings').
+        /// </summary>
+        /// <param name="settingString">Settings XML</param>
+        /// <param name="fileName">File name relative to the config folder</param>
+        /// <returns>Returns true or false</returns>
+        public static bool WriteSelfServiceSettings(string settingString, string fileName)
+        {
+            return SSCommonMethods.SaveSettings(settingString, fileName);
+        }
+
+        /// <summary>
+        /// Macro settings XML of a scope (missing member; the work is MacroSettings.LoadMacros').
+        /// </summary>
+        /// <param name="isNotify">Notification macros or management macros</param>
+        /// <param name="domain">Scope DN</param>
+        /// <returns>Macro settings XML or empty</returns>
+        public static string LoadMacroSettingsXmlAsString(bool isNotify, string domain)
+        {
+            return MacroSettings.LoadMacros(isNotify, domain);
         }
     }
 }

@@ -83,7 +83,7 @@ namespace WelleTor
         {
             reportViewer1.Reset();
             reportViewer1.LocalReport.LoadReportDefinition(m_rdl);
-            reportViewer1.LocalReport.DataSources.Add(new ReportDataSource("Data", (System.Data.DataTable)exportParameter.tableDataSource));
+            reportViewer1.LocalReport.DataSources.Add(new ReportDataSource("ReportData", (System.Data.DataTable)exportParameter.tableDataSource));
             reportViewer1.RefreshReport();
         }
 

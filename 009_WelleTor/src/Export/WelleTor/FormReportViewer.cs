@@ -83,7 +83,7 @@ namespace WelleTor
             reportViewer1.LocalReport.LoadReportDefinition(m_rdl);
 
             reportViewer1.LocalReport.DataSources.Add(
-                    new ReportDataSource("ReportDataSource", exportParameter.tableDataSource));
+                    new ReportDataSource("ReportData", exportParameter.tableDataSource));
            
             reportViewer1.RefreshReport();
         }
@@ -122,7 +122,7 @@ namespace WelleTor
 
                 if (renderingExts.ContainsKey(extname))
                 {
-                    reportViewer1.ExportDialog(renderingExts[extname], string.Empty, fileName);
+                    save = reportViewer1.ExportDialog(renderingExts[extname], string.Empty, fileName) == DialogResult.OK;
                 }
                 else
                 {

@@ -34,13 +34,13 @@ namespace SydaVan
                 using (DirectoryEntry searchRoot = string.IsNullOrEmpty(scopeManagement.Password) ? new DirectoryEntry(ldapUrl) : new DirectoryEntry(ldapUrl, scopeManagement.Username, scopeManagement.Password))
                 {
                     DirectorySearcher searcher = new DirectorySearcher(searchRoot);
-                    searcher.Filter = string.Format("(&(objectClass=user)(anr={0}))", EscapeLdapFilterValue(userName));
+                    searcher.Filter = string.Format("(&(objectClass=user)(anr={0}))", EscapeLdapFilterValue(userName.Split('\\').Last().Split('@')[0]));
                     SearchResult objSR = searcher.FindOne();
                     Guid gid;
                     if (objSR != null)
                     {
-                        gid = new Guid(objSR.Properties["objectguid"][0] as byte[]);
-                        gid.ToString();
+                        // gid = new Guid(objSR.Properties["objectguid"][0] as byte[]); (unused; Mono gives the GUID as a string)
+                        // gid.ToString();
                         userFound = true;
                     }
                 }
@@ -69,7 +69,7 @@ namespace SydaVan
             if (IsValidUser(userName, scopeManagement, out message))
             {
                 acm = (AccountManagement)AccountManagement.Load(scopeManagement.Scope);
-                userOccurances = GetPossibleHelpDeskOccurances(userName, scopeManagement, acm.hdMgrObj.allowDirectMembersToAccessHD);
+                userOccurances = GetPossibleHelpDeskOccurances(userName.Split('\\').Last().Split('@')[0], scopeManagement, acm.hdMgrObj.allowDirectMembersToAccessHD);
                 userAccInArray = new List<string>();
                 foreach (string userAcc1 in acm.hdMgrObj.helpdeskRolesDic.Keys.ToList<string>())
                 {
@@ -103,7 +103,7 @@ namespace SydaVan
             try
             {
                 DirectoryEntry searchRoot = string.IsNullOrEmpty(((ScopeManagement)scopeManagement).Password) ? new DirectoryEntry(ldapUrl) : new DirectoryEntry(ldapUrl, ((ScopeManagement)scopeManagement).Username, ((ScopeManagement)scopeManagement).Password);
-                DirectorySearcher searcher = new DirectorySearcher(searchRoot, "(&(objectClass=*)(anr=" + EscapeLdapFilterValue((string)NameOfObject) + "))", new string[] { "objectSID" });
+                DirectorySearcher searcher = new DirectorySearcher(searchRoot, "(&(objectClass=*)(anr=" + EscapeLdapFilterValue((string)NameOfObject) + "))", new string[] { "objectSID", "distinguishedName" });
                 SearchResult objSR;
                 objSR = searcher.FindOne();
                 if (objSR != null)
@@ -152,7 +152,7 @@ namespace SydaVan
             try
             {
                 DirectoryEntry searchRoot = string.IsNullOrEmpty(((ScopeManagement)scopeManagement).Password) ? new DirectoryEntry(ldapUrl) : new DirectoryEntry(ldapUrl, ((ScopeManagement)scopeManagement).Username, ((ScopeManagement)scopeManagement).Password);
-                DirectorySearcher searcher = new DirectorySearcher(searchRoot, "(&(objectClass=*)(anr=" + EscapeLdapFilterValue((string)NameOfObject) + "))", new string[] { "objectClass", "member" });
+                DirectorySearcher searcher = new DirectorySearcher(searchRoot, "(&(objectClass=*)(anr=" + EscapeLdapFilterValue((string)NameOfObject) + "))", new string[] { "objectClass", "member", "distinguishedName" });
                 SearchResult objSR;
                 objSR = searcher.FindOne();
                 if (objSR != null)
@@ -331,12 +331,12 @@ namespace SydaVan
                 using (DirectoryEntry searchRoot = new DirectoryEntry(ldapUrl, userName, password))
                 {
                     DirectorySearcher searcher = new DirectorySearcher(searchRoot);
-                    searcher.Filter = string.Format("(&(objectClass=user)(anr={0}))", EscapeLdapFilterValue(userName));
+                    searcher.Filter = string.Format("(&(objectClass=user)(anr={0}))", EscapeLdapFilterValue(userName.Split('\\').Last().Split('@')[0]));
                     SearchResult objSR = searcher.FindOne();
                     if (objSR != null)
                     {
-                        Guid gid = new Guid(objSR.Properties["objectguid"][0] as byte[]);
-                        gid.ToString();
+                        // Guid gid = new Guid(objSR.Properties["objectguid"][0] as byte[]); (unused; Mono gives the GUID as a string)
+                        // gid.ToString();
                         userFound = true;
                     }
                 }
@@ -520,7 +520,7 @@ namespace SydaVan
                 {
                     for (int i = 0; rs.Properties["samaccountname"].Count > i; i++)
                     {
-                        memberNames[rs.Properties["samaccountname"][i].ToString()] = rs.Properties["distinguishedName"][i].ToString();
+                        memberNames[rs.Properties["distinguishedName"][i].ToString()] = rs.Properties["samaccountname"][i].ToString();
                     }
                 }
             }
@@ -543,7 +543,7 @@ namespace SydaVan
             try
             {
                 message = string.Empty;
-                dn = (string)new DirectorySearcher(entry, "(&(samaccountname=Administrator))").FindOne().Properties["distinguishedname"][0];
+                dn = (string)new DirectorySearcher(entry, "(&(samaccountname=Administrators))").FindOne().Properties["distinguishedname"][0];
             }
             catch (Exception ex)
             {

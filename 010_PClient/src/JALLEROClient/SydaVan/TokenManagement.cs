@@ -196,7 +196,7 @@ namespace SydaVan
             }
             else
             {
-                string sqlQuery = string.Format("select * from {0} where {1}='{2}' and {3}='{4}' and {5}={6}", DBVariables.tokenData,
+                string sqlQuery = string.Format("select * from {0} where {1}='{2}' and {3}='{4}' and {5}='{6}'", DBVariables.tokenData,
                         DBVariables.UserName, EscapeSqlValue(username), DBVariables.DomainName, EscapeSqlValue(domainname), DBVariables.Status, SSStatus.Open.ToString());
 
                 dataTable = StorageUtil.DMUtil.GetDataTable(sqlQuery);
@@ -458,7 +458,7 @@ namespace SydaVan
         /// <returns>Tokens between the date</returns>
         public static System.Data.DataTable GetDataByDuration(DateTime startDate, DateTime endDate)
         {
-            string sqlQuery = string.Format("select * from {0} where {1}",
+            string sqlQuery = string.Format("select * from {0} where {1} BETWEEN @InYear AND @EndDate",
                 DBVariables.tokenData, DBVariables.Time);
 
             //Storage layer operation.
@@ -473,7 +473,7 @@ namespace SydaVan
         /// <returns>Tokens which are Pending or Unverified</returns>
         public static System.Data.DataTable GetPendingRequests(DateTime startDate, DateTime endDate)
         {
-            string sqlQuery = string.Format("select * from {0} where {1} and ({2}='{3}' or {2}='{4}')",
+            string sqlQuery = string.Format("select * from {0} where {1} BETWEEN @InYear AND @EndDate and ({2}='{3}' or {2}='{4}')",
                 DBVariables.tokenData, DBVariables.Time, DBVariables.Status, SSStatus.Pending, SSStatus.Unverified);
 
             //Storage layer operation.
@@ -490,7 +490,7 @@ namespace SydaVan
         /// <returns>Tokens between the date with user</returns>
         public static System.Data.DataTable GetUserDataByDuration(string userName, string domain, DateTime startDate, DateTime endDate)
         {
-            string sqlQuery = string.Format("select * from {0} where {1} and {2}='{3}' and {4}='{5}'",
+            string sqlQuery = string.Format("select * from {0} where {1} BETWEEN @InYear AND @EndDate and {2}='{3}' and {4}='{5}'",
                 DBVariables.tokenData, DBVariables.Time, DBVariables.UserName, EscapeSqlValue(userName), DBVariables.DomainName, EscapeSqlValue(domain));
 
             return StorageUtil.DbUtil.GetDatabetweenDate(sqlQuery, startDate, endDate);
@@ -539,7 +539,7 @@ namespace SydaVan
 
                 if (dt.Rows.Count > 0)
                 {
-                    System.Data.DataRow[] dtres = dt.Select(string.Format("{0} desc", DBVariables.Time));
+                    System.Data.DataRow[] dtres = dt.Select(string.Empty, string.Format("{0} desc", DBVariables.Time));
 
                     DateTime lUserTime = (DateTime)dtres[0][DBVariables.Time];
                     TimeSpan blockTime = lUserTime.AddMinutes(accountManagement.ssVerificationObj.blocktime) - DateTime.Now;
@@ -602,12 +602,12 @@ namespace SydaVan
 
             if (action == SSActions.NA)
             {
-                sqlQuery = string.Format("select * from {0} where {1} and {2}='{3}' and {4}='{5}' and {6}='{7}'",
+                sqlQuery = string.Format("select * from {0} where {1} BETWEEN @InYear AND @EndDate and {2}='{3}' and {4}='{5}'",
                     DBVariables.tokenData, DBVariables.Time, DBVariables.UserName, EscapeSqlValue(userName), DBVariables.DomainName, EscapeSqlValue(domain), DBVariables.Action, action);
             }
             else
             {
-                sqlQuery = string.Format("select * from {0} where {1} and {2}='{3}' and {4}='{5}' and {6}='{7}'",
+                sqlQuery = string.Format("select * from {0} where {1} BETWEEN @InYear AND @EndDate and {2}='{3}' and {4}='{5}' and {6}='{7}'",
                     DBVariables.tokenData, DBVariables.Time, DBVariables.UserName, EscapeSqlValue(userName), DBVariables.DomainName, EscapeSqlValue(domain), DBVariables.Action, action);
             }
 
@@ -748,7 +748,7 @@ namespace SydaVan
                 if (SelfServiceComman.SSCommonClasses.HomeStatisticsHeadings.Keys.ToList()[0].Equals(action)
                     || SelfServiceComman.SSCommonClasses.HomeStatisticsHeadings.Keys.ToList()[1].Equals(action))
                 {
-                    query = string.Format("select {0},{1},{2},{3},{4} from {5} where {4} and {2}='{6}' and {7} and {10} and {0} not in (select {0} from {8} where {3}='{9}')",
+                    query = string.Format("select {0},{1},{2},{3},{4} from {5} a where {4} BETWEEN @InYear AND @EndDate and {2}='{6}'{7} and {10} and {0} not in (select {0} from {8} where {3}='{9}')",
                         DBVariables.UserName, DBVariables.ComputerName, DBVariables.DomainName, DBVariables.Action, DBVariables.Time, DBVariables.auditData,
                         EscapeSqlValue(domainName), auditCondition, DBVariables.tokenData, SSActions.Verification, actionCondition);
                 }
@@ -757,7 +757,7 @@ namespace SydaVan
                     actionCondition = string.Format("({0}='{1}' or {0}='{2}' or {0}='{3}' or {0}='{4}')",
                         DBVariables.Action, SSActions.Reset, SSActions.Unlock, SSActions.ChangePassword, SSActions.Enrollment);
 
-                    query = string.Format("select {0},{1},{2},{3},{4} from {5} where {4} and {2}='{6}' and {7} and {8}",
+                    query = string.Format("select {0},{1},{2},{3},{4} from {5} a where {4} BETWEEN @InYear AND @EndDate and {2}='{6}'{7} and {8}",
                         DBVariables.UserName, DBVariables.ComputerName, DBVariables.DomainName, DBVariables.Action, DBVariables.Time, DBVariables.auditData,
                         EscapeSqlValue(domainName), auditCondition, actionCondition);
                 }

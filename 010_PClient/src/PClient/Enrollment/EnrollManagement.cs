@@ -85,7 +85,7 @@ namespace SydaVan
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DataTable GetEnrollByDuration(DateTime startDate, DateTime endDate)
         {
-            string QueryString = string.Format("Select * FROM {0} where ({1} BETWEEN @start_date And @end_date)", DBVariables.enrollData, DBVariables.Time);
+            string QueryString = string.Format("Select * FROM {0} where ({1} BETWEEN @InYear And @EndDate)", DBVariables.enrollData, DBVariables.Time);
             return DbUtil.GetDatabetweenDate(QueryString, startDate, endDate);
         }
         #endregion

@@ -46,5 +46,140 @@ namespace SydaVan.Properties
                 resourceCulture = value;
             }
         }
+
+        internal static string messinvalidlicense
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return ResourceManager.GetString("messinvalidlicense", resourceCulture);
+            }
+        }
+
+        internal static string messtokencountchanged1
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return ResourceManager.GetString("messtokencountchanged1", resourceCulture);
+            }
+        }
+
+        internal static string messtrialdaysleft1
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return ResourceManager.GetString("messtrialdaysleft1", resourceCulture);
+            }
+        }
+
+        internal static string messtrialexpired
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return ResourceManager.GetString("messtrialexpired", resourceCulture);
+            }
+        }
+
+        internal static string messlictodate
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return ResourceManager.GetString("messlictodate", resourceCulture);
+            }
+        }
+
+        internal static string messlicfromdate
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return ResourceManager.GetString("messlicfromdate", resourceCulture);
+            }
+        }
+
+        internal static string messunabletoconnectscope
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return ResourceManager.GetString("messunabletoconnectscope", resourceCulture);
+            }
+        }
+
+        internal static string messscopenotfound
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return ResourceManager.GetString("messscopenotfound", resourceCulture);
+            }
+        }
+
+        internal static string messlicexpiresindays
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return ResourceManager.GetString("messlicexpiresindays", resourceCulture);
+            }
+        }
+
+        internal static string messnolicnotinrange1
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return ResourceManager.GetString("messnolicnotinrange1", resourceCulture);
+            }
+        }
+
+        internal static string messtokennotpresent
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return ResourceManager.GetString("messtokennotpresent", resourceCulture);
+            }
+        }
+
+        internal static string messunabletgettokencount
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return ResourceManager.GetString("messunabletgettokencount", resourceCulture);
+            }
+        }
+
+        internal static string messunabletogettokencum
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return ResourceManager.GetString("messunabletogettokencum", resourceCulture);
+            }
+        }
+
+        internal static string messlicfileunabletosa1
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return ResourceManager.GetString("messlicfileunabletosa1", resourceCulture);
+            }
+        }
+
+        internal static string messwritelicfile7
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return ResourceManager.GetString("messwritelicfile7", resourceCulture);
+            }
+        }
     }
 }

@@ -4,7 +4,7 @@ using System.Data;
 using System.Globalization;
 using System.Linq;
 using StorageUtil;
-using ManagementLayer;
+// using ManagementLayer; (namespace of another version; nothing of it is used)
 using SelfServiceComman;
 using System.DirectoryServices;
 
@@ -215,7 +215,7 @@ namespace SydaVan
         /// <returns>datatable with qurey results</returns>
         public static DataTable GetDataByDuration(DateTime startDate, DateTime endDate)
         {
-            string query = string.Format("SELECT * FROM {0} WHERE {1} BETWEEN", DBVariables.auditData, DBVariables.Time);
+            string query = string.Format("SELECT * FROM {0} WHERE {1} BETWEEN @InYear AND @EndDate", DBVariables.auditData, DBVariables.Time);
             return DbUtil.GetDatabetweenDate(query, startDate, endDate);
         }
 
@@ -228,7 +228,7 @@ namespace SydaVan
         /// <returns>return a datatable with query results</returns>
         public static DataTable GetUserDataByDuration(string userName, DateTime startDate, DateTime endDate)
         {
-            string query = string.Format("SELECT * FROM {0} WHERE {2} = '{3}' AND {1} BETWEEN", DBVariables.auditData, DBVariables.Time, DBVariables.UserName, EscapeSqlValue(userName));
+            string query = string.Format("SELECT * FROM {0} WHERE {2} = '{3}' AND {1} BETWEEN @InYear AND @EndDate", DBVariables.auditData, DBVariables.Time, DBVariables.UserName, EscapeSqlValue(userName));
             return DbUtil.GetDatabetweenDate(query, startDate, endDate);
         }
 
@@ -356,7 +356,7 @@ namespace SydaVan
             }
             else if (dateFrom.HasValue && dateTo.HasValue)
             {
-                query = string.Format("SELECT a.{0}, a.{1}, a.{13}, a.{14}, a.{2}, a.{17}, a.{3}, a.{4}, a.{18}, t.{5}, t.{15}, t.{16}, t.{6} FROM {7} a LEFT JOIN {8} t ON a.{0} = t.{0} WHERE a.{9} = '{10}'{11} {12}{19} AND a.{2} BETWEEN",
+                query = string.Format("SELECT a.{0}, a.{1}, a.{13}, a.{14}, a.{2}, a.{17}, a.{3}, a.{4}, a.{18}, t.{5}, t.{15}, t.{16}, t.{6} FROM {7} a LEFT JOIN {8} t ON a.{0} = t.{0} WHERE a.{9} = '{10}'{11} {12}{19} AND a.{2} BETWEEN @InYear AND @EndDate",
                     DBVariables.Token, DBVariables.UserName, DBVariables.Time, DBVariables.Action, DBVariables.Status, DBVariables.ApprovalBy, DBVariables.ApprovalTime, DBVariables.auditData, DBVariables.tokenData, DBVariables.DomainName, sqlDomain, filter, auditCondition, DBVariables.ComputerName, DBVariables.Interface, DBVariables.ApprovalComp, DBVariables.ApprovalInterface, DBVariables.AuditType, DBVariables.Message, tokenCondition);
                 return DbUtil.GetDatabetweenDate(query, dateFrom.Value, dateTo.Value);
             }
@@ -396,7 +396,7 @@ namespace SydaVan
             }
             else if (dateFrom.HasValue && dateTo.HasValue)
             {
-                query = string.Format("SELECT * FROM {0} WHERE {1} = '{2}'{3} AND ({4} = '{5}' OR {4} = '{6}') AND {7} BETWEEN",
+                query = string.Format("SELECT * FROM {0} WHERE {1} = '{2}'{3} AND ({4} = '{5}' OR {4} = '{6}') AND {7} BETWEEN @InYear AND @EndDate",
                     DBVariables.tokenData, DBVariables.DomainName, sqlDomain, filter, DBVariables.Status, SSStatus.Warning, SSStatus.Error, DBVariables.Time);
                 return DbUtil.GetDatabetweenDate(query, dateFrom.Value, dateTo.Value);
             }
@@ -437,7 +437,7 @@ namespace SydaVan
             }
             else if (dateFrom.HasValue && dateTo.HasValue)
             {
-                query = string.Format("SELECT * FROM {0} WHERE {1} = '{2}'{3} AND {4} BETWEEN", DBVariables.tokenData, DBVariables.DomainName, sqlDomain, filter, DBVariables.Time);
+                query = string.Format("SELECT * FROM {0} WHERE {1} = '{2}'{3} AND {4} BETWEEN @InYear AND @EndDate", DBVariables.tokenData, DBVariables.DomainName, sqlDomain, filter, DBVariables.Time);
                 return DbUtil.GetDatabetweenDate(query, dateFrom.Value, dateTo.Value);
             }
             return DMUtil.GetDataTable(query);
@@ -458,7 +458,7 @@ namespace SydaVan
             }
             else
             {
-                string query = string.Format("Select * from {0} WHERE {1} = '{2}' AND {3} ='{4}' and {5}>",
+                string query = string.Format("Select * from {0} WHERE {1} = '{2}' AND {3} ='{4}' and {5} > @Month",
                     DBVariables.tokenData, DBVariables.DomainName, EscapeSqlValue(domain), DBVariables.Status, SSStatus.Warning, DBVariables.Time);
                 return DbUtil.GetDataByDate(query, lastNotifyTIme);
             }
@@ -505,7 +505,7 @@ namespace SydaVan
                 }
                 else if (dateFrom.HasValue && dateTo.HasValue)
                 {
-                    query = string.Format("SELECT a.{0}, a.{1}, a.{2}, a.{3}, a.{4} FROM {5} a INNER JOIN {6} t ON a.{0} = t.{0} WHERE t.{7} = '{8}'{9} AND a.{2} BETWEEN",
+                    query = string.Format("SELECT a.{0}, a.{1}, a.{2}, a.{3}, a.{4} FROM {5} a INNER JOIN {6} t ON a.{0} = t.{0} WHERE t.{7} = '{8}'{9} AND a.{2} BETWEEN @InYear AND @EndDate",
                         DBVariables.Token, DBVariables.UserName, DBVariables.Time, DBVariables.Action, DBVariables.Status, DBVariables.auditData, DBVariables.tokenData, DBVariables.DomainName, sqlScopeDn, filter);
                     return DbUtil.GetDatabetweenDate(query, dateFrom.Value, dateTo.Value);
                 }

@@ -3,6 +3,7 @@ using System;
 using System.Data;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 using ADLibrary;
 using GeneralLib.DesktopControls;
@@ -11,12 +12,13 @@ using Microsoft.Win32;
 using StorageUtil;
 using SelfServiceComman;
 using SydaVan.Properties;
+using Resources = SydaVan.Properties.Resources;
 
 namespace SydaVan
 {
     public class LicenceUtil
     {
-        private const string RegistryKeyName = @"SydaVan";
+        private const string RegistryKeyName = SSCommonMethods.GardaLinSSRegkeyPath;
         private const int TrialTokenLimit = 50;
 
         public static bool SaveEvaluationLicense(LicenseInfo licInfo, out string resultStr)
@@ -204,6 +206,23 @@ namespace SydaVan
             return LicenceUtil.IsValidLicense(licInfo, out message);
         }
 
+        /// <summary>
+        /// Whether the product may run at all: a configured scope (or the install itself) holds a valid licence or a running trial.
+        /// </summary>
+        public static bool GetLicStatus()
+        {
+            string message;
+            foreach (string scopeDn in DomainSettings.ConfiguredScopes.Keys.Concat(new string[] { string.Empty }))
+            {
+                LicStatus status = IsValidTrialorLicensedVersion(scopeDn, out message);
+                if (status == LicStatus.LicensedVersion || status == LicStatus.TrailVersion)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         private static void SetRegistedDateSetting(object value)
         {
             try
@@ -249,13 +268,13 @@ namespace SydaVan
                 {
                     message = Resources.messinvalidlicense;
                 }
-                else if (subKey.GetValue(@"hsl18") == null)
+                else if (subKey.GetValue(DBVariables.TokCnt) == null)
                 {
                     message = Resources.messtokennotpresent;
                 }
                 else
                 {
-                    tokenCount = int.Parse(PasswordUtils.GetDecryptedPasswordString(subKey.GetValue(@"hsl18").ToString()));
+                    tokenCount = int.Parse(PasswordUtils.GetDecryptedPasswordString(subKey.GetValue(DBVariables.TokCnt).ToString()));
                 }
             }
             catch
@@ -277,7 +296,8 @@ namespace SydaVan
 
             try
             {
-                DataTable dtcols = DMUtil.GetDataTable(usercols);
+                DataTable dtcols = DBManagement.GetInstanceFromXmlString(SSCommonMethods.LoadSettings(DBVariables.DataBaseSettingFile)).Edition == SSCommonMethods.StandardEdition
+                    ? DMUtil.GetDataFromFile(DBVariables.InstallationSettings, out message) : DMUtil.GetDataTable(usercols);
 
                 if (dtcols.Rows.Count <= 0)
                 {

@@ -7,7 +7,7 @@ using System.Globalization;
 
 namespace GeneralLib.SchedulerUtil
 {
-    public class WeeklySchedule : ScheduleBase
+    public partial class WeeklySchedule : ScheduleBase
     {
         public int RunEveryNWeeks;
         public int DaysCode;
@@ -65,7 +65,7 @@ namespace GeneralLib.SchedulerUtil
 
         public override string GetStringFromInstance()
         {
-            XElement root = new XElement("Schedule");
+            XElement root = new XElement("WeeklySchedule");
             root.Add(new XAttribute("StartTime", StartTime.ToString(CultureInfo.InvariantCulture)),
                         new XAttribute("EndTime", EndTime.ToString(CultureInfo.InvariantCulture)),
                         new XAttribute("RunEveryNWeeks", RunEveryNWeeks),

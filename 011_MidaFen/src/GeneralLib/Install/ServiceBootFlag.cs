@@ -17,6 +17,15 @@ namespace GeneralLib.Install
         Run = 2, // The service is NET started.
         Stopping = 3,
         Starting = 4,
+        Paused = 5,
+        Stopped = Stop,
+        Running = Run,
+        StopPending = Stopping,
+        StartPending = Starting,
+        RUNNING = Run,
+        STOPED = Stop,
+        START_PENDING = Starting,
+        PENDING_START = Starting,
     }
     public enum ServiceError
     {

@@ -259,7 +259,7 @@ namespace GeneralLib.SchedulerUtil
             XElement xele=new XElement("MonthlySchedule",
                         new XAttribute("ScheStartTime", StartTime.ToString(CultureInfo.InvariantCulture)),
                         new XAttribute("ScheEndTime", EndTime.ToString(CultureInfo.InvariantCulture)),
-                        new XAttribute("ScheType", ScheType),
+                        new XAttribute("MonthlyScheType", ScheType),
                         new XAttribute("MothsCode", MothsCode),
                         new XAttribute("MonthWeeks", MonthWeeks),
                         new XAttribute("WeekDaysCode", WeekDaysCode),

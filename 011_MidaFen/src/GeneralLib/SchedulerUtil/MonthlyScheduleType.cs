@@ -19,6 +19,7 @@ namespace GeneralLib.SchedulerUtil
     public enum ScheduleStatus
     {
         Active = 0,
+        Enabled = Active,
         Disabled = 1,
         Expired = 2,
         Running = 3,

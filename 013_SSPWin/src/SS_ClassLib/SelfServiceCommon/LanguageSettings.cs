@@ -185,7 +185,7 @@ namespace SelfServiceComman
             string Path = SSCommanVariables.GetConfigDirectory;
             if (Path != null)
             {
-                Path = Path + "\\Language.xml";
+                Path = System.IO.Path.Combine(Path, SSCommanVariables.Language);
             }
             if (!System.IO.File.Exists(Path))
             {

@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 
 namespace SelfServiceComman
 {
+    [System.Xml.Serialization.XmlRoot(rootElt)]
     public partial class ServiceSetting
     {
         const string rootElt = "servicesettings";
@@ -14,9 +15,9 @@ namespace SelfServiceComman
         const string startupappElt = "startupapp";
         const string hostELt = "host";
 
-        public int TcpPort;
-        public string StartUpApp;
-        public string Host;
+        [System.Xml.Serialization.XmlElement(portElt)] public int TcpPort;
+        [System.Xml.Serialization.XmlElement(startupappElt)] public string StartUpApp;
+        [System.Xml.Serialization.XmlElement(hostELt)] public string Host;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Save(string filePath)

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace SelfServiceComman
 {
-    public class AccountManagement
+    public partial class AccountManagement
     {
         public SSRegistration ssRegObj;
         public SSVerificationSettings ssVerificationObj;
@@ -166,6 +166,7 @@ namespace SelfServiceComman
                     ele.Add(new System.Xml.Linq.XAttribute("NotifyType", emailNotify.NotifyType.ToString()));
                     ele.Add(new System.Xml.Linq.XAttribute("Subject", emailNotify.Subject));
                     ele.Add(new System.Xml.Linq.XAttribute("Content", emailNotify.Content));
+                    ele.Add(new System.Xml.Linq.XAttribute("To", emailNotify.To ?? string.Empty));
 
                     emailNotifyEle.Add(ele);
                 }
@@ -216,6 +217,7 @@ namespace SelfServiceComman
                     ele.Add(new System.Xml.Linq.XAttribute("NotifyType", emailNotify.NotifyType.ToString()));
                     ele.Add(new System.Xml.Linq.XAttribute("Subject", emailNotify.Subject));
                     ele.Add(new System.Xml.Linq.XAttribute("Content", emailNotify.Content));
+                    ele.Add(new System.Xml.Linq.XAttribute("To", emailNotify.To ?? string.Empty));
 
                     emailNotifyEle2.Add(ele);
                 }
@@ -259,7 +261,7 @@ namespace SelfServiceComman
             System.Xml.Linq.XElement verElt = (System.Xml.Linq.XElement)xElt.Element("VerificationSettings");
             if (verElt != null)
             {
-                objAccMgmt.ssVerificationObj.chkAnsAllRegQue = bool.TryParse((string)(verElt.Element("VerifyAnswForAllRegisteredQuestion") ?? new System.Xml.Linq.XElement("VerifyAnswForAllRegisteredQuestion", true)), out objAccMgmt.ssVerificationObj.chkAnsQue) ? objAccMgmt.ssVerificationObj.chkAnsQue : true;
+                objAccMgmt.ssVerificationObj.chkAnsAllRegQue = bool.TryParse((string)(verElt.Element("VerifyAnswForAllRegisteredQuestion") ?? new System.Xml.Linq.XElement("VerifyAnswForAllRegisteredQuestion", true)), out objAccMgmt.ssVerificationObj.chkAnsAllRegQue) ? objAccMgmt.ssVerificationObj.chkAnsAllRegQue : true;
                 objAccMgmt.ssVerificationObj.chkAnsQue = bool.TryParse((string)(verElt.Element("VerifyAnswForchangedQuestion") ?? new System.Xml.Linq.XElement("VerifyAnswForchangedQuestion", true)), out objAccMgmt.ssVerificationObj.chkAnsQue) ? objAccMgmt.ssVerificationObj.chkAnsQue : true;
                 objAccMgmt.ssVerificationObj.chkEmail = bool.TryParse((string)(verElt.Element("VerifyEmailID") ?? new System.Xml.Linq.XElement("VerifyEmailID", false)), out objAccMgmt.ssVerificationObj.chkEmail) ? objAccMgmt.ssVerificationObj.chkEmail : false;
                 objAccMgmt.ssVerificationObj.isCaseSensitve = bool.TryParse((string)(verElt.Element("CaseSensitive") ?? new System.Xml.Linq.XElement("CaseSensitive", false)), out objAccMgmt.ssVerificationObj.isCaseSensitve) ? objAccMgmt.ssVerificationObj.isCaseSensitve : false;
@@ -316,6 +318,7 @@ namespace SelfServiceComman
                     email.Status = bool.Parse(mail.Attribute("Status").Value);
                     email.NotifyType = (EmailNotifyType)Enum.Parse(typeof(EmailNotifyType), mail.Attribute("NotifyType").Value);
                     email.Subject = mail.Attribute("Subject").Value;
+                    email.To = (string)mail.Attribute("To") ?? string.Empty;
 
                     objAccMgmt.ssSelfService.emailNotify[email.NotifyType] = email;
                 }
@@ -359,12 +362,13 @@ namespace SelfServiceComman
                     email.Status = bool.Parse(mail.Attribute("Status").Value);
                     email.NotifyType = (EmailNotifyType)Enum.Parse(typeof(EmailNotifyType), mail.Attribute("NotifyType").Value);
                     email.Subject = mail.Attribute("Subject").Value;
+                    email.To = (string)mail.Attribute("To") ?? string.Empty;
 
                     objAccMgmt.hdMgrObj.emailNotify[email.NotifyType] = email;
                 }
             }
 
-            System.Xml.Linq.XElement propertiesElt = (System.Xml.Linq.XElement)xElt.Element("ADPropertiesTemplate");
+            System.Xml.Linq.XElement propertiesElt = (System.Xml.Linq.XElement)xElt.Element("template");
             objAccMgmt.propertiesObj = GeneralLib.DesktopControls.ADPropertiesTemplate.GetInstanceFromXml(propertiesElt);
 
             return objAccMgmt;

@@ -12,6 +12,7 @@ using ISSManager;
 using System.DirectoryServices;
 
 using System.Collections.Generic;
+using HelpDeskClient.Properties;
 
 
 namespace HelpDeskClient
@@ -45,6 +46,10 @@ namespace HelpDeskClient
 
         #endregion
 
+        public UcUpdateProfile()
+        {
+            InitializeComponent();
+        }
 
         /// <summary>
         /// Event Handler when Next Button is clicked

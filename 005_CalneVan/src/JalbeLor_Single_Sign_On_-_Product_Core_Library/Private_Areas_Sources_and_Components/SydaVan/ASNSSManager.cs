@@ -397,7 +397,7 @@ namespace CalneVan
                 {
                     try
                     {
-                        passwordObj = listOfPasswordDetails.Single(policyobj => policyobj.Name == policyName);
+                        passwordObj = listOfPasswordDetails.Single(policyobj => policyobj.PolicyName == policyName);
                         pwdMinimumLength = GetMinPasswordLength(passwordObj);
                     }
                     catch

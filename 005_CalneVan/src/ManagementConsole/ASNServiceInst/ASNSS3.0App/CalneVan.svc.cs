@@ -193,7 +193,7 @@ namespace CalneVan
                 }
 
                 userdn = ADCommonMethods.GetUserDn(userName, ADCommonMethods.GetDirectoryEntry(objscope,out message), out message);
-                xmlFile = (string)LoadSettingsObject(scopeDn + "\\" + "RoleMgmt.dat");
+                xmlFile = (string)LoadSettingsObject(CombinePaths(scopeDn, SSCommanVariables.RoleMgmtSettingsFileName));
                 roleSettings = new RoleManagement();
                 if (xmlFile != "")
                 {
@@ -233,15 +233,15 @@ namespace CalneVan
 
             try
             {
-                TokenManagement tokenManage = (TokenManagement)TokenManagement.ReadtokenInfo(token);
+                TokenManagement tokenManage = (TokenManagement)TokenManagement.GetTokenObjectByToken(token);
 
-                if (username.ToLower() != tokenManage.UserPassword.ToLower())
+                if (username.ToLower() != tokenManage.UserName.ToLower())
                 {
                     message = TextFileResource.ApplicationSettings.SSFErrorsMessages["LoginAttempt"];
                 }
                 else
                 {
-                    regQue = EnrollManagement.GetRegisteredQuestins(tokenManage.UserPassword, tokenManage.ObjectGuid, out message);
+                    regQue = EnrollManagement.GetRegisteredQuestins(tokenManage.UserName, tokenManage.DomainName, out message);
                 }
             }
             catch
@@ -264,18 +264,18 @@ namespace CalneVan
 
                 VerificationManagement.SaveVerificationCode(token, DateTime.Now, verificationCode, out message);
 
-                TokenManagement tokenManage = (TokenManagement)TokenManagement.ReadtokenInfo(token);
+                TokenManagement tokenManage = (TokenManagement)TokenManagement.GetTokenObjectByToken(token);
                 string mobile;
 
                 string ToAddress, content, subject;
-                AccountManagement accmgnt = (AccountManagement)AccountManagement.GetAccountManagementInstance(tokenManage.ObjectGuid);
+                AccountManagement accmgnt = (AccountManagement)AccountManagement.GetAccountManagementInstance(tokenManage.DomainName);
                 subject = accmgnt.ssVerificationObj.subject;
-                subject = TokenManagement.ResolveMacros(subject, string.Empty, token, tokenManage.UserPassword, tokenManage.ObjectGuid, out message);
+                subject = TokenManagement.ResolveMacros(subject, string.Empty, token, tokenManage.UserName, tokenManage.DomainName, out message);
                 mobile = accmgnt.ssVerificationObj.emailattr;
-                mobile = TokenManagement.ResolveMacros(mobile, string.Empty, token, tokenManage.UserPassword, tokenManage.ObjectGuid, out message);
+                mobile = TokenManagement.ResolveMacros(mobile, string.Empty, token, tokenManage.UserName, tokenManage.DomainName, out message);
                 ToAddress = mobile;
                 content = accmgnt.ssVerificationObj.content;
-                content = TokenManagement.ResolveMacros(content, string.Empty, token, tokenManage.UserPassword, tokenManage.ObjectGuid, out message);
+                content = TokenManagement.ResolveMacros(content, string.Empty, token, tokenManage.UserName, tokenManage.DomainName, out message);
                 message = string.Empty;
                 if (string.IsNullOrEmpty(ToAddress))
                 {
@@ -283,14 +283,14 @@ namespace CalneVan
                 }
                 else
                 {
-                    SelfServiceComman.SSCommonMethods.Sendmail(tokenManage.ObjectGuid, subject, content, new List<string> { ToAddress }, out message);
+                    SelfServiceComman.SSCommonMethods.Sendmail(tokenManage.DomainName, subject, content, new List<string> { ToAddress }, out message);
                     if (message.Equals(TextFileResource.ApplicationSettings.SSFErrorsMessages["DBUpdate"]))
                     {
                         message = (string)GetLanguageValue2(TextFileResource.ApplicationSettings.SSFErrorsMessages["SendMail"], language);
                         res = true;
                     }
                 }
-                CommonMethods.LogAudit(tokenManage.UserPassword, tokenManage.UserMachine, DateTime.Now, tokenManage.InterfaceType, SelfServiceComman.AuditType.AccountResetpwdAttempt, tokenManage.SsAction, string.IsNullOrEmpty(message) ? SSStatus.Success : SSStatus.Failure, message, tokenManage.ADDCSite, tokenManage.ObjectGuid);
+                CommonMethods.LogAudit(tokenManage.UserName, tokenManage.ComputerName, DateTime.Now, tokenManage.Interface, SelfServiceComman.AuditType.AccountResetpwdAttempt, tokenManage.Action, string.IsNullOrEmpty(message) ? SSStatus.Success : SSStatus.Failure, message, tokenManage.Token, tokenManage.DomainName);
             }
             catch
             {

@@ -112,11 +112,11 @@ namespace CalneVan
 
             try
             {
-                SydaVan.TokenManagement token = SydaVan.DBManagement.GetTokenByTokenId(tokenid);
+                SydaVan.TokenManagement token = SydaVan.TokenManagement.GetTokenObjectByToken(tokenid);
 
                 if (token != null
-                    && token.DomainDN.ToLower() == scopeDn.ToLower()
-                    && token.AssignedTo.ToLower() == username.ToLower())
+                    && token.DomainName.ToLower() == scopeDn.ToLower()
+                    && token.UserName.ToLower() == username.ToLower())
                 {
                     status = token.Status;
                     b = true;
@@ -160,7 +160,7 @@ namespace CalneVan
                 {
                     dbManagement = DeserializeDbManagement(dbSettings) as SelfServiceComman.DBManagement;
                 }
-                SydaVan.DBManagement.Backup(dbManagement);
+                StorageUtil.DbUtil.DatabaseInstance = dbManagement;
             }
             catch { }
         }
@@ -188,7 +188,7 @@ namespace CalneVan
             try
             {
                 GeneralLib.ScopeManagement scopeMgmt = ServiceHelperUtil.GetScopeMgmtInstance(scopeDn);
-                return GeneralLib.ADUtil.ComputerManagement.GetAllComputers(scopeMgmt, scope);
+                return ADLibrary.ADCommonMethods.GetAllComputers(scopeMgmt, scope);
             }
             catch { }
             return new DataTable(SelfServiceComman.Constants.Computers);
@@ -271,12 +271,12 @@ namespace CalneVan
                 }
             }
             catch { }
-            return new DataTable();
+            return new DataTable("ADobjProperties");
         }
 
         public DataTable GetADobjProperties(string scopeDN, ObjectType objectType, string keyword, string managedScope, string language, out string message)
         {
-            DataTable dataTable = new DataTable();
+            DataTable dataTable = new DataTable("ADobjProperties");
             message = string.Empty;
             try
             {

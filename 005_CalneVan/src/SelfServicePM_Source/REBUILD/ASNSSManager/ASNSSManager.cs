@@ -447,7 +447,7 @@ namespace CalneVan
                 return (DataTable)GetGinaDataByDomain(domainName);
             }
             catch { }
-            return new DataTable();
+            return new DataTable("GinaData");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

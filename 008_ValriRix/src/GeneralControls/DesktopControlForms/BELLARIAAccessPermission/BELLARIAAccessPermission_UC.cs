@@ -6,6 +6,11 @@ namespace ValriRix
 {
     public partial class UCDialinNWAccessPermission : AttributeBase
     {
+        public UCDialinNWAccessPermission()
+        {
+            InitializeComponent();
+        }
+
         //---------------------------------------------------------------------------
         private void cbEdit_CheckedChanged(object sender, EventArgs e)
         {

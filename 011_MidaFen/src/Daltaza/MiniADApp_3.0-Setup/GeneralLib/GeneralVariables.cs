@@ -19,6 +19,7 @@ namespace GeneralLib
         public static readonly string ADObjectsCreateTemplateDirName;
         public static readonly string DefaultADObjectsCreateTemplateDirName;
         public static readonly string SearchSettingsFileName;
+        public static readonly string ServiceExe = "CalneVan.exe";
         
         private static Dictionary<ObjectType, string> objectTypesDisplayNames;
 

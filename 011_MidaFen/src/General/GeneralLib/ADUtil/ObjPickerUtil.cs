@@ -57,11 +57,11 @@ namespace GeneralLib.ADUtil
 
             try
             {
-                string ldapScope = string.Format("FORMATSTRING_BASESEARCH", scope);
+                string ldapScope = string.Format("LDAP://{0}", scope);
 
                 //Create a DirectoryEntry object for the domain
 
-                DirectoryEntry searchRoot = (scopeMgmt == null) ? new DirectoryEntry(ldapScope) : new DirectoryEntry(string.Format("FORMATSTRING_LDAPCONNECTION", (string.IsNullOrEmpty(scopeMgmt.ConnectedDC) ? ScopeMgmtUtil.GetConnectedDC(scopeMgmt, out dcName) : scopeMgmt.ConnectedDC), scope), scopeMgmt.Username, scopeMgmt.Password);
+                DirectoryEntry searchRoot = (scopeMgmt == null) ? new DirectoryEntry(ldapScope) : new DirectoryEntry(string.Format("LDAP://{0}/{1}", (string.IsNullOrEmpty(scopeMgmt.ConnectedDC) ? ScopeMgmtUtil.GetConnectedDC(scopeMgmt, out dcName) : scopeMgmt.ConnectedDC), scope), scopeMgmt.Username, scopeMgmt.Password);
 
                 using (searchRoot)
                 {
@@ -97,8 +97,9 @@ namespace GeneralLib.ADUtil
                         foreach (string key in objectParsDic[objectType].propColList.Keys.ToList())
                         {
                             value = string.Empty;
+                            string attrName = key == SearchSetting.ObjectDNColumn ? "distinguishedName" : key;
 
-                            if (resEnt.Properties.Contains(key))
+                            if (resEnt.Properties.Contains(attrName))
                             {
                                 if (key.ToLower().Equals("objectguid"))
                                 {
@@ -108,7 +109,7 @@ namespace GeneralLib.ADUtil
                                 }
                                 else
                                 {
-                                    value = resEnt.Properties[key][0].ToString();
+                                    value = resEnt.Properties[attrName][0].ToString();
                                 }
                             }
 
@@ -131,12 +132,12 @@ namespace GeneralLib.ADUtil
         {
             try
             {
-                string ldapScope = string.Format("FORMATSTRING_BASESEARCH", scopeDN);
+                string ldapScope = string.Format("LDAP://{0}", scopeDN);
 
                 string dcName = string.Empty;
 
                 //Create a DirectoryEntry object for the domain
-                DirectoryEntry searchRoot = (scopeMgmt == null) ? new DirectoryEntry(ldapScope) : new DirectoryEntry(string.Format("FORMATSTRING_LDAPCONNECTION", ScopeMgmtUtil.GetConnectedDC(scopeMgmt, out dcName), scopeDN), scopeMgmt.Username, scopeMgmt.Password);
+                DirectoryEntry searchRoot = (scopeMgmt == null) ? new DirectoryEntry(ldapScope) : new DirectoryEntry(string.Format("LDAP://{0}/{1}", ScopeMgmtUtil.GetConnectedDC(scopeMgmt, out dcName), scopeDN), scopeMgmt.Username, scopeMgmt.Password);
 
                 using (searchRoot)
                 {
@@ -155,13 +156,13 @@ namespace GeneralLib.ADUtil
                     using (SearchResultCollection objectcoll = dirSearcher.FindAll())
                     {
                         int total_items = objectcoll.Count;
-                        progress(string.Format("FORMATSTRING_SEARCHTOTALNUMBERCOUNT", total_items));
+                        progress(string.Format("關鍵字比對結果數({0})", total_items));
                         int count = 1;
                         foreach (SearchResult resEnt in objectcoll)
                         {
                             if (state)
                             {
-                                progress(string.Format("FORMATSTRING_SEARCHFORCE", count, total_items));
+                                progress(string.Format("搜尋已停止 ({0}/{1})", count, total_items));
                                 return;
                             }
 
@@ -169,8 +170,9 @@ namespace GeneralLib.ADUtil
                             foreach (string key in objectParsDic[objectType].propColList.Keys.ToList())
                             {
                                 string value = string.Empty;
+                                string attrName = key == SearchSetting.ObjectDNColumn ? "distinguishedName" : key;
 
-                                if (resEnt.Properties.Contains(key))
+                                if (resEnt.Properties.Contains(attrName))
                                 {
                                     if (key.ToLower().Equals("objectguid"))
                                     {
@@ -180,7 +182,7 @@ namespace GeneralLib.ADUtil
                                     }
                                     else
                                     {
-                                        value = resEnt.Properties[key][0].ToString();
+                                        value = resEnt.Properties[attrName][0].ToString();
                                     }
                                 }
 
@@ -189,12 +191,12 @@ namespace GeneralLib.ADUtil
 
                             update(data, total_items);
 
-                            progress(string.Format("FORMATSTRING_SEARCHNUMBERPROGRESS", count, total_items, resEnt.Path));
+                            progress(string.Format("搜尋中 ({0}/{1}): {2}", count, total_items, resEnt.Path));
 
                             count++;
                         }
 
-                        progress(string.Format("FORMATSTRING_SEARCHCOMPLETE", total_items));
+                        progress(string.Format("搜尋完成, 關鍵字比對結果數({0})", total_items));
                     }
                 }
             }
@@ -318,7 +320,7 @@ namespace GeneralLib.ADUtil
             int objectCount = 0;
             try
             {
-                DirectoryEntry rootDSE = (scopeMgmt == null) ? Domain.GetCurrentDomain().GetDirectoryEntry() : new DirectoryEntry(string.Format("FORMATSTRING_LDAPCONNECTION", scopeMgmt.ConnectedDC, scopeMgmt.Scope), scopeMgmt.Username, scopeMgmt.Password);
+                DirectoryEntry rootDSE = (scopeMgmt == null) ? Domain.GetCurrentDomain().GetDirectoryEntry() : new DirectoryEntry(string.Format("LDAP://{0}/{1}", scopeMgmt.ConnectedDC, scopeMgmt.Scope), scopeMgmt.Username, scopeMgmt.Password);
                 using (rootDSE)
                 {
                     using (DirectorySearcher ds = new DirectorySearcher(rootDSE, "(objectClass=person)", new string[] { "SAMAccountName" }))

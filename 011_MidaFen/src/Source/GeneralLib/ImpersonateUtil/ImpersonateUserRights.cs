@@ -8,8 +8,9 @@ namespace GeneralLib.ImpersonateUtil
     [PermissionSetAttribute(SecurityAction.Demand, Name = "FullTrust")]
     public partial class ImpersonateUserRights : IDisposable
     {
-        public sealed class SafeTokenHandle : SafeHandleZeroOrMinusOneIsInvalid
+        public sealed partial class SafeTokenHandle : SafeHandleZeroOrMinusOneIsInvalid
         {
+#if OTHER_VERSION
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             protected override bool ReleaseHandle()
             {
@@ -21,6 +22,7 @@ namespace GeneralLib.ImpersonateUtil
             {
                 CheckHandle.RunCheck();
             }
+#endif
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static bool IsOkToClose()

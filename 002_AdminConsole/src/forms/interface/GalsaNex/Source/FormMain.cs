@@ -13,7 +13,7 @@ namespace AdminConsole
     {
         private void FormMain_Load(object sender, EventArgs e)
         {
-            string displaySettings = commonClient.GetDisplaySettings(out _);
+            string displaySettings = commonClient == null ? null : commonClient.GetDisplaySettings(out _);
             if (string.IsNullOrEmpty(displaySettings))
                 return;
 

@@ -285,7 +285,7 @@ namespace HelpDeskClient
             string serviceUri = string.Empty;
             cmmnClient = client.GetCommonClient(out serviceUri);
 
-            if (client.IsConnected)
+            if (client.IsServiceRunning)
             {
                 cmmnClient.HDControlVisibility(scopeDN, out reset, out unlock, out updateprofile, out other);
 
@@ -304,7 +304,7 @@ namespace HelpDeskClient
                 fsr.Message = "Please connect to the service.";
                 fsr.ShowInTaskbar = false;
 
-                if (DialogResult.OK != this.ShowChildForm(fsr))
+                if (DialogResult.OK != ShowChildDialog(this, fsr))
                 {
                     Application.Exit();
                 }

@@ -82,7 +82,7 @@ namespace SydaVan
 		public static GinaManagement GetGinaObjectByComputer(string domainName, string computerName)
 		{
 			GinaManagement ginaManagement = null;
-			string sql = string.Format(DBVariables.GinaSelect, DBVariables.tokenData, DBVariables.DomainName, EscapeSqlValue(domainName), DBVariables.ComputerName, EscapeSqlValue(computerName));
+			string sql = string.Format(DBVariables.GinaSelect, DBVariables.ginaData, DBVariables.DomainName, EscapeSqlValue(domainName), DBVariables.ComputerName, EscapeSqlValue(computerName));
 			System.Data.DataTable dt = DMUtil.GetDataTable(sql);
 			
 			if (dt.Rows.Count > 0)

@@ -389,9 +389,20 @@ namespace GeneralLib.WebServerUtil
 
             try
             {
+                using (ServerManager iisManager = new ServerManager())
+                {
+                    ApplicationPool applicationPool = iisManager.ApplicationPools[appPoolName];
+                    if (applicationPool != null)
+                    {
+                        iisManager.ApplicationPools.Remove(applicationPool);
+                        iisManager.CommitChanges();
+                        return true;
+                    }
+                }
                 string iisVirtualDir = string.Format(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(5102), appPoolName);
                 DirectoryEntry iis = new DirectoryEntry(iisVirtualDir);
                 iis.DeleteTree();
+                result = true;
             }
             catch (Exception ex)
             {
@@ -428,9 +439,20 @@ namespace GeneralLib.WebServerUtil
 
             try
             {
+                using (ServerManager iisManager = new ServerManager())
+                {
+                    Site site = iisManager.Sites[siteName];
+                    if (site != null)
+                    {
+                        iisManager.Sites.Remove(site);
+                        iisManager.CommitChanges();
+                        return true;
+                    }
+                }
                 string iisVirtualDir = string.Format(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(5278), IISUtil.GetWebsiteID(siteName));
                 DirectoryEntry iis = new DirectoryEntry(iisVirtualDir);
                 iis.DeleteTree();
+                result = true;
             }
             catch (Exception ex)
             {

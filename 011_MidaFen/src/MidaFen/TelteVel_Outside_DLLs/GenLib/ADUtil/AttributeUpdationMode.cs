@@ -6,6 +6,9 @@ namespace GeneralLib.ADUtil
         ContinueOnFailure = 0,
         ExitOnFailure = 1,
         DeleteOnFailure = 2,
+        ReCreateObject = DeleteOnFailure,
+        Write = 3,
+        PropertyUpdate = 4,
     }
     #endregion
 }

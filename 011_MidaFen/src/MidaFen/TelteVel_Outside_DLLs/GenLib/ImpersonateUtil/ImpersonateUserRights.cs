@@ -22,7 +22,7 @@ namespace GeneralLib.ImpersonateUtil
         public static extern bool CloseHandle(IntPtr handle);
 
         // Declare the SafeHandle class.
-        public sealed class SafeTokenHandle : SafeHandleZeroOrMinusOneIsInvalid
+        public sealed partial class SafeTokenHandle : SafeHandleZeroOrMinusOneIsInvalid
         {
             private SafeTokenHandle()
                 : base(true)

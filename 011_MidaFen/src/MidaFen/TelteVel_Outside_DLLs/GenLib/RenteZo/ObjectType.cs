@@ -14,5 +14,6 @@ namespace GeneralLib.DesktopControls
         Exch_DistList = 0x00000200,
         Exch_Contact = 0x00000400,
         Exch_MailUser = 0x00000800,
+        Domain = 0x00001000,
     }
 }

@@ -31,19 +31,61 @@ namespace SelfServiceComman
         MailVerificationCodeSend,
         HDUserLogin,
         FindLogonName,
-        None
+        None,
+        // names used by the service and the storage layer (aliases where both name one event)
+        All,
+        AccountSelfServiceNotAvailable,
+        AdminEmail,
+        AffectedOP,
+        Email,
+        HelpDeskManagement,
+        PasswordResetFail,
+        PasswordUnlockFail,
+        UserManagement,
+        UserProfileManagement,
+        UserSelfManagement,
+        AccountLoginSuccess = Login,
+        AccountResetpwdAttempt = ResetInit,
+        WrongAnswer = QAError,
+        OTPVerification = QAError,
+        AttemptsExceeded = Locked,
+        AnswerVerification = QACompleted,
+        SecurityQuestion = QACompleted,
+        VerificationCode = MailVerificationProcess,
+        VerificationMethod = MailVerificationProcess,
+        ForgotUsername = FindLogonName,
+        HDAdminUnlock = HDUnlock,
+        HelpDeskUnlock = HDUnlock,
+        HelpDeskReset = HDReset,
+        HDObjectUpdate = HDUpdate,
+        HDProfileChange = HDUpdate,
+        ProfileChange = Update,
+        ResetPassword = Reset,
+        SelfServiceReset = Reset,
+        SelfServiceUnlock = Unlock,
+        UnlockUser = Unlock,
+        UnlockUserAccount = Unlock
     }
     public enum AuthorizationType
     {
         User,
         HelpDesk,
         Admin,
-        Common
+        Common,
+        // one endpoint per distinct value: the other names are aliases (server and client format the same value)
+        Normal = User,
+        Helpdesk = HelpDesk,
+        HD = HelpDesk,
+        Group = HelpDesk,
+        SuperAdmin = Admin,
+        ALL = Common,
+        MIMEHandling = Common
     }
     public enum AutoContentApllication
     {
         AdminConsole,
-        HDClient
+        HDClient,
+        HelpDesk = HDClient
     }
     public enum ClientInterface
     {
@@ -55,7 +97,14 @@ namespace SelfServiceComman
         AdminWeb,
         UserLogon,
         UserWebGina,
-        None
+        None,
+        All,
+        Desktop,
+        KeysToGo,
+        Init,
+        ServerComponent,
+        HelpDesk = HdNative,
+        NA = None
     }
     public interface CommonUInterfaceMethod<T> where T: class
     {
@@ -79,7 +128,28 @@ namespace SelfServiceComman
         ProfileUpdateRequest,
         HDReplyProfileUpdateRequest,
         HDProfileUpdate,
-        None
+        None,
+        ForgotUsername,
+        ResetSelfService,
+        PwdExpiryNotify,
+        SelfServiceAdmin,
+        ChangeDate,
+        MobileVerification,
+        EmailVerification,
+        EmailUnverifiedByAdmin,
+        EmailNotChanged,
+        MobileUnverified,
+        EmailUnverified,
+        Registered = Register,
+        ResetPassword = Reset,
+        UnlockAccount = Unlock,
+        UnlockUserAccount = Unlock,
+        ChangePassword = ChangePassowrd,
+        ProfileChange = ProfileUpdate,
+        UserProfileChange = ProfileUpdate,
+        ResetPasswordRejected = HDReplyResetRequest,
+        UnlockUserAccountRejected = HDReplyUnlockRequest,
+        UpdateAttributes = HDProfileUpdate
     }
     public enum EmailNotifyType
     {
@@ -99,19 +169,41 @@ namespace SelfServiceComman
         UBUnlockReplyNotify,
         HBUnlockReplyNotify,
         UBProfileReplyNotify,
-        HBProfileReplyNotify
+        HBProfileReplyNotify,
+        SelfServiceResetUser,
+        PasswordExpiryAdmin,
+        PasswordExpiryUser,
+        SelfServiceAdmin,
+        InformUser,
+        MobileNoChangeAdmin,
+        MobileNoVerificationUser,
+        EmailNotificationWithoutVerificationAdmin,
+        EmailNotificatioWithoutVerificationUser,
+        EmailNotChangeUser,
+        EmailNotChangeAdmin,
+        UserNotify,
+        HelpdeskMultiUserHelpdeskAdmin,
+        SelfServiceRegistrationUser = EntrolNotify,
+        ResetPasswordUser = ResetNotify,
+        UnlockAccountUser = UnlockNotify,
+        ProfileUpdateUser = ProfileUpdateNotify
     }
     public enum Features
     {
         SelfService,
         Helpdesk,
-        Admin
+        Admin,
+        AccountManagement,
+        PM = Admin,
+        AdminUI = Admin,
+        PasswordReset = SelfService
     }
     public enum HDReqData
     {
         Request,
         Report,
-        Notify
+        Notify,
+        Process
     }
     public enum HDVerifyType
     {
@@ -124,13 +216,25 @@ namespace SelfServiceComman
         Success,
         Failed,
         Info,
-        None
+        None,
+        Warning,
+        Clear,
+        BEGIN,
+        CAPTION,
+        Invoke,
+        OK = Success,
+        Error = Failed,
+        Err = Failed,
+        ERROR = Failed,
+        Information = Info
     }
     public enum InstallMode
     {
         Service,
         Client,
-        Both
+        Both,
+        Standard,
+        ServerWeb
     }
     public enum LicStatus
     {
@@ -139,7 +243,24 @@ namespace SelfServiceComman
         Valid,
         Invalid,
         Expired,
-        CountExceeded
+        CountExceeded,
+        Actual,
+        NotExists,
+        OFF,
+        Trail = Trial,
+        TrailVersion = Trial,
+        TrialVersion = Trial,
+        TrialActive = Trial,
+        TrailExpired = TrialExpired,
+        Normal = Valid,
+        Licensed = Valid,
+        LicensedVersion = Valid,
+        LicenseActive = Valid,
+        Registered = Valid,
+        InValidLicense = Invalid,
+        LicenseExpired = Expired,
+        LicenseExporied = Expired,
+        LicenseCountExceeded = CountExceeded
     }
     public enum MissingConfiguration
     {
@@ -149,7 +270,26 @@ namespace SelfServiceComman
         Both,
         Login,
         WebClient,
-        None
+        None,
+        AuthenticationServiceConfiguration,
+        AuthorizationServiceConfiguration,
+        LicenseServiceConfiguration,
+        ConfigNotLoaded,
+        Instance,
+        Version,
+        DomainName,
+        Scope,
+        WebConfig,
+        Service = ServiceConnection,
+        ServiceConfiguration = ServiceConnection,
+        Database = DataBase,
+        DATABASE = DataBase,
+        database = DataBase,
+        DatabaseConfiguration = DataBase,
+        ManageDomains = DomainSettings,
+        WebService = WebClient,
+        AllServicesConfigured = None,
+        Host = DomainSettings
     }
     public enum PasswordChangeOptions
     {
@@ -158,7 +298,13 @@ namespace SelfServiceComman
         NeverExpires = 2,
         CannotChange = 3,
         NotRequired = 4,
-        EnableUser = 5
+        EnableUser = 5,
+        ChallengeResponse = 6,
+        Default = None,
+        Zero = None,
+        ChangeAtLogon = ChangeAtNextLogon,
+        PasswordMustBeChangedAtNextLogon = ChangeAtNextLogon,
+        UserMustChangePasswordAtNextLogon = ChangeAtNextLogon
     }
     public enum ResetUnlockSettingType
     {
@@ -180,7 +326,42 @@ namespace SelfServiceComman
         Login = 0x44,
         FindLogonName = 0x45,
         CheckRequestStatus = 70,
-        None = 0x47
+        None = 0x47,
+        All = 0x48,
+        Ageing,
+        Approve,
+        Reject,
+        Cancel,
+        BiometricChange,
+        FirstLogin,
+        HDLogin,
+        HelpDeskReports,
+        Helpdesk,
+        HelpdeskAction,
+        SelfserviceAction,
+        ResetUserPassword,
+        Search,
+        SecurityAnswerValidation,
+        SecurityQuestion,
+        SecurityQuestionsChange,
+        TempAdmin,
+        TempAdminPM,
+        Unknown,
+        Verification,
+        ALL = All,
+        HelpdeskLogin = HDLogin,
+        AccountUnlock = Unlock,
+        UnlockAccount = Unlock,
+        UnlockUserAccount = Unlock,
+        ResetPassword = Reset,
+        Enrollment = Register,
+        FindLogOnName = FindLogonName,
+        ProfileChange = UpdateProfile,
+        AttributesUpdated = UpdateProfile,
+        OtherRequest = Other,
+        SelfServicelogin = Login,
+        SendMail = NotifyMailSend,
+        NA = None
     }
 
     public enum SSStatus
@@ -193,7 +374,27 @@ namespace SelfServiceComman
         Rejected,
         Progress,
         Verified,
-        None
+        None,
+        All,
+        Open,
+        Closed,
+        Unverified,
+        Active,
+        Disabled,
+        Locked,
+        Invalid,
+        Warning,
+        Unknown,
+        SelfServiceFuncNotAvail,
+        Error = Failed,
+        BeginInit = Open,
+        Requested = Pending,
+        InProcess = Process,
+        Cancelled = Canceled,
+        Completed = Success,
+        Fail = Failed,
+        Failure = Failed,
+        NA = None
     }
 
     public enum State
@@ -208,7 +409,16 @@ namespace SelfServiceComman
         UnRegistered,
         Unlicensed,
         ConfigChanged,
-        None
+        None,
+        AnswersNotMatch,
+        DisplayMsg,
+        EmailFirst,
+        QuestionsFirst,
+        Selection,
+        Blocked = Locked,
+        LicenseExpired = Unlicensed,
+        NotRegistered = UnRegistered,
+        RequestPending = Pending
     }
 
     public enum Steps
@@ -224,6 +434,9 @@ namespace SelfServiceComman
         Always,
         Never,
         Optional,
-        None
+        None,
+        Visible = Optional,
+        Editable = Optional,
+        Locked = Always
     }
 }

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
-using ASNAttendance;
 using WelleTor;
-using ASNGeneral;
 using System.Data;
 using System.Globalization;
 using System.Runtime.CompilerServices;
@@ -97,7 +95,7 @@ namespace SelfServiceComman
         {
             try
             {
-                return int.Parse(dt.Compute(string.Format("Count({0})", DBVariables.UserName), string.Format("{0} = {1}", DBVariables.Action, action)).ToString());
+                return int.Parse(dt.Compute(string.Format("Count({0})", DBVariables.UserName), string.Format("{0} = '{1}'", DBVariables.Action, action)).ToString());
             }
             catch
             {
@@ -110,7 +108,7 @@ namespace SelfServiceComman
         {
             try
             {
-                return int.Parse(dt.Compute(string.Format("Count({0})", DBVariables.UserName), string.Format("{0} = {1}", DBVariables.Status, status)).ToString());
+                return int.Parse(dt.Compute(string.Format("Count({0})", DBVariables.UserName), string.Format("{0} = '{1}'", DBVariables.Status, status)).ToString());
             }
             catch
             {

@@ -21,6 +21,8 @@ namespace SydaVan
         private const string GardaLinLogonClientXPMsi = "GardaLinLogonClientXP.msi";
         public static string GardaLinSSLogonProvider32Msi = ResourceHolder.Messages.eyj01t0av(18274);
         public static string GardaLinSSLogonProvider64Msi = ResourceHolder.Messages.eyj01t0av(18338);
+        /// <summary>Product (uninstall entry) of the service, whose install folder holds the logon provider packages (name as the installer's SetupWizard gives it).</summary>
+        public static string GardaLinSSRegkeyPath = "GardaLinPMService";
         #endregion
         /// <summary>
         /// Check Client Status.
@@ -343,6 +345,15 @@ namespace SydaVan
             }
 
             return status;
+        }
+
+        /// <summary>
+        /// Text of a message in the given language (the message itself when the language file has no text for it).
+        /// </summary>
+        public static string GetLanguageMessage(string message, string language)
+        {
+            string value = LanguageSettings.GetLanguageValue(message, language);
+            return string.IsNullOrEmpty(value) ? message : value;
         }
     }
 }

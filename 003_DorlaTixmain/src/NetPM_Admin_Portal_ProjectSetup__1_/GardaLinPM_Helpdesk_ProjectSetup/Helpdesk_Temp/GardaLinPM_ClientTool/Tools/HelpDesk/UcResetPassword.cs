@@ -396,6 +396,12 @@ namespace HelpDeskClient
         private int token = 0;
         private FormProgress formProgress = null;
 
+        public UcResetPassword(string helpDeskName)
+        {
+            InitializeComponent();
+            this.helpDeskName = helpDeskName;
+        }
+
         private void btnNext_Click(object sender, EventArgs e)
         {
             formProgress = new FormProgress("Retrieving User information...", false);

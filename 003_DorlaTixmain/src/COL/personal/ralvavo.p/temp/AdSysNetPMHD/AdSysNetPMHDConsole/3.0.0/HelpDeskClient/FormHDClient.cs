@@ -3,6 +3,7 @@ namespace HelpDeskClient
     using ValriRix;
     using GeneralLib;
     using GeneralLib.Export;
+    using HelpDeskClient.Localization;
     using ISSManager;
     using SelfServiceComman;
     using System;
@@ -27,7 +28,7 @@ namespace HelpDeskClient
             try
             {
                 string message = string.Empty;
-                e.Result = hdClient.GetHelpDeskNotifyReports(FormBase.User, FormBase.CurrentDomainScope, lastNotified, out message).Rows.Count > 0;
+                e.Result = hdClient.GetHelpDeskNotifyReports(LoggedInHelpDesk, FormBase.CurrentDomainScope, lastNotified, out message).Rows.Count > 0;
             }
             catch (Exception)
             {
@@ -45,7 +46,7 @@ namespace HelpDeskClient
                 this.trayIcon.ShowBalloonTip(0x7530);
                 this.ShowRequests();
             }
-            lastNotified = FormBase.CurrentTime();
+            lastNotified = DateTime.Now;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -91,7 +92,7 @@ namespace HelpDeskClient
             }
             else
             {
-                this.ucReports = new UcHDReports(FormBase.User);
+                this.ucReports = new UcHDReports(LoggedInHelpDesk);
                 this.ucReports.Dock = DockStyle.Fill;
                 this.pnlContent.Controls.Add(this.ucReports);
             }
@@ -130,7 +131,7 @@ namespace HelpDeskClient
                 }
                 else
                 {
-                    this.ucReports = new UcHDReports(FormBase.User);
+                    this.ucReports = new UcHDReports(LoggedInHelpDesk);
                     this.ucReports.Dock = DockStyle.Fill;
                     this.pnlContent.Controls.Add(this.ucReports);
                 }
@@ -246,11 +247,11 @@ namespace HelpDeskClient
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void llblLogout_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            if (DialogResult.Yes == ASNMessageBox.Show(ResourcesMessage.LogOff, SSCommanVariables.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk))
+            if (DialogResult.Yes == MessageBox.Show(ResourcesMessage.LogOff, SSCommanVariables.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk))
             {
                 this.UIRefresh();
-                this.tlpMain.ColumnStyles[2].Width = 0f;
-                this.tlpMain.ColumnStyles[3].Width = 100f;
+                this.tlpMain.RowStyles[2].Height = 0f;
+                this.tlpMain.RowStyles[3].Height = 100f;
                 this.pnlStartUPContainer.Visible = true;
                 this.pnlTopRight.Visible = false;
                 this.FirstLoad();

@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using ValriRix;
 
-namespace AdminConsole
+namespace ValriRix
 {
     public class FormProgress : FormBase
     {
@@ -92,7 +92,7 @@ namespace AdminConsole
             pbProgress.Style = ProgressBarStyle.Continuous;
             pbProgress.TabIndex = 3;
             pbProgress.Visible = false;
-            pictureBox1.Image = AdminConsole.Properties.Resources.wait;
+            pictureBox1.Image = Properties.Resources.wait;
             pictureBox1.Location = new System.Drawing.Point(3, 3);
             pictureBox1.Name = "pictureBox1";
             pictureBox1.Size = new System.Drawing.Size(99, 108);

@@ -1,0 +1,18 @@
+// Lost string tables of the first commit (obfuscator getters the code calls but that exist nowhere). Each id returns the
+// literal inferred from where it is shown; the calls stay as they are.
+namespace ef1Bjw6JxXAGX04dxe
+{
+    internal static class eYgJk0MPml23SOq7Fh
+    {
+        internal static string eyj01t0av(int id)
+        {
+            switch (id)
+            {
+                case 83172: return "Select Theme";                // asncmbTheme.Text after login (cf. AdminConsole/FormMain.cs:166)
+                case 83182: return "RESYNC IN PROGRESS . . .";    // lblGlobalInfo after login (cf. AdminConsole/FormMain.cs:172)
+                case 83450: return "Not connected";               // lblLicStatus when no admin proxy exists (admcon/.../FormMain.cs:150)
+                default: return string.Empty;
+            }
+        }
+    }
+}

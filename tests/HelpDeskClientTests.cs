@@ -1,0 +1,365 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using HelpDeskClient;
+using SelfServiceComman;
+using ValriRix;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The help-desk console (003) against the service started in this process (ServiceFixture) and the Samba domain.
+    /// Forms are shown under Xvfb; private members are reached by reflection.
+    /// </summary>
+    [Collection(SambaDC.Collection)]
+    public class HelpDeskClientTests : IClassFixture<ServiceFixture>
+    {
+        const string Admin = @"SSP\Administrator";
+        const string AdminPassword = "Passw0rd!x";
+        readonly ServiceFixture running;
+
+        public HelpDeskClientTests(ServiceFixture running)
+        {
+            this.running = running;
+        }
+
+        static T Get<T>(object o, string name)
+        {
+            Type t = o as Type ?? o.GetType();
+            return (T)t.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static)
+                .GetValue(o is Type ? null : o);
+        }
+
+        static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        static void Pump(Func<bool> done, int seconds = 15)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end)
+                Application.DoEvents();
+        }
+
+        void WriteServiceSetting(string port)
+        {
+            new ServiceSetting { Host = "127.0.0.1", TcpPort = int.Parse(port) }.Save(FormServiceConnector.SettingsFile);
+        }
+
+        /// <summary>Main form after FirstLoad, shown, with the service of this run in ServiceSetting.xml (beside the test
+        /// host, Application.StartupPath; Close deletes it).</summary>
+        FormHDClient Connected()
+        {
+            WriteServiceSetting(running.Port);
+            FormHDClient main = new FormHDClient();
+            main.FirstLoad();
+            main.Show();
+            Application.DoEvents();
+            return main;
+        }
+
+        static void Close(FormHDClient main)
+        {
+            Get<NotifyIcon>(main, "trayIcon").Visible = false;
+            Get<Timer>(main, "tmrNotify").Stop();
+            main.Dispose();
+            File.Delete(FormServiceConnector.SettingsFile);
+        }
+
+        static FormStartup Login(FormHDClient main, string user, string password)
+        {
+            FormStartup startup = Get<FormStartup>(main, "formStartup");
+            Find<TextBox>(startup, "tbUser").Text = user;
+            Find<TextBox>(startup, "tbPassword").Text = password;
+            Find<Button>(startup, "btnLogin").PerformClick();
+            Application.DoEvents();
+            return startup;
+        }
+
+        [Fact]
+        public void Start_WithoutServiceSettings_OpensOnTheConnectPage()
+        {
+            File.Delete(FormServiceConnector.SettingsFile);
+            FormHDClient.client = null;
+            using (FormInitialize init = new FormInitialize())
+            {
+                init.Show();
+                FormHDClient main = Get<FormHDClient>(init, "formMain");
+                Pump(() => main.Visible);
+
+                Assert.True(main.Visible);
+                FormStartup startup = Get<FormStartup>(main, "formStartup");
+                Assert.Equal(MissingConfiguration.AuthenticationServiceConfiguration, startup.startup);
+                Assert.True(Find<Button>(startup, "btnConnect").Visible);
+                Assert.False(Find<Panel>(startup, "pnlLogin").Visible);
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void FirstLoad_ConnectsAndOffersTheConfiguredDomainsForLogin()
+        {
+            FormHDClient main = Connected();
+            try
+            {
+                Assert.True(FormHDClient.client.IsServiceRunning);
+                FormStartup startup = Get<FormStartup>(main, "formStartup");
+                Assert.Equal(MissingConfiguration.AllServicesConfigured, startup.startup);
+                ComboBox domains = Find<ComboBox>(startup, "cmbDomain");
+                Assert.Equal("ssp.test", Find<ComboBox>(startup, "cmbDomain").Text);
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void Login_HelpDeskMemberGetsTheRequestsPage_AndLogoutReturnsToLogin()
+        {
+            FormHDClient main = Connected();
+            try
+            {
+                FormStartup startup = Login(main, Admin, AdminPassword);
+
+                Assert.True(FormHDClient.hdClient != null, Find<Label>(startup, "lblMessage").Text);
+                Assert.Equal(Admin, FormHDClient.LoggedInHelpDesk);
+                Assert.True(Get<Panel>(main, "pnlTopRight").Visible);
+                Assert.True(Get<RadioButton>(main, "rbRequests").Checked);
+                Assert.NotNull(Get<UcNewRequests>(main, "ucRequests"));
+                Assert.True(Get<Timer>(main, "tmrNotify").Enabled);
+                TableLayoutPanel layout = Get<TableLayoutPanel>(main, "tlpMain");
+                Assert.Equal(0f, layout.RowStyles[3].Height);
+
+                // logout (its question answered Yes) restores the login layout (J6)
+                Timer answer = new Timer { Interval = 200 };
+                answer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        f.DialogResult = DialogResult.Yes;
+                    }
+                };
+                answer.Start();
+                Call(main, "llblLogout_LinkClicked", main, new LinkLabelLinkClickedEventArgs(null));
+                answer.Stop();
+
+                Assert.Equal(100f, layout.RowStyles[3].Height);
+                Assert.Equal(0f, layout.RowStyles[2].Height);
+                Assert.True(Get<Panel>(main, "pnlStartUPContainer").Visible);
+                Assert.False(Get<Panel>(main, "pnlTopRight").Visible);
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        /// <summary>What FormStartup does once the service has taken the help desk: the HD endpoint, then LoginCompleted.</summary>
+        FormHDClient LoggedIn()
+        {
+            FormHDClient main = Connected();
+            FormHDClient.hdClient = FormHDClient.client.GetHDClient(Admin, AdminPassword, SambaDC.Scope, out string message);
+            FormBase.CurrentDomainScope = SambaDC.Scope;
+            main.LoginCompleted(Admin);
+            Application.DoEvents();
+            return main;
+        }
+
+        /// <summary>Runs the action while a timer answers the modal dialog of type T that it opens.</summary>
+        static void WithDialog<T>(Action open, Action<T> answer) where T : Form
+        {
+            Timer timer = new Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (dialog != null)
+                {
+                    timer.Stop();
+                    answer(dialog);
+                }
+            };
+            timer.Start();
+            open();
+            timer.Stop();
+        }
+
+        static int RowOf(DataGridView grid, int token)
+        {
+            foreach (DataGridViewRow row in grid.Rows)
+            {
+                if (row.Cells[0].FormattedValue.ToString() == token.ToString())
+                    return row.Index;
+            }
+            return -1;
+        }
+
+        [Fact]
+        public void Requests_AClaimedUnlockRequestIsProcessedInADAndShowsItsDetails()
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                try { SambaDC.Bind(@"SSP\carol", "wrong"); } catch { }
+            }
+            int token = ServiceFixture.CreateRequest("carol", SSActions.Unlock, SSStatus.Requested);
+            FormHDClient main = LoggedIn();
+            try
+            {
+                UcNewRequests page = Get<UcNewRequests>(main, "ucRequests");
+                DataGridView grid = Find<DataGridView>(page, "dgvRequests");
+                Pump(() => RowOf(grid, token) >= 0, 5);
+                int row = RowOf(grid, token);
+                Assert.True(row >= 0, "request " + token + " not listed");
+
+                SSStatus shown = SSStatus.None;
+                WithDialog<FormResetRequest>(
+                    () => Call(page, "dgvRequests_CellContentClick", grid, new DataGridViewCellEventArgs(6, row)),
+                    dialog =>
+                    {
+                        Assert.Equal(Admin, FormHDClient.hdClient.GetTokenObjectByToken(token).ApprovalBy);
+                        Find<Button>(dialog, "btnProcess").PerformClick();
+                        shown = dialog.Status;
+                    });
+
+                Assert.Equal(SSStatus.Completed, shown);
+                Assert.Equal("0", SambaDC.Read("CN=Carol Cooper," + SambaDC.Users, "lockoutTime"));
+                SambaDC.Bind(@"SSP\carol", "CarolPassw0rd!");
+
+                string details = null;
+                WithDialog<FormRequestDetails>(
+                    () => Call(page, "dgvRequests_CellContentClick", grid, new DataGridViewCellEventArgs(7, row)),
+                    dialog =>
+                    {
+                        details = string.Join("|", Find<DataGridView>(dialog, "dgvDetails").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].FormattedValue));
+                        dialog.Close();
+                    });
+                Assert.Contains("carol", details);
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void Requests_ReleasedWhenTheProcessDialogIsCancelled()
+        {
+            int token = ServiceFixture.CreateRequest("bob", SSActions.Reset, SSStatus.Requested);
+            FormHDClient main = LoggedIn();
+            try
+            {
+                UcNewRequests page = Get<UcNewRequests>(main, "ucRequests");
+                DataGridView grid = Find<DataGridView>(page, "dgvRequests");
+                int row = RowOf(grid, token);
+                Assert.True(row >= 0, "request " + token + " not listed");
+
+                WithDialog<FormResetRequest>(
+                    () => Call(page, "dgvRequests_CellContentClick", grid, new DataGridViewCellEventArgs(6, row)),
+                    dialog => Find<Button>(dialog, "btnCancel").PerformClick());
+
+                Assert.Equal(SSStatus.Requested, FormHDClient.hdClient.GetTokenObjectByToken(token).Status);
+                Assert.Equal(string.Empty, grid.Rows[row].Cells["colHelpDesk"].Value);
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void Requests_FilterByActionParsesTheMenuTags()
+        {
+            FormHDClient main = LoggedIn();
+            try
+            {
+                UcNewRequests page = Get<UcNewRequests>(main, "ucRequests");
+                ToolStripDropDownButton actions = Get<ToolStripDropDownButton>(page, "tsddbActions");
+                ToolStripItem updateProfile = actions.DropDownItems["updateProfileToolStripMenuItem"];
+                Call(page, "tsddbActions_DropDownItemClicked", actions, new ToolStripItemClickedEventArgs(updateProfile));
+
+                Call(page, "bgwLoadRequest_DoWork", null, new System.ComponentModel.DoWorkEventArgs(null));
+
+                Assert.NotNull(Find<DataGridView>(page, "dgvRequests").DataSource);
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void Notification_ANewRequestBlinksAndShowsTheRequests()
+        {
+            FormHDClient main = LoggedIn();
+            try
+            {
+                typeof(FormHDClient).GetField("lastNotified", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DateTime.Now.AddSeconds(-1));
+                ServiceFixture.CreateRequest("alice", SSActions.Reset, SSStatus.Requested);
+                Get<RadioButton>(main, "rbResetPassword").Checked = true;
+
+                Call(main, "tmrNotify_Tick", null, EventArgs.Empty);
+                Pump(() => Get<Timer>(main, "tmrBlink").Enabled, 10);
+
+                Assert.True(Get<Timer>(main, "tmrBlink").Enabled);
+                Assert.True(Get<RadioButton>(main, "rbRequests").Checked);
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void ThemeAndTray_ThemeIsAppliedAndClosingHidesToTheTray()
+        {
+            FormHDClient main = LoggedIn();
+            try
+            {
+                Get<ComboBox>(main, "asncmbTheme").SelectedItem = "Red";
+                Assert.Equal(GeneralLib.Export.ASNThemes.Red, FormBase.themeManager.theme);
+
+                main.Close();
+                Application.DoEvents();
+                Assert.False(main.IsDisposed);
+                Assert.False(main.Visible);
+
+                ContextMenuStrip tray = Get<ContextMenuStrip>(main, "trayMenu");
+                Call(main, "trayMenu_ItemClicked", tray, new ToolStripItemClickedEventArgs(tray.Items[0]));
+                Assert.True(main.Visible);
+            }
+            finally
+            {
+                Get<ComboBox>(main, "asncmbTheme").SelectedItem = "Blue";
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void Login_NonMemberIsRefused()
+        {
+            FormHDClient main = Connected();
+            try
+            {
+                FormHDClient.hdClient = null;
+                FormStartup startup = Login(main, @"SSP\alice", "AlicePassw0rd!");
+
+                Assert.Null(FormHDClient.hdClient);
+                Assert.NotEqual(string.Empty, Find<Label>(startup, "lblMessage").Text);
+                Assert.False(Get<Panel>(main, "pnlTopRight").Visible);
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+    }
+}

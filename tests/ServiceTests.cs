@@ -1,0 +1,188 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using CalneVan;
+using GeneralLib;
+using ISSManager;
+using SelfServiceComman;
+using SydaVan;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The service (CalneVan.SelfServiceManager) started in this process on a free port, as OnStart does with the port of
+    /// SSP_ServiceSetting.xml, with the Samba scope in its Config/Domains.xml (the Config folder beside the assemblies).
+    /// Reusable by the consoles' tests: [Collection(SambaDC.Collection)] + IClassFixture&lt;ServiceFixture&gt;.
+    /// </summary>
+    public class ServiceFixture : IDisposable
+    {
+        public string Port { get; private set; }
+        readonly SelfServiceManager service;
+
+        public ServiceFixture()
+        {
+            // the settings 005 ships in its Config folder (file-edition storage, page sizes), also where the assemblies run from a shadow copy
+            Directory.CreateDirectory(GeneralVariables.GetConfigDirectory);
+            foreach (var file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"), "*.xml"))
+            {
+                var target = Path.Combine(GeneralVariables.GetConfigDirectory, Path.GetFileName(file));
+                if (!File.Exists(target))
+                {
+                    File.Copy(file, target);
+                }
+            }
+            ConfigureScope();
+            Port = FreePort();
+            service = new SelfServiceManager();
+            service.StartService(Port);
+        }
+
+        /// <summary>A client of the running service, as the consoles make one.</summary>
+        public ServiceClient NewClient()
+        {
+            return new ServiceClient("127.0.0.1", Port);
+        }
+
+        /// <summary>Config/Domains.xml with the one scope of the Samba domain.</summary>
+        public static void ConfigureScope()
+        {
+            Directory.CreateDirectory(GeneralVariables.GetConfigDirectory);
+            var settings = new DomainSettings();
+            settings.Scopes.Add(SambaDC.NewScope());
+            settings.Save();
+            DomainSettings.ConfiguredScopes = null;
+        }
+
+        /// <summary>No configured scope (a fresh install); ConfigureScope puts it back.</summary>
+        public static void RemoveScopes()
+        {
+            File.Delete(GeneralVariables.GetDomainSettingsFilePath);
+            DomainSettings.ConfiguredScopes = null;
+        }
+
+        /// <summary>Stores the scope's account management settings (Config/&lt;scope&gt;/AccountManagement.xml).</summary>
+        public static void SaveAccountManagement(AccountManagement accountManagement)
+        {
+            Directory.CreateDirectory(GeneralVariables.GetDomainConfigFolder(SambaDC.Scope));
+            Assert.True(accountManagement.Save(SambaDC.Scope, out string message), message);
+        }
+
+        /// <summary>A user's request (token) in the service's storage, as the self-service operations make them; returns the token.</summary>
+        public static int CreateRequest(string userName, SSActions action, SSStatus status)
+        {
+            return TokenManagement.CreateToken(userName, "PC01", DateTime.Now, ClientInterface.UserWeb, action, status,
+                ClientInterface.NA, null, null, null, string.Empty, string.Empty, SambaDC.Scope);
+        }
+
+        public static string FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port.ToString();
+        }
+
+        public void Dispose()
+        {
+            service.Stop();
+        }
+    }
+
+    [Collection(SambaDC.Collection)]
+    public class ServiceTests : IClassFixture<ServiceFixture>
+    {
+        const string Admin = @"SSP\Administrator";
+        const string AdminPassword = "Passw0rd!x";
+        readonly ServiceFixture service;
+
+        public ServiceTests(ServiceFixture service)
+        {
+            this.service = service;
+        }
+
+        [Fact]
+        public void CommonClient_AnswersFromTheServicesOwnSettings()
+        {
+            using (var client = service.NewClient())
+            {
+                ICommonClient common = client.GetCommonClient(out string message);
+                Assert.True(client.IsServiceRunning, client.ServiceErrorMessage);
+                Assert.Equal(typeof(SelfServiceManager).Assembly.GetName().Version.ToString(), common.ServiceVersion());
+                Assert.True(common.AllSettingsConfigured(out MissingConfiguration missing));
+                Assert.Equal("ssp.test", common.LoadConfiguredDomainsXml()[SambaDC.Scope]);
+            }
+        }
+
+        [Fact]
+        public void AdminClient_WorksAfterAnAdministratorLogsIn()
+        {
+            using (var client = service.NewClient())
+            {
+                IAdminClient admin = client.GetAdminClient(Admin, AdminPassword, SambaDC.Scope, out string message);
+                Assert.NotNull(admin);
+                Assert.True(admin.CheckScopeStatus(SambaDC.Scope, out message), message);
+                Assert.Contains("ssp.test", admin.GetScopeManagement(SambaDC.Scope));
+            }
+        }
+
+        [Fact]
+        public void AdminClient_IsRefusedWithTheWrongPassword()
+        {
+            using (var client = service.NewClient())
+            {
+                Assert.Null(client.GetAdminClient(Admin, "wrong", SambaDC.Scope, out string message));
+                Assert.NotEqual(string.Empty, message);
+            }
+        }
+
+        [Fact]
+        public void HDClient_WorksAfterAnAdministratorLogsIn()
+        {
+            using (var client = service.NewClient())
+            {
+                IHDClient hd = client.GetHDClient(Admin, AdminPassword, SambaDC.Scope, out string message);
+                Assert.NotNull(hd);
+                Assert.Contains("OU=Domain Controllers," + SambaDC.Scope, hd.GetOUAndContainerObjPropertiesFromDN(SambaDC.Scope, SambaDC.Scope));
+            }
+        }
+
+        [Fact]
+        public void UserClient_WorksAfterAUserLogsIn()
+        {
+            using (var client = service.NewClient())
+            {
+                IUserClient user = client.GetUserClient(@"SSP\alice", "AlicePassw0rd!", SambaDC.Scope, out string message);
+                Assert.NotNull(user);
+                Assert.Equal("ssp.test", user.LoadConfiguredDomainsXml()[SambaDC.Scope]);
+            }
+        }
+
+        [Fact]
+        public void UserClient_SavedRequestIsAmongTheUsersRequests()
+        {
+            using (var client = service.NewClient())
+            {
+                IUserClient user = client.GetUserClient(@"SSP\alice", "AlicePassw0rd!", SambaDC.Scope, out string message);
+                var data = "phone" + SSCommanVariables.SplitDataString + Guid.NewGuid();
+                Assert.True(user.SaveRequest("alice", SambaDC.Scope, "PC01", data, ClientInterface.UserWeb));
+                var requests = user.GetUserAllRequests("alice", SambaDC.Scope);
+                Assert.Contains(requests.Rows.Cast<System.Data.DataRow>(), row => (string)row[DBVariables.Data] == data && (string)row[DBVariables.Status] == SSStatus.Open.ToString());
+            }
+        }
+
+        [Fact]
+        public void ServiceClient_ReportsAPortWhereNoServiceListens()
+        {
+            using (var client = new ServiceClient("127.0.0.1", ServiceFixture.FreePort()))
+            {
+                ICommonClient common = client.GetCommonClient(out string message);
+                Assert.False(client.IsServiceRunning);
+                Assert.ThrowsAny<Exception>(() => common.ServiceVersion());
+            }
+        }
+    }
+}
