@@ -31,25 +31,6 @@ namespace Tests
         }
 
         [Fact]
-        public void SearchSetting_SavedXmlIsReadBackAndMissingFileGivesDefaults()
-        {
-            var settings = new SearchSetting();
-            settings.searchPars[ObjectType.Group].isNeedAnd = true;
-            settings.searchPars[ObjectType.Group].propertyWidSearchMode["description"] = (int)(SearchMode.EndsWith | SearchMode.NotContains);
-            settings.searchPars[ObjectType.Group].propColList["mail"] = "E-mail";
-            var dir = Path.Combine(GeneralVariables.GetConfigDirectory, "DC=search,DC=test");
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, GeneralVariables.SearchSettingsFileName), settings.GetXmlStringFromInstance());
-
-            var group = SearchSetting.Load("DC=search,DC=test").searchPars[ObjectType.Group];
-            Assert.True(group.isNeedAnd);
-            Assert.Equal(20, group.propertyWidSearchMode["description"]);
-            Assert.Equal("E-mail", group.propColList["mail"]);
-            Assert.Contains(SearchSetting.ObjectDNColumn, SearchSetting.GetInstanceFromXmlString(string.Empty).searchPars[ObjectType.Computer].propColList.Keys);
-            Directory.Delete(dir, true);
-        }
-
-        [Fact]
         public void ObjectPicker_FilterForAKeywordSearchesTheTypeAndEscapesTheKeyword()
         {
             var user = new SearchSetting().searchPars[ObjectType.User];
@@ -60,21 +41,6 @@ namespace Tests
             group.propertyWidSearchMode["description"] = (int)SearchMode.NotContains;
             Assert.Equal(@"(&(objectCategory=Group)(&(name=*a\2a\28b*)(!(description=*a\2a\28b*))))", ObjectPickerUtil.GetFilterQueryString(group, "a*(b"));
             Assert.Equal("(&(objectClass=msDS-PasswordSettings)(name=*x*))", ObjectPickerUtil.GetFilterQueryString(new SearchSetting().searchPars[ObjectType.msDS_PasswordSettings], "x"));
-        }
-
-        [Fact]
-        public void MailServerConfiguration_SaveAndLoadKeepThePasswordAndSsl()
-        {
-            Directory.CreateDirectory(Path.Combine(GeneralVariables.GetConfigDirectory, "mail.test"));
-            var config = new MailServerConfiguration { HostName = "127.0.0.1", Port = 2525, TimeOut = 30, SenderId = "ssp@mail.test", LoginMailId = "ssp", LoginPassword = "S3cret!", EnableSSL = true };
-            Assert.True(config.Save("mail.test", out string message), message);
-            Assert.DoesNotContain("S3cret!", File.ReadAllText(Path.Combine(GeneralVariables.GetConfigDirectory, "mail.test", GeneralVariables.MailServerConfigurationFileName)));
-
-            var loaded = MailServerConfiguration.Load("mail.test");
-            Assert.Equal("S3cret!", loaded.LoginPassword);
-            Assert.True(loaded.EnableSSL);
-            Assert.Equal(2525, loaded.Port);
-            Directory.Delete(Path.Combine(GeneralVariables.GetConfigDirectory, "mail.test"), true);
         }
 
         [Fact]
@@ -122,36 +88,6 @@ namespace Tests
                 }
             }
             return lines;
-        }
-
-        [Fact]
-        public void IISUtil_CreatesAndRemovesASiteAndItsPool()
-        {
-            var store = Path.Combine(Path.GetTempPath(), "mwa-" + Guid.NewGuid() + ".config");
-            Environment.SetEnvironmentVariable("MWA_APPLICATIONHOST_CONFIG", store);
-            var webRoot = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ssp-web-" + Guid.NewGuid())).FullName;
-            try
-            {
-                Assert.True(IISUtil.CheckAppPool("SSPPool", IISAppPoolVersion.V4, 10, out string message), message);
-                IISUtil.CreateWebSite("SSPPortal", 8088, webRoot, "SSPPool", 10, out int siteId, out message);
-                Assert.Equal(1, siteId);
-                Assert.Equal(1, IISUtil.GetSiteId("SSPPortal", out message));
-                Assert.Equal("SSPPool", IISUtil.GetSiteDetail("1").ApplicationDefaults.ApplicationPoolName);
-                var pool = XElement.Load(store).Descendants("add").Single();
-                Assert.Equal("v4.0", (string)pool.Attribute("managedRuntimeVersion"));
-                Assert.Equal("NetworkService", (string)pool.Element("processModel").Attribute("identityType"));
-
-                Assert.True(IISUtil.RemoveWebsite("SSPPortal", out message), message);
-                Assert.True(IISUtil.RemoveApplicationPool("SSPPool", out message), message);
-                Assert.Equal(-1, IISUtil.GetSiteId("SSPPortal", out message));
-                Assert.Empty(XElement.Load(store).Descendants("add"));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("MWA_APPLICATIONHOST_CONFIG", null);
-                File.Delete(store);
-                Directory.Delete(webRoot, true);
-            }
         }
 
         [Fact]
@@ -212,8 +148,119 @@ namespace Tests
         }
     }
 
+    /// <summary>
+    /// Jobs that keep their files in GeneralVariables' Config folder: in the "FileEdition" collection, whose tests point
+    /// that folder elsewhere for a while.
+    /// </summary>
+    [Collection("FileEdition")]
+    public class GeneralLibTestsConfig
+    {
+        [Fact]
+        public void SearchSetting_SavedXmlIsReadBackAndMissingFileGivesDefaults()
+        {
+            var settings = new SearchSetting();
+            settings.searchPars[ObjectType.Group].isNeedAnd = true;
+            settings.searchPars[ObjectType.Group].propertyWidSearchMode["description"] = (int)(SearchMode.EndsWith | SearchMode.NotContains);
+            settings.searchPars[ObjectType.Group].propColList["mail"] = "E-mail";
+            var dir = Path.Combine(GeneralVariables.GetConfigDirectory, "DC=search,DC=test");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, GeneralVariables.SearchSettingsFileName), settings.GetXmlStringFromInstance());
+
+            var group = SearchSetting.Load("DC=search,DC=test").searchPars[ObjectType.Group];
+            Assert.True(group.isNeedAnd);
+            Assert.Equal(20, group.propertyWidSearchMode["description"]);
+            Assert.Equal("E-mail", group.propColList["mail"]);
+            Assert.Contains(SearchSetting.ObjectDNColumn, SearchSetting.GetInstanceFromXmlString(string.Empty).searchPars[ObjectType.Computer].propColList.Keys);
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void MailServerConfiguration_SaveAndLoadKeepThePasswordAndSsl()
+        {
+            Directory.CreateDirectory(Path.Combine(GeneralVariables.GetConfigDirectory, "mail.test"));
+            var config = new MailServerConfiguration { HostName = "127.0.0.1", Port = 2525, TimeOut = 30, SenderId = "ssp@mail.test", LoginMailId = "ssp", LoginPassword = "S3cret!", EnableSSL = true };
+            Assert.True(config.Save("mail.test", out string message), message);
+            Assert.DoesNotContain("S3cret!", File.ReadAllText(Path.Combine(GeneralVariables.GetConfigDirectory, "mail.test", GeneralVariables.MailServerConfigurationFileName)));
+
+            var loaded = MailServerConfiguration.Load("mail.test");
+            Assert.Equal("S3cret!", loaded.LoginPassword);
+            Assert.True(loaded.EnableSSL);
+            Assert.Equal(2525, loaded.Port);
+            Directory.Delete(Path.Combine(GeneralVariables.GetConfigDirectory, "mail.test"), true);
+        }
+
+        [Fact]
+        public void ADPropertiesTemplate_SavedTemplateIsLoadedBackForTheDomain()
+        {
+            Directory.CreateDirectory(Path.Combine(GeneralVariables.GetConfigDirectory, "tpl.test", GeneralVariables.PropertyFilesDirName));
+            var template = new ADPropertiesTemplate { AccType = ObjectType.Group, Name = "Group profile" };
+            var tab = new ADPropertiesTabConfig { Name = "General" };
+            tab.AdPropertyParams.Add(new ADPropertyParameters { LdapName = "groupType", DisplayName = "Group type", PropertyType = ADPropertyType.GroupType, Editable = true, Value = "-2147483646" });
+            template.AdPropertyTabs.Add(tab);
+            Assert.True(template.Save(false, "tpl.test", out string message), message);
+
+            var loaded = ADPropertiesTemplate.Load(ObjectType.Group, false, false, "tpl.test");
+            var attr = loaded.AdPropertyTabs.Single().AdPropertyParams.Single();
+            Assert.Equal("Group profile", loaded.Name);
+            Assert.Equal(ADPropertyType.GroupType, attr.PropertyType);
+            Assert.Equal(((int)GroupType.GlobalSecurity).ToString(), attr.Value);
+            Assert.True(attr.Editable);
+            Directory.Delete(Path.Combine(GeneralVariables.GetConfigDirectory, "tpl.test"), true);
+        }
+
+        [Fact]
+        public void DomainSettings_ScopesSavedToConfigAreReadBackWithTheirPassword()
+        {
+            // the same scope the AD tests save (they may save it meanwhile)
+            Directory.CreateDirectory(GeneralVariables.GetConfigDirectory);
+            var scope = new ScopeManagement { DomainName = "ssp.test", Scope = "DC=ssp,DC=test", ScopeName = "ssp.test", Username = @"SSP\Administrator", Password = "Passw0rd!x" };
+            scope.DomainControllers.Add("127.0.0.1");
+            var settings = new DomainSettings();
+            settings.Scopes.Add(scope);
+            Assert.True(settings.Save());
+            Assert.DoesNotContain("Passw0rd!x", File.ReadAllText(GeneralVariables.GetDomainSettingsFilePath));
+
+            var read = ScopeMgmtUtil.GetScopeMgmtInstance("dc=SSP,dc=test");
+            Assert.Equal("Passw0rd!x", read.Password);
+            Assert.Equal(new[] { "127.0.0.1" }, read.DomainControllers);
+            Assert.Equal(@"SSP\Administrator", DomainSettings.Load().Scopes.Single().Username);
+        }
+    }
+
+    /// <summary>Install jobs; in the "WinForms" collection because MainUinstallTests sets the same IIS stand-in store (MWA_APPLICATIONHOST_CONFIG).</summary>
+    [Collection("WinForms")]
     public class GeneralLibTestsInstall
     {
+        [Fact]
+        public void IISUtil_CreatesAndRemovesASiteAndItsPool()
+        {
+            var store = Path.Combine(Path.GetTempPath(), "mwa-" + Guid.NewGuid() + ".config");
+            Environment.SetEnvironmentVariable("MWA_APPLICATIONHOST_CONFIG", store);
+            var webRoot = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ssp-web-" + Guid.NewGuid())).FullName;
+            try
+            {
+                Assert.True(IISUtil.CheckAppPool("SSPPool", IISAppPoolVersion.V4, 10, out string message), message);
+                IISUtil.CreateWebSite("SSPPortal", 8088, webRoot, "SSPPool", 10, out int siteId, out message);
+                Assert.Equal(1, siteId);
+                Assert.Equal(1, IISUtil.GetSiteId("SSPPortal", out message));
+                Assert.Equal("SSPPool", IISUtil.GetSiteDetail("1").ApplicationDefaults.ApplicationPoolName);
+                var pool = XElement.Load(store).Descendants("add").Single();
+                Assert.Equal("v4.0", (string)pool.Attribute("managedRuntimeVersion"));
+                Assert.Equal("NetworkService", (string)pool.Element("processModel").Attribute("identityType"));
+
+                Assert.True(IISUtil.RemoveWebsite("SSPPortal", out message), message);
+                Assert.True(IISUtil.RemoveApplicationPool("SSPPool", out message), message);
+                Assert.Equal(-1, IISUtil.GetSiteId("SSPPortal", out message));
+                Assert.Empty(XElement.Load(store).Descendants("add"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MWA_APPLICATIONHOST_CONFIG", null);
+                File.Delete(store);
+                Directory.Delete(webRoot, true);
+            }
+        }
+
         [Fact]
         public void ProgramInfo_FindsAnInstalledProductByItsDisplayName()
         {
@@ -239,48 +286,12 @@ namespace Tests
                 Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(uninstall);
             }
         }
-
-        [Fact]
-        public void ADPropertiesTemplate_SavedTemplateIsLoadedBackForTheDomain()
-        {
-            Directory.CreateDirectory(Path.Combine(GeneralVariables.GetConfigDirectory, "tpl.test", GeneralVariables.PropertyFilesDirName));
-            var template = new ADPropertiesTemplate { AccType = ObjectType.Group, Name = "Group profile" };
-            var tab = new ADPropertiesTabConfig { Name = "General" };
-            tab.AdPropertyParams.Add(new ADPropertyParameters { LdapName = "groupType", DisplayName = "Group type", PropertyType = ADPropertyType.GroupType, Editable = true, Value = "-2147483646" });
-            template.AdPropertyTabs.Add(tab);
-            Assert.True(template.Save(false, "tpl.test", out string message), message);
-
-            var loaded = ADPropertiesTemplate.Load(ObjectType.Group, false, false, "tpl.test");
-            var attr = loaded.AdPropertyTabs.Single().AdPropertyParams.Single();
-            Assert.Equal("Group profile", loaded.Name);
-            Assert.Equal(ADPropertyType.GroupType, attr.PropertyType);
-            Assert.Equal(((int)GroupType.GlobalSecurity).ToString(), attr.Value);
-            Assert.True(attr.Editable);
-            Directory.Delete(Path.Combine(GeneralVariables.GetConfigDirectory, "tpl.test"), true);
-        }
     }
 
-    /// <summary>GeneralLib jobs that read Config/Domains.xml or need the Samba AD DC (run with the other AD tests).</summary>
+    /// <summary>GeneralLib jobs that need the Samba AD DC (run with the other AD tests).</summary>
     [Collection("Samba AD DC")]
     public class GeneralLibTestsWithAD
     {
-        [Fact]
-        public void DomainSettings_ScopesSavedToConfigAreReadBackWithTheirPassword()
-        {
-            Directory.CreateDirectory(GeneralVariables.GetConfigDirectory);
-            var scope = new ScopeManagement { DomainName = "ssp.test", Scope = "DC=ssp,DC=test", ScopeName = "ssp.test", Username = @"SSP\Administrator", Password = "Passw0rd!x" };
-            scope.DomainControllers.AddRange(new[] { "127.0.0.1", "localhost" });
-            var settings = new DomainSettings();
-            settings.Scopes.Add(scope);
-            Assert.True(settings.Save());
-            Assert.DoesNotContain("Passw0rd!x", File.ReadAllText(GeneralVariables.GetDomainSettingsFilePath));
-
-            var read = ScopeMgmtUtil.GetScopeMgmtInstance("dc=SSP,dc=test");
-            Assert.Equal("Passw0rd!x", read.Password);
-            Assert.Equal(new[] { "127.0.0.1", "localhost" }, read.DomainControllers);
-            Assert.Equal(@"SSP\Administrator", DomainSettings.Load().Scopes.Single().Username);
-        }
-
         [Fact]
         public void ObjectPicker_SearchFindsTheUserByKeyword()
         {

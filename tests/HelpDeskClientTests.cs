@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -15,15 +16,50 @@ namespace Tests
     /// Forms are shown under Xvfb; private members are reached by reflection.
     /// </summary>
     [Collection(SambaDC.Collection)]
-    public class HelpDeskClientTests : IClassFixture<ServiceFixture>
+    public class HelpDeskClientTests : IClassFixture<ServiceFixture>, IDisposable
     {
         const string Admin = @"SSP\Administrator";
         const string AdminPassword = "Passw0rd!x";
+        static string roles;
         readonly ServiceFixture running;
 
+        /// <summary>
+        /// The scope's help-desk settings: reset and unlock shown, and one help-desk role (the Administrator may act on
+        /// alice, bob and carol). Roles are kept as objectGUID strings, which Mono cannot read: samba-tool reads them
+        /// from the DC's own database.
+        /// </summary>
         public HelpDeskClientTests(ServiceFixture running)
         {
             this.running = running;
+            if (roles == null)
+            {
+                roles = string.Join(";", new[] { "alice", "bob", "carol" }.Select(u => ObjectGuid("user", u)));
+            }
+            AccountManagement settings = new AccountManagement();
+            settings.hdMgrObj.ShowReset = settings.hdMgrObj.ShowUnlock = true;
+            settings.hdMgrObj.helpdeskRolesDic[ObjectGuid("user", "Administrator")] = roles;
+            ServiceFixture.SaveAccountManagement(settings);
+        }
+
+        public void Dispose()
+        {
+            ServiceFixture.SaveAccountManagement(new AccountManagement());
+        }
+
+        static string ObjectGuid(string kind, string name)
+        {
+            string dc = Environment.GetEnvironmentVariable("DC_DIR") ?? Path.Combine(Environment.GetEnvironmentVariable("TMPDIR") ?? "/tmp", "ssp-dc");
+            ProcessStartInfo info = new ProcessStartInfo("samba-tool", string.Format("{0} show {1} --attributes=objectGUID -s {2}/etc/smb.conf -H {2}/private/sam.ldb", kind, name, dc))
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            };
+            using (Process process = Process.Start(info))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return output.Split('\n').First(l => l.StartsWith("objectGUID:")).Substring(11).Trim();
+            }
         }
 
         static T Get<T>(object o, string name)
@@ -114,7 +150,6 @@ namespace Tests
                 Assert.True(FormHDClient.client.IsServiceRunning);
                 FormStartup startup = Get<FormStartup>(main, "formStartup");
                 Assert.Equal(MissingConfiguration.AllServicesConfigured, startup.startup);
-                ComboBox domains = Find<ComboBox>(startup, "cmbDomain");
                 Assert.Equal("ssp.test", Find<ComboBox>(startup, "cmbDomain").Text);
             }
             finally
@@ -251,7 +286,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Requests_ReleasedWhenTheProcessDialogIsCancelled()
+        public void Requests_AResetRunsUpToSetPasswordAndCancelReleasesTheRequest()
         {
             int token = ServiceFixture.CreateRequest("bob", SSActions.Reset, SSStatus.Requested);
             FormHDClient main = LoggedIn();
@@ -262,10 +297,23 @@ namespace Tests
                 int row = RowOf(grid, token);
                 Assert.True(row >= 0, "request " + token + " not listed");
 
+                SSStatus afterReset = SSStatus.None;
+                string message = null;
                 WithDialog<FormResetRequest>(
                     () => Call(page, "dgvRequests_CellContentClick", grid, new DataGridViewCellEventArgs(6, row)),
-                    dialog => Find<Button>(dialog, "btnCancel").PerformClick());
+                    dialog =>
+                    {
+                        Find<TextBox>(dialog, "tbPwd").Text = Find<TextBox>(dialog, "tbVerify").Text = "NewBobPassw0rd!";
+                        Find<Button>(dialog, "btnProcess").PerformClick();
+                        afterReset = dialog.Status;
+                        message = Find<Label>(dialog, "lblMessage").Text;
+                        Find<Button>(dialog, "btnCancel").PerformClick();
+                    });
 
+                // Mono has no DirectoryEntry.Invoke("SetPassword"): the service records the reset as failed
+                Assert.Equal(SSStatus.Failed, afterReset);
+                Assert.NotEqual(string.Empty, message);
+                SambaDC.Bind(@"SSP\bob", "BobPassw0rd!");
                 Assert.Equal(SSStatus.Requested, FormHDClient.hdClient.GetTokenObjectByToken(token).Status);
                 Assert.Equal(string.Empty, grid.Rows[row].Cells["colHelpDesk"].Value);
             }

@@ -71,6 +71,23 @@ namespace Tests
         }
 
         [Fact]
+        public void FileEdition_DeleteDataBaseRemovesTheTableFilesOnly()
+        {
+            using (new FileEditionConfig())
+            {
+                string msg;
+                var row = new Dictionary<string, string> { { "TableName", DBVariables.auditData }, { DBVariables.UserName, "alice" } };
+                Assert.True(DbUtil.InsertCommon(DBVariables.auditData, row, out msg));
+                Assert.True(File.Exists(DMUtil.GetFilePath(DBVariables.auditData)));
+
+                DbUtil.DeleteDataBase();
+                Assert.False(File.Exists(DMUtil.GetFilePath(DBVariables.auditData)));
+                Assert.Equal(0, DMUtil.GetDataFromFile(DBVariables.auditData, out msg).Rows.Count);
+                Assert.True(File.Exists(Path.Combine(SSCommanVariables.GetConfigDirectory, DBVariables.DataBaseSettingFile)));
+            }
+        }
+
+        [Fact]
         public void SqlEdition_QueriesTakeTheTableFromEveryKeySpellingAndQuoteValues()
         {
             var audit = new Dictionary<string, string> { { "TableName", DBVariables.auditData }, { DBVariables.UserName, "o'neil" }, { DBVariables.Message, null } };

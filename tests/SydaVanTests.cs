@@ -75,6 +75,32 @@ namespace Tests
         }
 
         [Fact]
+        public void Tokens_UserIsLockedOnlyWithinTheBlockTimeAfterTooManyAttempts()
+        {
+            using (new FileEditionConfig())
+            {
+                var settings = new AccountManagement();
+                settings.ssVerificationObj.isUserBlock = true;
+                settings.ssVerificationObj.blocktime = 30;
+                System.IO.Directory.CreateDirectory(SSCommanVariables.GetDomainConfigFolder(Scope));
+                string message;
+                Assert.True(settings.Save(Scope, out message), message);
+                int remaining;
+                Assert.True(AuditManagement.CreateLog("dave", "PC1", DateTime.Now.AddMinutes(-40), ClientInterface.UserWeb, AuditType.AttemptsExceeded, SSActions.Reset, SSStatus.Failed, "", 1, Scope));
+                Assert.False(TokenManagement.IsLockedUser("dave", Scope, SSActions.Reset.ToString(), out remaining));
+
+                Assert.True(AuditManagement.CreateLog("dave", "PC1", DateTime.Now.AddMinutes(-10), ClientInterface.UserWeb, AuditType.AttemptsExceeded, SSActions.Reset, SSStatus.Failed, "", 2, Scope));
+                Assert.True(TokenManagement.IsLockedUser("dave", Scope, SSActions.Reset.ToString(), out remaining));
+                Assert.InRange(remaining, 18, 20);
+                Assert.False(TokenManagement.IsLockedUser("dave", Scope, SSActions.Unlock.ToString(), out remaining));
+
+                settings.ssVerificationObj.isUserBlock = false;
+                Assert.True(settings.Save(Scope, out message), message);
+                Assert.False(TokenManagement.IsLockedUser("dave", Scope, SSActions.Reset.ToString(), out remaining));
+            }
+        }
+
+        [Fact]
         public void Audit_WrittenAndFoundByReportReadersBetweenDatesAndCounted()
         {
             using (new FileEditionConfig())
@@ -266,6 +292,30 @@ namespace Tests
             {
                 install.SetRegistryCount(3);
                 Assert.Equal(LicStatus.InValidLicense, LicenceUtil.IsValidTrialorLicensedVersion(Scope, out message));
+            }
+        }
+    }
+
+    [Collection(SambaDC.Collection)]
+    public class SydaVanDirectoryTests
+    {
+        [Fact]
+        public void Login_AndHelpDeskCheck_OnTheDomain()
+        {
+            using (new FileEditionConfig())
+            {
+                var scope = SambaDC.NewScope();
+                var domains = new GeneralLib.DomainSettings();
+                domains.Scopes.Add(scope);
+                domains.Save();
+                GeneralLib.DomainSettings.ConfiguredScopes = null;
+                string message;
+                Assert.True(AuthorizationManager.IsLogin(@"SSP\alice", "AlicePassw0rd!", scope, out message), message);
+                Assert.False(AuthorizationManager.IsLogin(@"SSP\alice", "wrong", scope, out message));
+                Assert.True(AuthorizationManager.IsValidUser("bob@ssp.test", scope, out message), message);
+                Assert.True(AuthorizationManager.IsValidHelpDesk(@"SSP\Administrator", scope, out message), message);
+                Assert.False(AuthorizationManager.IsValidHelpDesk(@"SSP\alice", scope, out message));
+                GeneralLib.DomainSettings.ConfiguredScopes = null;
             }
         }
     }

@@ -171,11 +171,11 @@ namespace AdminConsole
             // 
             // llblLogout
             // 
-            this.llblLogout.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.llblLogout.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.llblLogout.AutoSize = true;
             this.llblLogout.Name = "llblLogout";
             this.llblLogout.TabStop = true;
             this.llblLogout.Text = "Logout";
-            this.llblLogout.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.llblLogout.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llblLogout_LinkClicked);
             // 
             // lblScopeText

@@ -123,6 +123,7 @@ namespace AdminConsole
         {
             Button button = new Button();
             button.Name = "btn" + text;
+            button.AutoSize = true;
             button.Text = text;
             button.DialogResult = result;
             if (result == DialogResult.Cancel)

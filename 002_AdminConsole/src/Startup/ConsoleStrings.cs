@@ -48,6 +48,15 @@ namespace AdminConsole
         }
     }
 
+    /// <summary>
+    /// Resource keys of the console (HelpDesk/HelpDesk/ADManagement.cs:70: Translator.GetMessageString("ASNResource", Constants.deleteOnRow)).
+    /// In the AdminConsole namespace it wins over SelfServiceComman.Constants, which has no such key.
+    /// </summary>
+    internal static class Constants
+    {
+        internal const string deleteOnRow = "deleteOnRow";
+    }
+
     /// <summary>UI strings of the search settings page.</summary>
     internal class VariableFetcher
     {

@@ -70,7 +70,10 @@ namespace AdminConsole
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            LoadScopes();
+            if (cmbScope.Items.Count == 0)
+            {
+                LoadScopes();
+            }
         }
 
         public void LoadScopes()
@@ -162,10 +165,15 @@ namespace AdminConsole
         private void btnLogin_Click(object sender, EventArgs e)
         {
             Cursor = Cursors.WaitCursor;
-            bool ok;
+            bool ok = false;
             try
             {
                 ok = Login();
+            }
+            catch (Exception ex)
+            {
+                // the service did not answer (CommunicationException, TimeoutException)
+                ShowError(ex.Message);
             }
             finally
             {

@@ -16,6 +16,7 @@ namespace AdminConsole
     public class FormStartup : FormBase
     {
         public MissingConfiguration startup;
+        private bool built;
 
         private FormServiceConnector formService;
         private FormLogin formLogin;
@@ -45,9 +46,18 @@ namespace AdminConsole
             get { return formLogin; }
         }
 
-        protected override void OnLoad(EventArgs e)
+        /// <summary>
+        /// FirstLoad sets `startup` and then puts the page into pnlStartup: the page is built then (a page that is not top-level
+        /// gets its Load only once FormMain is shown).
+        /// </summary>
+        protected override void OnParentChanged(EventArgs e)
         {
-            base.OnLoad(e);
+            base.OnParentChanged(e);
+            if (Parent == null || built)
+            {
+                return;
+            }
+            built = true;
             if (startup == MissingConfiguration.None)
             {
                 ShowServiceConnection();
@@ -112,6 +122,7 @@ namespace AdminConsole
             formLogin = new FormLogin();
             formLogin.formMain = MainForm;
             formLogin.CheckConnectivity = true;
+            formLogin.LoadScopes();
             Embed(formLogin);
         }
 
@@ -252,10 +263,15 @@ namespace AdminConsole
         private void btnConfigure_Click(object sender, EventArgs e)
         {
             Cursor = Cursors.WaitCursor;
-            bool ok;
+            bool ok = false;
             try
             {
                 ok = ConfigureDomain();
+            }
+            catch (Exception ex)
+            {
+                // the service did not answer (CommunicationException, TimeoutException)
+                lblMessage.Text = ex.Message;
             }
             finally
             {

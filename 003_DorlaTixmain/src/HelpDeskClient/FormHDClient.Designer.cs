@@ -159,11 +159,11 @@ namespace HelpDeskClient
             // 
             // llblLogout
             // 
-            this.llblLogout.Dock = DockStyle.Fill;
+            this.llblLogout.Anchor = AnchorStyles.Right;
+            this.llblLogout.AutoSize = true;
             this.llblLogout.Name = "llblLogout";
             this.llblLogout.TabStop = true;
             this.llblLogout.Text = "Logout";
-            this.llblLogout.TextAlign = ContentAlignment.MiddleCenter;
             this.llblLogout.LinkClicked += new LinkLabelLinkClickedEventHandler(this.llblLogout_LinkClicked);
             // 
             // lblNotify

@@ -31,6 +31,18 @@ namespace HelpDeskClient
             InitializeComponent();
         }
 
+        /// <summary>A configured domain (scope DN and name, as LoadConfiguredDomainsXml gives them); the list shows the name.</summary>
+        private class Domain
+        {
+            public string Scope;
+            public string Name;
+
+            public override string ToString()
+            {
+                return Name;
+            }
+        }
+
         private FormHDClient MainForm
         {
             get { return Parent == null ? null : Parent.FindForm() as FormHDClient; }
@@ -116,11 +128,9 @@ namespace HelpDeskClient
 
             if (login)
             {
-                cmbDomain.DisplayMember = "Value";
-                cmbDomain.ValueMember = "Key";
                 foreach (KeyValuePair<string, string> domain in FormHDClient.cmmnClient.LoadConfiguredDomainsXml())
                 {
-                    cmbDomain.Items.Add(domain);
+                    cmbDomain.Items.Add(new Domain { Scope = domain.Key, Name = domain.Value });
                 }
                 if (cmbDomain.Items.Count > 0)
                 {
@@ -146,7 +156,7 @@ namespace HelpDeskClient
         {
             string message;
             LicStatus licStatus;
-            KeyValuePair<string, string> domain;
+            Domain domain;
             IHDClient hdClient;
 
             if (cmbDomain.SelectedItem == null || string.IsNullOrWhiteSpace(tbUser.Text))
@@ -154,16 +164,16 @@ namespace HelpDeskClient
                 lblMessage.Text = "Please select a domain and enter the user name and password.";
                 return;
             }
-            domain = (KeyValuePair<string, string>)cmbDomain.SelectedItem;
+            domain = (Domain)cmbDomain.SelectedItem;
 
-            if (!FormHDClient.cmmnClient.LoginHelpDesk(tbUser.Text, tbPassword.Text, domain.Key, out message))
+            if (!FormHDClient.cmmnClient.LoginHelpDesk(tbUser.Text, tbPassword.Text, domain.Scope, out message))
             {
                 lblMessage.Text = string.IsNullOrEmpty(message) ? "Invalid user name or password." : message;
                 return;
             }
 
-            hdClient = FormHDClient.client.GetHDClient(tbUser.Text, tbPassword.Text, domain.Key, out message);
-            if (hdClient == null || !hdClient.IsValidHelpDesk(tbUser.Text, tbPassword.Text, domain.Key, ClientInterface.HelpDesk,
+            hdClient = FormHDClient.client.GetHDClient(tbUser.Text, tbPassword.Text, domain.Scope, out message);
+            if (hdClient == null || !hdClient.IsValidHelpDesk(tbUser.Text, tbPassword.Text, domain.Scope, ClientInterface.HelpDesk,
                 Environment.MachineName, out message, out licStatus))
             {
                 lblMessage.Text = string.IsNullOrEmpty(message) ? "You are not a member of the help desk." : message;
@@ -171,8 +181,8 @@ namespace HelpDeskClient
             }
 
             FormHDClient.hdClient = hdClient;
-            FormBase.CurrentDomainScope = GlobalVariables.ConnectedScope = domain.Key;
-            FormBase.CurrentDomainName = GlobalVariables.ConnectedScopeName = domain.Value;
+            FormBase.CurrentDomainScope = GlobalVariables.ConnectedScope = domain.Scope;
+            FormBase.CurrentDomainName = GlobalVariables.ConnectedScopeName = domain.Name;
             lblMessage.Text = string.Empty;
             MainForm.LoginCompleted(tbUser.Text);
         }

@@ -152,13 +152,13 @@ namespace CalneVan
         }
 
         /// <summary>
-        /// Stores a user's request for the help desk as an open token.
+        /// Stores a user's request for the help desk as a pending token (the state the help desk's request list reads).
         /// </summary>
         public bool SaveRequest(string username, string scopeDn, string computerName, string data, ClientInterface interfaceType)
         {
             try
             {
-                return TokenManagement.CreateToken(username, computerName, GetCurrentTime(), interfaceType, SSActions.Other, SSStatus.Open,
+                return TokenManagement.CreateToken(username, computerName, GetCurrentTime(), interfaceType, SSActions.Other, SSStatus.Pending,
                     ClientInterface.NA, null, null, null, data, string.Empty, scopeDn) > 0;
             }
             catch

@@ -59,7 +59,7 @@ namespace CalneVan
         internal const string UserBlocked = "You are blocked. Try again after {0} minutes.";
         internal const string RequestPending = "A request of yours is pending.";
         internal const string NoVerificationPages = "No verification method is configured.";
-        internal const string MailSetting = "Mail.xml";
+        internal static readonly string MailSetting = GeneralLib.GeneralVariables.MailServerConfigurationFileName;  // the file SSCommonMethods.Sendmail reads
         internal const string NoMailId = "No mail address is configured.";
         internal const string UserNoQues = "You have not registered your security questions.";
         internal const string NoofAnsNotMatch = "You have registered fewer answers than needed.";

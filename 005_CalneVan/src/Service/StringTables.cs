@@ -13,7 +13,7 @@ namespace CalneVan
             private static readonly Dictionary<int, string> texts = new Dictionary<int, string>
             {
                 { 4400, "HomeStatistics.xml" },                                         // cache file of the home statistics (per scope)
-                { 4440, "Mail.xml" },                                                   // mail settings of a scope (SSCommonMethods.Sendmail reads <scope>/Mail.xml)
+                { 4440, GeneralLib.GeneralVariables.MailServerConfigurationFileName },  // mail settings of a scope (the file SSCommonMethods.Sendmail reads)
                 { 4486, "Mail settings are not configured for this domain." },          // language key
                 { 4528, "Sent" },                                                       // MailClient answers "Mail Details: Sent." on success
                 { 4546, "Logon name of '{0}' sent to {1}" },                            // audit text: attribute value, user

@@ -168,6 +168,25 @@ namespace StorageUtil
         }
 
         /// <summary>
+        /// Removes the table files of the file system edition (uninstall).
+        /// </summary>
+        public static void DeleteFileSystem()
+        {
+            lock (fileLock)
+            {
+                foreach (string path in TableFiles.Where(File.Exists))
+                {
+                    File.Delete(path);
+                }
+            }
+        }
+
+        private static IEnumerable<string> TableFiles
+        {
+            get { return TableNames.Concat(new string[] { DBVariables.tableVerificationData, DBVariables.ginaDataTable }).Select(GetFilePath).Distinct(); }
+        }
+
+        /// <summary>
         /// Rows of a table whose date column lies in the range DbUtil.GetDatabetweenDate uses (start day 00:01 to end day 23:59).
         /// </summary>
         public static IEnumerable<DataRow> RowsBetweenDates(IEnumerable<DataRow> rows, string column, DateTime startDate, DateTime endDate)
@@ -350,8 +369,7 @@ namespace StorageUtil
                 if (dbManagement.Edition == FileSystemEdition)
                 {
                     Directory.CreateDirectory(SSCommanVariables.GetConfigDirectory);
-                    long size = TableNames.Concat(new string[] { DBVariables.tableVerificationData, DBVariables.ginaDataTable }).Distinct()
-                        .Select(GetFilePath).Where(File.Exists).Sum(f => new FileInfo(f).Length);
+                    long size = TableFiles.Where(File.Exists).Sum(f => new FileInfo(f).Length);
                     dbManagement.Size = string.Format(CultureInfo.InvariantCulture, "{0:0.00} KB", size / 1024.0);
                     dbManagement.Status = true;
                     message = SSCommanVariables.GetConfigDirectory;

@@ -30,6 +30,7 @@ namespace AdminConsole
             formAccountManagement = null;
             ucAllLanguageSetings = null;
             ucHome = null;
+            pnlContainer.Controls.Clear();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

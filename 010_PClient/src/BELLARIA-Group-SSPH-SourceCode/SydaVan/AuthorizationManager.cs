@@ -363,7 +363,7 @@ namespace SydaVan
             message = string.Empty;
             AccountManagement acc = (AccountManagement)AccountManagement.Load(scopeMgmt.Scope);
             Dictionary<string, string> helpDesk = GetDnDicFromGuidDic(acc.hdMgrObj.helpdeskRolesDic, scopeMgmt);
-            List<string> filterToHelpDesk = GetPossibleHelpDeskOccurances(helpdeskName, scopeMgmt, acc.hdMgrObj.allowAllChildToHDRequest).ConvertAll(x => x.ToLower());
+            List<string> filterToHelpDesk = GetPossibleHelpDeskOccurances(helpdeskName.Split('\\').Last().Split('@')[0], scopeMgmt, acc.hdMgrObj.allowAllChildToHDRequest).ConvertAll(x => x.ToLower());
             List<string> filterToUser;
             filterToUser = GetPossibleUserOccurances(userName, scopeMgmt, !acc.hdMgrObj.allowAllChildToHDRequest, acc.hdMgrObj.allowDirectMembersToHDRequest).ConvertAll(x => x.ToLower());
             foreach (KeyValuePair<string, string> getOccurance in helpDesk)

@@ -104,6 +104,11 @@ namespace StorageUtil
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DeleteDataBase()
         {
+            if (DatabaseInstance.Edition == "FileSystem")
+            {
+                DMUtil.DeleteFileSystem();
+                return;
+            }
             SqlConnection sqlSrvrCon = GetServerConnection();
             try
             {

@@ -383,7 +383,6 @@ namespace SelfServiceComman
         Disabled,
         Locked,
         Invalid,
-        Warning,
         Unknown,
         SelfServiceFuncNotAvail,
         Error = Failed,
@@ -394,7 +393,8 @@ namespace SelfServiceComman
         Completed = Success,
         Fail = Failed,
         Failure = Failed,
-        NA = None
+        NA = None,
+        Warning = Pending
     }
 
     public enum State
