@@ -170,7 +170,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AfterLogin_MainFormShowsScopeMenuAndTrialLicence_ThemeChanges()
+        public void AfterLogin_MainFormShowsScopeTrialLicenceAndEveryMenuPage_ThemeChanges()
         {
             using (var main = new FormMain())
             {
@@ -188,6 +188,14 @@ namespace Tests
                 Assert.Equal(LicStatus.Trial, main.licStatus);
                 Assert.Equal(main.licStatus.ToString(), Field<Label>(main, "lblLicStatus").Text);
                 Assert.Equal(Admin, Field<Label>(main, "lblLoginUser").Text);
+
+                var pages = Field<Panel>(main, "pnlContainer");
+                foreach (var menu in new[] { "rbAccountManagement", "rbConfiguration", "rbReports", "rbGINAMgmt", "rbRegistration", "rbAdmin" })
+                {
+                    Field<RadioButton>(main, menu).Checked = true;
+                }
+                Assert.Equal(new[] { typeof(UCHome), typeof(FormAccountManagement), typeof(UCMainConfig), typeof(UCSelfServiceReport),
+                    typeof(UCGINAMgmt), typeof(FormRegisteredLicenses), typeof(UCAllLanguageSetting) }, pages.Controls.Cast<Control>().Select(c => c.GetType()));
 
                 var previousTheme = ValriRix.FormBase.themeManager;
                 try

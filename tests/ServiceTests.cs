@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -114,6 +115,30 @@ namespace Tests
                 Assert.Equal(typeof(SelfServiceManager).Assembly.GetName().Version.ToString(), common.ServiceVersion());
                 Assert.True(common.AllSettingsConfigured(out MissingConfiguration missing));
                 Assert.Equal("ssp.test", common.LoadConfiguredDomainsXml()[SambaDC.Scope]);
+            }
+        }
+
+        [Fact]
+        public void CommonClient_GivesTheKeysAndTextsOfOneLanguage()
+        {
+            var english = new LanguageSettings { Language = "en", DisplayName = "English" };
+            english.KeysValues.Add(new LKeysValues { Key = "Welcome", Value = "Welcome to self service" });
+            var german = new LanguageSettings { Language = "de", DisplayName = "Deutsch" };
+            german.KeysValues.Add(new LKeysValues { Key = "Welcome", Value = "Willkommen" });
+            var file = Path.Combine(GeneralVariables.GetConfigDirectory, SSCommanVariables.Language);
+            File.WriteAllText(file, LanguageSettings.GetXMlFromListInstance(new List<LanguageSettings> { english, german }));
+            try
+            {
+                using (var client = service.NewClient())
+                {
+                    ICommonClient common = client.GetCommonClient(out string message);
+                    Assert.Equal("Willkommen", common.GetKeysAndValues("de")["Welcome"]);
+                    Assert.Empty(common.GetKeysAndValues("fr"));
+                }
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
 

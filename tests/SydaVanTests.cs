@@ -165,6 +165,7 @@ namespace Tests
             using (new FileEditionConfig())
             {
                 string message;
+                Assert.True(VerificationManagement.GetAllGinaDataByDomain(Scope).Columns.Contains(DBVariables.ComputerName));
                 Assert.True(VerificationManagement.SaveVerificationCode(7, DateTime.Now, "483920", out message));
                 Assert.Equal("483920", VerificationManagement.GetVerificationCode(7));
                 Assert.Equal(string.Empty, VerificationManagement.GetVerificationCode(8));

@@ -5,13 +5,9 @@ namespace ServiceController
     using System.Resources;
     using System.Threading;
     using System.Windows.Forms;
-    using SolleVex;
     using ValriRix;
     using GeneralLib.FormUtil;
     using GeneralLib.Install;
-    using GeneralLib.StorageUtil;
-    using GeneralLib.StringUtil;
-    using ISS;
     using SelfServiceComman;
     using ServiceController.Properties;
 
@@ -19,7 +15,7 @@ namespace ServiceController
     {
         private bool installed = false;
         private FormProgress formProgress = null;
-        private HLTabControl tc = null;
+        private HLTabControl tabControl = null;
         private MissingConfiguration missedconfig;
         private bool changesOccur = false;
         private TableLayoutPanel tlpMain;
@@ -150,11 +146,11 @@ namespace ServiceController
 
         private void btnStart_Click(object sender, EventArgs e)
         {
-            System.ServiceProcess.ServiceController controller = new System.ServiceProcess.ServiceController("SolleVexNetPMService");
+            System.ServiceProcess.ServiceController controller = new System.ServiceProcess.ServiceController(SSCommanVariables.ServiceName);
             controller.Start();
             Thread.Sleep(2000);
             this.tbStatus.Text = this.lblStatus.Text = controller.Status.ToString();
-            ServiceState countState = GetInstalledServiceState("SolleVexNetPMService");
+            ServiceState countState = GetInstalledServiceState(SSCommanVariables.ServiceName);
             if ((countState != ServiceState.PENDING_START) && (countState != ServiceState.RUNNING))
             {
                 return;
@@ -167,6 +163,9 @@ namespace ServiceController
         private void Form1_Load(object sender, EventArgs e)
         {
             this.bgwUpdateChecker.RunWorkerAsync();
+            this.formProgress = new FormProgress("Loading the service details . . .", false);
+            this.bgwLoad.RunWorkerAsync();
+            ShowChildFormDialog(this, this.formProgress);
         }
 
         private void bgwLoad_DoWork(object sender, DoWorkEventArgs e)
@@ -187,11 +186,11 @@ namespace ServiceController
         private void bgwRestart_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             this.formProgress.Close();
-            if (this.missedconfig != MissingConfiguration.DATABASE)
+            if (this.missedconfig != MissingConfiguration.Scope)
             {
                 return;
             }
-            this.tc.SelectedIndex = 1;
+            this.tabControl.SelectedIndex = 1;
             this.rbScope.Checked = true;
             this.btnNext.Text = MessageStore.RetrieveMessage(MsgIndex.FINISH_MESS);
         }

@@ -32,8 +32,9 @@ namespace StorageUtil
             try
             {
                 string msg = string.Empty;
-                dt = (DataTable)DMUtil.GetDataFromFile("VerificationManagement.xml", out msg);
-                if (dt.Rows.Count > 0)
+                dt = DMUtil.EnsureColumns((DataTable)DMUtil.GetDataFromFile("VerificationManagement.xml", out msg), DBVariables.ComputerName, DBVariables.DomainName,
+                    DBVariables.InstalledFrom, DBVariables.InstalledBy, DBVariables.Time, DBVariables.Action, DBVariables.Status, DBVariables.Message, DBVariables.Version, DBVariables.Link, DBVariables.LinkText);
+                if (dt.Columns.Count > 0)
                 {
                     foreach (DataColumn col in dt.Columns)
                     {

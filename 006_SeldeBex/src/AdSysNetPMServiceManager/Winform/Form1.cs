@@ -33,7 +33,7 @@ namespace ServiceController
 		private void OnDatabaseSetupRequested(object sender, EventArgs e)
 		{
 			string message = string.Empty;
-			if (!ucdbConfiguration1.CreateDataBase(out message))
+			if (!ucdbConfiguration1.CreateDataBase(ref message))
 			{
 				lblMainInfo.ForeColor = Color.Red;
 				lblMainInfo.Text = message;
@@ -162,7 +162,8 @@ namespace ServiceController
 		}
 		internal static ServiceState GetInstalledServiceState(object serviceName)
 		{
-			return WinServiceInstallUtil.GetServiceStatus((string)serviceName);
+			try { return WinServiceInstallUtil.GetServiceStatus((string)serviceName); }
+			catch (DllNotFoundException) { return ServiceState.NotFound; } // no Service Control Manager (advapi32) here: not installed
 		}
 		internal static void StartBackgroundWorker(object target)
 		{

@@ -10,7 +10,6 @@ using GeneralLib.Install;
 using GeneralLib;
 using GeneralLib.RegUtil;
 using System.Security.AccessControl;
-using GeneralLib.Db;
 using StorageUtil;
 
 namespace ServiceController
@@ -19,7 +18,7 @@ namespace ServiceController
     {
         public void LoadServiceDetails()
         {
-            ServiceSetting s = LoadServiceSettings(CombinePaths(GetExecutableDirectory(), "Setting.xml")) as ServiceSetting;
+            ServiceSetting s = LoadServiceSettings(CombinePaths(GetExecutableDirectory(), SettingProvider.ServiceSettingFileName)) as ServiceSetting;
             int port;
             if (null != s)
                 port = s.TcpPort;
@@ -108,7 +107,7 @@ namespace ServiceController
         bool InstallService()
         {
             bool state = false;
-            ServiceSetting s = LoadServiceSettings(CombinePaths(GetExecutableDirectory(), "Setting.xml")) as ServiceSetting;
+            ServiceSetting s = LoadServiceSettings(CombinePaths(GetExecutableDirectory(), SettingProvider.ServiceSettingFileName)) as ServiceSetting;
             int iip = int.Parse(tbServiceport.Text);
 
             try
@@ -118,8 +117,8 @@ namespace ServiceController
                     if (null == s)
                         s = new ServiceSetting();
                     s.TcpPort = iip;
-                    s.Host = "http://localhost";
-                    SaveServiceSettings(s, CombinePaths(GetExecutableDirectory(), "Setting.xml"));
+                    s.Host = "localhost";
+                    SaveServiceSettings(s, CombinePaths(GetExecutableDirectory(), SettingProvider.ServiceSettingFileName));
                 }
                 catch { }
 
@@ -155,7 +154,7 @@ namespace ServiceController
                 }
                 if (state)
                 {
-                    missedconfig = MissingConfiguration.None;
+                    missedconfig = MissingConfiguration.Scope;
                     lblStatus.ForeColor = GetSuccessColor();
                     lblStatus.SetText(st.ToString());
 
@@ -184,14 +183,14 @@ namespace ServiceController
         {
             try
             {
-                ServiceSetting s = LoadServiceSettings(CombinePaths(GetExecutableDirectory(), "Setting.xml")) as ServiceSetting;
+                ServiceSetting s = LoadServiceSettings(CombinePaths(GetExecutableDirectory(), SettingProvider.ServiceSettingFileName)) as ServiceSetting;
                 System.ServiceProcess.ServiceController sc = new System.ServiceProcess.ServiceController(SSCommanVariables.ServiceName);
                 try
                 {
                     if (null == s)
                         s = new ServiceSetting();
                     s.TcpPort = int.Parse(tbPort.Text);
-                    SaveServiceSettings(s, CombinePaths(GetExecutableDirectory(), "Setting.xml"));
+                    SaveServiceSettings(s, CombinePaths(GetExecutableDirectory(), SettingProvider.ServiceSettingFileName));
                     changesOccur = false;
                     lblInstalledPortInfo.Text = "Ports: " + s.TcpPort;
                 }

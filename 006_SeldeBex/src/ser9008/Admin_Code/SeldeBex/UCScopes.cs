@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using GardaLinPMService;
 using ADLibrary;
 using StorageUtil;
 using GeneralLib;
@@ -11,6 +10,7 @@ using SelfServiceComman;
 using ValriRix;
 using System.Linq;
 using ServiceController.Properties;
+using Resources = ServiceController.Properties.Resources;
 
 namespace ServiceController
 {

@@ -8,13 +8,12 @@ namespace ServiceController
 {
     using GeneralLib.FormUtil;
     using System.ServiceProcess;
-    using GardaLinPMService;
     using ISSManager;
     using SelfServiceComman;
     using GeneralLib.Install;
-    using GeneralLib.XmlHandling;
     using StorageUtil;
     using System.Threading;
+    using ValriRix;
 
     public partial class Form1 : ValriRix.FormBase
     {
@@ -80,7 +79,7 @@ namespace ServiceController
 
         private void btnNext_Click(object sender, EventArgs e)
         {
-            if (missedconfig == SelfServiceComman.MissingConfiguration.None)
+            if (missedconfig == SelfServiceComman.MissingConfiguration.ServiceConfiguration)
             {
                 if (!Validation())
                 {

@@ -4,5 +4,6 @@ namespace GeneralLib.WebServerUtil
     {
         V2 = 0,
         V4 = 1,
+        InRegesiterMode = V4,
     }
 }

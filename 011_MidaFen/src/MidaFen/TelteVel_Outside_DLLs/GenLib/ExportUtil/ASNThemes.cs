@@ -9,7 +9,6 @@ namespace GeneralLib.Export
         Red = 1,
         Blue = 2,
         Green = 3,
-        ASNgrey = Gray,
     }
     #endregion
 }

@@ -1,0 +1,356 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using GeneralLib;
+using ISSManager;
+using SelfServiceComman;
+using ServiceController;
+using Xunit;
+
+namespace Tests
+{
+    // The service manager (006): started through its own Main under X, each scenario in an AppDomain of its own (Mono keeps
+    // one WinForms state per domain) whose exe folder (GeneralVariables.GetExeDirectory) is a fresh temp folder holding
+    // the Config files the service ships. There is no Service Control Manager here, so the manager opens as the wizard.
+    [Collection(SambaDC.Collection)]
+    public class ServiceControllerTests
+    {
+        private const string Admin = @"SSP\Administrator";
+        private const string AdminPassword = "Passw0rd!x";
+
+        private static void Run(string scenario)
+        {
+            AppDomain domain = AppDomain.CreateDomain(scenario, null, AppDomain.CurrentDomain.SetupInformation);
+            domain.SetData("scenario", scenario);
+            domain.DoCallBack(RunInThisDomain);
+            Assert.Equal("", (string)domain.GetData("failure"));
+        }
+
+        private static void RunInThisDomain()
+        {
+            string scenario = (string)AppDomain.CurrentDomain.GetData("scenario");
+            string failure = "";
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ssp-svcmgr-" + Guid.NewGuid())).FullName;
+            Directory.CreateDirectory(Path.Combine(dir, "Config"));
+            foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"), "*.xml"))
+                File.Copy(file, Path.Combine(dir, "Config", Path.GetFileName(file)));
+            File.Delete(Path.Combine(dir, "Config", "Domains.xml")); // a fresh install: no scope yet
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SSP_ServiceSetting.xml"), Path.Combine(dir, "SSP_ServiceSetting.xml"));
+            typeof(GeneralVariables).GetField("exeDirectory", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, dir);
+            var ended = new ManualResetEvent(false);
+            var ui = new Thread(() =>
+            {
+                try { typeof(Form1).Assembly.EntryPoint.Invoke(null, null); }
+                catch (Exception ex) { failure = ex.ToString(); }
+                finally { ended.Set(); }
+            }) { IsBackground = true };
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            try
+            {
+                Form1 form = Loaded();
+                form.Disposed += (o, a) => ended.Set();
+                typeof(ServiceControllerTests).GetMethod(scenario, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form, dir });
+                if (!form.IsDisposed)
+                    form.BeginInvoke(new Action(Application.Exit));
+            }
+            catch (Exception ex)
+            {
+                failure += (ex is TargetInvocationException ? ex.InnerException : ex).ToString();
+                Application.Exit();
+            }
+            if (!ended.WaitOne(TimeSpan.FromSeconds(30)) && failure == "")
+                failure = "the service manager did not end";
+            AppDomain.CurrentDomain.SetData("failure", failure);
+            try { Directory.Delete(dir, true); } catch { }
+        }
+
+        // ---- driving the screens from the test thread ----
+
+        private static Form1 Loaded()
+        {
+            Form1 form = null;
+            Until(() => (form = OpenForms().OfType<Form1>().FirstOrDefault(f => f.Visible)) != null, "Form1 is shown");
+            Until(() => On(form, () => !OpenForms().OfType<ValriRix.FormProgress>().Any() && C(form, "lblStatus").Text != "Unknown"), "the service details are loaded");
+            return form;
+        }
+
+        private static Form[] OpenForms()
+        {
+            try { return Application.OpenForms.Cast<Form>().ToArray(); }
+            catch (InvalidOperationException) { return new Form[0]; }
+        }
+
+        private static T On<T>(Control control, Func<T> func)
+        {
+            return (T)control.Invoke(func);
+        }
+
+        private static void Do(Control control, Action action)
+        {
+            control.Invoke(action);
+        }
+
+        private static Control C(Control parent, string name)
+        {
+            return parent.Controls.Find(name, true).Single();
+        }
+
+        private static string Text(Control parent, string name)
+        {
+            return On(parent, () => C(parent, name).Text);
+        }
+
+        private static void Click(Control parent, string name)
+        {
+            parent.BeginInvoke(new Action(() => ((Button)C(parent, name)).PerformClick()));
+        }
+
+        private static void Until(Func<bool> condition, string what, int seconds = 40)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end) throw new TimeoutException("waited for: " + what);
+                Thread.Sleep(100);
+            }
+        }
+
+        private static void Idle(Form1 form)
+        {
+            Thread.Sleep(300);
+            Until(() => On(form, () => !OpenForms().OfType<ValriRix.FormProgress>().Any()), "the progress dialog closes");
+        }
+
+        /// <summary>Answers the next message box with the given result and returns its text.</summary>
+        private static string Answer(Form1 form, DialogResult result)
+        {
+            Form box = null;
+            Until(() => (box = On(form, () => OpenForms().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox")))) != null, "a message box");
+            string text = On(box, () => string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)));
+            box.BeginInvoke(new Action(() => box.DialogResult = result));
+            return text;
+        }
+
+        private static void SetState(Form1 form, MissingConfiguration state)
+        {
+            typeof(Form1).GetField("missedconfig", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, state);
+        }
+
+        private static void FillScope(Control form, string password)
+        {
+            Do(form, () =>
+            {
+                C(form, "tbDomain").Text = "ssp.test";
+                C(form, "tbDomainControllers").Text = "127.0.0.1";
+                C(form, "tbUser").Text = Admin;
+                C(form, "tbPassword").Text = password;
+            });
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static void Check(bool condition, string message)
+        {
+            if (!condition) throw new Exception(message);
+        }
+
+        // ---- job 1: start ----
+
+        [Fact]
+        public void Start_LoadsTheServiceDetailsAndOpensTheWizard()
+        {
+            Run(nameof(StartScenario));
+        }
+
+        private static void StartScenario(Form1 form, string dir)
+        {
+            Check(Text(form, "lblStatus") == "Service not installed", "status: " + Text(form, "lblStatus"));
+            Check(Text(form, "tbServiceName") == SSCommanVariables.ServiceName, "service name: " + Text(form, "tbServiceName"));
+            Check(Text(form, "tbServiceport") == "8880", "port from the service's settings: " + Text(form, "tbServiceport"));
+            Check(On(form, () => C(form, "btnNext").Visible && C(form, "pnlInstall").Visible && !C(form, "pnlAfterInstall").Visible), "wizard controls");
+            Check(Text(form, "btnNext") == "Next" && Text(form, "rbScope") == "Scope Configuration", "designer texts");
+        }
+
+        // ---- job 2: service tab (port check, install: settings written, SCM call) ----
+
+        [Fact]
+        public void ServiceTab_ChecksThePortAndWritesTheSettingsTheServiceStartsOn()
+        {
+            Run(nameof(ServiceTabScenario));
+        }
+
+        private static void ServiceTabScenario(Form1 form, string dir)
+        {
+            Do(form, () => ((RadioButton)C(form, "rbManul")).Checked = true);
+            Do(form, () => C(form, "tbServiceport").Text = "");
+            Click(form, "btnPortavailability");
+            Until(() => Text(form, "lblInfo") == "Enter a port number.", "the empty-port warning");
+
+            var busy = new TcpListener(IPAddress.Any, 0);
+            busy.Start();
+            int used = ((IPEndPoint)busy.LocalEndpoint).Port;
+            try
+            {
+                Do(form, () => C(form, "tbServiceport").Text = used.ToString());
+                Click(form, "btnPortavailability");
+                Until(() => Text(form, "lblIntallPortInfo").StartsWith("The port " + used + " is in use."), "the used-port warning");
+            }
+            finally
+            {
+                busy.Stop();
+            }
+
+            int port = FreePort();
+            Do(form, () => C(form, "tbServiceport").Text = port.ToString());
+            Click(form, "btnPortavailability");
+            Until(() => Text(form, "lblIntallPortInfo") == "The port " + port + " is available.", "the free-port answer");
+
+            Click(form, "btnNext");
+            Idle(form);
+            // the settings are saved before the Service Control Manager is asked (advapi32: not on Linux)
+            Check(Text(form, "lblMainInfo").Contains("advapi32"), "install result: " + Text(form, "lblMainInfo"));
+            ServiceSetting written = ServiceSetting.Load(Path.Combine(dir, "SSP_ServiceSetting.xml"));
+            Check(written.TcpPort == port && written.Host == "localhost", "written: " + written.TcpPort + " " + written.Host);
+
+            form.Invoke(new Action(Application.Exit));
+            // the service's next start reads them: it listens on that port
+            var service = new CalneVan.SelfServiceManager();
+            typeof(CalneVan.SelfServiceManager).GetMethod("OnStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, new object[] { new string[0] });
+            try
+            {
+                using (var client = new ServiceClient(written.Host, written.TcpPort.ToString()))
+                {
+                    string message;
+                    var common = client.GetCommonClient(out message);
+                    Check(client.IsServiceRunning, "service on " + port + ": " + client.ServiceErrorMessage + message);
+                    Check(common.ServiceVersion() == typeof(CalneVan.SelfServiceManager).Assembly.GetName().Version.ToString(), "version");
+                }
+            }
+            finally
+            {
+                service.Stop();
+            }
+        }
+
+        // ---- job 3: scope (wizard step and UCScopes) ----
+
+        [Fact]
+        public void ScopeStep_RefusesAWrongPasswordThenSavesTheScopeAndGoesToTheDatabase()
+        {
+            Run(nameof(ScopeStepScenario));
+        }
+
+        private static void ScopeStepScenario(Form1 form, string dir)
+        {
+            // what a successful install sets (InstallService); the SCM step itself cannot run here
+            SetState(form, MissingConfiguration.Scope);
+            FillScope(form, "wrong-password");
+            Click(form, "btnNext");
+            Idle(form);
+            Check(Text(form, "lblFooterText").Length > 0 && !File.Exists(Path.Combine(dir, "Config", "Domains.xml")), "wrong password: " + Text(form, "lblFooterText"));
+
+            FillScope(form, AdminPassword);
+            Click(form, "btnNext");
+            Idle(form);
+            DomainSettings saved = DomainSettings.ConvertStringToInstance(File.ReadAllText(Path.Combine(dir, "Config", "Domains.xml")));
+            Check(saved.Scopes.Single().Scope == SambaDC.Scope && saved.Scopes[0].Password == AdminPassword, "saved scope");
+            Check(On(form, () => ((TabControl)typeof(Form1).GetField("tabControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).SelectedIndex) == 2, "database tab");
+            Check(On(form, () => ((RadioButton)C(form, "rbDatabase")).Checked && C(form, "btnNext").Visible), "database step");
+        }
+
+        [Fact]
+        public void Scopes_AddsAScopeAndChecksItsStatusAgainstTheDomain()
+        {
+            Run(nameof(ScopesScenario));
+        }
+
+        private static void ScopesScenario(Form1 form, string dir)
+        {
+            // the scope list of the installed mode (LoadServiceDetails puts it into the scope tab), in a window of its own
+            ValriRix.FormBase host = null;
+            UCScopes scopes = null;
+            Do(form, () =>
+            {
+                host = new ValriRix.FormBase { Size = new System.Drawing.Size(700, 400) };
+                scopes = new UCScopes { Dock = DockStyle.Fill };
+                host.Controls.Add(scopes);
+                host.Show(form);
+            });
+            Idle(form);
+            Check(On(form, () => ((DataGridView)C(scopes, "gvScopes")).Rows.Count) == 0, "no scope yet");
+
+            Click(scopes, "btnNewScope");
+            Form dialog = null;
+            Until(() => (dialog = On(form, () => OpenForms().FirstOrDefault(f => f.Name == SSCommanVariables.NewScopeFormName))) != null, "the new-scope dialog");
+            FillScope(dialog, "wrong-password");
+            Click(dialog, "btnSave");
+            Until(() => Text(dialog, "lblFooterText").Length > 0, "the refused bind");
+            Check(!dialog.IsDisposed && On(dialog, () => dialog.Visible), "dialog stays open after a wrong password");
+
+            FillScope(dialog, AdminPassword);
+            Click(dialog, "btnSave");
+            Until(() => On(form, () => ((DataGridView)C(scopes, "gvScopes")).Rows.Count) == 1, "the new scope in the list");
+
+            typeof(UCScopes).GetMethod("gvScopes_CellClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(scopes, new object[] { null, new DataGridViewCellEventArgs(6, 0) });
+            Until(() => On(form, () => Convert.ToString(((DataGridView)C(scopes, "gvScopes")).Rows[0].Cells["Status"].Value)) == "Success", "the scope's status");
+            Do(form, () => host.Close());
+        }
+
+        // ---- job 4: database (wizard step, file edition) ----
+
+        [Fact]
+        public void DatabaseStep_SetsUpTheFileStorageAndEnds()
+        {
+            Run(nameof(DatabaseStepScenario));
+        }
+
+        private static void DatabaseStepScenario(Form1 form, string dir)
+        {
+            File.Delete(Path.Combine(dir, "Config", "Settings.xml"));
+            SetState(form, MissingConfiguration.Database);
+            Check(On(form, () => ((ComboBox)C(form, "cmbInstance")).SelectedItem.ToString().Contains("file storage")), "file storage offered");
+            Click(form, "btnNext");
+            string text = Answer(form, DialogResult.OK);
+            Check(text.Contains("The file storage is set up"), "message: " + text);
+            Until(() => form.IsDisposed || !form.Visible, "the service manager ends");
+            DBManagement db = DBManagement.GetInstanceFromXmlString(File.ReadAllText(Path.Combine(dir, "Config", "Settings.xml")));
+            Check(db.Edition.IsFileSystem, "edition " + db.Edition);
+            Check(XElement.Load(Path.Combine(dir, "Config", DBVariables.InstallationSettings + ".xml")).Elements().Count() == 1, "installation row");
+        }
+
+        // ---- job 5: exit with confirmation ----
+
+        [Fact]
+        public void Close_AsksBeforeEnding()
+        {
+            Run(nameof(CloseScenario));
+        }
+
+        private static void CloseScenario(Form1 form, string dir)
+        {
+            form.BeginInvoke(new Action(form.Close));
+            Check(Answer(form, DialogResult.No).Contains(ServiceController.Strings.ConfirmExit), "confirmation text");
+            Thread.Sleep(500);
+            Check(!form.IsDisposed && On(form, () => form.Visible), "still open after No");
+            form.BeginInvoke(new Action(form.Close));
+            Answer(form, DialogResult.Yes);
+            Until(() => form.IsDisposed, "closed after Yes");
+        }
+    }
+}
