@@ -244,6 +244,7 @@ namespace Tests
                 Assert.Equal(1, siteId);
                 Assert.Equal(1, IISUtil.GetSiteId("SSPPortal", out message));
                 Assert.Equal("SSPPool", IISUtil.GetSiteDetail("1").ApplicationDefaults.ApplicationPoolName);
+                Assert.Equal(":8088:", IISUtil.GetSiteDetail("1").Bindings[0].GetAttributeValue("bindingInformation"));
                 var pool = XElement.Load(store).Descendants("add").Single();
                 Assert.Equal("v4.0", (string)pool.Attribute("managedRuntimeVersion"));
                 Assert.Equal("NetworkService", (string)pool.Element("processModel").Attribute("identityType"));
@@ -258,6 +259,26 @@ namespace Tests
                 Environment.SetEnvironmentVariable("MWA_APPLICATIONHOST_CONFIG", null);
                 File.Delete(store);
                 Directory.Delete(webRoot, true);
+            }
+        }
+
+        [Fact]
+        public void CompressUtil_ExtractsTheInstallersSevenZipArchive()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "ssp-7z-" + Guid.NewGuid());
+            var archive = dir + ".7z";
+            // Web/web.xml = "<settings />" and readme.txt = "hello", packed with 7z
+            File.WriteAllBytes(archive, Convert.FromBase64String("N3q8ryccAAQZvea8igAAAAAAAAAhAAAAAAAAACzOThgBABA8c2V0dGluZ3MgLz5oZWxsbwAAAIEzB64Pz0tvjAfIQ39Bsfr95GF56W09QWS4VdjSD2bHgiU4ooh6XTYaOFXRtya9i8TwvPf3MNzhpikyIXBcCGDvieP66p0PQxLRj6txT/3uy9fXqu4G5WX90uqeL9IcawSWKPVJ0eh4wmL67MDm8Eb1AAAXBhUBCXUABwsBAAEjAwEBBV0AEAAADICaCgHNLVczAAA="));
+            try
+            {
+                GeneralLib.FileUtil.CompressUtil.ExtractZip(archive, dir);
+                Assert.Equal("<settings />", File.ReadAllText(Path.Combine(dir, "Web", "web.xml")));
+                Assert.Equal("hello", File.ReadAllText(Path.Combine(dir, "readme.txt")));
+            }
+            finally
+            {
+                File.Delete(archive);
+                if (Directory.Exists(dir)) Directory.Delete(dir, true);
             }
         }
 

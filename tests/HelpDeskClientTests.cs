@@ -20,7 +20,7 @@ namespace Tests
     {
         const string Admin = @"SSP\Administrator";
         const string AdminPassword = "Passw0rd!x";
-        static string roles;
+        static string helpDesk, roles;
         readonly ServiceFixture running;
 
         /// <summary>
@@ -33,11 +33,12 @@ namespace Tests
             this.running = running;
             if (roles == null)
             {
+                helpDesk = ObjectGuid("user", "Administrator");
                 roles = string.Join(";", new[] { "alice", "bob", "carol" }.Select(u => ObjectGuid("user", u)));
             }
             AccountManagement settings = new AccountManagement();
             settings.hdMgrObj.ShowReset = settings.hdMgrObj.ShowUnlock = true;
-            settings.hdMgrObj.helpdeskRolesDic[ObjectGuid("user", "Administrator")] = roles;
+            settings.hdMgrObj.helpdeskRolesDic[helpDesk] = roles;
             ServiceFixture.SaveAccountManagement(settings);
         }
 
@@ -159,6 +160,30 @@ namespace Tests
         }
 
         [Fact]
+        public void FirstLoad_UnreachableServiceAsksForTheAddressAndGoesOn()
+        {
+            WriteServiceSetting(ServiceFixture.FreePort());
+            FormHDClient main = new FormHDClient();
+            try
+            {
+                WithDialog<FormServiceConnector>(main.FirstLoad, dialog =>
+                {
+                    Find<TextBox>(dialog, "tbHost").Text = "127.0.0.1";
+                    Find<TextBox>(dialog, "tbPort").Text = running.Port;
+                    Find<Button>(dialog, "btnOK").PerformClick();
+                });
+
+                Assert.Equal(int.Parse(running.Port), ServiceSetting.Load(FormServiceConnector.SettingsFile).TcpPort);
+                Assert.True(FormHDClient.client.IsServiceRunning);
+                Assert.Equal(MissingConfiguration.AllServicesConfigured, Get<FormStartup>(main, "formStartup").startup);
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        [Fact]
         public void Login_HelpDeskMemberGetsTheRequestsPage_AndLogoutReturnsToLogin()
         {
             FormHDClient main = Connected();
@@ -185,8 +210,14 @@ namespace Tests
                     }
                 };
                 answer.Start();
-                Call(main, "llblLogout_LinkClicked", main, new LinkLabelLinkClickedEventArgs(null));
-                answer.Stop();
+                try
+                {
+                    Call(main, "llblLogout_LinkClicked", main, new LinkLabelLinkClickedEventArgs(null));
+                }
+                finally
+                {
+                    answer.Stop();
+                }
 
                 Assert.Equal(100f, layout.RowStyles[3].Height);
                 Assert.Equal(0f, layout.RowStyles[2].Height);

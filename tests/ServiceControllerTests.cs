@@ -30,7 +30,8 @@ namespace Tests
             AppDomain domain = AppDomain.CreateDomain(scenario, null, AppDomain.CurrentDomain.SetupInformation);
             domain.SetData("scenario", scenario);
             domain.DoCallBack(RunInThisDomain);
-            Assert.Equal("", (string)domain.GetData("failure"));
+            string failure = (string)domain.GetData("failure");
+            Assert.True(failure == "", failure);
         }
 
         private static void RunInThisDomain()

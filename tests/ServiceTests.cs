@@ -200,6 +200,27 @@ namespace Tests
         }
 
         [Fact]
+        public void OnStart_ListensOnThePortOfTheInstallersSettingsFile()
+        {
+            var file = SSCommanVariables.GetExeDirectory + SSCommanVariables.ServiceSettingsName;
+            new ServiceSetting { TcpPort = int.Parse(ServiceFixture.FreePort()), Host = "127.0.0.1" }.Save(file);
+            var started = new SelfServiceManager();
+            try
+            {
+                typeof(SelfServiceManager).GetMethod("OnStart", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(started, new object[] { new string[0] });
+                using (var client = new ServiceClient("127.0.0.1", ServiceSetting.Load(file).TcpPort.ToString()))
+                {
+                    Assert.Equal("ssp.test", client.GetCommonClient(out string message).LoadConfiguredDomainsXml()[SambaDC.Scope]);
+                }
+            }
+            finally
+            {
+                started.Stop();
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void ServiceClient_ReportsAPortWhereNoServiceListens()
         {
             using (var client = new ServiceClient("127.0.0.1", ServiceFixture.FreePort()))

@@ -138,7 +138,8 @@ namespace HelpDeskClient
                 }
             }
 
-            bgwUpdateChecker.RunWorkerAsync();
+            if (!bgwUpdateChecker.IsBusy)
+                bgwUpdateChecker.RunWorkerAsync();
         }
 
         public void CheckLicense()

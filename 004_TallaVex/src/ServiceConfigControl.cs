@@ -6,7 +6,6 @@ using System.Drawing;
 using System.IO;
 using GeneralLib;
 using GeneralLib.Install;
-using GeneralLib.Data;
 using SydaVan;
 
 namespace Setup
@@ -24,7 +23,7 @@ namespace Setup
                     link = string.Format(Cls.Constants.LinkFormatForDesktop, obj.WebServicePort);
                 }
                 tbLink.Text = link;
-                ProgramInfo programinfoObj = ISSManager.DllInstallManager.GetProgramInfo(FormInstasller.GinaClientName);
+                ProgramInfo programinfoObj = ProgramInfo.GetProductInfo(Cls.Constants.GinaClientName);
                 if (programinfoObj.isInstalled)
                 {
                     tbGinaStatus.ForeColor = Color.Green;

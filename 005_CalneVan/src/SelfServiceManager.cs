@@ -39,7 +39,8 @@ namespace CalneVan
         }
         protected override void OnStart(string[] args)
         {
-            ServiceSetting settings = ServiceSetting.Load(Path.Combine(SSCommanVariables.GetExeDirectory, "SSP_ServiceSetting.xml"));
+            ServiceSetting settings = ServiceSetting.Load(SSCommanVariables.GetExeDirectory + SSCommanVariables.ServiceSettingsName)   // the installer's file
+                ?? ServiceSetting.Load(Path.Combine(SSCommanVariables.GetExeDirectory, "SSP_ServiceSetting.xml"));
             StartService(settings.TcpPort.ToString());
         }
         #region stop connection

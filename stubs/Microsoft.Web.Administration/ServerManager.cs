@@ -2,7 +2,8 @@
 // replacement with only the members GeneralLib.WebServerUtil.IISUtil calls. Sites and application pools are kept in an
 // XML file shaped like IIS's applicationHost.config: the file named by the environment variable
 // MWA_APPLICATIONHOST_CONFIG, else <LocalApplicationData>/Microsoft.Web.Administration/applicationHost.config.
-// Nothing is served: no web server is started.
+// Nothing is served: no web server is started. Members: those IISUtil calls, plus ConfigurationElement/
+// ConfigurationElementCollectionBase<T>/BindingCollection that the installer (004) reads a site's first binding through.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -88,7 +89,7 @@ namespace Microsoft.Web.Administration
                 site.ApplicationDefaults.ApplicationPoolName = defaults == null ? null : (string)defaults.Attribute("applicationPool");
                 foreach (XElement b in e.Elements("bindings").Elements("binding"))
                 {
-                    site.Bindings.Add(new Binding((string)b.Attribute("protocol"), (string)b.Attribute("bindingInformation")));
+                    site.Bindings.Add((string)b.Attribute("bindingInformation"), (string)b.Attribute("protocol"));
                 }
                 foreach (XElement a in e.Elements("application"))
                 {
@@ -136,12 +137,56 @@ namespace Microsoft.Web.Administration
         }
     }
 
-    public sealed class SiteCollection : IEnumerable<Site>
+    /// <summary>
+    /// An element of the configuration: its attributes are read by their applicationHost.config names.
+    /// </summary>
+    public abstract class ConfigurationElement
     {
-        internal readonly List<Site> Items = new List<Site>();
+        public abstract object GetAttributeValue(string attributeName);
+
+        protected static Exception UnrecognizedAttribute(string attributeName)
+        {
+            return new ArgumentException(string.Format("Unrecognized attribute '{0}'", attributeName), "attributeName");
+        }
+    }
+
+    /// <summary>
+    /// A collection of configuration elements (sites, applications, pools, bindings).
+    /// </summary>
+    public abstract class ConfigurationElementCollectionBase<T> : ConfigurationElement, IEnumerable<T>
+    {
+        internal readonly List<T> Items = new List<T>();
 
         public int Count { get { return Items.Count; } }
 
+        public T this[int index]
+        {
+            get { return Items[index]; }
+        }
+
+        public void Remove(T element)
+        {
+            Items.Remove(element);
+        }
+
+        public override object GetAttributeValue(string attributeName)
+        {
+            throw UnrecognizedAttribute(attributeName);
+        }
+
+        public IEnumerator<T> GetEnumerator()
+        {
+            return Items.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+    }
+
+    public sealed class SiteCollection : ConfigurationElementCollectionBase<Site>
+    {
         public Site this[string name]
         {
             get { return Items.FirstOrDefault(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase)); }
@@ -154,29 +199,14 @@ namespace Microsoft.Web.Administration
                 throw new InvalidOperationException(string.Format("Cannot add duplicate collection entry of type 'site' with unique key attribute 'name' set to '{0}'", name));
             }
             Site site = new Site(name, Items.Count == 0 ? 1 : Items.Max(s => s.Id) + 1);
-            site.Bindings.Add(new Binding(bindingProtocol, bindingInformation));
+            site.Bindings.Add(bindingInformation, bindingProtocol);
             site.Applications.Add("/", physicalPath);
             Items.Add(site);
             return site;
         }
-
-        public void Remove(Site element)
-        {
-            Items.Remove(element);
-        }
-
-        public IEnumerator<Site> GetEnumerator()
-        {
-            return Items.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
-        }
     }
 
-    public sealed class Site
+    public sealed class Site : ConfigurationElement
     {
         internal Site(string name, long id)
         {
@@ -185,7 +215,7 @@ namespace Microsoft.Web.Administration
             ServerAutoStart = true;
             ApplicationDefaults = new ApplicationDefaults();
             Applications = new ApplicationCollection();
-            Bindings = new List<Binding>();
+            Bindings = new BindingCollection();
         }
 
         public string Name { get; set; }
@@ -198,9 +228,9 @@ namespace Microsoft.Web.Administration
 
         public ApplicationCollection Applications { get; private set; }
 
-        public List<Binding> Bindings { get; private set; }
+        public BindingCollection Bindings { get; private set; }
 
-        public object GetAttributeValue(string attributeName)
+        public override object GetAttributeValue(string attributeName)
         {
             switch (attributeName)
             {
@@ -211,12 +241,22 @@ namespace Microsoft.Web.Administration
                 case "serverAutoStart":
                     return ServerAutoStart;
                 default:
-                    throw new ArgumentException(string.Format("Unrecognized attribute '{0}'", attributeName), "attributeName");
+                    throw UnrecognizedAttribute(attributeName);
             }
         }
     }
 
-    public sealed class Binding
+    public sealed class BindingCollection : ConfigurationElementCollectionBase<Binding>
+    {
+        internal Binding Add(string bindingInformation, string bindingProtocol)
+        {
+            Binding binding = new Binding(bindingProtocol, bindingInformation);
+            Items.Add(binding);
+            return binding;
+        }
+    }
+
+    public sealed class Binding : ConfigurationElement
     {
         internal Binding(string protocol, string bindingInformation)
         {
@@ -227,6 +267,19 @@ namespace Microsoft.Web.Administration
         public string Protocol { get; private set; }
 
         public string BindingInformation { get; private set; }
+
+        public override object GetAttributeValue(string attributeName)
+        {
+            switch (attributeName)
+            {
+                case "protocol":
+                    return Protocol;
+                case "bindingInformation":
+                    return BindingInformation;
+                default:
+                    throw UnrecognizedAttribute(attributeName);
+            }
+        }
     }
 
     public sealed class ApplicationDefaults
@@ -234,12 +287,8 @@ namespace Microsoft.Web.Administration
         public string ApplicationPoolName { get; set; }
     }
 
-    public sealed class ApplicationCollection : IEnumerable<Application>
+    public sealed class ApplicationCollection : ConfigurationElementCollectionBase<Application>
     {
-        internal readonly List<Application> Items = new List<Application>();
-
-        public int Count { get { return Items.Count; } }
-
         public Application this[string path]
         {
             get { return Items.FirstOrDefault(a => string.Equals(a.Path, path, StringComparison.OrdinalIgnoreCase)); }
@@ -254,16 +303,6 @@ namespace Microsoft.Web.Administration
             Application app = new Application(path, physicalPath);
             Items.Add(app);
             return app;
-        }
-
-        public IEnumerator<Application> GetEnumerator()
-        {
-            return Items.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
         }
     }
 
@@ -282,12 +321,8 @@ namespace Microsoft.Web.Administration
         public string ApplicationPoolName { get; set; }
     }
 
-    public sealed class ApplicationPoolCollection : IEnumerable<ApplicationPool>
+    public sealed class ApplicationPoolCollection : ConfigurationElementCollectionBase<ApplicationPool>
     {
-        internal readonly List<ApplicationPool> Items = new List<ApplicationPool>();
-
-        public int Count { get { return Items.Count; } }
-
         public ApplicationPool this[string name]
         {
             get { return Items.FirstOrDefault(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase)); }
@@ -302,21 +337,6 @@ namespace Microsoft.Web.Administration
             ApplicationPool pool = new ApplicationPool(name);
             Items.Add(pool);
             return pool;
-        }
-
-        public void Remove(ApplicationPool element)
-        {
-            Items.Remove(element);
-        }
-
-        public IEnumerator<ApplicationPool> GetEnumerator()
-        {
-            return Items.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
         }
     }
 

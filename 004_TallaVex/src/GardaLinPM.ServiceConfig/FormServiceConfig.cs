@@ -1,15 +1,10 @@
 using ValriRix;
-using ASNDeskTopEntity;
-using ASNDeskTopLib;
-using ASNGeneralEntity;
 using GeneralLib;
 using GeneralLib.FormUtil;
-using GeneralLib.Sec;
 using GeneralLib.Install;
 using Microsoft.Web.Administration;
 using SelfServiceComman;
 using ServiceController;
-using ServiceController.FormProcess;
 using Setup.Properties;
 using System;
 using System.Collections.Generic;
@@ -108,7 +103,7 @@ namespace Setup
                     runFirst = true;
                     btnServiceCancel.Visible = false;
                     install = false;
-                    currentConfig[0] = MissingConfiguration.Service;
+                    currentConfig[0] = MissingConfiguration.Instance;
 
                     tlpMain.RowStyles[6].Height = 0f;
                     tlpMain.RowStyles[5].Height = 0f;
@@ -151,7 +146,7 @@ namespace Setup
                 ucdbConfiguration1.getDBManagement = new SSCommanVariables.GetDBManagement(GetDBManagement);
                 LoadWebServiceDetails();
             }
-            catch { }
+            catch (Exception dbgEx) { Console.WriteLine("DBG " + dbgEx); }
 
         }
 

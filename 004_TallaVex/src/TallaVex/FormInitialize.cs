@@ -20,7 +20,7 @@ namespace Setup
 
         private void FormInitialize_Load(object sender, EventArgs e)
         {
-            if (File.Exists(Path.Combine(SSCommanVariables.GetExeDirectory, "GardaLinPMServiceManager.exe")))
+            if (File.Exists(Path.Combine(SSCommanVariables.GetExeDirectory, "ServiceController.exe")))
             {
                 formMain = new FormServiceConfig();
             }
@@ -111,7 +111,7 @@ namespace Setup
                 CompressUtil.ExtractZip(webZip, webDir);
             }
 
-            if (File.Exists(Path.Combine(exeDir, "GardaLinPMServiceManager.exe")))
+            if (File.Exists(Path.Combine(exeDir, "ServiceController.exe")))
             {
                 this.Invoke(new EventHandler((t, u) =>
                 {

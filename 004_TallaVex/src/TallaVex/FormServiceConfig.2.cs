@@ -48,15 +48,15 @@ namespace Setup
                 //Wait
                 Thread.Sleep(2000);
                 //installService
-                FormInstallerApplication.Regutils.RegisterArmApplication("Alleza PermissionManagement Service", "", FormDemo.serviceExePath + "SNPMService.exe", null, null);
+                FormInstallerApplication.Regutils.RegisterArmApplication("Alleza PermissionManagement Service", "", Path.Combine(FormDemo.serviceExePath, GeneralVariables.ServiceExe), null, null);
                 Thread.Sleep(2000);
                 // Installstatus
-                ServiceState serviceState = FormInstallerApplication.Regutils.InstallationCheck("SNPMService");
+                ServiceState serviceState = FormInstallerApplication.Regutils.InstallationCheck(GlobalDefinations.service);
                 Thread.Sleep(2000);
                 if (serviceState == ServiceState.Installierbereit || serviceState == ServiceState.InstallationAbgebrochen)
                 {
                     install = true;
-                    Process[] prc = Process.GetProcessesByName(Path.GetFileNameWithoutExtension("SNPMService"));
+                    Process[] prc = Process.GetProcessesByName(Path.GetFileNameWithoutExtension(GeneralVariables.ServiceExe));
                     if (prc.Length > 0)
                     {
                         foreach (Process item in prc)
@@ -128,7 +128,7 @@ namespace Setup
 
                 // Serverangaben holen
                 ServiceSetting serviceSetting = (ServiceSetting)FormDemo.xmlUtils.XMLDeserialize(FormDemo.serviceExePath + SelfServiceComman.SSCommanVariables.ServiceSettingsName);
-                System.ServiceProcess.ServiceController sController = new System.ServiceProcess.ServiceController("SNPMService");
+                System.ServiceProcess.ServiceController sController = new System.ServiceProcess.ServiceController(GlobalDefinations.service);
                 try
                 {
                     serviceSetting = (serviceSetting == null) ? new ServiceSetting() : serviceSetting;
@@ -166,12 +166,12 @@ namespace Setup
 
         private void btnStart_Click(object sender, EventArgs e)
         {
-            System.ServiceProcess.ServiceController sController = new System.ServiceProcess.ServiceController("SNPMService");
+            System.ServiceProcess.ServiceController sController = new System.ServiceProcess.ServiceController(GlobalDefinations.service);
             sController.Start();
             Thread.Sleep(2000);
             lblStatus.Text = tbStatus.Text = sController.Status.ToString();
 
-            ServiceState serviceState = FormInstallerApplication.Regutils.InstallationCheck("SNPMService");
+            ServiceState serviceState = FormInstallerApplication.Regutils.InstallationCheck(GlobalDefinations.service);
             if (ServiceState.Installierbereit == serviceState || ServiceState.InstallationAbgebrochen == serviceState)
             {
                 lblStatus.ForeColor = Color.Green;
@@ -181,11 +181,11 @@ namespace Setup
         }
         private void btnStop_Click(object sender, EventArgs e)
         {
-            System.ServiceProcess.ServiceController sController = new System.ServiceProcess.ServiceController("SNPMService");
+            System.ServiceProcess.ServiceController sController = new System.ServiceProcess.ServiceController(GlobalDefinations.service);
             sController.Stop();
             Thread.Sleep(2000);
             lblStatus.Text = tbStatus.Text = sController.Status.ToString();
-            ServiceState serviceState = FormInstallerApplication.Regutils.InstallationCheck("SNPMService");
+            ServiceState serviceState = FormInstallerApplication.Regutils.InstallationCheck(GlobalDefinations.service);
             if (ServiceState.InstalliertUndLaeuft == serviceState)
             {
                 tbStatus.ForeColor = Color.Red;
@@ -213,15 +213,15 @@ namespace Setup
                     int port = FindUnusedSitePort(8884);
                     tbWebPort.Text = port.ToString();
 
-                    if (File.Exists(Path.Combine(FormDemo.serviceExePath, SSCommanVariables.DomainSettingsFileName)))
+                    if (File.Exists(Path.Combine(FormDemo.serviceExePath, ServiceFolderName, SSCommanVariables.DomainSettingsFileName)))
                     {
-                        DomainSettings domainSettings = (DomainSettings)FormDemo.xmlUtils.XMLDeserialize(Path.Combine(FormDemo.serviceExePath, SelfServiceComman.SSCommanVariables.DomainSettingsFileName));
+                        DomainSettings domainSettings = (DomainSettings)FormDemo.xmlUtils.XMLDeserialize(Path.Combine(FormDemo.serviceExePath, ServiceFolderName, SelfServiceComman.SSCommanVariables.DomainSettingsFileName));
 
                         if (domainSettings.Scopes.Count > 0)
                             domainSettings.Scopes.Remove(domainSettings.Scopes.Find(IsPasswordEmpty));
 
                         XElement settings = (XElement)FormDemo.xmlUtils.SerializeWithDC(domainSettings);
-                        settings.Save(Path.Combine(FormDemo.serviceExePath, SSCommanVariables.DomainSettingsFileName));
+                        settings.Save(Path.Combine(FormDemo.serviceExePath, ServiceFolderName, SSCommanVariables.DomainSettingsFileName));
                     }
 
                     currentStep++;
@@ -266,7 +266,7 @@ namespace Setup
                     //Extended problem info
                     formprogress = new FormProgress(SelfServiceComman.SSCommanVariables.ProblemDBText, false);
                     bgwWebServiceConfig.RunWorkerAsync();
-                    OpenChildDialog(formprogress);
+                    OpenChildDialog(this, formprogress);
                     break;
                 default:
                     break;

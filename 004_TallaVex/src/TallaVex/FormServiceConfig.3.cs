@@ -110,7 +110,7 @@ private bool CreateDataBase(SelfServiceComman.DBManagement management, out strin
 			Thread.Sleep(1000);
 		}
 		serv = QueryServiceState(serviceName);
-		if (serv == ServiceState.Start || serv == ServiceState.Exists)
+		if (management.Edition.IsFileSystem || serv == ServiceState.Start || serv == ServiceState.Exists)
 		{
 			SelfServiceComman.ServiceSetting serviceSetting = (SelfServiceComman.ServiceSetting)LoadServiceSettings(CombinePaths(FormDemo.serviceExePath, StringTable.StringTable.eyj01t0av(22956)));
 			if (serviceSetting != null && CalneVan.ServiceHelperUtil.CreateDatabase(management, out message))

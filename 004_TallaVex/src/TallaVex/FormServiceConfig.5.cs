@@ -371,10 +371,12 @@ namespace Setup
 			((Form)form).FormClosing += (FormClosingEventHandler)handler;
 		}
 
+#if OTHER_VERSION
 		internal static void RunStartupSequence()
 		{
 			HostSupport.Bootstrap.DoNothing();
 		}
+#endif
 
 		internal static void ApplyDefaultControlStyles(object form)
 		{
@@ -491,7 +493,7 @@ namespace Setup
 
 		internal static ServiceState QueryServiceState(object serviceName)
 		{
-			return WinServiceInstallUtil.GetServiceStatus((string)serviceName);
+			return FormInstallerApplication.Regutils.InstallationCheck((string)serviceName);
 		}
 
 		internal static object GetServiceName(object service)

@@ -76,14 +76,14 @@ namespace Setup
         {
             XElement xe;
             DomainSettings ds;
-            if (!File.Exists(Path.Combine(FormDemo.serviceExePath, SelfServiceComman.SSCommanVariables.DomainSettingsFileName)))
+            if (!File.Exists(Path.Combine(FormDemo.serviceExePath, ServiceFolderName, SelfServiceComman.SSCommanVariables.DomainSettingsFileName)))
             {
                 totalsteps++;
                 currentConfig[totalsteps - 1] = MissingConfiguration.Scope;
                 return;
             }
 
-            xe = (XElement)Xml.ReadXml(Path.Combine(FormDemo.serviceExePath, SelfServiceComman.SSCommanVariables.DomainSettingsFileName));
+            xe = (XElement)Xml.ReadXml(Path.Combine(FormDemo.serviceExePath, ServiceFolderName, SelfServiceComman.SSCommanVariables.DomainSettingsFileName));
             ds = (DomainSettings)Xml.Deseralize(xe.ToString());
             if (ds.Scopes.Count <= 1)
             {
@@ -105,7 +105,7 @@ namespace Setup
                 currentConfig[totalsteps - 1] = MissingConfiguration.Database;
                 return;
             }
-            XElement xe = (XElement)Xml.ReadXml(Path.Combine(FormDemo.serviceExePath, "config", SelfServiceComman.SSCommanVariables.DBSettings));
+            XElement xe = (XElement)Xml.ReadXml(Path.Combine(FormDemo.serviceExePath, GeneralVariables.ConfigDirName, SelfServiceComman.SSCommanVariables.DBSettings));
 
             DBManagement dbm = (DBManagement)Xml.Deseralize(xe.ToString());
             if (string.IsNullOrEmpty(dbm.DatabaseName))
@@ -134,7 +134,7 @@ namespace Setup
             string name, url, errorString;
 
             url = GetPortal(out name);
-            errorString = string.Format(" \\End User Self Service Portal", url, name);
+            errorString = string.Format(Cls.Constants.UserPortalUrlFormat, url, name);
             Process.Start(errorString);
         }
         private void lbtnHelpdesk_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -143,14 +143,14 @@ namespace Setup
 
 
             url = GetPortal(out name);
-            errorString = string.Format(" \\Helpdesk User Self Service Portal", url, name);
+            errorString = string.Format(Cls.Constants.HelpDeskPortalUrlFormat, url, name);
             Process.Start(errorString);
         }
         private void llblWeb_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             string name, url, errorString;
             url = GetPortal(out name);
-            errorString = string.Format(" \\Web Service Interface", url, name);
+            errorString = string.Format(Cls.Constants.AdminPortalUrlFormat, url, name);
             Process.Start(errorString);
         }
 

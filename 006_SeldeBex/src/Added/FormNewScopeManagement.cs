@@ -261,7 +261,7 @@ namespace ServiceController
             this.tlpMain.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 150F));
             this.tlpMain.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             this.tlpMain.Dock = DockStyle.Fill;
-            this.tlpMain.Name = "tlpMain";
+            this.tlpMain.Name = "tlpScope";
             this.tlpMain.RowCount = 9;
             this.tlpMain.RowStyles.Add(new RowStyle(SizeType.Absolute, 30F));
             this.tlpMain.RowStyles.Add(new RowStyle(SizeType.Absolute, 45F));
@@ -274,7 +274,7 @@ namespace ServiceController
 
             this.lblHeader.Dock = DockStyle.Fill;
             this.lblHeader.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold);
-            this.lblHeader.Name = "lblHeader";
+            this.lblHeader.Name = "lblScopeHeader";
             this.lblHeader.Text = "Configure the scope";
             this.lblHeader.TextAlign = ContentAlignment.MiddleLeft;
             this.tlpMain.Controls.Add(this.lblHeader, 0, 0);
@@ -301,7 +301,7 @@ namespace ServiceController
             this.tlpMain.SetColumnSpan(this.lblFooterText, 2);
 
             this.btnCancel.Dock = DockStyle.Right;
-            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Name = "btnScopeCancel";
             this.btnCancel.Size = new Size(75, 24);
             this.btnCancel.Text = "Cancel";
             this.btnCancel.Click += new EventHandler(this.btnCancel_Click);

@@ -158,7 +158,7 @@ namespace ServiceController
             this.tlpMain.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 150F));
             this.tlpMain.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             this.tlpMain.Dock = DockStyle.Fill;
-            this.tlpMain.Name = "tlpMain";
+            this.tlpMain.Name = "tlpDB";
             this.tlpMain.RowCount = 4;
             this.tlpMain.RowStyles.Add(new RowStyle(SizeType.Absolute, 30F));
             this.tlpMain.RowStyles.Add(new RowStyle(SizeType.Absolute, 30F));
@@ -167,7 +167,7 @@ namespace ServiceController
 
             this.lblHeader.Dock = DockStyle.Fill;
             this.lblHeader.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold);
-            this.lblHeader.Name = "lblHeader";
+            this.lblHeader.Name = "lblDBHeader";
             this.lblHeader.Text = "Where the service keeps its records";
             this.tlpMain.Controls.Add(this.lblHeader, 0, 0);
             this.tlpMain.SetColumnSpan(this.lblHeader, 2);
@@ -194,7 +194,7 @@ namespace ServiceController
             this.tlpMain.Controls.Add(this.tbDatabase, 1, 2);
 
             this.lblInfo.Dock = DockStyle.Fill;
-            this.lblInfo.Name = "lblInfo";
+            this.lblInfo.Name = "lblDBInfo";
             this.tlpMain.Controls.Add(this.lblInfo, 0, 3);
             this.tlpMain.SetColumnSpan(this.lblInfo, 2);
 

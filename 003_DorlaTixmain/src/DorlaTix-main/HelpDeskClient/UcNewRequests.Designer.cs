@@ -124,14 +124,14 @@ namespace HelpDeskClient
             // 
             // colTime
             // 
-            this.colTime.DataPropertyName = "HDTIME";
+            this.colTime.DataPropertyName = "Time";
             this.colTime.HeaderText = "Time";
             this.colTime.Name = "colTime";
             this.colTime.ReadOnly = true;
             // 
             // colUser
             // 
-            this.colUser.DataPropertyName = "TARGETUSERNAME";
+            this.colUser.DataPropertyName = "UserName";
             this.colUser.HeaderText = "User";
             this.colUser.Name = "colUser";
             this.colUser.ReadOnly = true;
@@ -145,14 +145,14 @@ namespace HelpDeskClient
             // 
             // colHelpDesk
             // 
-            this.colHelpDesk.DataPropertyName = "HELPDESKNAME";
+            this.colHelpDesk.DataPropertyName = "ApprovalBy";
             this.colHelpDesk.HeaderText = "Handled By";
             this.colHelpDesk.Name = "colHelpDesk";
             this.colHelpDesk.ReadOnly = true;
             // 
             // colStatus
             // 
-            this.colStatus.DataPropertyName = "STATUSDESCRIPTION";
+            this.colStatus.DataPropertyName = "Status";
             this.colStatus.HeaderText = "Status";
             this.colStatus.Name = "colStatus";
             this.colStatus.ReadOnly = true;

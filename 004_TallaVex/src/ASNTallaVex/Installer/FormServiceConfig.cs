@@ -13,7 +13,7 @@ namespace Setup
 {
     public partial class FormServiceConfig : ValriRix.FormBase
     {
-        private const string ServiceFolderName = "Service";
+        private const string ServiceFolderName = "Config";
 
         private const string DefaultFilePrefix = "Default";
 
@@ -46,7 +46,7 @@ namespace Setup
                     headerTabControl.SelectedIndex = 1;
                     break;
 
-                case MissingConfiguration.WebConfig:
+                case MissingConfiguration.WebService:
 
                     rbtnWebConfig.Checked = true;
 
@@ -91,7 +91,7 @@ namespace Setup
             try
             {
                 string message = string.Empty;
-                XElement xe = XElement.Parse((string)domSettings.DoXMLSerialize());
+                XElement xe = XElement.Parse(domSettings.ConvertInstanceToString());
 
                 //grava file de settings de dominios e copia os defaults para o diretorio do dominio
                 xe.Save(Path.Combine(FormDemo.serviceExePath, ServiceFolderName, DomainSettingsFileName));
@@ -245,7 +245,7 @@ namespace Setup
 
             editScopeForm.Controls.Add(f);
             editScopeForm.ShowInTaskbar = false;
-            OpenChildDialog(editScopeForm);
+            OpenChildDialog(this, editScopeForm);
         }
 
         private string ScopeStatus(string scope)

@@ -26,6 +26,11 @@ namespace GeneralLib.Install
         STOPED = Stop,
         START_PENDING = Starting,
         PENDING_START = Starting,
+        Installierbereit = Run,
+        InstallationAbgebrochen = Starting,
+        InstalliertUndLaeuft = Stop,
+        Start = Run,
+        Exists = Starting,
     }
     public enum ServiceError
     {

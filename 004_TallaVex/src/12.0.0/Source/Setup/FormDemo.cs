@@ -6,7 +6,6 @@ using System.ServiceProcess;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using ADLibrary;
-using SolleVexNetPMServiceManager;
 using System.IO;
 using System.Runtime.CompilerServices;
 using GeneralLib;
@@ -27,7 +26,7 @@ namespace Setup
             {
                 if (((sender as LinkLabel).Text == "Disable"))
                 {
-                    processes = Process.GetProcessesByName(Path.GetFileNameWithoutExtension("SolleVexNetPMService.exe"));
+                    processes = Process.GetProcessesByName(Path.GetFileNameWithoutExtension(GeneralVariables.ServiceExe));
                     if (processes.Length > 0)
                     {
                         processes[0].Kill();
@@ -38,7 +37,7 @@ namespace Setup
                 }
                 else
                 {
-                    Process.Start(Path.Combine(serviceExePath, "SolleVexNetPMService.exe"), "SERVICE_START_ARGUMENTS");
+                    Process.Start(Path.Combine(serviceExePath, GeneralVariables.ServiceExe), "SERVICE_START_ARGUMENTS");
                     lblServiceStatus.SetText("Started Service");
                     llblStart.SetText("Disable");
                     lblServiceStatus.SetText("Service Enabled Successfully");
@@ -55,12 +54,12 @@ namespace Setup
         {
             try
             {
-                Process[] processes = Process.GetProcessesByName(Path.GetFileNameWithoutExtension("SolleVexNetPMService.exe"));
+                Process[] processes = Process.GetProcessesByName(Path.GetFileNameWithoutExtension(GeneralVariables.ServiceExe));
                 if (processes.Length > 0)
                 {
                     processes[0].Kill();
                 }
-                Process.Start(Path.Combine(serviceExePath, "SolleVexNetPMService.exe"), "SERVICE_RESTART_ARGUMENTS");
+                Process.Start(Path.Combine(serviceExePath, GeneralVariables.ServiceExe), "SERVICE_RESTART_ARGUMENTS");
                 lblServiceStatus.SetText("Started Service");
                 llblStart.SetText("Disable");
                 lblServiceStatus.SetText("Service Enabled Successfully");
@@ -75,13 +74,13 @@ namespace Setup
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void llblScopeStatus_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            if (!File.Exists(Path.Combine(serviceExePath, @"Settings\Local", SSCommanVariables.DomainSettingsFileName)))
+            if (!File.Exists(Path.Combine(serviceExePath, GeneralVariables.ConfigDirName, SSCommanVariables.DomainSettingsFileName)))
                 return;
             if (string.IsNullOrEmpty(lblScope.GetText()))
                 return;
 
             string error = string.Empty;
-            string strTemp = Path.Combine(serviceExePath, @"Settings\Local", SSCommanVariables.DomainSettingsFileName);
+            string strTemp = Path.Combine(serviceExePath, GeneralVariables.ConfigDirName, SSCommanVariables.DomainSettingsFileName);
             string pass = XDocument.Load(strTemp).ToString();
             DomainSettings domainSettings = (DomainSettings)DeserializeDomainSettings(pass);
 
@@ -100,19 +99,19 @@ namespace Setup
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void llblAdmin_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(Path.Combine(adminExePath, "SolleVexNetPMAdminClient.exe"));
+            Process.Start(Path.Combine(adminExePath, Cls.Constants.AdminExeName));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void llblHelpdeskClient_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(Path.Combine(helpdeskExePath, "SolleVexNetPMHelpdesk.exe"));
+            Process.Start(Path.Combine(helpdeskExePath, Cls.Constants.HelpDeskExeName));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void llblUserClient_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(Path.Combine(userExePath, "SolleVexNetPMUserClient.exe"));
+            Process.Start(Path.Combine(userExePath, Cls.Constants.UserExeName));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -121,7 +120,7 @@ namespace Setup
             string error = string.Empty;
             SaveUnUsedPort(out error);
 
-            Process[] processes = Process.GetProcessesByName(Path.GetFileNameWithoutExtension("SolleVexNetPMService.exe"));
+            Process[] processes = Process.GetProcessesByName(Path.GetFileNameWithoutExtension(GeneralVariables.ServiceExe));
             if (processes.Length == 0)
             {
                 lblServiceStatus.SetText("Service Disabled");
@@ -133,11 +132,11 @@ namespace Setup
                 llblStart.SetText("Disable");
             }
 
-            if (!File.Exists(Path.Combine(serviceExePath, @"Settings\Local", SSCommanVariables.DomainSettingsFileName)))
+            if (!File.Exists(Path.Combine(serviceExePath, GeneralVariables.ConfigDirName, SSCommanVariables.DomainSettingsFileName)))
                 return;
 
             ScopeManagement localscopeMgmt = GetLocalScope();
-            string strTemp = Path.Combine(serviceExePath, @"Settings\Local", SSCommanVariables.DomainSettingsFileName);
+            string strTemp = Path.Combine(serviceExePath, GeneralVariables.ConfigDirName, SSCommanVariables.DomainSettingsFileName);
             string pass = XDocument.Load(strTemp).ToString();
             if (string.IsNullOrEmpty(pass))
             {
@@ -189,10 +188,10 @@ namespace Setup
         {
             string error = string.Empty;
 
-            if (File.Exists(Path.Combine(serviceExePath, @"Settings\Local", SSCommanVariables.DomainSettingsFileName)))
+            if (File.Exists(Path.Combine(serviceExePath, GeneralVariables.ConfigDirName, SSCommanVariables.DomainSettingsFileName)))
             {
                 ScopeManagement localscopeMgmt = GetLocalScope();
-                string strTemp = Path.Combine(serviceExePath, @"Settings\Local", SSCommanVariables.DomainSettingsFileName);
+                string strTemp = Path.Combine(serviceExePath, GeneralVariables.ConfigDirName, SSCommanVariables.DomainSettingsFileName);
                 string pass = XDocument.Load(strTemp).ToString();
 
                 DomainSettings domainSettings = (DomainSettings)DeserializeDomainSettings(pass);
@@ -235,7 +234,7 @@ namespace Setup
             ScopeManagement localScope = GetLocalScope();
             DomainSettings newSettings = new DomainSettings();
             XElement settingsElement = XElement.Parse(SerializeDomainSettings(newSettings));
-            settingsElement.Save(Path.Combine(serviceExePath, @"Settings\Local", SSCommanVariables.DomainSettingsFileName));
+            settingsElement.Save(Path.Combine(serviceExePath, GeneralVariables.ConfigDirName, SSCommanVariables.DomainSettingsFileName));
 
             lblScope.SetText(localScope.Scope);
             lblDomainController.SetText(ADCommonMethods.GetConnectedDC(localScope, out error));

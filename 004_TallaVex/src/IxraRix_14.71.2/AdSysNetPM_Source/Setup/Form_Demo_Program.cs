@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using SydaVan;
 using GeneralLib;
 using GeneralLib.Install;
-using GeneralLib.UI;
 using GeneralLib.WebServerUtil;
 using SelfServiceComman;
 using ADLibrary;
@@ -20,11 +19,11 @@ namespace Setup
         [MethodImpl(MethodImplOptions.NoInlining)]
         static FormDemo()
         {
-            webPagePath = Path.Combine(SSCommanVariables.GetExeDirectory, ".\\AdminServiceManager.exe");
-            helpdeskExePath = Path.Combine(SSCommanVariables.GetExeDirectory, ".\\HelpdeskNetPM.exe");
-            userExePath = Path.Combine(SSCommanVariables.GetExeDirectory, ".\\UserNetPM.exe");
-            adminExePath = Path.Combine(SSCommanVariables.GetExeDirectory, ".\\AdminNetPM.exe");
-            serviceExePath = Path.Combine(SSCommanVariables.GetExeDirectory, ".\\ADSPMPD.exe");
+            webPagePath = Path.Combine(SSCommanVariables.GetExeDirectory, "Web");
+            helpdeskExePath = Path.Combine(SSCommanVariables.GetExeDirectory, "Bin");
+            userExePath = Path.Combine(SSCommanVariables.GetExeDirectory, "Bin");
+            adminExePath = Path.Combine(SSCommanVariables.GetExeDirectory, "Bin");
+            serviceExePath = Path.Combine(SSCommanVariables.GetExeDirectory, "Service");
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool IsScopeMatch(GeneralLib.ScopeManagement o)

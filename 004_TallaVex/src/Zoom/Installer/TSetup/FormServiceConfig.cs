@@ -5,16 +5,11 @@ using System.Security.Permissions;
 using Microsoft.Win32;
 
 using GeneralLib;
-using GeneralLib.DataStorage;
-using GeneralLib.Localization;
 using ValriRix;
 using SydaVan;
 using SelfServiceComman;
-using ShellLib;
 
 using ISSManager;
-using ISSLib;
-using ISSHelpers;
 using GeneralLib.FormUtil;
 using System.Data.SqlClient;
 
@@ -121,7 +116,7 @@ namespace Setup
 
         private HLTabControl headerTabControl = new HLTabControl();
         private int currentStep;
-        private int totalsteps = 4;
+        private int totalsteps = 0;
         private FormProgress formprogress;
         private Dictionary<int, MissingConfiguration> currentConfig = new Dictionary<int, MissingConfiguration>();
         private Boolean install;
