@@ -143,8 +143,19 @@ namespace Tests
         }
 
         [Fact]
-        public void FirstLoad_ConnectsAndOffersTheConfiguredDomainsForLogin()
+        public void FirstLoad_ConnectsOffersTheConfiguredDomainsAndShowsTheBranding()
         {
+            string logo;
+            using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(8, 8))
+            using (MemoryStream png = new MemoryStream())
+            {
+                image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                logo = Convert.ToBase64String(png.ToArray());
+            }
+            DisplaySettings display = new DisplaySettings();
+            display.titles[AuthorizationType.HelpDesk] = "SSP Help Desk";
+            display.images[AuthorizationType.HelpDesk] = logo;
+            Assert.True(SSCommonMethods.SaveSettings(display.GetXmlStringFromSettings(), "DisplaySettings.xml"));
             FormHDClient main = Connected();
             try
             {
@@ -152,10 +163,13 @@ namespace Tests
                 FormStartup startup = Get<FormStartup>(main, "formStartup");
                 Assert.Equal(MissingConfiguration.AllServicesConfigured, startup.startup);
                 Assert.Equal("ssp.test", Find<ComboBox>(startup, "cmbDomain").Text);
+                Assert.Equal("SSP Help Desk", Get<Label>(main, "lblHeader").Text);
+                Assert.NotNull(Get<PictureBox>(main, "pbLogo").Image);
             }
             finally
             {
                 Close(main);
+                File.Delete(Path.Combine(SSCommanVariables.GetConfigDirectory, "DisplaySettings.xml"));
             }
         }
 
@@ -434,6 +448,175 @@ namespace Tests
                 Assert.Null(FormHDClient.hdClient);
                 Assert.NotEqual(string.Empty, Find<Label>(startup, "lblMessage").Text);
                 Assert.False(Get<Panel>(main, "pnlTopRight").Visible);
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+            /// <summary>Answers every modal form (message boxes) with the result while the action runs.</summary>
+        static void Answering(DialogResult result, Action action)
+        {
+            Timer answer = new Timer { Interval = 200 };
+            answer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is FormProgress)).ToList())
+                    f.DialogResult = result;
+            };
+            answer.Start();
+            try { action(); } finally { answer.Stop(); }
+        }
+
+        [Fact]
+        public void Unlock_ThePageUnlocksTheNamedUserInAD()
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                try { SambaDC.Bind(@"SSP\carol", "wrong"); } catch { }
+            }
+            FormHDClient main = LoggedIn();
+            try
+            {
+                Get<RadioButton>(main, "rbUnlock").Checked = true;
+                UcUnlock page = Get<UcUnlock>(main, "ucUnlock");
+                Find<Button>(page, "btnUnlock").PerformClick();
+                Assert.Equal("Please specify a user.", Find<Label>(page, "lblMessage").Text);
+
+                Find<TextBox>(page, "tbUser").Text = "carol";
+                Find<Button>(page, "btnUnlock").PerformClick();
+
+                Assert.Equal("", Find<TextBox>(page, "tbUser").Text);
+                Assert.Equal("0", SambaDC.Read("CN=Carol Cooper," + SambaDC.Users, "lockoutTime"));
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void ResetPassword_NextChecksThePasswordsAndResetRunsUpToSetPassword()
+        {
+            FormHDClient main = LoggedIn();
+            try
+            {
+                Get<RadioButton>(main, "rbResetPassword").Checked = true;
+                UcResetPassword page = Get<UcResetPassword>(main, "ucReset");
+                TextBox user = Find<TextBox>(page, "tbUser");
+                user.Text = "bob";
+                WithDialog<FormObjectPicker>(() => Find<Button>(page, "btnSelectUser").PerformClick(), picker =>
+                {
+                    DataGridView found = Find<DataGridView>(picker, "dgvData");
+                    Pump(() => found.Rows.Count > 0 && Find<Button>(picker, "btnSearch").Enabled);
+                    found.Rows[0].Selected = true;
+                    Find<Button>(picker, "btnOK").PerformClick();
+                });
+                Assert.Equal("bob@ssp.test", user.Text);
+                Find<Button>(page, "btnNext").PerformClick();
+                Label message = Find<Label>(page, "lblMessage");
+                Assert.True(Get<int>(page, "token") > 0, message.Text);
+                Assert.True(Find<Panel>(page, "pnlReset").Visible);
+
+                Find<TextBox>(page, "tbPwd").Text = "NewBobPassw0rd!";
+                Find<TextBox>(page, "tbVerify").Text = "Other";
+                Find<Button>(page, "btnReset").PerformClick();
+                Assert.Equal("The passwords do not match.", message.Text);
+
+                Find<TextBox>(page, "tbVerify").Text = "NewBobPassw0rd!";
+                Find<Button>(page, "btnReset").PerformClick();
+                // Mono has no DirectoryEntry.Invoke("SetPassword"): the service reports the failure, bob keeps his password
+                Assert.Equal("The method or operation is not implemented.", message.Text);
+
+                int token = Get<int>(page, "token");
+                Answering(DialogResult.OK, () => Find<Button>(page, "btnCancelReset").PerformClick());
+                Assert.Equal(0, Get<int>(page, "token"));
+                Assert.Equal(SSStatus.Cancelled, FormHDClient.hdClient.GetTokenObjectByToken(token).Status);
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+    
+        [Fact]
+        public void UpdateProfile_NextLoadsTheTemplateAndOKWritesTheAttribute()
+        {
+            AccountManagement settings = new AccountManagement();
+            settings.hdMgrObj.helpdeskRolesDic[helpDesk] = roles;
+            GeneralLib.DesktopControls.ADPropertiesTabConfig tab = new GeneralLib.DesktopControls.ADPropertiesTabConfig { Name = "General" };
+            tab.AdPropertyParams.Add(new GeneralLib.DesktopControls.ADPropertyParameters { LdapName = "description", DisplayName = "Description" });
+            settings.propertiesObj.AccType = GeneralLib.DesktopControls.ObjectType.User;
+            settings.propertiesObj.AdPropertyTabs.Add(tab);
+            ServiceFixture.SaveAccountManagement(settings);
+            string text = "Edited by the help desk " + DateTime.Now.Ticks;
+            FormHDClient main = LoggedIn();
+            try
+            {
+                Get<RadioButton>(main, "radioButton4").Checked = true;
+                UcUpdateProfile page = Get<UcUpdateProfile>(main, "ucProfile");
+                Label info = Find<Label>(page, "lblInfo");
+                Find<Button>(page, "btnNext").PerformClick();
+                Assert.Equal("Please enter a valid user name.", info.Text);
+
+                Find<TextBox>(page, "tbUser").Text = "alice";
+                Find<Button>(page, "btnNext").PerformClick();
+                FormADProperties properties = Get<FormADProperties>(page, "formProp");
+                Assert.True(properties != null, info.Text);
+                Find<CheckBox>(properties, "cbEdit").Checked = true;
+                Find<TextBox>(properties, "tbValue").Text = text;
+                Find<Button>(properties, "btnOK").PerformClick();
+
+                Assert.Equal("USER_PROFILE_UPDATED", info.Text);
+                Assert.Equal(text, SambaDC.Read("CN=Alice Anders," + SambaDC.Users, "description"));
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void Reports_ListTheHelpDesksActions_SearchFiltersThemAndExportWritesThem()
+        {
+            string message;
+            FormHDClient main = LoggedIn();
+            try
+            {
+                Assert.True(FormHDClient.hdClient.HDProcessUnlock(Admin, "ws1", "carol", SambaDC.Scope, ClientInterface.HelpDesk, out message), message);
+                Assert.True(FormHDClient.hdClient.HDProcessUnlock(Admin, "ws1", "bob", SambaDC.Scope, ClientInterface.HelpDesk, out message), message);
+                Get<RadioButton>(main, "radioButton5").Checked = true;
+                UcHDReports page = Get<UcHDReports>(main, "ucReports");
+                DataGridView grid = Find<DataGridView>(page, "dgvRequests");
+                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => r.Cells["colUser"].FormattedValue.ToString() == "carol");
+
+                int carol = grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells["colUser"].FormattedValue.ToString() == "carol").Index;
+                Call(page, "dgvRequests_CellContentClick", grid, new DataGridViewCellEventArgs(6, carol));
+                FormRequestDetails details = Application.OpenForms.OfType<FormRequestDetails>().Single();
+                Assert.Contains("carol", string.Join("|", Find<DataGridView>(details, "dgvDetails").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].FormattedValue)));
+                details.Close();
+
+                // Custom dates (From/To shown) and Load
+                ToolStripDropDownButton dates = Get<ToolStripDropDownButton>(page, "tscmbFilter");
+                Call(dates, "OnDropDownItemClicked", new ToolStripItemClickedEventArgs(dates.DropDownItems[4]));
+                Assert.True(Get<BindingNavigator>(page, "bnFilter").Items["tsDateHostFrom"].Available);
+                grid.DataSource = null;
+                Get<BindingNavigator>(page, "bnFilter").Items["tsbtnLoad"].PerformClick();
+                Pump(() => Get<FormProgress>(page, "formProgress").IsDisposed, 10);
+                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => r.Cells["colUser"].FormattedValue.ToString() == "carol");
+
+                ToolStripDropDownButton filters = Get<ToolStripDropDownButton>(page, "tsbddSearchFilters");
+                Call(filters, "OnDropDownItemClicked", new ToolStripItemClickedEventArgs(filters.DropDownItems[3]));
+                Get<ToolStripTextBox>(page, "tstbKeyword").Text = "carol";
+                Get<ToolStripButton>(page, "tsbSearch").PerformClick();
+                Assert.True(grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).All(r => r.Cells.Cast<DataGridViewCell>().Any(c => "carol".Equals(c.Value))));
+                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => !r.Visible);
+                Assert.NotEqual("Count: 0", Find<Label>(page, "lblSearchcount").Text);
+
+                string file = Path.Combine(Path.GetTempPath(), "hdreport" + Guid.NewGuid().ToString("N") + ".html");
+                object[] args = { WelleTor.FileType.HTML, file, null };
+                Assert.True((bool)page.GetType().GetMethod("ExportReport", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, args), (string)args[2]);
+                Assert.Contains("carol", File.ReadAllText(file));
+                File.Delete(file);
             }
             finally
             {

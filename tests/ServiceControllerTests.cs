@@ -54,9 +54,10 @@ namespace Tests
             }) { IsBackground = true };
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
+            Form1 form = null;
             try
             {
-                Form1 form = Loaded();
+                form = Loaded();
                 form.Disposed += (o, a) => ended.Set();
                 typeof(ServiceControllerTests).GetMethod(scenario, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form, dir });
                 if (!form.IsDisposed)
@@ -65,7 +66,8 @@ namespace Tests
             catch (Exception ex)
             {
                 failure += (ex is TargetInvocationException ? ex.InnerException : ex).ToString();
-                Application.Exit();
+                if (form != null && !form.IsDisposed)
+                    form.BeginInvoke(new Action(Application.Exit));
             }
             if (!ended.WaitOne(TimeSpan.FromSeconds(30)) && failure == "")
                 failure = "the service manager did not end";
@@ -78,8 +80,10 @@ namespace Tests
         private static Form1 Loaded()
         {
             Form1 form = null;
-            Until(() => (form = OpenForms().OfType<Form1>().FirstOrDefault(f => f.Visible)) != null, "Form1 is shown");
-            Until(() => On(form, () => !OpenForms().OfType<ValriRix.FormProgress>().Any() && C(form, "lblStatus").Text != "Unknown"), "the service details are loaded");
+            Until(() => (form = OpenForms().OfType<Form1>().FirstOrDefault(f => f.Visible && f.IsHandleCreated)) != null, "Form1 is shown");
+            // checked on the UI thread, where an exception would end the program's message loop (Mono runs queued calls
+            // inside nested loops too, e.g. while HideHeader moves the tab pages)
+            Until(() => On(form, () => { try { return !OpenForms().OfType<ValriRix.FormProgress>().Any() && C(form, "lblStatus").Text != "Unknown"; } catch (InvalidOperationException) { return false; } }), "the service details are loaded");
             return form;
         }
 
@@ -117,11 +121,21 @@ namespace Tests
         private static void Until(Func<bool> condition, string what, int seconds = 40)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!condition())
+            Log("until " + what);
+            while (!Try(condition))
             {
+                if (DateTime.Now > end) Log("timeout " + what);
                 if (DateTime.Now > end) throw new TimeoutException("waited for: " + what);
                 Thread.Sleep(100);
             }
+        }
+
+        internal static void Log(string t) { File.AppendAllText("/tmp/sc006_trace.txt", DateTime.Now.ToString("HH:mm:ss.fff ") + t + "\n"); }
+
+        private static bool Try(Func<bool> condition)
+        {
+            try { return condition(); }
+            catch (InvalidOperationException) { return false; } // a collection changed while the screen was being built
         }
 
         private static void Idle(Form1 form)

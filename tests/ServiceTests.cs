@@ -221,6 +221,15 @@ namespace Tests
         }
 
         [Fact]
+        public void CreateDatabase_SetsUpTheFileEditionWithItsInstallationRow()
+        {
+            var db = new DBManagement { Edition = DBEdition.FileSystem };
+            Assert.True(ServiceHelperUtil.CreateDatabase(db, out string message), message);
+            Assert.True(db.Status);
+            Assert.NotEqual(0, StorageUtil.DMUtil.GetDataFromFile(DBVariables.InstallationSettings, out message).Rows.Count);
+        }
+
+        [Fact]
         public void ServiceClient_ReportsAPortWhereNoServiceListens()
         {
             using (var client = new ServiceClient("127.0.0.1", ServiceFixture.FreePort()))

@@ -40,12 +40,25 @@ namespace Tests
             Run("Wizard");
         }
 
+        [Fact]
+        public void Cancel_AsksAndEndsTheInstaller()
+        {
+            Run("Cancel");
+        }
+
+        [Fact]
+        public void Start_WithoutTheServiceManager_OpensTheStatusFormWithTheScopesState()
+        {
+            Run("Demo");
+        }
+
         private static void Run(string scenario)
         {
             AppDomain domain = AppDomain.CreateDomain(scenario, null, AppDomain.CurrentDomain.SetupInformation);
             domain.SetData("scenario", scenario);
             domain.DoCallBack(RunInThisDomain);
-            Assert.Equal("", (string)domain.GetData("failure"));
+            string failure = (string)domain.GetData("failure");
+            Assert.True(failure == "", failure);
         }
 
         private static void RunInThisDomain()
@@ -56,7 +69,8 @@ namespace Tests
             string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ssp-setup-" + Guid.NewGuid())).FullName;
             string store = Path.Combine(dir, "applicationHost.config");
             bool iisKey = Registry.LocalMachine.OpenSubKey(InetStp) == null;
-            File.Copy(Path.Combine(baseDir, "ServiceController.exe"), Path.Combine(dir, "ServiceController.exe"));
+            if (scenario != "Demo")
+                File.Copy(Path.Combine(baseDir, "ServiceController.exe"), Path.Combine(dir, "ServiceController.exe"));
             File.WriteAllBytes(Path.Combine(dir, "Web.7z"), Convert.FromBase64String(WebPayload));
             // the service part of the payload, already unpacked (FormInitialize skips an existing folder)
             string service = Directory.CreateDirectory(Path.Combine(dir, "Service", "Config")).Parent.FullName;
@@ -65,6 +79,8 @@ namespace Tests
             foreach (string file in Directory.GetFiles(Path.Combine(baseDir, "Config"), "*.xml").Where(f => !f.EndsWith("Domains.xml")))
                 File.Copy(file, Path.Combine(service, "Config", Path.GetFileName(file)));
             Directory.CreateDirectory(Path.Combine(dir, "Bin"));
+            if (scenario == "Demo")
+                XElement.Parse(new DomainSettings { Scopes = { SambaDC.NewScope() } }.ConvertInstanceToString()).Save(Path.Combine(service, "Config", "Domains.xml"));
             typeof(GeneralVariables).GetField("exeDirectory", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, dir);
             if (iisKey)
                 using (RegistryKey key = Registry.LocalMachine.CreateSubKey(InetStp)) key.SetValue("MajorVersion", 10); // the IIS replacement
@@ -81,7 +97,8 @@ namespace Tests
             try
             {
                 Form form = null;
-                Until(() => (form = OpenForms().OfType<FormServiceConfig>().FirstOrDefault(f => f.Visible)) != null, "FormServiceConfig is shown");
+                Type type = scenario == "Demo" ? typeof(FormDemo) : typeof(FormServiceConfig);
+                Until(() => (form = OpenForms().FirstOrDefault(f => f.GetType() == type && f.Visible)) != null, type.Name + " is shown");
                 form.Disposed += (o, a) => ended.Set();
                 typeof(SetupTests).GetMethod(scenario, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form, dir });
                 if (!form.IsDisposed)
@@ -112,6 +129,21 @@ namespace Tests
             Assert.Equal("SelfServiceManager", Text(form, "tbServiceName"));
         }
 
+        private static void Cancel(Form form, string dir)
+        {
+            Click(form, "btnCancel");
+            Assert.Contains("exit the setup", Answer(form, DialogResult.OK));
+            Until(() => form.IsDisposed || !On(form, () => form.Visible), "the installer ends");
+        }
+
+        private static void Demo(Form form, string dir)
+        {
+            Assert.Equal(SambaDC.Scope, Text(form, "lblScope"), true);
+            Assert.Equal("Connected", Text(form, "lblScopeStatus"));
+            Assert.Equal("127.0.0.1", Text(form, "lblDomainController"));
+            Assert.Equal("Enable", Text(form, "llblStart"));
+        }
+
         private static void Wizard(Form form, string dir)
         {
             string service = Path.Combine(dir, "Service");
@@ -126,7 +158,7 @@ namespace Tests
                 int port = IISUtil.GetUnusedSitePort(18800);
                 SetText(form, "tbServiceport", port.ToString());
                 Click(form, "btnNext");
-                Until(() => On(form, () => ((RadioButton)C(form, "rbtnScopeConfig")).Checked), "the scope page", 60);
+                Page(form, "rbtnScopeConfig");
                 Assert.Equal(port, ServiceSetting.Load(Path.Combine(service, "ServiceSetting.xml")).TcpPort);
                 Assert.Equal(port, ServiceSetting.Load(Path.Combine(dir, "Bin", "ServiceSetting.xml")).TcpPort);
                 Assert.Equal("Helpdesk", XElement.Load(Path.Combine(service, "InstallMode.xml")).Element("mode").Value);
@@ -144,24 +176,28 @@ namespace Tests
                 Assert.False(File.Exists(Path.Combine(service, "Config", "Domains.xml")));
                 SetText(form, "tbPassword", "Passw0rd!x");
                 Click(form, "btnNext");
-                Until(() => On(form, () => ((RadioButton)C(form, "rbtnDatabase")).Checked), "the database page");
+                Page(form, "rbtnDatabase");
                 DomainSettings domains = DomainSettings.ConvertStringToInstance(XElement.Load(Path.Combine(service, "Config", "Domains.xml")).ToString());
                 Assert.Equal(SambaDC.Scope, domains.Scopes.Single().Scope, true);
                 Assert.True(Directory.Exists(Path.Combine(service, "Config", domains.Scopes.Single().Scope)));
 
                 // 3. the database: the file edition, saved where the service reads it
                 Click(form, "btnNext");
-                Until(() => On(form, () => ((RadioButton)C(form, "rbtnWebConfig")).Checked), "the web page", 60);
+                Page(form, "rbtnWebConfig");
                 Assert.Equal("FileSystem", XElement.Load(Path.Combine(service, "Config", "Settings.xml")).Element("Edition").Value);
 
-                // 4. the web site: a used port is reported, a free one creates the site in the IIS replacement
+                // 4. the web site: a used port is reported (the service's own: it listens on the port the installer wrote),
+                // a free one creates the site in the IIS replacement
                 SetText(form, "tbWebPort", port.ToString());
                 Click(form, "btnAvailability");
                 Until(() => Text(form, "lblPortAvailability").Contains((port + 1).ToString()), "the port suggestion");
                 int webPort = IISUtil.GetUnusedSitePort(port + 1);
                 SetText(form, "tbWebPort", webPort.ToString());
                 Click(form, "btnNext");
-                Assert.Contains("portal is created", Answer(form, DialogResult.OK));
+                string answer = null;
+                try { answer = Answer(form, DialogResult.OK); }
+                catch (TimeoutException) { throw new TimeoutException("no message; the wizard says: " + Text(form, "lblMaiInfo")); }
+                Assert.Contains("portal is created", answer);
                 Until(() => File.Exists(Path.Combine(dir, "Web", "WebServiceSettings.xml")), "the web settings");
                 Assert.Equal(webPort, WebServiceSettings.Load(Path.Combine(dir, "Web", "WebServiceSettings.xml")).WebServicePort);
                 Assert.True(IISUtil.GetSiteId("SelfService", out string name) > 0);
@@ -184,6 +220,13 @@ namespace Tests
             string lockFile = Path.Combine(service, "SelfServiceManager.lock");
             if (File.Exists(lockFile) && int.TryParse(File.ReadAllText(lockFile).Trim(), out int pid))
                 try { using (Process p = Process.GetProcessById(pid)) { p.Kill(); p.WaitForExit(10000); } } catch (ArgumentException) { }
+        }
+
+        /// <summary>Waits until the wizard shows the page of the given header button; else fails with the wizard's message.</summary>
+        private static void Page(Form form, string header)
+        {
+            try { Until(() => On(form, () => ((RadioButton)C(form, header)).Checked), header, 60); }
+            catch (TimeoutException) { throw new TimeoutException("waited for " + header + "; the wizard says: " + Text(form, "lblMaiInfo") + " " + Text(form, "lblIISstatus")); }
         }
 
         private static Form[] OpenForms()
@@ -217,7 +260,7 @@ namespace Tests
         {
             Form box = null;
             Until(() => (box = On(form, () => OpenForms().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox")))) != null, "a message box", 60);
-            string text = On(box, () => string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)));
+            string text = On(box, () => (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box));
             box.BeginInvoke(new Action(() => box.DialogResult = result));
             return text;
         }

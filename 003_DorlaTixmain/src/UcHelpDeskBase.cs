@@ -56,7 +56,7 @@ namespace HelpDeskClient
         private void tscmbFilter_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             tscmbFilter.Text = e.ClickedItem.Text;
-            ShowHideDynamicControls(e.ClickedItem.Text == "Approver");
+            ShowHideDynamicControls(e.ClickedItem.Text == "Custom");
         }
 
         private void ShowHideDynamicControls(bool show)
@@ -114,24 +114,26 @@ namespace HelpDeskClient
                             if (tsbddSearchCols.Text != cell.OwningColumn.DataPropertyName)
                                 continue;
                         }
+                        if (cell.Value == null)
+                            continue;
                         switch (tsbddSearchFilters.Text.ToLower())
                         {
-                            case "Requester No":
+                            case "contains":
                                 show = cell.Value.ToString().ToLower().Contains(tstbKeyword.Text.ToLower());
                                 break;
-                            case "Object SID":
+                            case "startswith":
                                 show = cell.Value.ToString().StartsWith(tstbKeyword.Text, StringComparison.InvariantCultureIgnoreCase);
                                 break;
-                            case "User Name":
+                            case "endswith":
                                 show = cell.Value.ToString().EndsWith(tstbKeyword.Text, StringComparison.InvariantCultureIgnoreCase);
                                 break;
-                            case "Operation":
+                            case "is":
                                 show = string.Equals(cell.Value.ToString(), tstbKeyword.Text, StringComparison.InvariantCultureIgnoreCase);
                                 break;
-                            case "Request Date":
+                            case "notcontains":
                                 show = !cell.Value.ToString().ToLower().Contains(tstbKeyword.Text.ToLower());
                                 break;
-                            case "Middle Name":
+                            case "notequals":
                                 show = !string.Equals(cell.Value.ToString(), tstbKeyword.Text, StringComparison.InvariantCultureIgnoreCase);
                                 break;
                         }

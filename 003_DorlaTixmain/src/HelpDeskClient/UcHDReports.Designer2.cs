@@ -48,6 +48,35 @@ namespace HelpDeskClient
             lblResult.Text = string.Format("Records : {0}", dgvRequests.Rows.Count);
         }
 
+        /// <summary>Export menu (HTML / EXCEL / PDF / WORD): asks for the file and exports the loaded report (J9).</summary>
+        private void ExportClick(object sender, EventArgs e)
+        {
+            string message;
+            WelleTor.FileType type = sender == hTMLToolStripMenuItem ? WelleTor.FileType.HTML : sender == eXCELToolStripMenuItem ? WelleTor.FileType.XLS
+                : sender == pDFToolStripMenuItem ? WelleTor.FileType.PDF : WelleTor.FileType.DOC;
+            string extension = type == WelleTor.FileType.HTML ? "html" : type.ToString().ToLower();
+            SaveFileDialog sfd = new SaveFileDialog();
+            sfd.Filter = string.Format("{0} Files (*.{1})|*.{1}", ((ToolStripItem)sender).Text, extension);
+            if (DialogResult.OK != sfd.ShowDialog())
+                return;
+            if (ExportReport(type, sfd.FileName, out message))
+                MessageBox.Show("Report exported successfully.", SSCommanVariables.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            else
+                MessageBox.Show(message, SSCommanVariables.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+
+        private bool ExportReport(WelleTor.FileType type, string fileName, out string message)
+        {
+            WelleTor.ExportParameter export = new WelleTor.ExportParameter();
+            export.tableDataSource = requests == null ? new DataTable("ReportData") : requests.Copy();
+            export.FileType = type;
+            export.FileName = fileName;
+            export.ReportTitle = "Help Desk Report";
+            export.ReportScope = FormBase.CurrentDomainScope;
+            export.Theme = FormBase.themeManager.theme.ToString();
+            return new WelleTor.ExportLib(export).Export(out message);
+        }
+
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
@@ -161,6 +190,8 @@ namespace HelpDeskClient
                 this.isToolStripMenuItem, this.notContainsToolStripMenuItem, this.notEqualsToolStripMenuItem });
             this.tsbddSearchFilters.Name = "tsbddSearchFilters";
             this.tsbddSearchFilters.Text = "contains";
+            this.tsbddSearchFilters.DropDownItemClicked += (s, e) => this.tsbddSearchFilters.Text = e.ClickedItem.Text;
+            this.tsbddSearchCols.DropDownItemClicked += (s, e) => this.tsbddSearchCols.Text = e.ClickedItem.Text;
             this.containsToolStripMenuItem.Text = "contains";
             this.startsWithToolStripMenuItem.Text = "startsWith";
             this.endsWithToolStripMenuItem.Text = "endsWith";
@@ -183,6 +214,10 @@ namespace HelpDeskClient
             this.eXCELToolStripMenuItem.Text = "EXCEL";
             this.pDFToolStripMenuItem.Text = "PDF";
             this.wORDToolStripMenuItem.Text = "WORD";
+            this.hTMLToolStripMenuItem.Click += new EventHandler(this.ExportClick);
+            this.eXCELToolStripMenuItem.Click += new EventHandler(this.ExportClick);
+            this.pDFToolStripMenuItem.Click += new EventHandler(this.ExportClick);
+            this.wORDToolStripMenuItem.Click += new EventHandler(this.ExportClick);
             // dgvRequests
             this.dgvRequests.AllowUserToAddRows = false;
             this.dgvRequests.AllowUserToDeleteRows = false;

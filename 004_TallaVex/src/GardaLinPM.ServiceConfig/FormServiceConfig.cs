@@ -146,7 +146,7 @@ namespace Setup
                 ucdbConfiguration1.getDBManagement = new SSCommanVariables.GetDBManagement(GetDBManagement);
                 LoadWebServiceDetails();
             }
-            catch (Exception dbgEx) { Console.WriteLine("DBG " + dbgEx); }
+            catch { }
 
         }
 

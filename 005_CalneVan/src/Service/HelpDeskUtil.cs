@@ -33,7 +33,8 @@ namespace CalneVan
             }
             else
             {
-                requests = AuditManagement.GetHelpDeskProcessReprts(action, status, from, to, scope.Scope);
+                // HelpDeskReports is the report's own "every action the help desk processed", no token action
+                requests = AuditManagement.GetHelpDeskProcessReprts(action == SSActions.HelpDeskReports ? SSActions.All : action, status, from, to, scope.Scope);
             }
             return FilterByUser(requests, user => AuthorizationManager.HavePermission(helpDesk, user, scope, out string permissionMessage));
         }

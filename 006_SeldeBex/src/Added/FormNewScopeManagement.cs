@@ -313,7 +313,7 @@ namespace ServiceController
             this.pnlFooter.Controls.Add(this.btnSave);
             this.pnlFooter.Controls.Add(this.btnCancel);
             this.pnlFooter.Dock = DockStyle.Fill;
-            this.pnlFooter.Name = "pnlFooter";
+            this.pnlFooter.Name = "pnlScopeFooter";
             this.tlpMain.Controls.Add(this.pnlFooter, 0, 8);
             this.tlpMain.SetColumnSpan(this.pnlFooter, 2);
 

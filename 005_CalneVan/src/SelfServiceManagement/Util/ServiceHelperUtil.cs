@@ -58,7 +58,7 @@ namespace CalneVan
             try
             {
                 //// Get the install path form the regisrty.
-                ProgramInfo program = ProgramInfo.GetProductInfo(SelfServiceComman.SSCommonMethods.GardaLinSSRegkeyPath);
+                ProgramInfo program = ProgramInfo.GetProductInfo(SydaVan.ClientInstUtil.GardaLinSSRegkeyPath);
                 string msiPath;
                 string[] installProviderDlls = new string[2];
                 installProviderDlls[0] = SydaVan.ClientInstUtil.GardaLinSSLogonProvider32Msi;
@@ -162,7 +162,14 @@ namespace CalneVan
             bool success = false;
             message = string.Empty;
             DbUtil.DatabaseInstance = dbManagement;
-            if (DbUtil.CreateSqlDatabase(dbManagement.DatabaseName, out message))
+            if (dbManagement.Edition.IsFileSystem)
+            {
+                //// File edition: no database or tables to create, the table files are written on first use
+                InsertInstallSettings();
+                message = string.Format("The file storage is set up in {0}.", SSCommanVariables.GetConfigDirectory);
+                success = true;
+            }
+            else if (DbUtil.CreateSqlDatabase(dbManagement.DatabaseName, out message))
             {
                 message += Resources.Resources.CreateDatabaseFailed;
                 Thread.Sleep(100);
@@ -1114,7 +1121,7 @@ namespace CalneVan
                     parent.Add(instDate);
                     parent.Add(tokenCount);
                     root.Add(parent);
-                    SSCommonMethods.SaveSettings(root.ToString(), DBVariables.InstallationSettings);
+                    SSCommonMethods.SaveSettings(root.ToString(), Path.GetFileName(StorageUtil.DMUtil.GetFilePath(DBVariables.InstallationSettings)));
                 }
             }
             catch (Exception)

@@ -456,7 +456,7 @@ namespace HelpDeskClient
             //----
             //panel for ADProperties
             //----
-            this.pnlProp.Controls.Add(this.pnlUser);
+            this.pnlContent.Controls.Add(this.pnlUser);
             this.pnlProp.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlProp.Location = new System.Drawing.Point(0, 0);
             this.pnlProp.Margin = new System.Windows.Forms.Padding(0);
