@@ -210,5 +210,237 @@ namespace Tests
                 }
             }
         }
+
+        /// <summary>Logs the administrator in through FormLogin (sets FormMain.adminClient and the connected scope).</summary>
+        static void Login()
+        {
+            using (var login = new FormLogin())
+            {
+                login.LoadScopes();
+                login.SetValue = SambaDC.Scope;
+                login.UserName = Admin;
+                login.Password = AdminPassword;
+                Assert.True(login.Login(), login.Message);
+            }
+        }
+
+        [Fact]
+        public void Home_ShowsTheServicesHomeStatistics()
+        {
+            Login();
+            using (var home = new UCHome())
+            {
+                Assert.Equal(SSCommonClasses.HomeStatisticsHeadings.Keys, home.Statistics.Select(s => s.Name));
+                Assert.Contains(home.Statistics[3].Values.Keys, k => k == "SelfServiceLogin");
+            }
+        }
+
+        static object Call(object owner, string method, params object[] args)
+        {
+            return owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
+        }
+
+        /// <summary>Answers the next dialog of type T that opens (a WinForms timer inside the modal loop).</summary>
+        static void Answer<T>(Action<T> answer) where T : Form
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form != null)
+                {
+                    timer.Stop();
+                    timer.Dispose();
+                    answer(form);
+                }
+            };
+            timer.Start();
+        }
+
+        static void ClickOk(Form form)
+        {
+            ((Button)form.AcceptButton).PerformClick();
+        }
+
+        /// <summary>Puts a scope settings file back as it was before the test (none: removed).</summary>
+        static void RestoreSettings(string file, string before)
+        {
+            if (string.IsNullOrEmpty(before))
+            {
+                File.Delete(Path.Combine(GeneralVariables.GetConfigDirectory, file));
+            }
+            else
+            {
+                FormMain.adminClient.SaveSettings(before, file);
+            }
+        }
+
+        [Fact]
+        public void SearchSettings_AddQuickSearchAttribute_SavedByTheService()
+        {
+            Login();
+            Directory.CreateDirectory(GeneralVariables.GetDomainConfigFolder(SambaDC.Scope));
+            string file = Path.Combine(SambaDC.Scope, SSCommanVariables.SearchSettingsFileName);
+            string before = FormMain.adminClient.LoadSettings(file);
+            try
+            {
+                using (var page = new UCMainSearchSettings())
+                {
+                    IntPtr handle = page.Handle;
+                    Call(page, "Initialize");
+                    var users = Field<UCSubSearchSettings>(page, "usersSettings");
+                    string refused = null;
+                    Answer<FormAddNewAttribute>(form =>
+                    {
+                        ClickOk(form);
+                        refused = form.Controls.OfType<Label>().First(l => l.ForeColor == System.Drawing.Color.Firebrick).Text;
+                        form.SetToUI(new AttributeInfo { Attribute = "description", CheckedItems = { "Contains", "EndsWith" } });
+                        ClickOk(form);
+                    });
+                    Call(users, "btnAddNewAttrfrQS_Click", null, EventArgs.Empty);
+
+                    Assert.Equal("Enter an attribute name.", refused);
+                    Assert.True((bool)Call(page, "Save"));
+                }
+
+                var saved = (SearchSetting)SearchSetting.GetInstanceFromXmlString(FormMain.adminClient.LoadSettings(file));
+                Assert.Equal((int)(SearchMode.Contains | SearchMode.EndsWith),
+                    saved.searchPars[GeneralLib.DesktopControls.ObjectType.User].propertyWidSearchMode["description"]);
+            }
+            finally
+            {
+                RestoreSettings(file, before);
+            }
+        }
+
+        [Fact]
+        public void MailServerSettings_SavedThroughTheServiceWhereSendmailReadsThem()
+        {
+            Login();
+            Directory.CreateDirectory(GeneralVariables.GetDomainConfigFolder(SambaDC.Scope));
+            string file = Path.Combine(SambaDC.Scope, GeneralVariables.MailServerConfigurationFileName);
+            string before = FormMain.adminClient.LoadSettings(file);
+            try
+            {
+                using (var page = new UCMailConfiguration())
+                {
+                    Field<TextBox>(page, "tbHost").Text = "";
+                    Assert.False(page.SaveSettings());
+                    Assert.Equal("Enter the mail server (SMTP) host.", Field<Label>(page, "lblMessage").Text);
+
+                    Field<TextBox>(page, "tbHost").Text = "127.0.0.1";
+                    Field<TextBox>(page, "tbPort").Text = "2525";
+                    Field<TextBox>(page, "tbSender").Text = "sspr@ssp.test";
+                    Field<TextBox>(page, "tbPassword").Text = "MailPass1";
+                    Assert.True(page.SaveSettings(), Field<Label>(page, "lblMessage").Text);
+                }
+
+                MailServerConfiguration used = MailServerConfiguration.Load(SambaDC.Scope);
+                Assert.Equal("127.0.0.1", used.HostName);
+                Assert.Equal(2525, used.Port);
+                Assert.Equal("sspr@ssp.test", used.SenderId);
+                Assert.Equal("MailPass1", used.LoginPassword);
+                using (var reopened = new UCMailConfiguration())
+                {
+                    Assert.Equal("2525", Field<TextBox>(reopened, "tbPort").Text);
+                }
+            }
+            finally
+            {
+                RestoreSettings(file, before);
+            }
+        }
+
+        [Fact]
+        public void Macros_EditedDescriptionSavedByTheService_EmptyOneRefused()
+        {
+            Login();
+            Directory.CreateDirectory(GeneralVariables.GetDomainConfigFolder(SambaDC.Scope));
+            string file = Path.Combine(SambaDC.Scope, SSCommanVariables.MacroActionsFileName);
+            string before = FormMain.adminClient.LoadMacroSettings(true, SambaDC.Scope);
+            try
+            {
+                using (var page = new FormMacros(true, false))
+                {
+                    var grid = Field<DataGridView>(page, "dgvMacros");
+                    Assert.Equal(MacroSettings.defNotifyMacros.Keys, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["Id"].Value));
+                    grid.Rows[0].Cells["Description"].Value = "";
+                    Assert.False(page.SaveSettings());
+
+                    grid.Rows[0].Cells["Description"].Value = "Leave created for {FolderName}";
+                    Assert.True(page.SaveSettings(), Field<Label>(page, "lblMessage").Text);
+                }
+
+                var saved = MacroSettings.GetInstanceFromXmlString(FormMain.adminClient.LoadMacroSettings(true, SambaDC.Scope), true);
+                Assert.Equal("Leave created for {FolderName}", saved.Macros[MacroSettings.defNotifyMacros.Keys.First()]);
+            }
+            finally
+            {
+                RestoreSettings(file, before);
+            }
+        }
+
+        [Fact]
+        public void ExportSettings_FooterSavedAndShownOnReopening_EmptyFooterRefused()
+        {
+            Login();
+            string file = Path.Combine(FormExportSettings.SettingsFolder, SSCommanVariables.ExportSettingsFileName);
+            try
+            {
+                using (var page = new FormExportSettings())
+                {
+                    Field<CheckBox>(page, "cbNeedFooter").Checked = true;
+                    Field<TextBox>(page, "tbFooterText").Text = " ";
+                    Assert.False(page.SaveSettings());
+
+                    Field<TextBox>(page, "tbFooterText").Text = "SSP test footer";
+                    Field<ComboBox>(page, "cmbTheme").SelectedItem = "Red";
+                    Assert.True(page.SaveSettings(), Field<Label>(page, "lblMessage").Text);
+                }
+
+                using (var reopened = new FormExportSettings())
+                {
+                    Assert.Equal("SSP test footer", Field<TextBox>(reopened, "tbFooterText").Text);
+                }
+                Assert.Equal("Red", ExportSettings.GetExportParameter(FormExportSettings.SettingsFolder).Theme);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ManageDomains_ListsTheScope_ChecksItsStatus_SavesItsAdministrators()
+        {
+            Login();
+            Directory.CreateDirectory(GeneralVariables.GetDomainConfigFolder(SambaDC.Scope));
+            string roles = Path.Combine(GeneralVariables.GetDomainConfigFolder(SambaDC.Scope), SSCommanVariables.RoleMgmtSettingsFileName);
+            const string AliceDn = "CN=Alice Anders," + SambaDC.Users;
+            try
+            {
+                using (var page = new UCScopeManagement())
+                {
+                    UCScopes row = page.ScopeRows.Single();
+                    Assert.Equal(SambaDC.Scope, Field<Label>(row, "lblManagedScope").Text);
+                    IntPtr handle = row.Handle;
+                    Call(row, "bgwConnectionTest_DoWork", null, new System.ComponentModel.DoWorkEventArgs(null));
+                    Assert.Equal("Success", Field<Label>(row, "lblStatus").Text);
+                }
+
+                using (var admins = new UCRolemanagement())
+                {
+                    Assert.False(admins.AddAdmin());
+                    Field<TextBox>(admins, "tbUser").Text = AliceDn;
+                    Assert.True(admins.AddAdmin());
+                    Assert.True(admins.SaveAdmins());
+                }
+                Assert.True(File.Exists(roles));
+            }
+            finally
+            {
+                File.Delete(roles);
+            }
+        }
     }
 }

@@ -227,41 +227,8 @@ namespace Tests
         }
     }
 
-    /// <summary>Install jobs; in the "WinForms" collection because MainUinstallTests sets the same IIS stand-in store (MWA_APPLICATIONHOST_CONFIG).</summary>
-    [Collection("WinForms")]
     public class GeneralLibTestsInstall
     {
-        [Fact]
-        public void IISUtil_CreatesAndRemovesASiteAndItsPool()
-        {
-            var store = Path.Combine(Path.GetTempPath(), "mwa-" + Guid.NewGuid() + ".config");
-            Environment.SetEnvironmentVariable("MWA_APPLICATIONHOST_CONFIG", store);
-            var webRoot = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ssp-web-" + Guid.NewGuid())).FullName;
-            try
-            {
-                Assert.True(IISUtil.CheckAppPool("SSPPool", IISAppPoolVersion.V4, 10, out string message), message);
-                IISUtil.CreateWebSite("SSPPortal", 8088, webRoot, "SSPPool", 10, out int siteId, out message);
-                Assert.Equal(1, siteId);
-                Assert.Equal(1, IISUtil.GetSiteId("SSPPortal", out message));
-                Assert.Equal("SSPPool", IISUtil.GetSiteDetail("1").ApplicationDefaults.ApplicationPoolName);
-                Assert.Equal(":8088:", IISUtil.GetSiteDetail("1").Bindings[0].GetAttributeValue("bindingInformation"));
-                var pool = XElement.Load(store).Descendants("add").Single();
-                Assert.Equal("v4.0", (string)pool.Attribute("managedRuntimeVersion"));
-                Assert.Equal("NetworkService", (string)pool.Element("processModel").Attribute("identityType"));
-
-                Assert.True(IISUtil.RemoveWebsite("SSPPortal", out message), message);
-                Assert.True(IISUtil.RemoveApplicationPool("SSPPool", out message), message);
-                Assert.Equal(-1, IISUtil.GetSiteId("SSPPortal", out message));
-                Assert.Empty(XElement.Load(store).Descendants("add"));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("MWA_APPLICATIONHOST_CONFIG", null);
-                File.Delete(store);
-                Directory.Delete(webRoot, true);
-            }
-        }
-
         [Fact]
         public void CompressUtil_ExtractsTheInstallersSevenZipArchive()
         {
@@ -309,10 +276,45 @@ namespace Tests
         }
     }
 
-    /// <summary>GeneralLib jobs that need the Samba AD DC (run with the other AD tests).</summary>
+    /// <summary>
+    /// GeneralLib jobs that need the Samba AD DC (run with the other AD tests), and the IIS stand-in job: the installer's
+    /// tests (SetupTests, same collection) point the stand-in at their own store through the process-wide MWA_APPLICATIONHOST_CONFIG.
+    /// </summary>
     [Collection("Samba AD DC")]
     public class GeneralLibTestsWithAD
     {
+        [Fact]
+        public void IISUtil_CreatesAndRemovesASiteAndItsPool()
+        {
+            var store = Path.Combine(Path.GetTempPath(), "mwa-" + Guid.NewGuid() + ".config");
+            var previous = Environment.GetEnvironmentVariable("MWA_APPLICATIONHOST_CONFIG");
+            Environment.SetEnvironmentVariable("MWA_APPLICATIONHOST_CONFIG", store);
+            var webRoot = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ssp-web-" + Guid.NewGuid())).FullName;
+            try
+            {
+                Assert.True(IISUtil.CheckAppPool("SSPPool", IISAppPoolVersion.V4, 10, out string message), message);
+                Assert.True(IISUtil.CreateWebSite("SSPPortal", 8088, webRoot, "SSPPool", 10, out int siteId, out message), message);
+                Assert.Equal(1, siteId);
+                Assert.Equal(1, IISUtil.GetSiteId("SSPPortal", out message));
+                Assert.Equal("SSPPool", IISUtil.GetSiteDetail("1").ApplicationDefaults.ApplicationPoolName);
+                Assert.Equal(":8088:", IISUtil.GetSiteDetail("1").Bindings[0].GetAttributeValue("bindingInformation"));
+                var pool = XElement.Load(store).Descendants("add").Single();
+                Assert.Equal("v4.0", (string)pool.Attribute("managedRuntimeVersion"));
+                Assert.Equal("NetworkService", (string)pool.Element("processModel").Attribute("identityType"));
+
+                Assert.True(IISUtil.RemoveWebsite("SSPPortal", out message), message);
+                Assert.True(IISUtil.RemoveApplicationPool("SSPPool", out message), message);
+                Assert.Equal(-1, IISUtil.GetSiteId("SSPPortal", out message));
+                Assert.Empty(XElement.Load(store).Descendants("add"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MWA_APPLICATIONHOST_CONFIG", previous);
+                File.Delete(store);
+                Directory.Delete(webRoot, true);
+            }
+        }
+
         [Fact]
         public void ObjectPicker_SearchFindsTheUserByKeyword()
         {

@@ -95,12 +95,15 @@ namespace Tests
 
         private static T On<T>(Control control, Func<T> func)
         {
-            return (T)control.Invoke(func);
+            IAsyncResult call = control.BeginInvoke(func);
+            if (!call.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(40)))
+                throw new TimeoutException("the screen's thread does not answer");
+            return (T)control.EndInvoke(call);
         }
 
         private static void Do(Control control, Action action)
         {
-            control.Invoke(action);
+            On(control, () => { action(); return true; });
         }
 
         private static Control C(Control parent, string name)
@@ -121,16 +124,12 @@ namespace Tests
         private static void Until(Func<bool> condition, string what, int seconds = 40)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
-            Log("until " + what);
             while (!Try(condition))
             {
-                if (DateTime.Now > end) Log("timeout " + what);
                 if (DateTime.Now > end) throw new TimeoutException("waited for: " + what);
                 Thread.Sleep(100);
             }
         }
-
-        internal static void Log(string t) { File.AppendAllText("/tmp/sc006_trace.txt", DateTime.Now.ToString("HH:mm:ss.fff ") + t + "\n"); }
 
         private static bool Try(Func<bool> condition)
         {
@@ -149,7 +148,8 @@ namespace Tests
         {
             Form box = null;
             Until(() => (box = On(form, () => OpenForms().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox")))) != null, "a message box");
-            string text = On(box, () => string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)));
+            FieldInfo field = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance); // Mono's MessageBoxForm draws it
+            string text = field != null ? (string)field.GetValue(box) : box.Text;
             box.BeginInvoke(new Action(() => box.DialogResult = result));
             return text;
         }

@@ -134,11 +134,11 @@ namespace AdminConsole
         {
             DataTable dtSource = new DataTable("UserProperty");
             dtSource.Columns.Add("Attribute");
-            dtSource.Columns.Add("ShowAs");
+            dtSource.Columns.Add("Conditions");
             foreach (Object obj in dgvAttribute.Rows)
             {
                 DataGridViewRow row = (DataGridViewRow)obj;
-                dtSource.Rows.Add(row.Cells["Attribute"].Value.ToString(), row.Cells["ShowAs"].Value.ToString());
+                dtSource.Rows.Add(row.Cells["Attribute"].Value.ToString(), row.Cells["Conditions"].Value.ToString());
             }
             return dtSource;
         }

@@ -19,6 +19,69 @@ namespace AdminConsole
             return note;
         }
 
+        /// <summary>A two-column grid (label, field) docked at the top of a page.</summary>
+        internal static TableLayoutPanel AddFieldGrid(Control page)
+        {
+            TableLayoutPanel grid = new TableLayoutPanel();
+            grid.Dock = DockStyle.Top;
+            grid.AutoSize = true;
+            grid.ColumnCount = 2;
+            grid.Padding = new Padding(10, 5, 10, 5);
+            grid.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 180F));
+            grid.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+            page.Controls.Add(grid);
+            return grid;
+        }
+
+        internal static T AddField<T>(TableLayoutPanel grid, string label, T field) where T : Control
+        {
+            Label text = new Label();
+            text.Text = label;
+            text.AutoSize = true;
+            text.Anchor = AnchorStyles.Left;
+            field.Dock = DockStyle.Fill;
+            grid.Controls.Add(text);
+            grid.Controls.Add(field);
+            return field;
+        }
+
+        /// <summary>A row of buttons at the bottom of a page (right to left in the given order).</summary>
+        internal static FlowLayoutPanel AddButtons(Control page, params Button[] buttons)
+        {
+            FlowLayoutPanel panel = new FlowLayoutPanel();
+            panel.Dock = DockStyle.Bottom;
+            panel.Height = 40;
+            panel.FlowDirection = FlowDirection.RightToLeft;
+            foreach (Button button in buttons)
+            {
+                button.AutoSize = true;
+                panel.Controls.Add(button);
+            }
+            page.Controls.Add(panel);
+            return panel;
+        }
+
+        internal static Button NewButton(string name, string text, System.EventHandler click)
+        {
+            Button button = new Button();
+            button.Name = name;
+            button.Text = text;
+            button.Click += click;
+            return button;
+        }
+
+        internal static Label AddMessage(Control page)
+        {
+            Label message = new Label();
+            message.Name = "lblMessage";
+            message.Dock = DockStyle.Top;
+            message.Height = 40;
+            message.Padding = new Padding(10, 0, 10, 0);
+            message.ForeColor = Color.Firebrick;
+            page.Controls.Add(message);
+            return message;
+        }
+
         internal static void AddOkCancel(Form form)
         {
             FlowLayoutPanel buttons = new FlowLayoutPanel();

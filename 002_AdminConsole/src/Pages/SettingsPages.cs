@@ -13,37 +13,324 @@ using ValriRix;
 
 namespace AdminConsole
 {
-    /// <summary>SMTP (mail server) settings.</summary>
+    /// <summary>
+    /// SMTP (mail server) settings of the connected scope (UCMainConfig.cs:258; UCResetAndUnlock.cs:315, UCEmailNotification.cs:429,489,
+    /// UCHDEmailNotification.cs:77 as a dialog): GeneralLib.MailServerConfiguration in &lt;scope&gt;\MailServerConfiguration.xml, read and
+    /// written through the service (IAdminClient.LoadSettings/SaveSettings), the file SSCommonMethods.Sendmail sends with.
+    /// </summary>
     public class UCMailConfiguration : FormBase
     {
-        public bool GlobalChanges;
+        private TextBox tbHost, tbPort, tbSender, tbUser, tbPassword;
+        private CheckBox cbSSL;
+        private Label lblMessage;
+        private Button btnApplyAll;
 
         public UCMailConfiguration()
         {
+            Text = "Mail Configuration";
+            ClientSize = new Size(520, 330);
+            lblMessage = PlainPage.AddMessage(this);
+            TableLayoutPanel grid = PlainPage.AddFieldGrid(this);
+            tbHost = PlainPage.AddField(grid, "Mail server (SMTP) host:", new TextBox());
+            tbPort = PlainPage.AddField(grid, "Port:", new TextBox());
+            tbSender = PlainPage.AddField(grid, "Sender e-mail address:", new TextBox());
+            tbUser = PlainPage.AddField(grid, "User name:", new TextBox());
+            tbPassword = PlainPage.AddField(grid, "Password:", new TextBox());
+            tbPassword.UseSystemPasswordChar = true;
+            cbSSL = PlainPage.AddField(grid, "", new CheckBox());
+            cbSSL.Text = "Use SSL";
             PlainPage.AddHeader(this, "Mail Server Settings");
-            PlainPage.AddOkCancel(this);
+            btnApplyAll = PlainPage.NewButton("btnApplyAll", "Apply to all domains", btnApplyAll_Click);
+            btnApplyAll.Visible = false;
+            PlainPage.AddButtons(this, PlainPage.NewButton("btnCancel", "Cancel", btnCancel_Click), PlainPage.NewButton("btnSave", "Save", btnSave_Click), btnApplyAll);
+            LoadSettings();
+        }
+
+        public bool GlobalChanges
+        {
+            set { btnApplyAll.Visible = value; }
+        }
+
+        private string SettingsFile
+        {
+            get { return System.IO.Path.Combine(CurrentDomainScope ?? string.Empty, GeneralVariables.MailServerConfigurationFileName); }
+        }
+
+        public void LoadSettings()
+        {
+            if (FormMain.adminClient == null)
+            {
+                return;
+            }
+            MailServerConfiguration config = MailServerConfiguration.ConvertXmlToInstance(FormMain.adminClient.LoadSettings(SettingsFile));
+            tbHost.Text = config.HostName;
+            tbPort.Text = config.Port > 0 ? config.Port.ToString() : "25";
+            tbSender.Text = config.SenderId;
+            tbUser.Text = config.LoginMailId;
+            tbPassword.Text = config.LoginPassword;
+            cbSSL.Checked = config.EnableSSL;
+            lblMessage.Text = string.Empty;
+        }
+
+        public bool SaveSettings()
+        {
+            int port;
+            if (tbHost.Text.Trim().Length == 0)
+            {
+                lblMessage.Text = "Enter the mail server (SMTP) host.";
+                return false;
+            }
+            if (!int.TryParse(tbPort.Text.Trim(), out port) || port < 1 || port > 65535)
+            {
+                lblMessage.Text = "Enter a port between 1 and 65535.";
+                return false;
+            }
+            if (!tbSender.Text.Contains("@"))
+            {
+                lblMessage.Text = "Enter the sender's e-mail address.";
+                return false;
+            }
+            MailServerConfiguration config = new MailServerConfiguration();
+            config.HostName = tbHost.Text.Trim();
+            config.Port = port;
+            config.SenderId = tbSender.Text.Trim();
+            config.LoginMailId = tbUser.Text.Trim();
+            config.LoginPassword = tbPassword.Text;
+            config.EnableSSL = cbSSL.Checked;
+            bool saved = FormMain.adminClient.SaveSettings(config.ConvertInstanceToXml(), SettingsFile);
+            lblMessage.Text = saved ? "Mail server settings saved." : "The service could not save the mail server settings.";
+            return saved;
+        }
+
+        private void btnSave_Click(object sender, EventArgs e)
+        {
+            if (SaveSettings() && Modal)
+            {
+                DialogResult = DialogResult.OK;
+            }
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            if (Modal)
+            {
+                DialogResult = DialogResult.Cancel;
+                return;
+            }
+            LoadSettings();
+        }
+
+        private void btnApplyAll_Click(object sender, EventArgs e)
+        {
+            string result;
+            if (SaveSettings())
+            {
+                FormMain.adminClient.CopySettingsToAllDomains(CurrentDomainScope, GeneralVariables.MailServerConfigurationFileName, out result);
+                lblMessage.Text = result;
+            }
         }
     }
 
-    /// <summary>Macro settings.</summary>
+    /// <summary>
+    /// Macro settings of the connected scope (UCMainConfig.cs:281): the macros (id, description) of MacroSettings, loaded and saved
+    /// through the service (LoadMacroSettings, SaveMacroSettings, CopyMacroSettingsToAllDomains).
+    /// </summary>
     public class FormMacros : FormBase
     {
-        public bool GlobalChanges;
+        private bool isNotify;
+        private DataGridView dgvMacros;
+        private Label lblMessage;
+        private Button btnApplyAll;
 
         public FormMacros(bool isNotify, bool isDialog)
         {
+            this.isNotify = isNotify;
+            Text = "Macro Settings";
+            ClientSize = new Size(600, 400);
+            dgvMacros = new DataGridView();
+            dgvMacros.Name = "dgvMacros";
+            dgvMacros.Dock = DockStyle.Fill;
+            dgvMacros.AllowUserToAddRows = false;
+            dgvMacros.AllowUserToDeleteRows = false;
+            dgvMacros.RowHeadersVisible = false;
+            dgvMacros.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            dgvMacros.Columns.Add("Id", "Macro");
+            dgvMacros.Columns.Add("Description", "Description");
+            dgvMacros.Columns["Id"].ReadOnly = true;
+            Controls.Add(dgvMacros);
+            lblMessage = PlainPage.AddMessage(this);
             PlainPage.AddHeader(this, "Macro Settings");
+            btnApplyAll = PlainPage.NewButton("btnApplyAll", "Apply to all domains", btnApplyAll_Click);
+            btnApplyAll.Visible = false;
+            PlainPage.AddButtons(this, PlainPage.NewButton("btnCancel", "Cancel", btnCancel_Click), PlainPage.NewButton("btnSave", "Save", btnSave_Click), btnApplyAll);
+            if (isDialog)
+            {
+                FormBorderStyle = FormBorderStyle.FixedDialog;
+            }
+            LoadSettings();
+        }
+
+        public bool GlobalChanges
+        {
+            set { btnApplyAll.Visible = value; }
+        }
+
+        public void LoadSettings()
+        {
+            dgvMacros.Rows.Clear();
+            lblMessage.Text = string.Empty;
+            if (FormMain.adminClient == null)
+            {
+                return;
+            }
+            MacroSettings settings = MacroSettings.GetInstanceFromXmlString(FormMain.adminClient.LoadMacroSettings(isNotify, CurrentDomainScope), isNotify);
+            foreach (KeyValuePair<string, string> macro in settings.Macros)
+            {
+                dgvMacros.Rows.Add(macro.Key, macro.Value);
+            }
+        }
+
+        public bool SaveSettings()
+        {
+            string message;
+            MacroSettings settings = new MacroSettings();
+            foreach (DataGridViewRow row in dgvMacros.Rows)
+            {
+                string description = Convert.ToString(row.Cells["Description"].Value).Trim();
+                if (description.Length == 0)
+                {
+                    lblMessage.Text = string.Format("Enter a description for the macro {0}.", row.Cells["Id"].Value);
+                    return false;
+                }
+                settings.Macros[Convert.ToString(row.Cells["Id"].Value)] = description;
+            }
+            bool saved = FormMain.adminClient.SaveMacroSettings(isNotify, CurrentDomainScope, settings.GetXmlStringFromInstance(), out message);
+            lblMessage.Text = message;
+            return saved;
+        }
+
+        private void btnSave_Click(object sender, EventArgs e)
+        {
+            if (SaveSettings() && Modal)
+            {
+                DialogResult = DialogResult.OK;
+            }
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            if (Modal)
+            {
+                DialogResult = DialogResult.Cancel;
+                return;
+            }
+            LoadSettings();
+        }
+
+        private void btnApplyAll_Click(object sender, EventArgs e)
+        {
+            string result;
+            if (SaveSettings())
+            {
+                FormMain.adminClient.CopyMacroSettingsToAllDomains(isNotify, CurrentDomainScope, out result);
+                lblMessage.Text = result;
+            }
         }
     }
 
-    /// <summary>Export (report layout) settings.</summary>
+    /// <summary>
+    /// Export (report layout) settings (UCMainConfig.cs:311): SelfServiceComman.ExportSettings of the connected scope, kept beside the
+    /// console (Config\&lt;scope&gt;\ExportSettings.xml), where the console's report export reads them (ExportSettings.GetExportParameter).
+    /// </summary>
     public class FormExportSettings : FormBase
     {
-        public bool GlobalChanges;
+        private TextBox tbFooterText, tbImageName;
+        private CheckBox cbNeedFooter, cbNeedPageNumber, cbNeedLogo;
+        private ComboBox cmbTheme;
+        private Label lblMessage;
 
         public FormExportSettings()
         {
+            Text = "Export Settings";
+            ClientSize = new Size(520, 330);
+            lblMessage = PlainPage.AddMessage(this);
+            TableLayoutPanel grid = PlainPage.AddFieldGrid(this);
+            cbNeedFooter = PlainPage.AddField(grid, "", new CheckBox());
+            cbNeedFooter.Text = "Footer";
+            tbFooterText = PlainPage.AddField(grid, "Footer text:", new TextBox());
+            cbNeedPageNumber = PlainPage.AddField(grid, "", new CheckBox());
+            cbNeedPageNumber.Text = "Page numbers";
+            cbNeedLogo = PlainPage.AddField(grid, "", new CheckBox());
+            cbNeedLogo.Text = "Logo";
+            tbImageName = PlainPage.AddField(grid, "Logo image file:", new TextBox());
+            cmbTheme = PlainPage.AddField(grid, "Theme:", new ComboBox());
+            cmbTheme.DropDownStyle = ComboBoxStyle.DropDownList;
+            cmbTheme.Items.AddRange(Enum.GetNames(typeof(GeneralLib.Export.ASNThemes)));
             PlainPage.AddHeader(this, "Export Settings");
+            PlainPage.AddButtons(this, PlainPage.NewButton("btnCancel", "Cancel", btnCancel_Click), PlainPage.NewButton("btnSave", "Save", btnSave_Click));
+            LoadSettings();
+        }
+
+        public bool GlobalChanges;
+
+        /// <summary>Config\&lt;scope&gt; beside the console.</summary>
+        public static string SettingsFolder
+        {
+            get { return System.IO.Path.Combine(GeneralVariables.GetConfigDirectory, CurrentDomainScope ?? string.Empty); }
+        }
+
+        public void LoadSettings()
+        {
+            WelleTor.ExportParameter parameter = ExportSettings.GetExportParameter(SettingsFolder);
+            cbNeedFooter.Checked = parameter.needFooter;
+            tbFooterText.Text = parameter.FooterText;
+            cbNeedPageNumber.Checked = parameter.needPageNumber;
+            cbNeedLogo.Checked = parameter.needLogo;
+            tbImageName.Text = parameter.ImageName;
+            cmbTheme.SelectedItem = parameter.Theme;
+            lblMessage.Text = string.Empty;
+        }
+
+        public bool SaveSettings()
+        {
+            if (cbNeedFooter.Checked && tbFooterText.Text.Trim().Length == 0)
+            {
+                lblMessage.Text = "Enter the footer text.";
+                return false;
+            }
+            if (cbNeedLogo.Checked && !System.IO.File.Exists(tbImageName.Text))
+            {
+                lblMessage.Text = "Choose an existing logo image file.";
+                return false;
+            }
+            ExportSettings settings = new ExportSettings();
+            settings.exportParameter.needFooter = cbNeedFooter.Checked;
+            settings.exportParameter.FooterText = tbFooterText.Text.Trim();
+            settings.exportParameter.needPageNumber = cbNeedPageNumber.Checked;
+            settings.exportParameter.needLogo = cbNeedLogo.Checked;
+            settings.exportParameter.ImageName = tbImageName.Text;
+            settings.exportParameter.Theme = Convert.ToString(cmbTheme.SelectedItem ?? "Green");
+            try
+            {
+                settings.Save(SettingsFolder);
+            }
+            catch (Exception ex)
+            {
+                lblMessage.Text = ex.Message;
+                return false;
+            }
+            lblMessage.Text = "Export settings saved.";
+            return true;
+        }
+
+        private void btnSave_Click(object sender, EventArgs e)
+        {
+            SaveSettings();
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            LoadSettings();
         }
     }
 
@@ -113,19 +400,51 @@ namespace AdminConsole
         public string Content { get; set; }
     }
 
-    /// <summary>Picks an attribute and its search modes for the search settings.</summary>
+    /// <summary>
+    /// Picks an attribute and, for a quick-search attribute, its search modes (GeneralLib.SearchMode names) for the search settings
+    /// (UCSubSearchSettings.cs:44,66,79,106). OK closes only with an attribute that is not in the list yet and, for quick search, a mode.
+    /// </summary>
     public class FormAddNewAttribute : FormBase
     {
         private Label lblHeader;
-        private AttributeInfo attributeInfo;
+        private Label lblMessage;
+        private TextBox tbAttribute;
+        private CheckedListBox clbModes;
+        private bool isQuickSearch;
+        private string editedAttribute;
         public List<string> existAttributes;
 
         public FormAddNewAttribute(bool isQuickSearch, GeneralLib.DesktopControls.ObjectType objectType)
         {
+            this.isQuickSearch = isQuickSearch;
             existAttributes = new List<string>();
-            attributeInfo = new AttributeInfo();
+            Text = string.Format("Add Attribute ({0})", objectType);
+            ClientSize = new Size(380, isQuickSearch ? 300 : 170);
+            StartPosition = FormStartPosition.CenterParent;
+            clbModes = new CheckedListBox();
+            clbModes.Name = "clbModes";
+            clbModes.Dock = DockStyle.Fill;
+            clbModes.CheckOnClick = true;
+            clbModes.Items.AddRange(Enum.GetNames(typeof(SearchMode)));
+            clbModes.Visible = isQuickSearch;
+            Controls.Add(clbModes);
+            lblMessage = new Label();
+            lblMessage.Dock = DockStyle.Top;
+            lblMessage.ForeColor = Color.Firebrick;
+            Controls.Add(lblMessage);
+            tbAttribute = new TextBox();
+            tbAttribute.Name = "tbAttribute";
+            tbAttribute.Dock = DockStyle.Top;
+            Controls.Add(tbAttribute);
+            Label lblAttribute = new Label();
+            lblAttribute.Dock = DockStyle.Top;
+            lblAttribute.Text = "LDAP attribute name:";
+            Controls.Add(lblAttribute);
             lblHeader = PlainPage.AddHeader(this, "Add Attribute");
             PlainPage.AddOkCancel(this);
+            Button ok = (Button)AcceptButton;
+            ok.DialogResult = DialogResult.None;
+            ok.Click += btnOk_Click;
         }
 
         public string SetHeader
@@ -133,14 +452,47 @@ namespace AdminConsole
             set { lblHeader.Text = value; }
         }
 
+        private void btnOk_Click(object sender, EventArgs e)
+        {
+            string attribute = tbAttribute.Text.Trim();
+            if (attribute.Length == 0)
+            {
+                lblMessage.Text = "Enter an attribute name.";
+            }
+            else if (existAttributes.Exists(a => string.Equals(a, attribute, StringComparison.OrdinalIgnoreCase))
+                && !string.Equals(attribute, editedAttribute, StringComparison.OrdinalIgnoreCase))
+            {
+                lblMessage.Text = string.Format("The attribute {0} is already in the list.", attribute);
+            }
+            else if (isQuickSearch && clbModes.CheckedItems.Count == 0)
+            {
+                lblMessage.Text = "Select at least one search condition.";
+            }
+            else
+            {
+                DialogResult = DialogResult.OK;
+            }
+        }
+
         public AttributeInfo GetFromUI()
         {
-            return attributeInfo;
+            AttributeInfo info = new AttributeInfo();
+            info.Attribute = tbAttribute.Text.Trim();
+            foreach (object item in clbModes.CheckedItems)
+            {
+                info.CheckedItems.Add(item.ToString());
+            }
+            return info;
         }
 
         public void SetToUI(AttributeInfo info)
         {
-            attributeInfo = info;
+            editedAttribute = info.Attribute;
+            tbAttribute.Text = info.Attribute;
+            for (int i = 0; i < clbModes.Items.Count; i++)
+            {
+                clbModes.SetItemChecked(i, info.CheckedItems.Contains(clbModes.Items[i].ToString()));
+            }
         }
     }
 
@@ -172,20 +524,117 @@ namespace AdminConsole
         }
     }
 
-    /// <summary>Administrators of a scope.</summary>
+    /// <summary>
+    /// Administrators of the connected scope (UCScopes.cs:421-427): the users besides the domain admins that may log in to the console,
+    /// kept by the service in the scope's role settings (IAdminClient.LoadRoleSettings / SaveRoleSettings: &lt;RoleManagement&gt; with one
+    /// &lt;User&gt; DN each). OK saves them.
+    /// </summary>
     public class UCRolemanagement : FormBase
     {
-        private List<string> admins = new List<string>();
+        private ListBox lbAdmins;
+        private TextBox tbUser;
+        private Label lblMessage;
 
         public UCRolemanagement()
         {
-            PlainPage.AddHeader(this, "Scope Administrators");
-            PlainPage.AddOkCancel(this);
+            Text = "Scope Administrators";
+            ClientSize = new Size(520, 360);
+            lbAdmins = new ListBox();
+            lbAdmins.Name = "lbAdmins";
+            lbAdmins.Dock = DockStyle.Fill;
+            Controls.Add(lbAdmins);
+            lblMessage = PlainPage.AddMessage(this);
+            TableLayoutPanel grid = PlainPage.AddFieldGrid(this);
+            tbUser = PlainPage.AddField(grid, "User (distinguished name):", new TextBox());
+            PlainPage.AddHeader(this, "Scope Administrators - " + CurrentDomainScope);
+            PlainPage.AddButtons(this, PlainPage.NewButton("btnCancel", "Cancel", btnCancel_Click), PlainPage.NewButton("btnOk", "OK", btnOk_Click),
+                PlainPage.NewButton("btnRemove", "Remove", btnRemove_Click), PlainPage.NewButton("btnAdd", "Add", btnAdd_Click));
+            foreach (string admin in LoadAdmins(CurrentDomainScope))
+            {
+                lbAdmins.Items.Add(admin);
+            }
+        }
+
+        /// <summary>The administrators (DNs) of a scope's role settings.</summary>
+        public static List<string> LoadAdmins(string scopeDn)
+        {
+            List<string> admins = new List<string>();
+            string xml = FormMain.adminClient == null ? string.Empty : FormMain.adminClient.LoadRoleSettings(scopeDn);
+            if (!string.IsNullOrEmpty(xml))
+            {
+                foreach (System.Xml.Linq.XElement user in System.Xml.Linq.XElement.Parse(xml).Elements("User"))
+                {
+                    admins.Add(user.Value);
+                }
+            }
+            return admins;
         }
 
         public List<string> GetAdmins()
         {
+            List<string> admins = new List<string>();
+            foreach (object item in lbAdmins.Items)
+            {
+                admins.Add(item.ToString());
+            }
             return admins;
+        }
+
+        public bool AddAdmin()
+        {
+            string user = tbUser.Text.Trim();
+            if (user.Length == 0)
+            {
+                lblMessage.Text = "Enter the user's distinguished name.";
+                return false;
+            }
+            if (GetAdmins().Exists(a => string.Equals(a, user, StringComparison.OrdinalIgnoreCase)))
+            {
+                lblMessage.Text = string.Format("{0} is already an administrator of this scope.", user);
+                return false;
+            }
+            lbAdmins.Items.Add(user);
+            tbUser.Text = string.Empty;
+            lblMessage.Text = string.Empty;
+            return true;
+        }
+
+        public bool SaveAdmins()
+        {
+            System.Xml.Linq.XElement roles = new System.Xml.Linq.XElement("RoleManagement");
+            foreach (string admin in GetAdmins())
+            {
+                roles.Add(new System.Xml.Linq.XElement("User", admin));
+            }
+            bool saved = FormMain.adminClient.SaveRoleSettings(roles.ToString(), CurrentDomainScope);
+            lblMessage.Text = saved ? string.Empty : "The service could not save the administrators.";
+            return saved;
+        }
+
+        private void btnAdd_Click(object sender, EventArgs e)
+        {
+            AddAdmin();
+        }
+
+        private void btnRemove_Click(object sender, EventArgs e)
+        {
+            if (lbAdmins.SelectedItem != null)
+            {
+                lbAdmins.Items.Remove(lbAdmins.SelectedItem);
+            }
+        }
+
+        private void btnOk_Click(object sender, EventArgs e)
+        {
+            if (SaveAdmins())
+            {
+                DialogResult = DialogResult.OK;
+            }
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            DialogResult = DialogResult.Cancel;
         }
     }
 

@@ -89,16 +89,10 @@ namespace ServiceController
 
     internal static class ControlExtensions
     {
+        /// <summary>Sets the text (its callers run on the screen's thread: InstallService / RestartService are Invoked).</summary>
         internal static void SetText(this Control control, string text)
         {
-            if (control.InvokeRequired)
-            {
-                control.Invoke(new Action(() => control.Text = text));
-            }
-            else
-            {
-                control.Text = text;
-            }
+            control.Text = text;
         }
 
         internal static string FullInformation(this Exception ex)

@@ -76,7 +76,7 @@ namespace ServiceController
 
         public bool CreateDataBase(ref string message)
         {
-            DBManagement db = getDBManagement != null ? getDBManagement() : GetFromUI();
+            DBManagement db = GetFromUI(); // the user's choice (004's getDBManagement asks the running service for its current storage)
             bool success;
             if (createDatabase != null)
             {

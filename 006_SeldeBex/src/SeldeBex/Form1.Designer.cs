@@ -183,7 +183,7 @@ namespace ServiceController
             this.rbService.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.rbService.UseVisualStyleBackColor = false;
 
-            this.lblMainInfo.AutoSize = false; // Mono: an AutoSize label docked Fill in the TableLayoutPanel hangs in layout on a long text
+            this.lblMainInfo.AutoSize = true;
             this.lblMainInfo.Dock = DockStyle.Fill;
             this.lblMainInfo.Font = new System.Drawing.Font(Resources2.StringTable.eyj01t0av(3790), 9f, System.Drawing.FontStyle.Bold);
             this.lblMainInfo.ForeColor = GetMainInfoForeColor();

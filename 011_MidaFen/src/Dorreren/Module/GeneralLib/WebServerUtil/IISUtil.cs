@@ -374,7 +374,15 @@ namespace GeneralLib.WebServerUtil
             IdentityReference identity = new SecurityIdentifier(WellKnownSidType.NetworkServiceSid, null);
 
             DirectoryInfo directoryInfo = new DirectoryInfo(physicalPath);
-            DirectorySecurity accessControl = directoryInfo.GetAccessControl();
+            DirectorySecurity accessControl;
+            try
+            {
+                accessControl = directoryInfo.GetAccessControl();
+            }
+            catch (PlatformNotSupportedException)
+            {
+                return; // no NTFS ACLs on this platform (Mono on Linux): the folder keeps its own permissions
+            }
 
             accessControl.AddAccessRule(new FileSystemAccessRule(identity, FileSystemRights.WriteData | FileSystemRights.AppendData | FileSystemRights.WriteExtendedAttributes | FileSystemRights.DeleteSubdirectoriesAndFiles | FileSystemRights.WriteAttributes, InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.InheritOnly, AccessControlType.Allow));
             directoryInfo.SetAccessControl(accessControl);
