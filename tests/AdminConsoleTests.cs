@@ -243,10 +243,15 @@ namespace Tests
         /// <summary>Answers the next dialog of type T that opens (a WinForms timer inside the modal loop).</summary>
         static void Answer<T>(Action<T> answer) where T : Form
         {
+            Answer<T>(f => true, answer);
+        }
+
+        static void Answer<T>(Func<T, bool> which, Action<T> answer) where T : Form
+        {
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && which(f));
                 if (form != null)
                 {
                     timer.Stop();
@@ -310,6 +315,29 @@ namespace Tests
             finally
             {
                 RestoreSettings(file, before);
+            }
+        }
+
+        [Fact]
+        public void SearchSettings_DeletedAttributeComesBackOnDiscard()
+        {
+            Login();
+            using (var page = new UCMainSearchSettings())
+            {
+                IntPtr handle = page.Handle;
+                Call(page, "Initialize");
+                var users = Field<UCSubSearchSettings>(page, "usersSettings");
+                var grid = Field<DataGridView>(users, "dgvAttribute");
+                var attributes = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Attribute"].Value.ToString()).ToList();
+                Assert.NotEmpty(attributes);
+
+                Call(users, "dgvAttribute_CellClick", null, new DataGridViewCellEventArgs(1, 0));
+                Assert.Equal(attributes.Skip(1), grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Attribute"].Value.ToString()));
+
+                Answer<Form>(box => box.GetType().Name == "MessageBoxForm", box => box.DialogResult = DialogResult.Yes);
+                Call(page, "btnCancel_Click", null, EventArgs.Empty);
+                Assert.Equal(attributes, Field<DataGridView>(users, "dgvAttribute").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Attribute"].Value.ToString()));
+                Assert.False(users.ChangesOccure);
             }
         }
 
@@ -440,6 +468,184 @@ namespace Tests
             finally
             {
                 File.Delete(roles);
+            }
+        }
+
+        [Fact]
+        public void DatabasePage_ShowsTheServicesStorage()
+        {
+            Login();
+            using (var page = new UCDBConfiguration())
+            {
+                page.ShowStatus();
+                Assert.NotNull(page.Status);
+                Assert.Equal(page.Status.Edition.ToString(), Field<TextBox>(page, "tbEdition").Text);
+                Assert.False(string.IsNullOrEmpty(Field<TextBox>(page, "tbEdition").Text));
+            }
+        }
+
+        [Fact]
+        public void Multilingual_ListsTheServicesLanguagesAndTexts_ChecksALanguageName()
+        {
+            Login();
+            var german = new LanguageSettings { Language = "de", DisplayName = "Deutsch" };
+            german.KeysValues.Add(new LKeysValues { Key = "Welcome", Value = "Willkommen" });
+            var file = Path.Combine(GeneralVariables.GetConfigDirectory, SSCommanVariables.Language);
+            File.WriteAllText(file, LanguageSettings.GetXMlFromListInstance(new System.Collections.Generic.List<LanguageSettings> { german }));
+            try
+            {
+                using (var page = new UCCustomization())
+                {
+                    Assert.Equal("de", page.Languages.SelectedLanguage);
+                    var texts = Field<DataGridView>(page, "dgvTexts");
+                    Assert.Equal(new[] { "Willkommen" }, texts.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["Value"].Value));
+
+                    var check = Field<TextBox>(page.Languages, "tbLanguage");
+                    Assert.False(page.Languages.CheckLanguage());
+                    check.Text = "de";
+                    Assert.True(page.Languages.CheckLanguage());
+                    check.Text = "tlh";
+                    Assert.False(page.Languages.CheckLanguage());
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ServiceConnectionPage_ShowsAndSavesTheServiceSetting()
+        {
+            new ServiceSetting { Host = "127.0.0.1", TcpPort = int.Parse(service.Port) }.Save(FormServiceConnector.SettingFilePath);
+            try
+            {
+                using (var page = new UCServiceConnector())
+                {
+                    Assert.Equal("127.0.0.1", page.Connector.Host);
+                    Assert.Equal(int.Parse(service.Port), page.Connector.Port);
+                    page.Connector.Host = "localhost";
+                    Assert.True(page.Connector.SaveSettings());
+                }
+                Assert.Equal("localhost", ServiceSetting.Load(FormServiceConnector.SettingFilePath).Host);
+            }
+            finally
+            {
+                File.Delete(FormServiceConnector.SettingFilePath);
+            }
+        }
+
+        [Fact]
+        public void DisplaySettings_TitleSavedByTheServiceAndShownByTheMainForm_EmptyTitleRefused()
+        {
+            Login();
+            string file = Path.Combine(GeneralVariables.GetConfigDirectory, FormDisplaySettings.DisplaySettingsFileName);
+            string before = File.Exists(file) ? File.ReadAllText(file) : null;
+            try
+            {
+                using (var page = new FormDisplaySettings())
+                {
+                    Field<TextBox>(page, "tbTitle").Text = "";
+                    Assert.False(page.SaveSettings());
+                    Field<TextBox>(page, "tbTitle").Text = "SSP Admin Console";
+                    Assert.True(page.SaveSettings(), Field<Label>(page, "lblMessage").Text);
+                }
+
+                using (var reopened = new FormDisplaySettings())
+                {
+                    Assert.Equal("SSP Admin Console", Field<TextBox>(reopened, "tbTitle").Text);
+                }
+                using (var main = new FormMain())
+                {
+                    Call(main, "FormMain_Load", main, EventArgs.Empty);
+                    Assert.Equal("SSP Admin Console", Field<Label>(main, "lblAppName").Text);
+                }
+            }
+            finally
+            {
+                if (before == null)
+                {
+                    File.Delete(file);
+                }
+                else
+                {
+                    File.WriteAllText(file, before);
+                }
+            }
+        }
+
+        static DomainSettings ServiceDomains()
+        {
+            return (DomainSettings)DomainSettings.ConvertStringToInstance(FormMain.adminClient.LoadSettings(SSCommanVariables.DomainSettingsFileName));
+        }
+
+        [Fact]
+        public void ManageDomains_EditScope_NameSavedInTheServicesDomains_EmptyNameRefused()
+        {
+            Login();
+            try
+            {
+                using (var page = new UCScopeManagement())
+                {
+                    UCScopes row = page.ScopeRows.Single();
+                    IntPtr handle = row.Handle;
+                    bool refused = true;
+                    Answer<FormNewScopeManagement>(form =>
+                    {
+                        Field<TextBox>(form, "tbScopeName").Text = "";
+                        refused = !form.SaveScope();
+                        Field<TextBox>(form, "tbScopeName").Text = "SSP test domain";
+                        Field<TextBox>(form, "tbPassword").Text = AdminPassword;
+                        form.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).Single(b => b.Name == "btnOk").PerformClick();
+                        if (form.Visible)
+                        {
+                            form.Close();
+                        }
+                    });
+                    Call(row, "pbxEdit_Click", null, EventArgs.Empty);
+
+                    Assert.True(refused);
+                    Assert.Equal("SSP test domain", Field<Label>(page.ScopeRows.Single(), "lblScopeName").Text);
+                }
+                Assert.Equal("SSP test domain", ServiceDomains().Scopes.Single().ScopeName);
+            }
+            finally
+            {
+                ServiceFixture.ConfigureScope();
+            }
+        }
+
+        [Fact]
+        public void ManageDomains_DeleteOtherScopeCompletely_RemovedFromDomainsAndItsFolder()
+        {
+            Login();
+            const string Other = "DC=other,DC=test";
+            DomainSettings domains = ServiceDomains();
+            ScopeManagement other = ScopeManagement.GetInstanceFromXmlStr(domains.Scopes.Single().ConvertInstanceToString());
+            other.Scope = Other;
+            other.ScopeName = other.DomainName = "other.test";
+            domains.Scopes.Add(other);
+            Assert.True(FormMain.adminClient.SaveSettings(domains.ConvertInstanceToString(), SSCommanVariables.DomainSettingsFileName));
+            Directory.CreateDirectory(GeneralVariables.GetDomainConfigFolder(Other));
+            try
+            {
+                using (var main = new FormMain())
+                using (var page = new UCScopeManagement { TopLevel = false })
+                {
+                    main.Controls.Add(page);
+                    UCScopes row = page.ScopeRows.Single(r => Field<Label>(r, "lblManagedScope").Text == Other);
+                    IntPtr handle = row.Handle;
+                    Answer<Form>(box => box.GetType().Name == "MessageBoxForm", box => box.Close());
+                    Call(row, "bgwDelete_DoWork", null, new System.ComponentModel.DoWorkEventArgs(bool.TrueString));
+
+                    Assert.Equal(new[] { SambaDC.Scope }, page.ScopeRows.Select(r => Field<Label>(r, "lblManagedScope").Text));
+                }
+                Assert.Equal(new[] { SambaDC.Scope }, ServiceDomains().Scopes.Select(s => s.Scope));
+                Assert.False(Directory.Exists(GeneralVariables.GetDomainConfigFolder(Other)));
+            }
+            finally
+            {
+                ServiceFixture.ConfigureScope();
             }
         }
     }

@@ -582,8 +582,8 @@ namespace Tests
             FormHDClient main = LoggedIn();
             try
             {
-                Assert.True(FormHDClient.hdClient.HDProcessUnlock(Admin, "ws1", "carol", SambaDC.Scope, ClientInterface.HelpDesk, out message), message);
                 Assert.True(FormHDClient.hdClient.HDProcessUnlock(Admin, "ws1", "bob", SambaDC.Scope, ClientInterface.HelpDesk, out message), message);
+                Assert.True(FormHDClient.hdClient.HDProcessUnlock(Admin, "ws1", "carol", SambaDC.Scope, ClientInterface.HelpDesk, out message), message);
                 Get<RadioButton>(main, "radioButton5").Checked = true;
                 UcHDReports page = Get<UcHDReports>(main, "ucReports");
                 DataGridView grid = Find<DataGridView>(page, "dgvRequests");

@@ -143,6 +143,9 @@ namespace HelpDeskClient
                             break;
                         }
                     }
+                    // the row at the grid's currency position cannot be hidden: move the position on first
+                    if (!show && dgvRequests.BindingContext[dgvRequests.DataSource].Position == row.Index && row.Index + 1 < dgvRequests.Rows.Count)
+                        dgvRequests.BindingContext[dgvRequests.DataSource].Position = row.Index + 1;
                     row.Visible = show;
                 }
                 lblSearchcount.Text = "Count: " + count;

@@ -80,7 +80,9 @@ namespace AdminConsole
                     dt = GetSourceFromGrid();
                     break;
                 case 1:
-                    dgvAttribute.Rows.RemoveAt(rowindex);
+                    dt = GetSourceFromGrid();       // Mono: Rows.RemoveAt on the bound grid drops the last row, not this one
+                    dt.Rows.RemoveAt(rowindex);
+                    dgvAttribute.DataSource = dt;
                     ChangesOccure = true;
                     return;
                 default:
@@ -266,7 +268,7 @@ namespace AdminConsole
             this.gbxUserSearchQS.Size = new System.Drawing.Size(637, 267);
             this.gbxUserSearchQS.TabIndex = 0;
             this.gbxUserSearchQS.TabStop = false;
-            this.gbxUserSearchQS.Text = "";
+            this.gbxUserSearchQS.Text = "Quick Search Attributes";
             // 
             // tableLayoutPanel1
             // 
@@ -336,7 +338,7 @@ namespace AdminConsole
             this.btnAddNewAttrfrQS.Name = "btnAddNewAttrfrQS";
             this.btnAddNewAttrfrQS.Size = new System.Drawing.Size(140, 23);
             this.btnAddNewAttrfrQS.TabIndex = 0;
-            this.btnAddNewAttrfrQS.Text = "";
+            this.btnAddNewAttrfrQS.Text = "Add Attribute";
             this.btnAddNewAttrfrQS.UseVisualStyleBackColor = true;
             this.btnAddNewAttrfrQS.Click += new System.EventHandler(this.btnAddNewAttrfrQS_Click);
             // 
@@ -352,7 +354,7 @@ namespace AdminConsole
             this.gbxSearchSR.Size = new System.Drawing.Size(637, 141);
             this.gbxSearchSR.TabIndex = 1;
             this.gbxSearchSR.TabStop = false;
-            this.gbxSearchSR.Text = "";
+            this.gbxSearchSR.Text = "Search Result Columns";
             // 
             // btnRemove
             // 
@@ -360,7 +362,7 @@ namespace AdminConsole
             this.btnRemove.Name = "btnRemove";
             this.btnRemove.Size = new System.Drawing.Size(113, 23);
             this.btnRemove.TabIndex = 3;
-            this.btnRemove.Text = "";
+            this.btnRemove.Text = "Remove";
             this.btnRemove.UseVisualStyleBackColor = true;
             this.btnRemove.Click += new System.EventHandler(this.btnRemove_Click);
             // 
@@ -370,7 +372,7 @@ namespace AdminConsole
             this.btnAddNewAttrfrSRS.Name = "btnAddNewAttrfrSRS";
             this.btnAddNewAttrfrSRS.Size = new System.Drawing.Size(113, 23);
             this.btnAddNewAttrfrSRS.TabIndex = 2;
-            this.btnAddNewAttrfrSRS.Text = "";
+            this.btnAddNewAttrfrSRS.Text = "Add Column";
             this.btnAddNewAttrfrSRS.UseVisualStyleBackColor = true;
             this.btnAddNewAttrfrSRS.Click += new System.EventHandler(this.btnAddNewAttrfrSRS_Click);
             // 
@@ -389,7 +391,7 @@ namespace AdminConsole
             this.label2.Name = "label2";
             this.label2.Size = new System.Drawing.Size(190, 13);
             this.label2.TabIndex = 0;
-            this.label2.Text = "";
+            this.label2.Text = "Attributes shown in the search result:";
             // 
             // cbSatisfyQuery
             // 
@@ -398,7 +400,7 @@ namespace AdminConsole
             this.cbSatisfyQuery.Name = "cbSatisfyQuery";
             this.cbSatisfyQuery.Size = new System.Drawing.Size(158, 17);
             this.cbSatisfyQuery.TabIndex = 2;
-            this.cbSatisfyQuery.Text = "";
+            this.cbSatisfyQuery.Text = "Match all conditions (AND)";
             this.cbSatisfyQuery.UseVisualStyleBackColor = true;
             // 
             // UCSubSearchSettings

@@ -334,48 +334,298 @@ namespace AdminConsole
         }
     }
 
-    /// <summary>Database configuration page.</summary>
+    /// <summary>
+    /// Database page of the Admin page (UCAllLanguageSetting.cs:328): the storage the service uses, as the service reports it
+    /// (ICommonClient.DBStatus: edition, instance, database, size, state); Refresh makes the service reload its storage settings
+    /// (RefreshDBManagement) and shows the state again. The console has no storage of its own: the set-up is the service manager's
+    /// (006 ServiceController.UCDBConfiguration).
+    /// </summary>
     public class UCDBConfiguration : UserControl
     {
+        private TextBox tbEdition, tbInstance, tbDatabase, tbSize, tbStatus;
+        private Label lblMessage;
+        public DBManagement Status;
+
         public UCDBConfiguration()
         {
+            lblMessage = PlainPage.AddMessage(this);
+            TableLayoutPanel grid = PlainPage.AddFieldGrid(this);
+            tbEdition = PlainPage.AddField(grid, "Edition:", new TextBox());
+            tbInstance = PlainPage.AddField(grid, "SQL Server instance:", new TextBox());
+            tbDatabase = PlainPage.AddField(grid, "Database:", new TextBox());
+            tbSize = PlainPage.AddField(grid, "Size:", new TextBox());
+            tbStatus = PlainPage.AddField(grid, "State:", new TextBox());
+            foreach (TextBox box in new[] { tbEdition, tbInstance, tbDatabase, tbSize, tbStatus })
+            {
+                box.ReadOnly = true;
+            }
             PlainPage.AddHeader(this, "Database Configuration");
+            PlainPage.AddButtons(this, PlainPage.NewButton("btnRefresh", "Refresh", btnRefresh_Click));
+            ShowStatus();
+        }
+
+        public bool ShowStatus()
+        {
+            string message = string.Empty;
+            Status = null;
+            try
+            {
+                if (FormMain.commonClient != null)
+                {
+                    Status = FormMain.commonClient.DBStatus(out message);
+                }
+            }
+            catch (Exception ex)
+            {
+                message = ex.Message;
+            }
+            if (Status != null)
+            {
+                tbEdition.Text = Status.Edition.ToString();
+                tbInstance.Text = Status.SqlInstance;
+                tbDatabase.Text = Status.DatabaseName;
+                tbSize.Text = Status.Size;
+                tbStatus.Text = Status.Status ? "Connected" : "Not connected";
+                if (string.IsNullOrEmpty(message))
+                {
+                    message = Status.Message;
+                }
+            }
+            lblMessage.Text = message;
+            return Status != null && Status.Status;
+        }
+
+        private void btnRefresh_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                FormMain.commonClient.RefreshDBManagement();
+            }
+            catch (Exception ex)
+            {
+                lblMessage.Text = ex.Message;
+                return;
+            }
+            ShowStatus();
         }
     }
 
-    /// <summary>Multilingual (customisation) page.</summary>
+    /// <summary>
+    /// Multilingual page (UCAllLanguageSetting.cs:312): the languages of the service's language settings (IAdminClient.LoadLanguageSettings)
+    /// and the keys and texts of the chosen one (ICommonClient.GetKeysAndValues); a language name can be checked against the service
+    /// (IsExistLanguage).
+    /// </summary>
     public class UCCustomization : UserControl
     {
+        private UCLanguageSettings ucLanguages;
+        private DataGridView dgvTexts;
+
         public UCCustomization()
         {
+            dgvTexts = new DataGridView();
+            dgvTexts.Name = "dgvTexts";
+            dgvTexts.Dock = DockStyle.Fill;
+            dgvTexts.ReadOnly = true;
+            dgvTexts.AllowUserToAddRows = false;
+            dgvTexts.RowHeadersVisible = false;
+            dgvTexts.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            dgvTexts.Columns.Add("Key", "Key");
+            dgvTexts.Columns.Add("Value", "Text");
+            Controls.Add(dgvTexts);
+            ucLanguages = new UCLanguageSettings();
+            ucLanguages.Dock = DockStyle.Top;
+            ucLanguages.Height = 150;
+            ucLanguages.LanguageChanged += delegate { ShowTexts(ucLanguages.SelectedLanguage); };
+            Controls.Add(ucLanguages);
             PlainPage.AddHeader(this, "Multilingual");
+            ShowTexts(ucLanguages.SelectedLanguage);
+        }
+
+        public UCLanguageSettings Languages
+        {
+            get { return ucLanguages; }
+        }
+
+        public void ShowTexts(string language)
+        {
+            dgvTexts.Rows.Clear();
+            if (FormMain.commonClient == null || string.IsNullOrEmpty(language))
+            {
+                return;
+            }
+            foreach (KeyValuePair<string, string> text in FormMain.commonClient.GetKeysAndValues(language))
+            {
+                dgvTexts.Rows.Add(text.Key, text.Value);
+            }
         }
     }
 
-    /// <summary>Language settings page.</summary>
+    /// <summary>
+    /// Language settings (UCAllLanguageSetting.cs:264-280): the languages the service has (LoadLanguageSettings) and a check of a
+    /// language name (IsExistLanguage).
+    /// </summary>
     public class UCLanguageSettings : UserControl
     {
+        private ComboBox cmbLanguage;
+        private TextBox tbLanguage;
+        private Label lblMessage;
+
+        public event EventHandler LanguageChanged;
+
         public UCLanguageSettings()
         {
-            PlainPage.AddHeader(this, "Language Settings");
+            lblMessage = PlainPage.AddMessage(this);
+            lblMessage.ForeColor = SystemColors.ControlText;
+            TableLayoutPanel grid = PlainPage.AddFieldGrid(this);
+            cmbLanguage = PlainPage.AddField(grid, "Language:", new ComboBox());
+            cmbLanguage.DropDownStyle = ComboBoxStyle.DropDownList;
+            cmbLanguage.SelectedIndexChanged += delegate
+            {
+                if (LanguageChanged != null)
+                {
+                    LanguageChanged(this, EventArgs.Empty);
+                }
+            };
+            tbLanguage = PlainPage.AddField(grid, "Check a language:", new TextBox());
+            Button btnCheck = PlainPage.AddField(grid, "", PlainPage.NewButton("btnCheck", "Check", delegate { CheckLanguage(); }));
+            btnCheck.Dock = DockStyle.None;
+            LoadLanguages();
+        }
+
+        public string SelectedLanguage
+        {
+            get { return cmbLanguage.SelectedItem as string; }
+        }
+
+        public void LoadLanguages()
+        {
+            cmbLanguage.Items.Clear();
+            if (FormMain.adminClient == null)
+            {
+                return;
+            }
+            string xml = FormMain.adminClient.LoadLanguageSettings();
+            if (!string.IsNullOrEmpty(xml))
+            {
+                foreach (LanguageSettings language in LanguageSettings.GetListLanguageSetting(xml))
+                {
+                    cmbLanguage.Items.Add(language.Language);
+                }
+            }
+            if (cmbLanguage.Items.Count > 0)
+            {
+                cmbLanguage.SelectedIndex = 0;
+            }
+        }
+
+        public bool CheckLanguage()
+        {
+            string language = tbLanguage.Text.Trim();
+            if (language.Length == 0)
+            {
+                lblMessage.Text = "Enter a language name.";
+                return false;
+            }
+            bool exists = FormMain.adminClient.IsExistLanguage(language);
+            lblMessage.Text = string.Format(exists ? "The service has the language {0}." : "The service has no language {0}.", language);
+            return exists;
         }
     }
 
-    /// <summary>Service connection page.</summary>
+    /// <summary>
+    /// Service connection page of the Admin page (UCAllLanguageSetting.cs:343): the host and port of the Self Service service in
+    /// ServiceSetting.xml beside the console, edited with the embedded FormServiceConnector (checked against the service before saving).
+    /// </summary>
     public class UCServiceConnector : UserControl
     {
+        private FormServiceConnector connector;
+
         public UCServiceConnector()
         {
+            connector = new FormServiceConnector();
+            connector.TopLevel = false;
+            connector.FormBorderStyle = FormBorderStyle.None;
+            connector.Dock = DockStyle.Fill;
+            connector.PropertyLoad(true);
+            Controls.Add(connector);
+            connector.Show();
             PlainPage.AddHeader(this, "Service Connection");
+        }
+
+        public FormServiceConnector Connector
+        {
+            get { return connector; }
         }
     }
 
-    /// <summary>Display settings (logo and titles).</summary>
+    /// <summary>
+    /// Display settings (UCAllLanguageSetting.cs:375): the title and logo the service's clients show (DisplaySettings; read with
+    /// ICommonClient.GetDisplaySettings, written back into the service's DisplaySettings.xml with IAdminClient.SaveSettings), the ones
+    /// FormMain_Load puts in the console's header.
+    /// </summary>
     public class FormDisplaySettings : FormBase
     {
+        public const string DisplaySettingsFileName = "DisplaySettings.xml";
+        private CheckBox cbUseOneToAll;
+        private TextBox tbTitle, tbLogo;
+        private Label lblMessage;
+        private DisplaySettings settings;
+
         public FormDisplaySettings()
         {
+            lblMessage = PlainPage.AddMessage(this);
+            TableLayoutPanel grid = PlainPage.AddFieldGrid(this);
+            cbUseOneToAll = PlainPage.AddField(grid, "", new CheckBox());
+            cbUseOneToAll.Text = "One title and logo for all clients";
+            tbTitle = PlainPage.AddField(grid, "Title:", new TextBox());
+            tbLogo = PlainPage.AddField(grid, "Logo image file (empty: keep):", new TextBox());
             PlainPage.AddHeader(this, "Display Settings");
+            PlainPage.AddButtons(this, PlainPage.NewButton("btnCancel", "Cancel", delegate { LoadSettings(); }), PlainPage.NewButton("btnSave", "Save", delegate { SaveSettings(); }));
+            LoadSettings();
+        }
+
+        private AuthorizationType TitleType
+        {
+            get { return cbUseOneToAll.Checked ? AuthorizationType.ALL : AuthorizationType.Admin; }
+        }
+
+        public void LoadSettings()
+        {
+            string message = string.Empty;
+            string xml = FormMain.commonClient == null ? string.Empty : FormMain.commonClient.GetDisplaySettings(out message);
+            settings = string.IsNullOrEmpty(xml) ? new DisplaySettings() : DisplaySettings.GetSettingsFromXMLString(xml);
+            cbUseOneToAll.Checked = settings.UseOneToAll;
+            string title;
+            tbTitle.Text = settings.titles.TryGetValue(TitleType, out title) ? title : string.Empty;
+            tbLogo.Text = string.Empty;
+            lblMessage.Text = message;
+        }
+
+        public bool SaveSettings()
+        {
+            if (tbTitle.Text.Trim().Length == 0)
+            {
+                lblMessage.Text = "Enter a title.";
+                return false;
+            }
+            if (tbLogo.Text.Length > 0 && !System.IO.File.Exists(tbLogo.Text))
+            {
+                lblMessage.Text = "Choose an existing logo image file.";
+                return false;
+            }
+            settings.UseOneToAll = cbUseOneToAll.Checked;
+            settings.titles[TitleType] = tbTitle.Text.Trim();
+            if (tbLogo.Text.Length > 0)
+            {
+                settings.images[TitleType] = Convert.ToBase64String(System.IO.File.ReadAllBytes(tbLogo.Text));
+            }
+            else if (!settings.images.ContainsKey(TitleType))
+            {
+                settings.images[TitleType] = string.Empty;      // FormMain_Load reads the logo of the title it shows
+            }
+            bool saved = FormMain.adminClient.SaveSettings(settings.GetXmlStringFromSettings(), DisplaySettingsFileName);
+            lblMessage.Text = saved ? "Display settings saved." : "The service could not save the display settings.";
+            return saved;
         }
     }
 
@@ -678,21 +928,89 @@ namespace AdminConsole
         }
     }
 
-    /// <summary>Edits one scope.</summary>
+    /// <summary>
+    /// Edits one configured scope (UCScopes.cs:310-336): display name, administrator account and password (empty: kept), domain
+    /// controllers. OK checks the account against the domain through the service (ICommonClient.CheckScopeStatusBeforeConfigure) and
+    /// writes the scope into the service's Domains.xml (IAdminClient.LoadSettings / SaveSettings).
+    /// </summary>
     public class FormNewScopeManagement : FormBase
     {
         private ScopeManagement scope;
+        private TextBox tbScopeName, tbDomain, tbUser, tbPassword, tbDomainControllers;
+        private Label lblMessage;
 
         public FormNewScopeManagement(string title)
         {
             Text = title;
+            ClientSize = new Size(520, 320);
+            StartPosition = FormStartPosition.CenterParent;
+            lblMessage = PlainPage.AddMessage(this);
+            TableLayoutPanel grid = PlainPage.AddFieldGrid(this);
+            tbScopeName = PlainPage.AddField(grid, "Scope name:", new TextBox());
+            tbDomain = PlainPage.AddField(grid, "Domain:", new TextBox());
+            tbDomain.ReadOnly = true;
+            tbUser = PlainPage.AddField(grid, "Administrator:", new TextBox());
+            tbPassword = PlainPage.AddField(grid, "Password (empty: unchanged):", new TextBox());
+            tbPassword.UseSystemPasswordChar = true;
+            tbDomainControllers = PlainPage.AddField(grid, "Domain controllers (comma separated):", new TextBox());
             PlainPage.AddHeader(this, title);
-            PlainPage.AddOkCancel(this);
+            PlainPage.AddButtons(this, PlainPage.NewButton("btnCancel", "Cancel", delegate { DialogResult = DialogResult.Cancel; }),
+                PlainPage.NewButton("btnOk", "OK", delegate { if (SaveScope()) DialogResult = DialogResult.OK; }));
         }
 
         public void SetToUI(ScopeManagement value)
         {
             scope = value;
+            tbScopeName.Text = value.ScopeName;
+            tbDomain.Text = value.DomainName;
+            tbUser.Text = value.Username;
+            tbPassword.Text = string.Empty;
+            tbDomainControllers.Text = value.DomainControllers == null ? string.Empty : string.Join(", ", value.DomainControllers.ToArray());
+        }
+
+        public bool SaveScope()
+        {
+            string message;
+            if (tbScopeName.Text.Trim().Length == 0 || tbUser.Text.Trim().Length == 0)
+            {
+                lblMessage.Text = "Enter the scope name and the administrator.";
+                return false;
+            }
+            ScopeManagement edited = ScopeManagement.GetInstanceFromXmlStr(scope.ConvertInstanceToString());
+            edited.ScopeName = tbScopeName.Text.Trim();
+            edited.Username = tbUser.Text.Trim();
+            if (tbPassword.Text.Length > 0)
+            {
+                edited.Password = tbPassword.Text;
+            }
+            edited.DomainControllers = new List<string>();
+            foreach (string dc in tbDomainControllers.Text.Split(','))
+            {
+                if (dc.Trim().Length > 0)
+                {
+                    edited.DomainControllers.Add(dc.Trim());
+                }
+            }
+            if (!FormMain.commonClient.CheckScopeStatusBeforeConfigure(edited.ConvertInstanceToString(), out message))
+            {
+                lblMessage.Text = string.IsNullOrEmpty(message) ? "The domain refused the account." : message;
+                return false;
+            }
+            DomainSettings domainSettings = (DomainSettings)DomainSettings.ConvertStringToInstance(FormMain.adminClient.LoadSettings(SSCommanVariables.DomainSettingsFileName));
+            int index = domainSettings.Scopes.FindIndex(o => o.Scope.Equals(scope.Scope, StringComparison.InvariantCultureIgnoreCase));
+            if (index < 0)
+            {
+                lblMessage.Text = "The scope is no longer configured.";
+                return false;
+            }
+            domainSettings.Scopes[index] = edited;
+            if (!FormMain.adminClient.SaveSettings(domainSettings.ConvertInstanceToString(), SSCommanVariables.DomainSettingsFileName))
+            {
+                lblMessage.Text = "The service could not save the scope.";
+                return false;
+            }
+            scope = edited;
+            return true;
         }
     }
 

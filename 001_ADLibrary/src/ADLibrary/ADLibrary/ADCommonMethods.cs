@@ -444,7 +444,7 @@ namespace ADLibrary
         {
             var connContext = string.Format("LDAP://{0}/{1}", GetConnectedDC(scopeMgmt, out string message), scopeMgmt.Scope);
             using (DirectoryEntry rootEntry = string.IsNullOrEmpty(scopeMgmt.Password) ? new DirectoryEntry(connContext) : new DirectoryEntry(connContext, scopeMgmt.Username, scopeMgmt.Password))
-            using (var rootSearch = new DirectorySearcher(rootEntry, "(sAMAccountName=" + EscapeLdapFilterValue(userName) + ")", attrsToLoad))
+            using (var rootSearch = new DirectorySearcher(rootEntry, "(sAMAccountName=" + EscapeLdapFilterValue(userName.Split('\\').Last().Split('@')[0]) + ")", attrsToLoad))
             {
                     return rootSearch.FindOne();
             }

@@ -220,7 +220,7 @@ namespace AdminConsole
             this.btnCheckStatus.Name = "btnCheckStatus";
             this.btnCheckStatus.Size = new System.Drawing.Size(84, 23);
             this.btnCheckStatus.TabIndex = 0;
-            this.btnCheckStatus.Text = "";
+            this.btnCheckStatus.Text = "Check Status";
             this.btnCheckStatus.UseVisualStyleBackColor = true;
             this.btnCheckStatus.Click += new System.EventHandler(this.btnCheckStatus_Click);
             // 
@@ -249,7 +249,7 @@ namespace AdminConsole
             this.lnlblAdmins.Size = new System.Drawing.Size(97, 13);
             this.lnlblAdmins.TabIndex = 1;
             this.lnlblAdmins.TabStop = true;
-            this.lnlblAdmins.Text = "";
+            this.lnlblAdmins.Text = "Administrators";
             this.lnlblAdmins.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnlblAdmins_LinkClicked);
             // 
             // lvAdmins

@@ -136,7 +136,7 @@ namespace AdminConsole
             this.rbMultilingual.Size = new System.Drawing.Size(100, 70);
             this.rbMultilingual.TabIndex = 2;
             this.rbMultilingual.TabStop = true;
-            this.rbMultilingual.Text = "";
+            this.rbMultilingual.Text = "Multilingual";
             this.rbMultilingual.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.rbMultilingual.UseVisualStyleBackColor = true;
             this.rbMultilingual.CheckedChanged += new System.EventHandler(this.rbMultilingual_CheckedChanged);
@@ -155,7 +155,7 @@ namespace AdminConsole
             this.rbManageDomain.Size = new System.Drawing.Size(100, 70);
             this.rbManageDomain.TabIndex = 5;
             this.rbManageDomain.TabStop = true;
-            this.rbManageDomain.Text = "";
+            this.rbManageDomain.Text = "Manage Domains";
             this.rbManageDomain.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.rbManageDomain.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
             this.rbManageDomain.UseVisualStyleBackColor = true;
@@ -174,7 +174,7 @@ namespace AdminConsole
             this.rbDBConfig.Size = new System.Drawing.Size(100, 70);
             this.rbDBConfig.TabIndex = 8;
             this.rbDBConfig.TabStop = true;
-            this.rbDBConfig.Text = "";
+            this.rbDBConfig.Text = "Database";
             this.rbDBConfig.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.rbDBConfig.UseVisualStyleBackColor = true;
             this.rbDBConfig.CheckedChanged += new System.EventHandler(this.rbDBConfig_CheckedChanged);
@@ -214,7 +214,7 @@ namespace AdminConsole
             this.rbServiceConnection.Size = new System.Drawing.Size(100, 70);
             this.rbServiceConnection.TabIndex = 9;
             this.rbServiceConnection.TabStop = true;
-            this.rbServiceConnection.Text = "";
+            this.rbServiceConnection.Text = "Service Connection";
             this.rbServiceConnection.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.rbServiceConnection.UseVisualStyleBackColor = true;
             this.rbServiceConnection.CheckedChanged += new System.EventHandler(this.rbServiceConnection_CheckedChanged);
@@ -233,7 +233,7 @@ namespace AdminConsole
             this.rbtnDisplaySettings.Size = new System.Drawing.Size(100, 70);
             this.rbtnDisplaySettings.TabIndex = 3;
             this.rbtnDisplaySettings.TabStop = true;
-            this.rbtnDisplaySettings.Text = "";
+            this.rbtnDisplaySettings.Text = "Display Settings";
             this.rbtnDisplaySettings.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.rbtnDisplaySettings.UseVisualStyleBackColor = true;
             this.rbtnDisplaySettings.CheckedChanged += new System.EventHandler(this.rbtnDisplaySettings_CheckedChanged);
