@@ -132,42 +132,30 @@ namespace GeneralLib.Install
 
         public static void StartService(string serviceName)
         {
-            IntPtr scm = OpenSCManager(SC_MANAGER_CONNECT);
-            try
-            {
-                IntPtr service = OpenService(scm, serviceName, SERVICE_QUERY_STATUS | SERVICE_START);
-                if (service == IntPtr.Zero)
-                {
-                    throw new ApplicationException(string.Format("Could not open service {0}.", serviceName));
-                }
-                try
-                {
-                    StartService(service);
-                }
-                finally
-                {
-                    CloseServiceHandle(service);
-                }
-            }
-            finally
-            {
-                CloseServiceHandle(scm);
-            }
+            WithService(serviceName, SERVICE_QUERY_STATUS | SERVICE_START, StartService);
         }
 
         public static void StopService(string serviceName)
         {
+            WithService(serviceName, SERVICE_QUERY_STATUS | SERVICE_STOP, StopService);
+        }
+
+        /// <summary>
+        /// Opens the named service with the given access, runs the action on its handle and closes both handles.
+        /// </summary>
+        private static void WithService(string serviceName, int access, Action<IntPtr> action)
+        {
             IntPtr scm = OpenSCManager(SC_MANAGER_CONNECT);
             try
             {
-                IntPtr service = OpenService(scm, serviceName, SERVICE_QUERY_STATUS | SERVICE_STOP);
+                IntPtr service = OpenService(scm, serviceName, access);
                 if (service == IntPtr.Zero)
                 {
                     throw new ApplicationException(string.Format("Could not open service {0}.", serviceName));
                 }
                 try
                 {
-                    StopService(service);
+                    action(service);
                 }
                 finally
                 {
