@@ -41,6 +41,17 @@ namespace Tests
             service.StartService(Port);
         }
 
+        /// <summary>Runs a program's screen scenario in an AppDomain of its own (Mono keeps one WinForms state per domain);
+        /// the body reads GetData("scenario") and sets "failure" ("" when it passed).</summary>
+        public static void RunInOwnDomain(string scenario, CrossAppDomainDelegate body)
+        {
+            AppDomain domain = AppDomain.CreateDomain(scenario, null, AppDomain.CurrentDomain.SetupInformation);
+            domain.SetData("scenario", scenario);
+            domain.DoCallBack(body);
+            string failure = (string)domain.GetData("failure");
+            Assert.True(failure == "", failure);
+        }
+
         /// <summary>A client of the running service, as the consoles make one.</summary>
         public ServiceClient NewClient()
         {

@@ -54,11 +54,7 @@ namespace Tests
 
         private static void Run(string scenario)
         {
-            AppDomain domain = AppDomain.CreateDomain(scenario, null, AppDomain.CurrentDomain.SetupInformation);
-            domain.SetData("scenario", scenario);
-            domain.DoCallBack(RunInThisDomain);
-            string failure = (string)domain.GetData("failure");
-            Assert.True(failure == "", failure);
+            ServiceFixture.RunInOwnDomain(scenario, RunInThisDomain);
         }
 
         private static void RunInThisDomain()
