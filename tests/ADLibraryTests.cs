@@ -201,9 +201,10 @@ namespace Tests
             var attributes = ADCommonMethods.LoadSchemaAttributes(SambaDC.Scope, ObjectType.User, out string message);
             Assert.Equal(string.Empty, message);
             // mandatory ones (also of the super and auxiliary classes) before the optional ones
-            Assert.True(attributes.IndexOf("objectclass") >= 0 && attributes.IndexOf("objectclass") < attributes.IndexOf("givenname"));
-            Assert.True(attributes.IndexOf("samaccountname") >= 0 && attributes.IndexOf("samaccountname") < attributes.IndexOf("mail"));
-            Assert.Equal(attributes.Count, attributes.Distinct().Count());
+            // spelled as the schema's lDAPDisplayName (what ActiveDirectorySchemaProperty.Name gives on Windows)
+            Assert.True(attributes.IndexOf("objectClass") >= 0 && attributes.IndexOf("objectClass") < attributes.IndexOf("givenName"));
+            Assert.True(attributes.IndexOf("sAMAccountName") >= 0 && attributes.IndexOf("sAMAccountName") < attributes.IndexOf("mail"));
+            Assert.Equal(attributes.Count, attributes.Distinct(StringComparer.OrdinalIgnoreCase).Count());
         }
 
         [Fact]
@@ -295,7 +296,7 @@ namespace Tests
         [Fact]
         public void LogOnName_FindsTheUserByAttribute()
         {
-            Assert.Equal(new[] { "Bob Builder" }, ADCommonMethods.LogOnName(SambaDC.NewScope(), "mail", "bob@ssp.test", out string message));
+            Assert.Equal(new[] { "bob" }, ADCommonMethods.LogOnName(SambaDC.NewScope(), "mail", "bob@ssp.test", out string message));
         }
 
         [Fact]

@@ -372,6 +372,7 @@ namespace AdminConsole
             this.addOrganizationalUnitToolStripMenuItem});
             this.tscAddObject.Name = "tscAddObject";
             this.tscAddObject.Size = new System.Drawing.Size(72, 22);
+            this.tscAddObject.Text = "Add Object";
             this.tscAddObject.DropDownItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.toolStripComboBox1_DropDownItemClicked);
             // 
             // addUsersGroupsToolStripMenuItem
@@ -417,6 +418,7 @@ namespace AdminConsole
             this.cbProfileUpdation.CheckState = System.Windows.Forms.CheckState.Checked;
             this.cbProfileUpdation.Location = new System.Drawing.Point(379, 47);
             this.cbProfileUpdation.Name = "cbProfileUpdation";
+            this.cbProfileUpdation.Text = "Update Profile";
             this.cbProfileUpdation.Size = new System.Drawing.Size(160, 17);
             this.cbProfileUpdation.TabIndex = 5;
             this.cbProfileUpdation.UseVisualStyleBackColor = true;
@@ -429,6 +431,7 @@ namespace AdminConsole
             this.cbMyRequest.CheckState = System.Windows.Forms.CheckState.Checked;
             this.cbMyRequest.Location = new System.Drawing.Point(379, 115);
             this.cbMyRequest.Name = "cbMyRequest";
+            this.cbMyRequest.Text = "My Requests";
             this.cbMyRequest.Size = new System.Drawing.Size(142, 17);
             this.cbMyRequest.TabIndex = 4;
             this.cbMyRequest.UseVisualStyleBackColor = true;
@@ -441,6 +444,7 @@ namespace AdminConsole
             this.cbFindLogonName.CheckState = System.Windows.Forms.CheckState.Checked;
             this.cbFindLogonName.Location = new System.Drawing.Point(33, 115);
             this.cbFindLogonName.Name = "cbFindLogonName";
+            this.cbFindLogonName.Text = "Find Logon Name";
             this.cbFindLogonName.Size = new System.Drawing.Size(173, 17);
             this.cbFindLogonName.TabIndex = 3;
             this.cbFindLogonName.UseVisualStyleBackColor = true;
@@ -453,6 +457,7 @@ namespace AdminConsole
             this.cbChangePassword.CheckState = System.Windows.Forms.CheckState.Checked;
             this.cbChangePassword.Location = new System.Drawing.Point(377, 81);
             this.cbChangePassword.Name = "cbChangePassword";
+            this.cbChangePassword.Text = "Change Password";
             this.cbChangePassword.Size = new System.Drawing.Size(180, 17);
             this.cbChangePassword.TabIndex = 2;
             this.cbChangePassword.UseVisualStyleBackColor = true;
@@ -465,6 +470,7 @@ namespace AdminConsole
             this.cbUnlock.CheckState = System.Windows.Forms.CheckState.Checked;
             this.cbUnlock.Location = new System.Drawing.Point(33, 81);
             this.cbUnlock.Name = "cbUnlock";
+            this.cbUnlock.Text = "Unlock Account";
             this.cbUnlock.Size = new System.Drawing.Size(189, 17);
             this.cbUnlock.TabIndex = 1;
             this.cbUnlock.UseVisualStyleBackColor = true;
@@ -477,6 +483,7 @@ namespace AdminConsole
             this.cbReset.CheckState = System.Windows.Forms.CheckState.Checked;
             this.cbReset.Location = new System.Drawing.Point(33, 47);
             this.cbReset.Name = "cbReset";
+            this.cbReset.Text = "Reset Password";
             this.cbReset.Size = new System.Drawing.Size(189, 17);
             this.cbReset.TabIndex = 0;
             this.cbReset.UseVisualStyleBackColor = true;

@@ -16,9 +16,9 @@ namespace AdminConsole
             string subject;
             DateTime? fromDate, toDate;
 
-            switch ((this.bnFilter.Items["bindingNavigatorDaysBackToolStripItem"] as ToolStripDropDownButton).Text)
+            switch ((this.bnFilter.Items["tsddbDuration"] as ToolStripDropDownButton).Text)
             {
-                case "Specify Range":
+                case "Date Range":
                     fromDate = this.GetFromToDate(out toDate);
                     subject = (this.selectedFeature + " - " + this.selectedAction + this.selectedStatus) == "All"
                         ? "" : (this.selectedStatus + " Requests From " + fromDate + " To " + toDate);
@@ -29,7 +29,7 @@ namespace AdminConsole
                     break;
                 default:
                     subject = (this.selectedFeature + " - " + this.selectedAction + this.selectedStatus) == "All"
-                        ? "" : (this.selectedStatus + " Requests in " + (this.bnFilter.Items["bindingNavigatorDaysBackToolStripItem"] as ToolStripDropDownButton).Text);
+                        ? "" : (this.selectedStatus + " Requests in " + (this.bnFilter.Items["tsddbDuration"] as ToolStripDropDownButton).Text);
                     break;
             }
 
@@ -56,30 +56,30 @@ namespace AdminConsole
         private DateTime? GetFromToDate(out DateTime? toDate)
         {
             DateTime? fromDate = null;
-            if (((this.bnFilter.Items["bindingNavigatorDaysBackToolStripItem"] as ToolStripDropDownButton).Text == "All"))
+            if (((this.bnFilter.Items["tsddbDuration"] as ToolStripDropDownButton).Text == "All"))
                 toDate = null;
             else  
                 toDate = DateTime.Now;
 
-            if (((this.bnFilter.Items["bindingNavigatorDaysBackToolStripItem"] as ToolStripDropDownButton).Text == "Specify Range"))
+            if (((this.bnFilter.Items["tsddbDuration"] as ToolStripDropDownButton).Text == "Date Range"))
             {
-                    fromDate = ((this.bnFilter.Items["bindingNavigatorFromDateToolStripItem"] as ToolStripControlHost).Control as DateTimePicker).Value;
-                    toDate = ((this.bnFilter.Items["bindingNavigatorToDateToolStripItem"] as ToolStripControlHost).Control as DateTimePicker).Value;
+                    fromDate = ((this.bnFilter.Items["tscbStart"] as ToolStripControlHost).Control as DateTimePicker).Value;
+                    toDate = ((this.bnFilter.Items["tscbEnd"] as ToolStripControlHost).Control as DateTimePicker).Value;
             }
             else 
-                if (((this.bnFilter.Items["tsmiLastMonth"] as ToolStripDropDownButton).Text == "Last Month"))
+                if (((this.bnFilter.Items["tsddbDuration"] as ToolStripDropDownButton).Text == "Last 90 Days"))
                 {
-                    fromDate = DateTime.Now.AddDays(-30);
+                    fromDate = DateTime.Now.AddDays(-90);
                 }
                 else
-                    if (((this.bnFilter.Items["tsmiLast3Days"] as ToolStripDropDownButton).Text == "Last 3 Days"))
+                    if (((this.bnFilter.Items["tsddbDuration"] as ToolStripDropDownButton).Text == "Last Two Days"))
                     {
-                        fromDate = DateTime.Now.AddDays(-3);
+                        fromDate = DateTime.Now.AddDays(-2);
                     }
                     else
-                        if (((this.bnFilter.Items["tsmiLastWeek"] as ToolStripDropDownButton).Text == "Last Week"))
+                        if (((this.bnFilter.Items["tsddbDuration"] as ToolStripDropDownButton).Text == "Date Wise"))
                         {
-                            fromDate = DateTime.Now.AddDays(-7);
+                            fromDate = DateTime.Now.Date;
                         }
             return fromDate;
         }

@@ -273,6 +273,7 @@ namespace AdminConsole
             FormConfigToFindLogonName objConfigForm;
             objConfigForm = new FormConfigToFindLogonName();
             objConfigForm.SetToUI(ulogSetting);
+            if (DialogResult.OK == FormBase.ShowChildDialog(this.ParentForm, objConfigForm))
             ulogSetting = (ULogonSetting)objConfigForm.GetFromUI();
         }
 

@@ -216,7 +216,7 @@ namespace AdminConsole
             this.btnOK.Name = "btnOK";
             this.btnOK.Size = new Size(75, 23);
             this.btnOK.TabIndex = 18;
-            this.btnOK.Text = "";
+            this.btnOK.Text = "OK";
             this.btnOK.UseVisualStyleBackColor = true;
             this.btnOK.Click += new EventHandler(this.btnOK_Click);
             // btnCancel
@@ -225,7 +225,7 @@ namespace AdminConsole
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new Size(75, 23);
             this.btnCancel.TabIndex = 17;
-            this.btnCancel.Text = "";
+            this.btnCancel.Text = "Cancel";
             this.btnCancel.UseVisualStyleBackColor = true;
             // label7
             this.label7.BorderStyle = BorderStyle.FixedSingle;
@@ -238,7 +238,7 @@ namespace AdminConsole
             this.btnRemove.Name = "btnRemove";
             this.btnRemove.Size = new Size(75, 23);
             this.btnRemove.TabIndex = 15;
-            this.btnRemove.Text = "";
+            this.btnRemove.Text = "Remove";
             this.btnRemove.UseVisualStyleBackColor = true;
             this.btnRemove.Click += new EventHandler(this.btnRemove_Click);
             // btnAdd
@@ -246,7 +246,7 @@ namespace AdminConsole
             this.btnAdd.Name = "btnAdd";
             this.btnAdd.Size = new Size(75, 23);
             this.btnAdd.TabIndex = 14;
-            this.btnAdd.Text = "";
+            this.btnAdd.Text = "Add";
             this.btnAdd.UseVisualStyleBackColor = true;
             this.btnAdd.Click += new EventHandler(this.btnAdd_Click);
             // tbAttrOption
@@ -266,7 +266,7 @@ namespace AdminConsole
             this.label6.Name = "label6";
             this.label6.Size = new Size(83, 13);
             this.label6.TabIndex = 11;
-            this.label6.Text = "";
+            this.label6.Text = "Options";
             // cbAllowEdit
             this.cbAllowEdit.AutoSize = true;
             this.cbAllowEdit.Location = new Point(159, 147);
@@ -280,7 +280,7 @@ namespace AdminConsole
             this.label5.Name = "label5";
             this.label5.Size = new Size(64, 13);
             this.label5.TabIndex = 9;
-            this.label5.Text = "";
+            this.label5.Text = "Editable";
             // cmbAttrType
             this.cmbAttrType.DrawMode = DrawMode.OwnerDrawFixed;
             this.cmbAttrType.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -295,14 +295,14 @@ namespace AdminConsole
             this.label4.Name = "label4";
             this.label4.Size = new Size(69, 13);
             this.label4.TabIndex = 7;
-            this.label4.Text = "";
+            this.label4.Text = "Type";
             // label3
             this.label3.AutoSize = true;
             this.label3.Location = new Point(12, 70);
             this.label3.Name = "label3";
             this.label3.Size = new Size(89, 13);
             this.label3.TabIndex = 6;
-            this.label3.Text = "";
+            this.label3.Text = "Help Text";
             // tbAttrHelpText
             this.tbAttrHelpText.Location = new Point(159, 67);
             this.tbAttrHelpText.Multiline = true;
@@ -320,14 +320,14 @@ namespace AdminConsole
             this.label2.Name = "label2";
             this.label2.Size = new Size(110, 13);
             this.label2.TabIndex = 3;
-            this.label2.Text = "";
+            this.label2.Text = "Display Name";
             // label1
             this.label1.AutoSize = true;
             this.label1.Location = new Point(12, 17);
             this.label1.Name = "label1";
             this.label1.Size = new Size(101, 13);
             this.label1.TabIndex = 0;
-            this.label1.Text = "";
+            this.label1.Text = "LDAP Attribute";
             // err
             this.err.ContainerControl = this;
             // label8
@@ -336,7 +336,7 @@ namespace AdminConsole
             this.label8.Name = "label8";
             this.label8.Size = new Size(85, 13);
             this.label8.TabIndex = 20;
-            this.label8.Text = "";
+            this.label8.Text = "Position";
             // nudPosition
             this.nudPosition.Location = new Point(159, 296);
             this.nudPosition.Name = "nudPosition";
@@ -371,7 +371,7 @@ namespace AdminConsole
             this.MinimizeBox = false;
             this.Name = "FormConfigAttribute";
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "";
+            this.Text = "Profile Attribute";
             ((ISupportInitialize)this.err).EndInit();
             ((ISupportInitialize)this.nudPosition).EndInit();
             this.ResumeLayout(false);

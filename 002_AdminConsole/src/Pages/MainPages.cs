@@ -115,29 +115,9 @@ namespace AdminConsole
         }
     }
 
-    /// <summary>Logon client (GINA / credential provider) deployment page (FormMain.cs:204-219).</summary>
-    public class UCGINAMgmt : UserControl
-    {
-        public UCGINAMgmt()
-        {
-            PlainPage.AddHeader(this, "Logon Client (GINA) Management");
-        }
-    }
+    // UCGINAMgmt (FormMain.cs:204-219): its own file, UCGINAMgmt.cs.
 
-    /// <summary>Account-management settings host (FormMain.cs:123-142; UCResetAndUnlock.cs:324).</summary>
-    public class FormAccountManagement : FormBase
-    {
-        public FormAccountManagement()
-        {
-            FormBorderStyle = FormBorderStyle.None;
-            PlainPage.AddHeader(this, "Account Management");
-        }
-
-        /// <summary>Called after the mail server was configured from a settings page.</summary>
-        public void SetMailConfigVisible()
-        {
-        }
-    }
+    // FormAccountManagement (FormMain.cs:123-142): its own file, AccountManagementPages.cs.
 
     /// <summary>
     /// Manage domains (UCAllLanguageSetting.cs:293; FormMain.cs:221): the configured scopes of the service's Domains.xml

@@ -629,26 +629,7 @@ namespace AdminConsole
         }
     }
 
-    /// <summary>Edits one notification mail.</summary>
-    public class FormNotification : FormBase
-    {
-        private Label lblHeader;
-
-        public FormNotification()
-        {
-            lblHeader = PlainPage.AddHeader(this, "Notification");
-            PlainPage.AddOkCancel(this);
-        }
-
-        public string SetHeader
-        {
-            set { lblHeader.Text = value; }
-        }
-
-        public string Subject { get; set; }
-
-        public string Content { get; set; }
-    }
+    // FormNotification: AccountManagementPages.cs.
 
     /// <summary>
     /// Picks an attribute and, for a quick-search attribute, its search modes (GeneralLib.SearchMode names) for the search settings
@@ -746,33 +727,7 @@ namespace AdminConsole
         }
     }
 
-    /// <summary>Help-desk reset / unlock options (a tab of UCAllHelpDeskSettings).</summary>
-    public class UCResetUnlockSettings : UserControl
-    {
-        public bool ChangesOccure;
-        public string SetHelpCOntent;
-        private SSPasswordResetSettings settings;
-
-        public UCResetUnlockSettings()
-        {
-            PlainPage.AddHeader(this, "Reset / Unlock Settings");
-        }
-
-        public SSPasswordResetSettings GetFromUI()
-        {
-            return settings;
-        }
-
-        public void SetToUI(SSPasswordResetSettings value)
-        {
-            settings = value;
-        }
-
-        public bool UIValidation()
-        {
-            return true;
-        }
-    }
+    // UCResetUnlockSettings: AccountManagementPages.cs.
 
     /// <summary>
     /// Administrators of the connected scope (UCScopes.cs:421-427): the users besides the domain admins that may log in to the console,
@@ -1014,14 +969,81 @@ namespace AdminConsole
         }
     }
 
-    /// <summary>Licence request for a domain.</summary>
+    /// <summary>
+    /// Licence request for a domain (FormRegisteredLicenses.cs:126, the grid's Request button): the domain and its user count as the
+    /// service counted them (GetLicInfo), the product and billing, and who asks; Save writes the request to a file for the vendor,
+    /// who makes the licence file that FormLicense registers. No licence is made here.
+    /// </summary>
     public class FormLicenseRequest : FormBase
     {
+        private TextBox tbDomain, tbCount, tbName, tbCompany, tbMail;
+        private Label lblMessage;
+
         public FormLicenseRequest(string domain, string count)
         {
             Text = "Licence request";
-            PlainPage.AddHeader(this, string.Format("Licence request: {0} ({1})", domain, count));
-            PlainPage.AddOkCancel(this);
+            ClientSize = new Size(460, 330);
+            PlainPage.AddButtons(this, PlainPage.NewButton("btnCancel", "Cancel", (s, e) => DialogResult = DialogResult.Cancel),
+                PlainPage.NewButton("btnSave", "Save Request", btnSave_Click));
+            lblMessage = PlainPage.AddMessage(this);
+            TableLayoutPanel grid = PlainPage.AddFieldGrid(this);
+            tbDomain = PlainPage.AddField(grid, "Domain:", new TextBox { ReadOnly = true, Text = domain });
+            PlainPage.AddField(grid, "Product:", new TextBox { ReadOnly = true, Text = SSCommanVariables.licProduct + " (" + SSCommanVariables.licBilling + ")" });
+            tbCount = PlainPage.AddField(grid, "Number of users:", new TextBox { Text = count });
+            tbName = PlainPage.AddField(grid, "Your name:", new TextBox());
+            tbCompany = PlainPage.AddField(grid, "Company:", new TextBox());
+            tbMail = PlainPage.AddField(grid, "E-mail:", new TextBox());
+            PlainPage.AddHeader(this, "Request a licence");
+        }
+
+        /// <summary>Writes the request (XML) to the file; refuses a request without a user count, a name or an e-mail address.</summary>
+        public bool SaveRequest(string fileName)
+        {
+            int users;
+            if (!CheckRequest(out users))
+            {
+                return false;
+            }
+            new System.Xml.Linq.XElement("LicenseRequest",
+                new System.Xml.Linq.XAttribute("Product", SSCommanVariables.licProduct),
+                new System.Xml.Linq.XAttribute("Billing", SSCommanVariables.licBilling),
+                new System.Xml.Linq.XAttribute(LicenseInfo.attrScopeDn, tbDomain.Text),
+                new System.Xml.Linq.XAttribute(LicenseInfo.attrNoOfLics, users),
+                new System.Xml.Linq.XAttribute("Name", tbName.Text.Trim()),
+                new System.Xml.Linq.XAttribute("Company", tbCompany.Text.Trim()),
+                new System.Xml.Linq.XAttribute("Mail", tbMail.Text.Trim())).Save(fileName);
+            return true;
+        }
+
+        private bool CheckRequest(out int users)
+        {
+            if (!int.TryParse(tbCount.Text.Trim(), out users) || users <= 0)
+            {
+                lblMessage.Text = "Enter the number of users to license.";
+                return false;
+            }
+            if (tbName.Text.Trim().Length == 0 || !tbMail.Text.Contains("@"))
+            {
+                lblMessage.Text = "Enter your name and e-mail address.";
+                return false;
+            }
+            return true;
+        }
+
+        private void btnSave_Click(object sender, EventArgs e)
+        {
+            int users;
+            if (!CheckRequest(out users))
+            {
+                return;
+            }
+            SaveFileDialog dialog = new SaveFileDialog();
+            dialog.Filter = "Licence request (*.xml)|*.xml";
+            dialog.FileName = "LicenseRequest.xml";
+            if (DialogResult.OK == dialog.ShowDialog() && SaveRequest(dialog.FileName))
+            {
+                DialogResult = DialogResult.OK;
+            }
         }
     }
 
@@ -1055,25 +1077,5 @@ namespace AdminConsole
         }
     }
 
-    /// <summary>LDAP attribute used to find a logon name.</summary>
-    public class FormConfigToFindLogonName : FormBase
-    {
-        private ULogonSetting setting;
-
-        public FormConfigToFindLogonName()
-        {
-            PlainPage.AddHeader(this, "Find Logon Name");
-            PlainPage.AddOkCancel(this);
-        }
-
-        public void SetToUI(ULogonSetting value)
-        {
-            setting = value;
-        }
-
-        public ULogonSetting GetFromUI()
-        {
-            return setting;
-        }
-    }
+    // FormConfigToFindLogonName: AccountManagementPages.cs.
 }

@@ -46,6 +46,9 @@ namespace AdminConsole
         {
             this.components = new Container();
             this.dynamicControl = new System.Collections.Generic.List<ToolStripItem>();
+            // the report starts on every action and status of the chosen feature (a report link or a Home link narrows it)
+            this.selectedAction = SelfServiceComman.SSActions.All;
+            this.selectedStatus = SelfServiceComman.SSStatus.All;
             this.tlpMain = new TableLayoutPanel();
             this.lblHeader = new Label();
             this.lblSelectedReport = new Label();
@@ -78,6 +81,7 @@ namespace AdminConsole
             this.Time = NewColumn("Time", "Time");
             this.ApprovalBy = NewColumn("ApprovalBy", "Approval By");
             this.ApprovedTime = NewColumn("ApprovedTime", "Approved Time");
+            this.ApprovedTime.DataPropertyName = SelfServiceComman.DBVariables.ApprovalTime;
             this.ApprovalInterface = NewColumn("ApprovalInterface", "Approval Interface");
             this.ApprovalComp = NewColumn("ApprovalComp", "Approval Computer");
             this.Status = NewColumn("Status", "Status");

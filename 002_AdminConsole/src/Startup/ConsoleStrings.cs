@@ -29,7 +29,7 @@ namespace AdminConsole
                 case 72286: return "License file:";
                 case 72336: return "tbFile";
                 case 72352: return "btnBrowse";
-                case 72374: return "Browse";
+                case 72374: return "...";                               // btnBrowse is 24 px wide beside the file box
                 case 72384: return "btnRegister";
                 case 72410: return "Register";
                 case 72446: return "label3";
@@ -114,7 +114,7 @@ namespace AdminConsole.Admin
             {
                 case "FormMain.TotalRecords": return "Total records: ";
                 case "FormMain.Result": return "Result";
-                case "GraphControl.SelectedReport": return "Selected report: {0} - {1}";
+                case "GraphControl.SelectedReport": return "Selected report: {0}{1} - {2}";
                 default: return key;
             }
         }

@@ -72,8 +72,7 @@ namespace CalneVan
             {
                 message = AdminMessages.MSG_ACCOUNT_SETTINGS_SAVED_SUCCESS;
                 AuthorizationManager.accountManagement = (AccountManagement)DeserializeAccountManagement(accMgmtXml);
-                SaveSettingsValue(accMgmtXml, CombinePaths(scopeDn, SSCommanVariables.AccMgmtSettingsFileName));
-                returnValue = true;
+                returnValue = SaveSettingsValue(accMgmtXml, CombinePaths(scopeDn, SSCommanVariables.AccMgmtSettingsFileName));
             }
             catch (System.Exception ex)
             {

@@ -85,7 +85,9 @@ namespace CalneVan
                     return false;
                 }
 
-                changed = ADCommonMethods.ChangePassword(userName, scope, currentPassword, newPassword, out message);
+                // the current password is checked by a bind of the user (AD checks it again in ChangePassword)
+                changed = AuthorizationManager.IsLogin(userName, currentPassword, scope, out message)
+                    && ADCommonMethods.ChangePassword(userName, scope, currentPassword, newPassword, out message);
                 CreateAuditLog(userName, computerName, GetCurrentTime(), intrefaceType, AuditType.ChangePassword, SSActions.ChangePassword,
                     changed ? SSStatus.Success : SSStatus.Failed, message, 0, scopeDn);
                 if (changed)

@@ -190,7 +190,7 @@ namespace CalneVan
                             break;
                         }
 
-                        int intnoofQunAttended = GetListCount(((IEnumerable<string>)SplitString(strregquestion, new[] { "&#128;3456&#128;" }, StringSplitOptions.None)).ToList());
+                        int intnoofQunAttended = GetListCount(((IEnumerable<string>)SplitString(strregquestion, new[] { "#" }, StringSplitOptions.None)).ToList());
 
                         if (objAccountManagement.ssVerificationObj.chkAnsAllRegQue)
                             state = objAccountManagement.ssRegObj.noofAnswersToReg > intnoofQunAttended ? SelfServiceComman.State.AnswersNotMatch : SelfServiceComman.State.QuestionsFirst;

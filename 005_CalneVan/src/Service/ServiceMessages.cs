@@ -34,7 +34,7 @@ namespace CalneVan
     /// </summary>
     internal static class NotificationConstants
     {
-        internal const string ERROR_STRING = "Error";
+        internal const string ERROR_STRING = "msgUnexpectederr";              // ADObjectCreationUtil.SetAttribute's text for a failed attribute
     }
 
     /// <summary>

@@ -91,7 +91,7 @@ namespace ADLibrary
                                     {
                                         var target = attr.EndsWith("mustcontain") ? mandatory : attr.EndsWith("maycontain") ? optional : null;
                                         if (target == null) pending.Enqueue(value.ToString());
-                                        else if (!target.Contains(value.ToString().ToLower())) target.Add(value.ToString().ToLower());
+                                        else if (!target.Contains(value.ToString(), StringComparer.OrdinalIgnoreCase)) target.Add(value.ToString()); // as lDAPDisplayName spells it
                                     }
                                 }
                             }
@@ -104,7 +104,7 @@ namespace ADLibrary
             {
                 message = e.Message;
             }
-            return mandatory.Concat(optional.Where(x => !mandatory.Contains(x))).ToList();
+            return mandatory.Concat(optional.Where(x => !mandatory.Contains(x, StringComparer.OrdinalIgnoreCase))).ToList();
         }
 
         private static Dictionary<string, int> totalUsersCount = new Dictionary<string, int>();
@@ -1032,7 +1032,7 @@ namespace ADLibrary
                 var usrs = ds.FindAll();
                 foreach (SearchResult usr in usrs)
                 {
-                    result.Add(usr.Properties["cn"][0].ToString());
+                    result.Add(usr.Properties["sAMAccountName"][0].ToString()); // the logon name its caller (FindUserLogonName) looks the user up by
                 }
             }
             catch (Exception exc)

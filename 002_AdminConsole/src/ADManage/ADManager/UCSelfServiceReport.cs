@@ -49,7 +49,7 @@ namespace AdminConsole
             }
 
             FormDetails details = new FormDetails();
-            details.SetUI(dc, row.Cells["Title"].Value.ToString(), SSCommanVariables.FeatursDisplayNames[selectedFeature]);
+            details.SetUI(dc, row.Cells[DBVariables.Action].Value.ToString(), SSCommanVariables.FeatursDisplayNames[selectedFeature]);
             details.ShowDialog();
         }
 
@@ -81,7 +81,11 @@ namespace AdminConsole
             ucStatistics.action = selectedAction;
             ucStatistics.status = selectedStatus;
             ucStatistics.LoadReport(false);
+            ucStatistics.TopLevel = false; // a Form shown inside the report page
+            ucStatistics.Dock = DockStyle.Fill;
             Controls.Add(ucStatistics);
+            ucStatistics.BringToFront();
+            ucStatistics.Show();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -91,8 +91,8 @@ namespace AdminConsole
             this.llUnlockEdit.Size = new System.Drawing.Size(25, 13);
             this.llUnlockEdit.TabIndex = 10;
             this.llUnlockEdit.TabStop = true;
-            this.llUnlockEdit.Tag = "";
-            this.llUnlockEdit.Text = "";
+            this.llUnlockEdit.Tag = "UnlockNotify";
+            this.llUnlockEdit.Text = "Edit";
             this.llUnlockEdit.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llUBResetEdit_LinkClicked);
             // 
             // llPasswordResetEdit
@@ -104,8 +104,8 @@ namespace AdminConsole
             this.llPasswordResetEdit.Size = new System.Drawing.Size(25, 13);
             this.llPasswordResetEdit.TabIndex = 9;
             this.llPasswordResetEdit.TabStop = true;
-            this.llPasswordResetEdit.Tag = "";
-            this.llPasswordResetEdit.Text = "";
+            this.llPasswordResetEdit.Tag = "ResetNotify";
+            this.llPasswordResetEdit.Text = "Edit";
             this.llPasswordResetEdit.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llUBResetEdit_LinkClicked);
             // 
             // llEntrolEdit
@@ -117,8 +117,8 @@ namespace AdminConsole
             this.llEntrolEdit.Size = new System.Drawing.Size(25, 13);
             this.llEntrolEdit.TabIndex = 8;
             this.llEntrolEdit.TabStop = true;
-            this.llEntrolEdit.Tag = "";
-            this.llEntrolEdit.Text = "";
+            this.llEntrolEdit.Tag = "EntrolNotify";
+            this.llEntrolEdit.Text = "Edit";
             this.llEntrolEdit.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llUBResetEdit_LinkClicked);
             // 
             // cbResetNotify
@@ -130,8 +130,8 @@ namespace AdminConsole
             this.cbResetNotify.Name = "cbResetNotify";
             this.cbResetNotify.Size = new System.Drawing.Size(233, 17);
             this.cbResetNotify.TabIndex = 5;
-            this.cbResetNotify.Tag = "";
-            this.cbResetNotify.Text = "";
+            this.cbResetNotify.Tag = "ResetNotify";
+            this.cbResetNotify.Text = "Password reset";
             this.cbResetNotify.UseVisualStyleBackColor = true;
             this.cbResetNotify.CheckedChanged += new System.EventHandler(this.cbUBResetRequest_CheckedChanged);
             // 
@@ -144,8 +144,8 @@ namespace AdminConsole
             this.cbUnlockNotify.Name = "cbUnlockNotify";
             this.cbUnlockNotify.Size = new System.Drawing.Size(236, 17);
             this.cbUnlockNotify.TabIndex = 6;
-            this.cbUnlockNotify.Tag = "";
-            this.cbUnlockNotify.Text = "";
+            this.cbUnlockNotify.Tag = "UnlockNotify";
+            this.cbUnlockNotify.Text = "Account unlock";
             this.cbUnlockNotify.UseVisualStyleBackColor = true;
             this.cbUnlockNotify.CheckedChanged += new System.EventHandler(this.cbUBResetRequest_CheckedChanged);
             // 
@@ -158,8 +158,8 @@ namespace AdminConsole
             this.cbEntrolNot.Name = "cbEntrolNot";
             this.cbEntrolNot.Size = new System.Drawing.Size(241, 17);
             this.cbEntrolNot.TabIndex = 4;
-            this.cbEntrolNot.Tag = "";
-            this.cbEntrolNot.Text = "";
+            this.cbEntrolNot.Tag = "EntrolNotify";
+            this.cbEntrolNot.Text = "Enrollment";
             this.cbEntrolNot.UseVisualStyleBackColor = true;
             this.cbEntrolNot.CheckedChanged += new System.EventHandler(this.cbUBResetRequest_CheckedChanged);
             // 
@@ -239,8 +239,8 @@ namespace AdminConsole
             this.cbUpdateNotify.Name = "cbUpdateNotify";
             this.cbUpdateNotify.Size = new System.Drawing.Size(226, 17);
             this.cbUpdateNotify.TabIndex = 7;
-            this.cbUpdateNotify.Tag = "";
-            this.cbUpdateNotify.Text = "";
+            this.cbUpdateNotify.Tag = "ProfileUpdateNotify";
+            this.cbUpdateNotify.Text = "Profile update";
             this.cbUpdateNotify.UseVisualStyleBackColor = true;
             this.cbUpdateNotify.CheckedChanged += new System.EventHandler(this.cbUBResetRequest_CheckedChanged);
             // 
@@ -253,8 +253,8 @@ namespace AdminConsole
             this.llProfileEdit.Size = new System.Drawing.Size(25, 13);
             this.llProfileEdit.TabIndex = 11;
             this.llProfileEdit.TabStop = true;
-            this.llProfileEdit.Tag = "";
-            this.llProfileEdit.Text = "";
+            this.llProfileEdit.Tag = "ProfileUpdateNotify";
+            this.llProfileEdit.Text = "Edit";
             this.llProfileEdit.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llUBResetEdit_LinkClicked);
             // 
             // cbCahangePwd
@@ -266,8 +266,8 @@ namespace AdminConsole
             this.cbCahangePwd.Name = "cbCahangePwd";
             this.cbCahangePwd.Size = new System.Drawing.Size(246, 17);
             this.cbCahangePwd.TabIndex = 12;
-            this.cbCahangePwd.Tag = "";
-            this.cbCahangePwd.Text = "";
+            this.cbCahangePwd.Tag = "ChangePassword";
+            this.cbCahangePwd.Text = "Password change";
             this.cbCahangePwd.UseVisualStyleBackColor = true;
             this.cbCahangePwd.CheckedChanged += new System.EventHandler(this.cbUBResetRequest_CheckedChanged);
             // 
@@ -280,8 +280,8 @@ namespace AdminConsole
             this.llbChangePWD.Size = new System.Drawing.Size(25, 13);
             this.llbChangePWD.TabIndex = 13;
             this.llbChangePWD.TabStop = true;
-            this.llbChangePWD.Tag = "";
-            this.llbChangePWD.Text = "";
+            this.llbChangePWD.Tag = "ChangePassword";
+            this.llbChangePWD.Text = "Edit";
             this.llbChangePWD.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llUBResetEdit_LinkClicked);
             // 
             // label4
@@ -417,7 +417,7 @@ namespace AdminConsole
             if (((CheckBox)sender).Checked)
             {
                 noEmailContent = true;
-                domainPath = (string)FormMain.adminClient.LoadSettings(System.IO.Path.Combine(FormBase.CurrentDomainScope, "MailConfiguration.dat"));
+                domainPath = (string)FormMain.adminClient.LoadSettings(System.IO.Path.Combine(FormBase.CurrentDomainScope, GeneralLib.GeneralVariables.MailServerConfigurationFileName));
 
                 if (!string.IsNullOrEmpty(domainPath))
                 {
@@ -478,7 +478,7 @@ namespace AdminConsole
                 return;
 
             noEmailContent = true;
-            domainPath = (string)FormMain.adminClient.LoadSettings(System.IO.Path.Combine(FormBase.CurrentDomainScope, "MailConfiguration.dat"));
+            domainPath = (string)FormMain.adminClient.LoadSettings(System.IO.Path.Combine(FormBase.CurrentDomainScope, GeneralLib.GeneralVariables.MailServerConfigurationFileName));
             if (!string.IsNullOrEmpty(domainPath))
             {
                 noEmailContent = false;

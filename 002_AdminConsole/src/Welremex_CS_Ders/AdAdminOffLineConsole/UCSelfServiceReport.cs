@@ -16,7 +16,7 @@ namespace AdminConsole
             InitializeComponent();
 
             #region Report Type
-            foreach (SelfServiceComman.Features feature in Enum.GetValues(typeof(SelfServiceComman.Features)))
+            foreach (SelfServiceComman.Features feature in System.Linq.Enumerable.Distinct(System.Linq.Enumerable.Cast<SelfServiceComman.Features>(Enum.GetValues(typeof(SelfServiceComman.Features))))) // one button per feature (the enum has alias names)
             {
                 ToolStripDropDownButton tsddb = new ToolStripDropDownButton(string.Format("    {0}    ", SelfServiceComman.SSCommanVariables.FeatursDisplayNames[feature]));
                 string itemName = tsddb.Text.Replace(" ", string.Empty).Trim();

@@ -70,7 +70,7 @@ namespace AdminConsole
             if ((sender as CheckBox).Checked)
             {
                 mailConfigured = false;
-                mailSettings = (string)(FormMain.adminClient.LoadSettings(Path.Combine(FormBase.CurrentDomainScope, SSCommanVariables.cszDefaultSubjectContent)));
+                mailSettings = (string)(FormMain.adminClient.LoadSettings(Path.Combine(FormBase.CurrentDomainScope, GeneralLib.GeneralVariables.MailServerConfigurationFileName)));
                 if (string.IsNullOrEmpty(mailSettings))
                 {
                     MessageBox.Show("After saving, the default email configuration message for this parameter will not be shown.", SelfServiceComman.SSCommanVariables.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -280,7 +280,7 @@ namespace AdminConsole
             this.llbChangePWD.Size = new System.Drawing.Size(25, 13);
             this.llbChangePWD.TabIndex = 13;
             this.llbChangePWD.TabStop = true;
-            this.llbChangePWD.Tag = "Password_Change";
+            this.llbChangePWD.Tag = "ChangePassword";
             this.llbChangePWD.Text = "Edit";
             this.llbChangePWD.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llUBResetEdit_LinkClicked);
             // 
@@ -293,7 +293,7 @@ namespace AdminConsole
             this.cbCahangePwd.Name = "cbCahangePwd";
             this.cbCahangePwd.Size = new System.Drawing.Size(269, 17);
             this.cbCahangePwd.TabIndex = 12;
-            this.cbCahangePwd.Tag = "Password_Change";
+            this.cbCahangePwd.Tag = "ChangePassword";
             this.cbCahangePwd.Text = "SEND MAIL TO USER AFTER ANY PASSWORD CHANGE";
             this.cbCahangePwd.UseVisualStyleBackColor = true;
             this.cbCahangePwd.CheckedChanged += new System.EventHandler(this.cbUBResetRequest_CheckedChanged);
@@ -307,7 +307,7 @@ namespace AdminConsole
             this.llEntrolEdit.Size = new System.Drawing.Size(25, 13);
             this.llEntrolEdit.TabIndex = 8;
             this.llEntrolEdit.TabStop = true;
-            this.llEntrolEdit.Tag = "8";
+            this.llEntrolEdit.Tag = "EntrolNotify";
             this.llEntrolEdit.Text = "Edit";
             this.llEntrolEdit.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llUBResetEdit_LinkClicked);
             // 
@@ -320,7 +320,7 @@ namespace AdminConsole
             this.cbEntrolNot.Name = "cbEntrolNot";
             this.cbEntrolNot.Size = new System.Drawing.Size(245, 17);
             this.cbEntrolNot.TabIndex = 4;
-            this.cbEntrolNot.Tag = "8";
+            this.cbEntrolNot.Tag = "EntrolNotify";
             this.cbEntrolNot.Text = "SEND MAIL TO USER AFTER ENROLLMENT COMPLETION";
             this.cbEntrolNot.UseVisualStyleBackColor = true;
             this.cbEntrolNot.CheckedChanged += new System.EventHandler(this.cbUBResetRequest_CheckedChanged);
@@ -334,7 +334,7 @@ namespace AdminConsole
             this.llHBProfileEdit.Size = new System.Drawing.Size(25, 13);
             this.llHBProfileEdit.TabIndex = 33;
             this.llHBProfileEdit.TabStop = true;
-            this.llHBProfileEdit.Tag = "33";
+            this.llHBProfileEdit.Tag = "HBProfileRequestNotify";
             this.llHBProfileEdit.Text = "Edit";
             this.llHBProfileEdit.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llUBResetEdit_LinkClicked);
             // 
@@ -347,7 +347,7 @@ namespace AdminConsole
             this.cbHBProfileRequest.Name = "cbHBProfileRequest";
             this.cbHBProfileRequest.Size = new System.Drawing.Size(296, 17);
             this.cbHBProfileRequest.TabIndex = 32;
-            this.cbHBProfileRequest.Tag = "33";
+            this.cbHBProfileRequest.Tag = "HBProfileRequestNotify";
             this.cbHBProfileRequest.Text = "HELP DESK BASED PROFILE UPDATE REQUEST NOTIFICATION";
             this.cbHBProfileRequest.UseVisualStyleBackColor = true;
             this.cbHBProfileRequest.CheckedChanged += new System.EventHandler(this.cbUBResetRequest_CheckedChanged);
@@ -361,7 +361,7 @@ namespace AdminConsole
             this.llUBProfileEdit.Size = new System.Drawing.Size(25, 13);
             this.llUBProfileEdit.TabIndex = 31;
             this.llUBProfileEdit.TabStop = true;
-            this.llUBProfileEdit.Tag = "31";
+            this.llUBProfileEdit.Tag = "UBProfileRequestNotify";
             this.llUBProfileEdit.Text = "Edit";
             this.llUBProfileEdit.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llUBResetEdit_LinkClicked);
             // 
@@ -374,7 +374,7 @@ namespace AdminConsole
             this.cbUBProfileRequest.Name = "cbUBProfileRequest";
             this.cbUBProfileRequest.Size = new System.Drawing.Size(274, 17);
             this.cbUBProfileRequest.TabIndex = 30;
-            this.cbUBProfileRequest.Tag = "31";
+            this.cbUBProfileRequest.Tag = "UBProfileRequestNotify";
             this.cbUBProfileRequest.Text = "USER BASED PROFILE UPDATE REQUEST NOTIFICATION";
             this.cbUBProfileRequest.UseVisualStyleBackColor = true;
             this.cbUBProfileRequest.CheckedChanged += new System.EventHandler(this.cbUBResetRequest_CheckedChanged);
@@ -388,7 +388,7 @@ namespace AdminConsole
             this.llHBProfileReplyEdit.Size = new System.Drawing.Size(25, 13);
             this.llHBProfileReplyEdit.TabIndex = 24;
             this.llHBProfileReplyEdit.TabStop = true;
-            this.llHBProfileReplyEdit.Tag = "24";
+            this.llHBProfileReplyEdit.Tag = "HBProfileReplyNotify";
             this.llHBProfileReplyEdit.Text = "Edit";
             this.llHBProfileReplyEdit.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llUBResetEdit_LinkClicked);
             // 
@@ -401,7 +401,7 @@ namespace AdminConsole
             this.llUBProfileReplyEdit.Size = new System.Drawing.Size(25, 13);
             this.llUBProfileReplyEdit.TabIndex = 23;
             this.llUBProfileReplyEdit.TabStop = true;
-            this.llUBProfileReplyEdit.Tag = "20";
+            this.llUBProfileReplyEdit.Tag = "UBProfileReplyNotify";
             this.llUBProfileReplyEdit.Text = "Edit";
             this.llUBProfileReplyEdit.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llUBResetEdit_LinkClicked);
             // 
@@ -414,7 +414,7 @@ namespace AdminConsole
             this.cbUBProfileReply.Name = "cbUBProfileReply";
             this.cbUBProfileReply.Size = new System.Drawing.Size(268, 17);
             this.cbUBProfileReply.TabIndex = 20;
-            this.cbUBProfileReply.Tag = "20";
+            this.cbUBProfileReply.Tag = "UBProfileReplyNotify";
             this.cbUBProfileReply.Text = "USER BASED PROFILE UPDATE SUCCESSFUL NOTIFICATION";
             this.cbUBProfileReply.UseVisualStyleBackColor = true;
             this.cbUBProfileReply.CheckedChanged += new System.EventHandler(this.cbUBResetRequest_CheckedChanged);
@@ -428,7 +428,7 @@ namespace AdminConsole
             this.cbHBProfileReply.Name = "cbHBProfileReply";
             this.cbHBProfileReply.Size = new System.Drawing.Size(291, 17);
             this.cbHBProfileReply.TabIndex = 21;
-            this.cbHBProfileReply.Tag = "24";
+            this.cbHBProfileReply.Tag = "HBProfileReplyNotify";
             this.cbHBProfileReply.Text = "HELP DESK BASED PROFILE UPDATE SUCCESSFUL NOTIFICATION";
             this.cbHBProfileReply.UseVisualStyleBackColor = true;
             this.cbHBProfileReply.CheckedChanged += new System.EventHandler(this.cbUBResetRequest_CheckedChanged);
@@ -442,7 +442,7 @@ namespace AdminConsole
             this.llHBUnlockReplyEdit.Size = new System.Drawing.Size(25, 13);
             this.llHBUnlockReplyEdit.TabIndex = 19;
             this.llHBUnlockReplyEdit.TabStop = true;
-            this.llHBUnlockReplyEdit.Tag = "19";
+            this.llHBUnlockReplyEdit.Tag = "HBUnlockReplyNotify";
             this.llHBUnlockReplyEdit.Text = "Edit";
             this.llHBUnlockReplyEdit.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llUBResetEdit_LinkClicked);
             // 
@@ -455,7 +455,7 @@ namespace AdminConsole
             this.llUBUnlockReplyEdit.Size = new System.Drawing.Size(25, 13);
             this.llUBUnlockReplyEdit.TabIndex = 18;
             this.llUBUnlockReplyEdit.TabStop = true;
-            this.llUBUnlockReplyEdit.Tag = "18";
+            this.llUBUnlockReplyEdit.Tag = "UBUnlockReplyNotify";
             this.llUBUnlockReplyEdit.Text = "Edit";
             this.llUBUnlockReplyEdit.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llUBResetEdit_LinkClicked);
             // 
@@ -468,7 +468,7 @@ namespace AdminConsole
             this.llHBUnlockEdit.Size = new System.Drawing.Size(25, 13);
             this.llHBUnlockEdit.TabIndex = 15;
             this.llHBUnlockEdit.TabStop = true;
-            this.llHBUnlockEdit.Tag = "15";
+            this.llHBUnlockEdit.Tag = "HBUnlockRequestNotify";
             this.llHBUnlockEdit.Text = "Edit";
             this.llHBUnlockEdit.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llUBResetEdit_LinkClicked);
             // 
@@ -481,7 +481,7 @@ namespace AdminConsole
             this.llUBUnlockEdit.Size = new System.Drawing.Size(25, 13);
             this.llUBUnlockEdit.TabIndex = 14;
             this.llUBUnlockEdit.TabStop = true;
-            this.llUBUnlockEdit.Tag = "14";
+            this.llUBUnlockEdit.Tag = "UBUnlockRequestNotify";
             this.llUBUnlockEdit.Text = "Edit";
             this.llUBUnlockEdit.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llUBResetEdit_LinkClicked);
             // 
@@ -494,7 +494,7 @@ namespace AdminConsole
             this.llHBResetEdit.Size = new System.Drawing.Size(25, 13);
             this.llHBResetEdit.TabIndex = 13;
             this.llHBResetEdit.TabStop = true;
-            this.llHBResetEdit.Tag = "13";
+            this.llHBResetEdit.Tag = "HBResetRequestNotify";
             this.llHBResetEdit.Text = "Edit";
             this.llHBResetEdit.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llUBResetEdit_LinkClicked);
             // 
@@ -507,7 +507,7 @@ namespace AdminConsole
             this.cbUBUnlockReply.Name = "cbUBUnlockReply";
             this.cbUBUnlockReply.Size = new System.Drawing.Size(316, 17);
             this.cbUBUnlockReply.TabIndex = 10;
-            this.cbUBUnlockReply.Tag = "18";
+            this.cbUBUnlockReply.Tag = "UBUnlockReplyNotify";
             this.cbUBUnlockReply.Text = "USER BASED UNLOCK SUCCESSFUL NOTIFICATION";
             this.cbUBUnlockReply.UseVisualStyleBackColor = true;
             this.cbUBUnlockReply.CheckedChanged += new System.EventHandler(this.cbUBResetRequest_CheckedChanged);
@@ -521,7 +521,7 @@ namespace AdminConsole
             this.cbHBUnlockReply.Name = "cbHBUnlockReply";
             this.cbHBUnlockReply.Size = new System.Drawing.Size(337, 17);
             this.cbHBUnlockReply.TabIndex = 11;
-            this.cbHBUnlockReply.Tag = "19";
+            this.cbHBUnlockReply.Tag = "HBUnlockReplyNotify";
             this.cbHBUnlockReply.Text = "HELP DESK BASED UNLOCK SUCCESSFUL NOTIFICATION";
             this.cbHBUnlockReply.UseVisualStyleBackColor = true;
             this.cbHBUnlockReply.CheckedChanged += new System.EventHandler(this.cbUBResetRequest_CheckedChanged);
@@ -535,7 +535,7 @@ namespace AdminConsole
             this.cbUBUnlockRequest.Name = "cbUBUnlockRequest";
             this.cbUBUnlockRequest.Size = new System.Drawing.Size(309, 17);
             this.cbUBUnlockRequest.TabIndex = 6;
-            this.cbUBUnlockRequest.Tag = "14";
+            this.cbUBUnlockRequest.Tag = "UBUnlockRequestNotify";
             this.cbUBUnlockRequest.Text = "USER BASED ACCOUNT UNLOCK REQUEST NOTIFICATION";
             this.cbUBUnlockRequest.UseVisualStyleBackColor = true;
             this.cbUBUnlockRequest.CheckedChanged += new System.EventHandler(this.cbUBResetRequest_CheckedChanged);
@@ -549,7 +549,7 @@ namespace AdminConsole
             this.cbHBUnlockRequest.Name = "cbHBUnlockRequest";
             this.cbHBUnlockRequest.Size = new System.Drawing.Size(328, 17);
             this.cbHBUnlockRequest.TabIndex = 7;
-            this.cbHBUnlockRequest.Tag = "15";
+            this.cbHBUnlockRequest.Tag = "HBUnlockRequestNotify";
             this.cbHBUnlockRequest.Text = "HELP DESK BASED UNLOCK REQUEST NOTIFICATION";
             this.cbHBUnlockRequest.UseVisualStyleBackColor = true;
             this.cbHBUnlockRequest.CheckedChanged += new System.EventHandler(this.cbUBResetRequest_CheckedChanged);
@@ -607,7 +607,7 @@ namespace AdminConsole
             this.llUBResetReplyEdit.Size = new System.Drawing.Size(25, 13);
             this.llUBResetReplyEdit.TabIndex = 16;
             this.llUBResetReplyEdit.TabStop = true;
-            this.llUBResetReplyEdit.Tag = "16";
+            this.llUBResetReplyEdit.Tag = "UBResetReplyNotify";
             this.llUBResetReplyEdit.Text = "Edit";
             this.llUBResetReplyEdit.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llUBResetEdit_LinkClicked);
             // 
@@ -620,7 +620,7 @@ namespace AdminConsole
             this.llHBResetReplyEdit.Size = new System.Drawing.Size(25, 13);
             this.llHBResetReplyEdit.TabIndex = 17;
             this.llHBResetReplyEdit.TabStop = true;
-            this.llHBResetReplyEdit.Tag = "17";
+            this.llHBResetReplyEdit.Tag = "HBResetReplyNotify";
             this.llHBResetReplyEdit.Text = "Edit";
             this.llHBResetReplyEdit.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llUBResetEdit_LinkClicked);
             // 
@@ -633,7 +633,7 @@ namespace AdminConsole
             this.cbHBResetReply.Name = "cbHBResetReply";
             this.cbHBResetReply.Size = new System.Drawing.Size(337, 17);
             this.cbHBResetReply.TabIndex = 9;
-            this.cbHBResetReply.Tag = "17";
+            this.cbHBResetReply.Tag = "HBResetReplyNotify";
             this.cbHBResetReply.Text = "HELP DESK BASED PASSWORD RESET SUCCESSFUL NOTIFICATION";
             this.cbHBResetReply.UseVisualStyleBackColor = true;
             this.cbHBResetReply.CheckedChanged += new System.EventHandler(this.cbUBResetRequest_CheckedChanged);
@@ -647,7 +647,7 @@ namespace AdminConsole
             this.cbUBReplyReset.Name = "cbUBReplyReset";
             this.cbUBReplyReset.Size = new System.Drawing.Size(314, 17);
             this.cbUBReplyReset.TabIndex = 8;
-            this.cbUBReplyReset.Tag = "16";
+            this.cbUBReplyReset.Tag = "UBResetReplyNotify";
             this.cbUBReplyReset.Text = "USER BASED PASSWORD RESET SUCCESSFUL NOTIFICATION";
             this.cbUBReplyReset.UseVisualStyleBackColor = true;
             this.cbUBReplyReset.CheckedChanged += new System.EventHandler(this.cbUBResetRequest_CheckedChanged);
@@ -661,7 +661,7 @@ namespace AdminConsole
             this.cbHBResetRequest.Name = "cbHBResetRequest";
             this.cbHBResetRequest.Size = new System.Drawing.Size(319, 17);
             this.cbHBResetRequest.TabIndex = 5;
-            this.cbHBResetRequest.Tag = "13";
+            this.cbHBResetRequest.Tag = "HBResetRequestNotify";
             this.cbHBResetRequest.Text = "HELP DESK BASED PASSWORD RESET REQUEST NOTIFICATION";
             this.cbHBResetRequest.UseVisualStyleBackColor = true;
             this.cbHBResetRequest.CheckedChanged += new System.EventHandler(this.cbUBResetRequest_CheckedChanged);
@@ -675,7 +675,7 @@ namespace AdminConsole
             this.llUBResetEdit.Size = new System.Drawing.Size(25, 13);
             this.llUBResetEdit.TabIndex = 12;
             this.llUBResetEdit.TabStop = true;
-            this.llUBResetEdit.Tag = "12";
+            this.llUBResetEdit.Tag = "UBResetRequestNotify";
             this.llUBResetEdit.Text = "Edit";
             this.llUBResetEdit.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llUBResetEdit_LinkClicked);
             // 
@@ -688,7 +688,7 @@ namespace AdminConsole
             this.cbUBResetRequest.Name = "cbUBResetRequest";
             this.cbUBResetRequest.Size = new System.Drawing.Size(300, 17);
             this.cbUBResetRequest.TabIndex = 4;
-            this.cbUBResetRequest.Tag = "12";
+            this.cbUBResetRequest.Tag = "UBResetRequestNotify";
             this.cbUBResetRequest.Text = "USER BASED PASSWORD RESET REQUEST NOTIFICATION";
             this.cbUBResetRequest.UseVisualStyleBackColor = true;
             this.cbUBResetRequest.CheckedChanged += new System.EventHandler(this.cbUBResetRequest_CheckedChanged);

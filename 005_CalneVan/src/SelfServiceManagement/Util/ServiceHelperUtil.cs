@@ -367,6 +367,7 @@ namespace CalneVan
 
                     break;
                 case SelfServiceComman.EmailAction.ProfileUpdate:
+                case SelfServiceComman.EmailAction.HDProfileUpdate:
                     if (emailNotifies.ContainsKey(SelfServiceComman.EmailNotifyType.ProfileUpdateUser))
                     {
                         profileUpdateUserNotify = emailNotifies[SelfServiceComman.EmailNotifyType.ProfileUpdateUser];
@@ -374,6 +375,18 @@ namespace CalneVan
                         if (profileUpdateUserNotify.Status)
                         {
                             SingleUserNotifyMailSend(emailObj, profileUpdateUserNotify, out message);
+                        }
+                    }
+
+                    break;
+                case SelfServiceComman.EmailAction.ChangePassword:
+                    if (emailNotifies.ContainsKey(SelfServiceComman.EmailNotifyType.ChangePassword))
+                    {
+                        template = emailNotifies[SelfServiceComman.EmailNotifyType.ChangePassword];
+
+                        if (template.Status)
+                        {
+                            SingleUserNotifyMailSend(emailObj, template, out message);
                         }
                     }
 
@@ -424,6 +437,7 @@ namespace CalneVan
 
                     break;
                 case SelfServiceComman.EmailAction.UnlockAccount:
+                case SelfServiceComman.EmailAction.HDUnlock:
                     if (emailNotifies.ContainsKey(SelfServiceComman.EmailNotifyType.UnlockAccountUser))
                     {
                         unlockAccountUserNotify = emailNotifies[SelfServiceComman.EmailNotifyType.UnlockAccountUser];
@@ -978,7 +992,7 @@ namespace CalneVan
 
             statisticsDetails = SydaVan.AuditManagement.GetStatisticsReports(action, status, startDate, endDate, scopeDn, out message);
 
-            if (reportType == "Helpdesk")
+            if (string.Equals((reportType ?? string.Empty).Replace(" ", string.Empty), "Helpdesk", StringComparison.OrdinalIgnoreCase)) // the statistics page sends its caption "Help Desk"
             {
                 statisticsDetails = HelpDeskUtil.GetHelpDeskData(ServiceHelperUtil.GetScopeMgmtInstance(scopeDn), statisticsDetails, out message);
             }
@@ -1053,7 +1067,7 @@ namespace CalneVan
             }
             else if (startDate != null && endDate != null)
             {
-                for (int j = 0; j < (endDate - startDate).Value.Days; j++)
+                for (int j = 0; j <= (endDate.Value.Date - startDate.Value.Date).Days; j++) // every day of the range, the last (today) included
                 {
                     DateTime nextDate = ((DateTime)startDate).Date.AddDays(j);
                     reportCountData[nextDate.ToShortDateString()] = StatisticsData.GetDateCount(statisticsDetails, nextDate);
@@ -1139,9 +1153,9 @@ namespace CalneVan
             foreach (var domain in DomainsLicenseStatus.Keys)
             {
                 licenseStatus = (LicStatus)DomainsLicenseStatus[domain][0];
-                if (licenseStatus == LicStatus.Valid)
+                if (licenseStatus == LicStatus.Trial)
                 {
-                    DomainsLicenseStatus[domain][0] = LicStatus.LicenseExpired;
+                    DomainsLicenseStatus[domain][0] = LicStatus.TrialExpired;
                     DomainsLicenseStatus[domain][1] = message;
                 }
             }
@@ -1170,7 +1184,7 @@ namespace CalneVan
                 return;
             }
 
-            if (licenseStatus != LicStatus.Valid)
+            if (licenseStatus != LicStatus.Trial)
             {
                 return;
             }
@@ -1217,7 +1231,7 @@ namespace CalneVan
 
                 SelfServiceComman.SSCommonMethods.Sendmail(((SelfServiceComman.EmailObject)emailObj).ScopeDn, mailTitle, mailContent, new List<string>() { userEmail }, out message);
                 auditType = AuditType.Email;
-                bool blStatus = string.IsNullOrEmpty(message);
+                bool blStatus = message == TextFileResource.ApplicationSettings.SSFErrorsMessages["DBUpdate"];
                 if (blStatus)
                 {
                     status = SelfServiceComman.SSStatus.Success;
@@ -1282,7 +1296,7 @@ namespace CalneVan
 
                 SelfServiceComman.SSCommonMethods.Sendmail(((SelfServiceComman.EmailObject)emailObj).ScopeDn, mailTitle, mailContent, mailToList, out message);
                 auditType = AuditType.AdminEmail;
-                bool blStatus = string.IsNullOrEmpty(message);
+                bool blStatus = message == TextFileResource.ApplicationSettings.SSFErrorsMessages["DBUpdate"];
                 if (blStatus)
                 {
                     status = SelfServiceComman.SSStatus.Success;

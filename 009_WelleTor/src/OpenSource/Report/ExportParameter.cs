@@ -33,7 +33,9 @@ namespace WelleTor
             get { return pagesize; }
             set { 
                 pagesize = value;
-                foreach (System.Drawing.Printing.PaperSize e in new System.Drawing.Printing.PrinterSettings().PaperSizes)
+                System.Collections.IEnumerable paperSizes;
+                try { paperSizes = new System.Drawing.Printing.PrinterSettings().PaperSizes; } catch (System.Exception) { return; } // no printer (Mono without CUPS queue): keep the default width/height
+                foreach (System.Drawing.Printing.PaperSize e in paperSizes)
                 {
                     if (e.PaperName == pagesize)
                     {

@@ -328,7 +328,8 @@ namespace SydaVan
             ldapUrl = "LDAP://" + (String.IsNullOrEmpty(connectedDC) ? string.Empty : connectedDC + "/") + scopeManagement.Scope;
             try
             {
-                using (DirectoryEntry searchRoot = new DirectoryEntry(ldapUrl, userName, password))
+                // a bare logon name binds as name@domain (Mono binds simply, where a bare name is refused; Windows binds securely)
+                using (DirectoryEntry searchRoot = new DirectoryEntry(ldapUrl, userName.IndexOfAny(new[] { '\\', '@' }) < 0 ? userName + "@" + scopeManagement.DomainName : userName, password))
                 {
                     DirectorySearcher searcher = new DirectorySearcher(searchRoot);
                     searcher.Filter = string.Format("(&(objectClass=user)(anr={0}))", EscapeLdapFilterValue(userName.Split('\\').Last().Split('@')[0]));

@@ -634,18 +634,18 @@ namespace SydaVan
             string str = macroVal;
 
             string value = string.Empty;
-            if (!macroVal.Contains("__startindex__"))
+            if (!macroVal.Contains("<"))
             {
                 return str;
             }
 
-            if (!macroVal.Contains("__startindex__"))
+            if (!macroVal.Contains("<"))
             {
                 return str;
             }
 
             IList<int> startIndex = new List<int>();
-            string preg = @"\b(?:[A-Za-z0-9-_.]+(?=<))";
+            string preg = @"[A-Za-z0-9-_.](?=>)";
             string pregStart = "<";
 
 

@@ -46,13 +46,13 @@ namespace AdminConsole
             selectedFeature = feature;
             selectedAction = action;
 
-            ToolStripDropDownButton ddi = bnFilter.Items["ddbReport"] as ToolStripDropDownButton;
-            ddi.Text = "Reports";
+            ToolStripDropDownButton ddi = bnFilter.Items["tsddbDuration"] as ToolStripDropDownButton;
+            ddi.Text = "Date Range";
 
-            DateTimePicker dtpFrom = (bnFilter.Items["dtpFrom"] as ToolStripControlHost).Control as DateTimePicker;
+            DateTimePicker dtpFrom = (bnFilter.Items["tscbStart"] as ToolStripControlHost).Control as DateTimePicker;
             dtpFrom.Value = DateTime.Now.AddDays(-10);
 
-            DateTimePicker dtpTo = (bnFilter.Items["dtpTo"] as ToolStripControlHost).Control as DateTimePicker;
+            DateTimePicker dtpTo = (bnFilter.Items["tscbEnd"] as ToolStripControlHost).Control as DateTimePicker;
             dtpTo.Value = DateTime.Now;
 
             ShowHideDynamicControls(true);

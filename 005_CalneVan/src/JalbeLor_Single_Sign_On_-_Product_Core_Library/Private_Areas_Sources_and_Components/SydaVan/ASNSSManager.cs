@@ -397,7 +397,7 @@ namespace CalneVan
                 {
                     try
                     {
-                        passwordObj = listOfPasswordDetails.Single(policyobj => policyobj.PolicyName == policyName);
+                        passwordObj = listOfPasswordDetails.Single(policyobj => policyobj.PolicyName == policyName || policyobj.ADSPath.EndsWith("/" + policyName, StringComparison.OrdinalIgnoreCase)); // msDS-ResultantPSO is the PSO's DN
                         pwdMinimumLength = GetMinPasswordLength(passwordObj);
                     }
                     catch

@@ -290,7 +290,7 @@ namespace CalneVan
                         res = true;
                     }
                 }
-                CommonMethods.LogAudit(tokenManage.UserName, tokenManage.ComputerName, DateTime.Now, tokenManage.Interface, SelfServiceComman.AuditType.AccountResetpwdAttempt, tokenManage.Action, string.IsNullOrEmpty(message) ? SSStatus.Success : SSStatus.Failure, message, tokenManage.Token, tokenManage.DomainName);
+                CommonMethods.LogAudit(tokenManage.UserName, tokenManage.ComputerName, DateTime.Now, tokenManage.Interface, SelfServiceComman.AuditType.AccountResetpwdAttempt, tokenManage.Action, res ? SSStatus.Success : SSStatus.Failure, message, tokenManage.Token, tokenManage.DomainName);
             }
             catch
             {
