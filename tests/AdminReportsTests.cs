@@ -68,6 +68,7 @@ namespace Tests
             startup.LoginForm.Password = AdminPassword;
             Assert.True(startup.LoginForm.Login(), startup.LoginForm.Message);
             main.AfterConfigured();
+            Answer(f => f is FormTrialInfo, f => f.CancelButton.PerformClick());   // the trial notice: Continue
             main.Show();
             Application.DoEvents();
             return main;
@@ -101,13 +102,15 @@ namespace Tests
             }
         }
 
-        /// <summary>Mono's save dialog: the file name typed into its name box, then Save; then the page's message box, OK.</summary>
+        /// <summary>Mono's save dialog: the file name typed into its name box, then Save; then (messages given) the page's message box, OK.</summary>
         static void AnswerSaveAs(string file, List<string> messages)
         {
             Answer(f => f.GetType().Name == "DialogForm", dialog =>
             {
                 All<ComboBox>(dialog).First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle != ComboBoxStyle.DropDownList).Text = file;
                 All<Button>(dialog).First(b => b.Text == "Save").PerformClick();
+                if (messages == null)
+                    return;   // no message box follows the chart's save: leave no timer behind
                 Answer(f => f.GetType().Name == "MessageBoxForm", box =>
                 {
                     FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -134,6 +137,7 @@ namespace Tests
             Call(page, "tsddb_DropDownOpening", button, EventArgs.Empty);
             if (link != null)
             {
+                button.ShowDropDown();   // the links live in the open drop-down (lnk_Click closes it)
                 LinkLabel label = All<LinkLabel>(((ToolStripControlHost)button.DropDownItems[0]).Control).Single(l => l.Text == link);
                 Call(page, "lnk_Click", label, EventArgs.Empty);
             }
@@ -171,7 +175,7 @@ namespace Tests
         [Fact]
         public void Reports_EachReportLoadsItsRecordsForADateRange_SearchDetailsAndExport()
         {
-            string old = "OLD" + marker;
+            string old = "XX" + marker.Substring(2);
             FormMain.commonClient.LoginUser(@"SSP\alice", "AlicePassw0rd!", marker, ClientInterface.UserWeb, SambaDC.Scope,
                 out string message, out bool registered, out bool selfService, out bool helpDesk, out bool licensed, "en");
             IHDClient hd = FormMain.serviceClient.GetHDClient(Admin, AdminPassword, SambaDC.Scope, out message);
@@ -268,7 +272,7 @@ namespace Tests
                     Assert.Equal(before + 1, today());
 
                     string file = Path.Combine(Path.GetTempPath(), marker + ".bmp");
-                    AnswerSaveAs(file, new List<string>());
+                    AnswerSaveAs(file, null);
                     Call(statistics, "tsbtnSave_Click", null, EventArgs.Empty);
                     Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(file).Take(4));
                     File.Delete(file);
@@ -277,6 +281,40 @@ namespace Tests
             finally
             {
                 ServiceFixture.SaveAccountManagement(new AccountManagement());
+            }
+        }
+
+        [Fact]
+        public void Statistics_ARangeOverTenDays_IsRefusedAndCutToTheLastTenDays()
+        {
+            using (FormMain main = LoggedIn())
+            {
+                Field<RadioButton>(main, "rbReports").Checked = true;
+                var page = Field<UCSelfServiceReport>(main, "ucReports");
+                Field<ToolStripButton>(page, "tsbtnGraphical").PerformClick();
+                UCStatistics statistics = page.Controls.OfType<UCStatistics>().Single();
+                Choose(Field<ToolStripDropDownButton>(statistics, "tsddnAction"), "Unlock", "tsddnAction_DropDownItemClicked", statistics);
+                Choose(Field<ToolStripDropDownButton>(statistics, "tsddnStatus"), "Failed", "tsddnStatus_DropDownItemClicked", statistics);
+                ToolStripDropDownButton duration = Field<ToolStripDropDownButton>(statistics, "tsddbDuration");
+                Choose(duration, "Select Date", "tsddbDuration_DropDownItemClicked", statistics);
+                duration.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Select Date").PerformClick();
+                ToolStripItemCollection filter = Field<BindingNavigator>(statistics, "bnFilter").Items;
+                var from = (DateTimePicker)((ToolStripControlHost)filter["FromDate"]).Control;
+                from.Value = DateTime.Now.AddDays(-20);
+
+                var messages = new List<string>();
+                Answer(f => f.GetType().Name == "MessageBoxForm", box =>
+                {
+                    messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
+                    box.DialogResult = DialogResult.OK;
+                });
+                filter["tsbtnLoad"].PerformClick();
+
+                Assert.Equal(new[] { "Maximum duration period is 10 days" }, messages);
+                Assert.Equal(DateTime.Now.AddDays(-10).Date, from.Value.Date);
+                object chart = Field<object>(statistics, "chartStatistics");
+                IList series = (IList)chart.GetType().GetProperty("Series").GetValue(chart);
+                Assert.Equal(11, ((IList)series[0].GetType().GetProperty("Points").GetValue(series[0])).Count);
             }
         }
 

@@ -206,7 +206,7 @@ namespace Tests
                 var data = "phone" + SSCommanVariables.SplitDataString + Guid.NewGuid();
                 Assert.True(user.SaveRequest("alice", SambaDC.Scope, "PC01", data, ClientInterface.UserWeb));
                 var requests = user.GetUserAllRequests("alice", SambaDC.Scope);
-                Assert.Contains(requests.Rows.Cast<System.Data.DataRow>(), row => (string)row[DBVariables.Data] == data && (string)row[DBVariables.Status] == SSStatus.Pending.ToString());
+                Assert.Contains(requests.Rows.Cast<System.Data.DataRow>(), row => row[DBVariables.Data] as string == data && (string)row[DBVariables.Status] == SSStatus.Pending.ToString());
             }
         }
 

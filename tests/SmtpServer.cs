@@ -12,7 +12,7 @@ namespace Tests
 {
     /// <summary>
     /// A real SMTP server for the tests: Debian's python3-aiosmtpd (/usr/bin/python3 -m aiosmtpd) on 127.0.0.1 and a free
-    /// port, storing what it receives in a Maildir. <see cref="Mails"/> gives each received mail as text (headers, then the
+    /// port, storing what it receives in a Maildir (use it as a class fixture or with using). <see cref="Mails"/> gives each received mail as text (headers, then the
     /// decoded text of its parts). Dispose stops the process (by its own id) and removes the Maildir.
     /// </summary>
     public sealed class SmtpServer : IDisposable
@@ -26,8 +26,11 @@ namespace Tests
         {
             Port = int.Parse(ServiceFixture.FreePort());
             MailDir = Path.Combine(Path.GetTempPath(), "smtp-" + Guid.NewGuid().ToString("N"));
-            var info = new ProcessStartInfo("/usr/bin/python3",
-                "-m aiosmtpd -n -l " + Host + ":" + Port + " -c aiosmtpd.handlers.Mailbox " + MailDir)
+            // python3 -m aiosmtpd -n -l HOST:PORT -c aiosmtpd.handlers.Mailbox DIR, ending by itself when its parent (the test host) is gone
+            var info = new ProcessStartInfo("/usr/bin/python3", "-c \"import os, sys, threading, time, runpy; p = os.getppid(); "
+                + "threading.Thread(target=lambda: [time.sleep(1) for _ in iter(lambda: os.getppid() == p, False)] and None or os._exit(0), daemon=True).start(); "
+                + "sys.argv = ['aiosmtpd', '-n', '-l', '" + Host + ":" + Port + "', '-c', 'aiosmtpd.handlers.Mailbox', '" + MailDir + "']; "
+                + "runpy.run_module('aiosmtpd', run_name='__main__', alter_sys=True)\"")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,

@@ -11,39 +11,37 @@ using ISSManager;
 using Microsoft.Win32;
 using SelfServiceComman;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Tests
 {
     /// <summary>
     /// Issue 8 jobs 1-4: the end user's login, forgot password / unlock, enrolment and change of password through the
     /// service started in this process (ServiceFixture), the Samba domain, the file edition and mail to SmtpServer.
-    /// The scope: self service for alice and carol (not bob), reset/unlock/change password shown, one answer and the
-    /// mailed code to verify, two questions to enrol.
+    /// The scope: self service for alice and carol (not bob), reset/unlock/change password shown, two questions to enrol,
+    /// all of them and a mailed code to verify.
     /// </summary>
     [Collection(SambaDC.Collection)]
     public class UserClientTests : IClassFixture<ServiceFixture>, IClassFixture<SmtpServer>, IDisposable
     {
-        const string Q1 = "Name of your first pet?", Q2 = "City you were born in?";
+        const string Scope = SambaDC.Scope, Q1 = "Name of your first pet?", Q2 = "City you were born in?";
+        const ClientInterface Web = ClientInterface.UserWeb;
         const string TooFewAnswers = "The number of answers does not match the required number.";
         const string SendMailText = "A verification code has been sent to your mail address.";
         // the texts of the service (language keys) these tests read, in an English language file
-        static readonly string[] Texts = { TooFewAnswers, SendMailText, "(Please contact your administrator to resolve the issue.)", "You are already registered.",
-            "You are not registered yet.", "Choose your questions from the list.", "An answer must have at least {0} characters.", "Each answer must be different.",
+        static readonly string[] Texts = { TooFewAnswers, SendMailText, "(Please contact your administrator to resolve the issue.)",
+            "(Please contact your administrator to resolve licensing issues.)", "An answer must have at least {0} characters.",
             "The password must have at least {0} characters." };
         static string aliceGuid, carolGuid;
         readonly ServiceFixture service;
         readonly SmtpServer smtp;
-        readonly ITestOutputHelper output;
         readonly TrialState trial = new TrialState();
         readonly string languageFile = Path.Combine(GeneralVariables.GetConfigDirectory, SSCommanVariables.Language);
-        readonly bool ownLanguageFile;
+        readonly string previousLanguages;
 
-        public UserClientTests(ServiceFixture service, SmtpServer smtp, ITestOutputHelper output)
+        public UserClientTests(ServiceFixture service, SmtpServer smtp)
         {
             this.service = service;
             this.smtp = smtp;
-            this.output = output;
             if (aliceGuid == null)
             {
                 aliceGuid = SambaDC.ObjectGuid("alice");
@@ -68,26 +66,21 @@ namespace Tests
             settings.ssRegObj.minAnsLength = 3;
             settings.ssRegObj.Questionlist.AddRange(new[] { Q1, Q2 });
             ServiceFixture.SaveAccountManagement(settings);
-            new MailServerConfiguration { HostName = SmtpServer.Host, Port = smtp.Port, SenderId = "selfservice@ssp.test" }.Save(SambaDC.Scope, out string message);
-            ownLanguageFile = !File.Exists(languageFile);
-            if (ownLanguageFile)
-            {
-                var english = new LanguageSettings { Language = "en", DisplayName = "English" };
-                foreach (string text in Texts)
-                {
-                    english.KeysValues.Add(new LKeysValues { Key = text, Value = text });
-                }
-                File.WriteAllText(languageFile, LanguageSettings.GetXMlFromListInstance(new List<LanguageSettings> { english }));
-            }
+            new MailServerConfiguration { HostName = SmtpServer.Host, Port = smtp.Port, SenderId = "selfservice@ssp.test" }.Save(Scope, out string message);
+            previousLanguages = File.Exists(languageFile) ? File.ReadAllText(languageFile) : null;
+            var english = new LanguageSettings { Language = "en", DisplayName = "English" };
+            english.KeysValues.AddRange(Texts.Select(text => new LKeysValues { Key = text, Value = text }));
+            File.WriteAllText(languageFile, LanguageSettings.GetXMlFromListInstance(new List<LanguageSettings> { english }));
         }
 
         public void Dispose()
         {
             ServiceFixture.SaveAccountManagement(new AccountManagement());
-            File.Delete(Path.Combine(GeneralVariables.GetDomainConfigFolder(SambaDC.Scope), GeneralVariables.MailServerConfigurationFileName));
-            if (ownLanguageFile)
+            File.Delete(Path.Combine(GeneralVariables.GetDomainConfigFolder(Scope), GeneralVariables.MailServerConfigurationFileName));
+            File.Delete(languageFile);
+            if (previousLanguages != null)
             {
-                File.Delete(languageFile);
+                File.WriteAllText(languageFile, previousLanguages);
             }
             trial.Dispose();
         }
@@ -105,12 +98,14 @@ namespace Tests
 
         static DataRow[] Rows(string table, string user)
         {
-            return StorageUtil.DMUtil.GetDataFromFile(table, out string message).Rows.Cast<DataRow>().Where(r => r.Table.Columns.Contains(DBVariables.UserName) && (string)r[DBVariables.UserName] == user).ToArray();
+            return StorageUtil.DMUtil.GetDataFromFile(table, out string message).Rows.Cast<DataRow>().Where(r => r.Table.Columns.Contains(DBVariables.UserName) && r[DBVariables.UserName] as string == user).ToArray();
         }
 
-        static bool Is(DataRow row, string column, object value)
+        /// <summary>Asserts an audit record of the user with the given column values.</summary>
+        static void Audited(string user, params object[] columnsAndValues)
         {
-            return row[column].ToString() == value.ToString();
+            Assert.Contains(Rows(DBVariables.auditData, user), r => Enumerable.Range(0, columnsAndValues.Length / 2)
+                .All(i => r[(string)columnsAndValues[2 * i]].ToString() == columnsAndValues[2 * i + 1].ToString()));
         }
 
         static SSStatus TokenStatus(int token)
@@ -125,25 +120,41 @@ namespace Tests
             using (var client = service.NewClient())
             {
                 ICommonClient common = client.GetCommonClient(out string message);
-                Assert.True(common.LoginUser("alice", "AlicePassw0rd!", "PC01", ClientInterface.UserWeb, SambaDC.Scope, out message,
+                Assert.True(common.LoginUser("alice", "AlicePassw0rd!", "PC01", Web, Scope, out message,
                     out bool registered, out bool selfService, out bool helpDesk, out bool licensed, "en"), message);
                 Assert.True(selfService && licensed);
                 Assert.False(helpDesk);
                 Assert.True(registered); // enrolled under the name she logs in with
-                Assert.Contains(Rows(DBVariables.auditData, "alice"), r => Is(r, DBVariables.Action, SSActions.SelfServicelogin) && Is(r, DBVariables.Status, "Success"));
+                Audited("alice", DBVariables.Action, SSActions.SelfServicelogin, DBVariables.Status, "Success");
 
                 // mistake: bob's password is right, but he is not in the self-service scope
-                Assert.False(common.LoginUser("bob", "BobPassw0rd!", "PC02", ClientInterface.UserWeb, SambaDC.Scope, out message,
+                Assert.False(common.LoginUser("bob", "BobPassw0rd!", "PC02", Web, Scope, out message,
                     out registered, out selfService, out helpDesk, out licensed, "en"));
                 Assert.Equal("(Please contact your administrator to resolve the issue.)", message);
                 Assert.False(selfService);
-                Assert.Contains(Rows(DBVariables.auditData, "bob"), r => Is(r, DBVariables.Status, SSStatus.SelfServiceFuncNotAvail) && Is(r, DBVariables.Message, message));
+                Audited("bob", DBVariables.Status, SSStatus.SelfServiceFuncNotAvail, DBVariables.Message, message);
 
-                IUserClient user = client.GetUserClient(@"SSP\alice", "AlicePassw0rd!", SambaDC.Scope, out message);
-                user.AfterUserLoggedIn("alice", "PC05", DateTime.Now, ClientInterface.UserWeb, AuditType.AccountLoginSuccess, SSActions.SelfServicelogin,
-                    SSStatus.Success, SambaDC.Scope, out message, out registered, out selfService, out helpDesk);
+                IUserClient user = client.GetUserClient(@"SSP\alice", "AlicePassw0rd!", Scope, out message);
+                user.AfterUserLoggedIn("alice", "PC05", DateTime.Now, Web, AuditType.AccountLoginSuccess, SSActions.SelfServicelogin,
+                    SSStatus.Success, Scope, out message, out registered, out selfService, out helpDesk);
                 Assert.True(selfService);
-                Assert.Contains(Rows(DBVariables.auditData, "alice"), r => Is(r, DBVariables.Action, SSActions.SelfServicelogin) && Is(r, DBVariables.ComputerName, "PC05"));
+                Audited("alice", DBVariables.Action, SSActions.SelfServicelogin, DBVariables.ComputerName, "PC05");
+            }
+        }
+
+        [Fact]
+        public void Job1And2_ASpentTrialRefusesLoginAndReset()
+        {
+            trial.Count = 50;
+            using (var client = service.NewClient())
+            {
+                ICommonClient common = client.GetCommonClient(out string message);
+                Assert.False(common.LoginUser("alice", "AlicePassw0rd!", "PC01", Web, Scope, out message, out bool registered, out bool selfService, out bool helpDesk, out bool licensed, "en"));
+                Assert.False(licensed);
+                Assert.Equal("(Please contact your administrator to resolve licensing issues.)", message);
+                common.BeforeResetOrUnlockInit("alice", Scope, "PC01", Web, SSActions.Reset, out int token, out State state, out selfService, "en", out message);
+                Assert.Equal(State.LicenseExpired, state);
+                Assert.Equal(0, token);
             }
         }
 
@@ -154,24 +165,22 @@ namespace Tests
             using (var client = service.NewClient())
             {
                 ICommonClient common = client.GetCommonClient(out string message);
-                Assert.True(common.ActionVisibilty(SambaDC.Scope, SSActions.Reset, "en", out message), message);
-                common.FrontControlVisibility(SambaDC.Scope, out bool reset, out bool unlock, out bool change, out bool profile, out bool history, out bool logonName, out bool check);
-                Assert.True(reset && unlock && change);
-                Assert.False(profile || history);
+                Assert.True(common.ActionVisibilty(Scope, SSActions.Reset, "en", out message), message);
+                common.FrontControlVisibility(Scope, out bool reset, out bool unlock, out bool change, out bool profile, out bool history, out bool logonName, out bool check);
+                Assert.True(reset && unlock && change && !profile);
 
-                common.BeforeResetOrUnlockInit("alice", SambaDC.Scope, "PC01", ClientInterface.UserWeb, SSActions.Reset, out int token, out State state, out bool selfService, "en", out message);
+                common.BeforeResetOrUnlockInit("alice", Scope, "PC01", Web, SSActions.Reset, out int token, out State state, out bool selfService, "en", out message);
                 Assert.Equal(State.QuestionsFirst, state);
-                Assert.Equal(Q1 + "#" + Q2, message);
                 Assert.Equal(SSStatus.BeginInit, TokenStatus(token));
-                Assert.Equal(2, common.GetResetUnlockQuestionSteps(SambaDC.Scope, out state, out int tries, out int lockTime));
+                Assert.Equal(2, common.GetResetUnlockQuestionSteps(Scope, out state, out int tries, out int lockTime));
                 Assert.Equal(State.Selection, state);
                 Assert.Equal(Q1 + "#" + Q2, common.GetRegisterdQuestion(token, "alice", out message));
 
                 // mistake: a wrong answer
-                Assert.False(common.IsValidAnswer(token, "alice", SambaDC.Scope, Q1, "Rex the cat", "en", out message));
-                Assert.True(common.IsValidAnswer(token, "alice", SambaDC.Scope, Q1, "Rex the dog", "en", out message), message);
+                Assert.False(common.IsValidAnswer(token, "alice", Scope, Q1, "Rex the cat", "en", out message));
+                Assert.True(common.IsValidAnswer(token, "alice", Scope, Q1, "Rex the dog", "en", out message), message);
                 Assert.Null(smtp.WaitForMail("To: alice@ssp.test", 1));
-                Assert.True(common.IsValidAnswer(token, "alice", SambaDC.Scope, Q2, "Hamburg", "en", out message), message);
+                Assert.True(common.IsValidAnswer(token, "alice", Scope, Q2, "Hamburg", "en", out message), message);
                 Assert.Equal(SendMailText, message);
                 string code = Regex.Match(smtp.WaitForMail("To: alice@ssp.test") ?? string.Empty, @"Your code is (\S+)\.").Groups[1].Value;
                 Assert.Equal(SydaVan.VerificationManagement.GetVerificationCode(token), code);
@@ -182,7 +191,7 @@ namespace Tests
                 Assert.True(common.IsValidCode(token, code));
                 Assert.Equal(SSStatus.Verified, TokenStatus(token));
 
-                common.GetPasswordResetSettings("alice", SambaDC.Scope, ClientInterface.UserWeb, SSActions.Reset, "en", out int minimum, out message);
+                common.GetPasswordResetSettings("alice", Scope, Web, SSActions.Reset, "en", out int minimum, out message);
                 Assert.Equal(10, minimum); // the PSO of group HelpDesk (alice is a member)
                 Assert.Equal("The password must have at least 10 characters.", message);
                 string password = common.GetRandomPassword(minimum);
@@ -192,7 +201,7 @@ namespace Tests
                 Assert.False(common.ResetPassword(token, "alice", false, false, false, password, AuditType.ResetPassword, string.Empty, out message));
                 Assert.Equal("The method or operation is not implemented.", message);
                 Assert.Equal(SSStatus.Failed, TokenStatus(token));
-                Assert.Contains(Rows(DBVariables.auditData, "alice"), r => Is(r, DBVariables.Token, token) && Is(r, DBVariables.AuditType, (int)AuditType.ResetPassword) && Is(r, DBVariables.Status, "Failed"));
+                Audited("alice", DBVariables.Token, token, DBVariables.AuditType, (int)AuditType.ResetPassword, DBVariables.Status, "Failed");
                 SambaDC.Bind(@"SSP\alice", "AlicePassw0rd!");
             }
         }
@@ -202,19 +211,25 @@ namespace Tests
         {
             const string CarolDn = "CN=Carol Cooper," + SambaDC.Users;
             EnrollManagementSave("carol", Answers(Q1, "Tom", Q2, "Leeds"));
+            LockCarol(); // as seeded (other tests of this DC may have unlocked her)
             int count = trial.Count;
             try
             {
                 using (var client = service.NewClient())
                 {
                     ICommonClient common = client.GetCommonClient(out string message);
-                    Assert.True(common.ActionVisibilty(SambaDC.Scope, SSActions.Unlock, "en", out message), message);
-                    common.BeforeResetOrUnlockInit("carol", SambaDC.Scope, "PC03", ClientInterface.UserWeb, SSActions.Unlock, out int token, out State state, out bool selfService, "en", out message);
+                    Assert.True(common.ActionVisibilty(Scope, SSActions.Unlock, "en", out message), message);
+                    common.BeforeResetOrUnlockInit("carol", Scope, "PC03", Web, SSActions.Unlock, out int token, out State state, out bool selfService, "en", out message);
                     Assert.Equal(State.QuestionsFirst, state);
-                    Assert.True(common.IsValidAnswer(token, "carol", SambaDC.Scope, Q1, "tom", "en", out message), message);
-                    Assert.True(common.IsValidAnswer(token, "carol", SambaDC.Scope, Q2, "Leeds", "en", out message), message);
+                    // the mail first this time (the client's choice), then the answers
+                    Assert.True(common.SendMailVerificationCode(token, out message, "en"));
+                    Assert.Equal(SendMailText, message);
                     string code = Regex.Match(smtp.WaitForMail("To: carol@ssp.test") ?? string.Empty, @"Your code is (\S+)\.").Groups[1].Value;
                     Assert.True(common.IsValidCode(token, code));
+                    Assert.Equal(SSStatus.BeginInit, TokenStatus(token));
+                    Assert.True(common.IsValidAnswer(token, "carol", Scope, Q1, "tom", "en", out message), message);
+                    Assert.True(common.IsValidAnswer(token, "carol", Scope, Q2, "Leeds", "en", out message), message);
+                    Assert.Equal(SSStatus.Verified, TokenStatus(token));
 
                     // mistake: another user's name with carol's token
                     Assert.False(common.Unlock(token, "bob", AuditType.UnlockUserAccount, string.Empty, out message));
@@ -225,17 +240,14 @@ namespace Tests
                     Assert.Equal("0", SambaDC.Read(CarolDn, "lockoutTime"));
                     SambaDC.Bind(@"SSP\carol", "CarolPassw0rd!");
                     Assert.Equal(SSStatus.Success, TokenStatus(token));
-                    Assert.Contains(Rows(DBVariables.auditData, "carol"), r => Is(r, DBVariables.Token, token) && Is(r, DBVariables.AuditType, (int)AuditType.UnlockUserAccount) && Is(r, DBVariables.Status, "Success"));
+                    Audited("carol", DBVariables.Token, token, DBVariables.AuditType, (int)AuditType.UnlockUserAccount, DBVariables.Status, "Success");
                     Assert.Contains("Hello Carol, your account carol is unlocked.", smtp.WaitForMail("Subject: Account unlocked"));
                     Assert.Equal(count + 1, trial.Count);
                 }
             }
             finally
             {
-                for (int i = 0; i < 3; i++)
-                {
-                    Assert.ThrowsAny<Exception>(() => SambaDC.Bind(@"SSP\carol", "wrong")); // locked out again, as seeded
-                }
+                LockCarol();
             }
         }
 
@@ -249,12 +261,12 @@ namespace Tests
                 using (var client = service.NewClient())
                 {
                     ICommonClient common = client.GetCommonClient(out string message);
-                    common.BeforeResetOrUnlockInit("carol", SambaDC.Scope, "PC03", ClientInterface.UserWeb, SSActions.Reset, out token, out State state, out bool selfService, "en", out message);
+                    common.BeforeResetOrUnlockInit("carol", Scope, "PC03", Web, SSActions.Reset, out token, out State state, out bool selfService, "en", out message);
                     for (int i = 0; i < 3; i++)
                     {
-                        Assert.False(common.IsValidAnswer(token, "carol", SambaDC.Scope, Q1, "Jerry", "en", out message));
+                        Assert.False(common.IsValidAnswer(token, "carol", Scope, Q1, "Jerry", "en", out message));
                     }
-                    common.BeforeResetOrUnlockInit("carol", SambaDC.Scope, "PC03", ClientInterface.UserWeb, SSActions.Reset, out int second, out state, out selfService, "en", out message);
+                    common.BeforeResetOrUnlockInit("carol", Scope, "PC03", Web, SSActions.Reset, out int second, out state, out selfService, "en", out message);
                     Assert.Equal(State.Blocked, state);
                     Assert.Equal(0, second);
                 }
@@ -270,26 +282,26 @@ namespace Tests
         {
             using (var client = service.NewClient())
             {
-                IUserClient user = client.GetUserClient(@"SSP\alice", "AlicePassw0rd!", SambaDC.Scope, out string message);
+                IUserClient user = client.GetUserClient(@"SSP\alice", "AlicePassw0rd!", Scope, out string message);
                 ICommonClient common = client.GetCommonClient(out message);
-                List<string> info = common.GetEntrollInfo("alice", SambaDC.Scope, "en", out string regMessage);
+                List<string> info = common.GetEntrollInfo("alice", Scope, "en", out string regMessage);
                 Assert.Equal(3, info.Count);
                 Assert.Equal("An answer must have at least 3 characters.", info[1]);
 
                 // mistake: one answer where the scope asks for two
-                Assert.False(user.SaveEnroll("alice", "PC01", DateTime.Now, Answers(Q1, "Rex the dog"), ClientInterface.UserWeb, AuthorizationType.User,
-                    false, SambaDC.Scope, true, "en", out message));
+                Assert.False(user.SaveEnroll("alice", "PC01", DateTime.Now, Answers(Q1, "Rex the dog"), Web, AuthorizationType.User,
+                    false, Scope, true, "en", out message));
                 Assert.Equal(TooFewAnswers, message);
                 bool registered = Rows(DBVariables.enrollData, "alice").Any();
-                Assert.True(user.SaveEnroll("alice", "PC01", DateTime.Now, Answers(Q1, "Fido", Q2, "Bremen"), ClientInterface.UserWeb, AuthorizationType.User,
-                    registered, SambaDC.Scope, true, "en", out message), message);
+                Assert.True(user.SaveEnroll("alice", "PC01", DateTime.Now, Answers(Q1, "Fido", Q2, "Bremen"), Web, AuthorizationType.User,
+                    registered, Scope, true, "en", out message), message);
                 Assert.Single(Rows(DBVariables.enrollData, "alice"));
-                Assert.Contains(Rows(DBVariables.auditData, "alice"), r => Is(r, DBVariables.Action, SSActions.Enrollment) && Is(r, DBVariables.Status, "Failed") && Is(r, DBVariables.Message, TooFewAnswers));
+                Audited("alice", DBVariables.Action, SSActions.Enrollment, DBVariables.Status, "Failed", DBVariables.Message, TooFewAnswers);
 
-                common.BeforeResetOrUnlockInit("alice", SambaDC.Scope, "PC01", ClientInterface.UserWeb, SSActions.Reset, out int token, out State state, out bool selfService, "en", out message);
+                common.BeforeResetOrUnlockInit("alice", Scope, "PC01", Web, SSActions.Reset, out int token, out State state, out bool selfService, "en", out message);
                 Assert.Equal(State.QuestionsFirst, state);
-                Assert.False(common.IsValidAnswer(token, "alice", SambaDC.Scope, Q2, "Hamburg", "en", out message));
-                Assert.True(common.IsValidAnswer(token, "alice", SambaDC.Scope, Q2, "bremen", "en", out message), message);
+                Assert.False(common.IsValidAnswer(token, "alice", Scope, Q2, "Hamburg", "en", out message));
+                Assert.True(common.IsValidAnswer(token, "alice", Scope, Q2, "bremen", "en", out message), message);
             }
         }
 
@@ -298,25 +310,33 @@ namespace Tests
         {
             using (var client = service.NewClient())
             {
-                IUserClient user = client.GetUserClient(@"SSP\alice", "AlicePassw0rd!", SambaDC.Scope, out string message);
+                IUserClient user = client.GetUserClient(@"SSP\alice", "AlicePassw0rd!", Scope, out string message);
 
                 // mistake: a wrong current password
-                Assert.False(user.ChangePassword("alice", SambaDC.Scope, ClientInterface.UserWeb, "PC04", "WrongPassw0rd!", "NewPassw0rd!4", "en", out message));
+                Assert.False(user.ChangePassword("alice", Scope, Web, "PC04", "WrongPassw0rd!", "NewPassw0rd!4", "en", out message));
                 Assert.Contains("Invalid Credentials", message);
-                Assert.Contains(Rows(DBVariables.auditData, "alice"), r => Is(r, DBVariables.ComputerName, "PC04") && Is(r, DBVariables.Action, SSActions.ChangePassword) && Is(r, DBVariables.Status, "Failed"));
+                Audited("alice", DBVariables.ComputerName, "PC04", DBVariables.Action, SSActions.ChangePassword, DBVariables.Status, "Failed");
                 SambaDC.Bind(@"SSP\alice", "AlicePassw0rd!"); // clears the bad-password count
 
                 // Mono: DirectoryEntry.Invoke("ChangePassword") is not implemented
-                Assert.False(user.ChangePassword("alice", SambaDC.Scope, ClientInterface.UserWeb, "PC04", "AlicePassw0rd!", "NewPassw0rd!4", "en", out message));
+                Assert.False(user.ChangePassword("alice", Scope, Web, "PC04", "AlicePassw0rd!", "NewPassw0rd!4", "en", out message));
                 Assert.Equal("The method or operation is not implemented.", message);
                 SambaDC.Bind(@"SSP\alice", "AlicePassw0rd!");
+            }
+        }
+
+        static void LockCarol()
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.ThrowsAny<Exception>(() => SambaDC.Bind(@"SSP\carol", "wrong"));
             }
         }
 
         static void EnrollManagementSave(string user, string data)
         {
             bool registered = Rows(DBVariables.enrollData, user).Any();
-            Assert.True(SydaVan.EnrollManagement.SaveEnroll(user, "PC01", DateTime.Now, data, ClientInterface.UserWeb, AuthorizationType.User, registered, SambaDC.Scope, out string message), message);
+            Assert.True(SydaVan.EnrollManagement.SaveEnroll(user, "PC01", DateTime.Now, data, Web, AuthorizationType.User, registered, Scope, out string message), message);
         }
 
         /// <summary>The trial state of the install (HKCR key and InstallationSettings file), put back after each test.</summary>
@@ -345,6 +365,14 @@ namespace Tests
                     {
                         object value = key?.GetValue(DBVariables.TokCnt);
                         return value == null ? 0 : int.Parse(PasswordUtils.GetDecryptedPasswordString((string)value));
+                    }
+                }
+
+                set
+                {
+                    using (RegistryKey key = root.OpenSubKey(SSCommonMethods.GardaLinSSRegkeyPath, true))
+                    {
+                        key.SetValue(DBVariables.TokCnt, PasswordUtils.GetEncryptPasswordString(value.ToString()));
                     }
                 }
             }

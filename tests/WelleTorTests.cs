@@ -134,6 +134,24 @@ namespace Tests
         }
 
         [Fact]
+        public void ExportParameter_PageSizeWithoutAPrinter_LetsTheSavedExportSettingsComeBack()
+        {
+            // ExportSettings.GetExportParameter sets PageSize before the logo/footer/page-number choices, in one try
+            SelfServiceComman.ExportSettings settings = new SelfServiceComman.ExportSettings();
+            settings.exportParameter.PageSize = "A4";
+            settings.exportParameter.needLogo = true;
+            settings.exportParameter.needFooter = false;
+            settings.exportParameter.needPageNumber = false;
+            settings.Save(dir);
+
+            ExportParameter read = SelfServiceComman.ExportSettings.GetExportParameter(dir);
+            Assert.Equal("A4", read.PageSize);
+            Assert.True(read.needLogo);
+            Assert.False(read.needFooter);
+            Assert.False(read.needPageNumber);
+        }
+
+        [Fact]
         public void ExportLib_UnknownExtension_ExportsNothing()
         {
             ExportParameter ep = Parameter(FileType.PDF, "a.txt");

@@ -1061,6 +1061,9 @@ namespace AdminConsole
             tbDetails.ScrollBars = ScrollBars.Both;
             tbDetails.Dock = DockStyle.Fill;
             Controls.Add(tbDetails);
+            Button close = PlainPage.NewButton("btnClose", "Close", delegate { Close(); });
+            PlainPage.AddButtons(this, close);
+            CancelButton = close;
             lblHeader = PlainPage.AddHeader(this, "Details");
         }
 

@@ -140,7 +140,7 @@ namespace AdminConsole
             this.pnlFilter.Controls.Add(this.bnFilter);
             this.pnlFilter.Controls.Add(this.pnlLeftFilter);
             this.pnlLeftFilter.Dock = DockStyle.Left;
-            this.pnlLeftFilter.Width = 420;
+            this.pnlLeftFilter.Width = 300;
             this.pnlLeftFilter.Name = "pnlLeftFilter";
             this.pnlLeftFilter.Controls.Add(this.lblSelectedReport);
             this.lblSelectedReport.Dock = DockStyle.Fill;
