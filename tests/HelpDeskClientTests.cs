@@ -516,6 +516,7 @@ namespace Tests
                 Label message = Find<Label>(page, "lblMessage");
                 Assert.True(Get<int>(page, "token") > 0, message.Text);
                 Assert.True(Find<Panel>(page, "pnlReset").Visible);
+                Assert.Equal("The password must have at least 10 characters.", Find<Label>(page, "lblResetInfo").Text); // HelpDeskPolicy, bob's PSO
 
                 Find<TextBox>(page, "tbPwd").Text = "NewBobPassw0rd!";
                 Find<TextBox>(page, "tbVerify").Text = "Other";

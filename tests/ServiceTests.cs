@@ -6,7 +6,9 @@ using System.Net;
 using System.Net.Sockets;
 using CalneVan;
 using GeneralLib;
+using GeneralLib.PasswordUtil;
 using ISSManager;
+using Microsoft.Win32;
 using SelfServiceComman;
 using SydaVan;
 using Xunit;
@@ -22,6 +24,7 @@ namespace Tests
     {
         public string Port { get; private set; }
         readonly SelfServiceManager service;
+        readonly TrialState trial;
 
         public ServiceFixture()
         {
@@ -39,6 +42,7 @@ namespace Tests
             Port = FreePort();
             service = new SelfServiceManager();
             service.StartService(Port);
+            trial = new TrialState(); // the trial count the service's operations add is put back on Dispose
         }
 
         /// <summary>Runs a program's screen scenario in an AppDomain of its own (Mono keeps one WinForms state per domain);
@@ -101,6 +105,60 @@ namespace Tests
         public void Dispose()
         {
             service.Stop();
+            trial.Dispose();
+            ServiceHelperUtil.RefreshDomainLicense(SambaDC.Scope);
+        }
+    }
+
+    /// <summary>The trial state of the install (HKCR key and InstallationSettings file), put back on Dispose.</summary>
+    internal sealed class TrialState : IDisposable
+    {
+        readonly RegistryKey root = RegistryKey.OpenBaseKey(RegistryHive.ClassesRoot, Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32);
+        readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        readonly string file = StorageUtil.DMUtil.GetFilePath(DBVariables.InstallationSettings);
+        readonly string text;
+
+        public TrialState()
+        {
+            using (RegistryKey key = root.OpenSubKey(SSCommonMethods.GardaLinSSRegkeyPath))
+            {
+                key?.GetValueNames().ToList().ForEach(n => values[n] = key.GetValue(n));
+            }
+            text = File.Exists(file) ? File.ReadAllText(file) : null;
+        }
+
+        /// <summary>Operations counted so far (the trial ends at 50).</summary>
+        public int Count
+        {
+            get
+            {
+                using (RegistryKey key = root.OpenSubKey(SSCommonMethods.GardaLinSSRegkeyPath))
+                {
+                    object value = key?.GetValue(DBVariables.TokCnt);
+                    return value == null ? 0 : int.Parse(PasswordUtils.GetDecryptedPasswordString((string)value));
+                }
+            }
+
+            set
+            {
+                using (RegistryKey key = root.OpenSubKey(SSCommonMethods.GardaLinSSRegkeyPath, true))
+                {
+                    key.SetValue(DBVariables.TokCnt, PasswordUtils.GetEncryptPasswordString(value.ToString()));
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            using (RegistryKey key = root.OpenSubKey(SSCommonMethods.GardaLinSSRegkeyPath, true))
+            {
+                values.ToList().ForEach(v => key?.SetValue(v.Key, v.Value));
+            }
+            if (text != null)
+            {
+                File.WriteAllText(file, text);
+            }
+            root.Close();
         }
     }
 

@@ -8,7 +8,6 @@ using System.Xml.Linq;
 using GeneralLib;
 using GeneralLib.DesktopControls;
 using ISSManager;
-using Microsoft.Win32;
 using SelfServiceComman;
 using Xunit;
 
@@ -45,42 +44,6 @@ namespace Tests
         {
             ServiceFixture.SaveAccountManagement(new AccountManagement());
             File.Delete(Path.Combine(GeneralVariables.GetDomainConfigFolder(SambaDC.Scope), GeneralVariables.MailServerConfigurationFileName));
-        }
-
-        /// <summary>The trial counter (HKCR value and InstallationSettings file): read it, and put back what a test changed.</summary>
-        sealed class TrialCount : IDisposable
-        {
-            readonly object registryValue = Key(false).GetValue(DBVariables.TokCnt);
-            readonly string file = StorageUtil.DMUtil.GetFilePath(DBVariables.InstallationSettings);
-            readonly string fileText;
-
-            public TrialCount()
-            {
-                fileText = File.Exists(file) ? File.ReadAllText(file) : null;
-            }
-
-            static RegistryKey Key(bool write)
-            {
-                return RegistryKey.OpenBaseKey(RegistryHive.ClassesRoot, Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32)
-                    .OpenSubKey(SSCommonMethods.GardaLinSSRegkeyPath, write);
-            }
-
-            public int Count
-            {
-                get { return SydaVan.LicenceUtil.GetTokenCount(out string message); }
-            }
-
-            public void Dispose()
-            {
-                using (var key = Key(true))
-                {
-                    key.SetValue(DBVariables.TokCnt, registryValue);
-                }
-                if (fileText != null)
-                {
-                    File.WriteAllText(file, fileText);
-                }
-            }
         }
 
         static IEnumerable<DataRow> AuditRows()
@@ -163,7 +126,7 @@ namespace Tests
                 ServiceFixture.SaveAccountManagement(new AccountManagement());
             }
         }
-    
+
         [Fact]
         public void Job5_OwnProfileLoadedUpdatedInAdWithTokenAuditAndMail()
         {
@@ -178,7 +141,7 @@ namespace Tests
             ServiceFixture.SaveAccountManagement(settings);
             var phone = "+49 30 " + new Random().Next(100000, 999999);
             using (var smtp = new SmtpServer())
-            using (var trial = new TrialCount())
+            using (var trial = new TrialState())
             using (var client = service.NewClient())
             {
                 try
@@ -272,7 +235,7 @@ namespace Tests
             settings.hdMgrObj.emailNotify[EmailNotifyType.UnlockAccountUser] = Template(EmailNotifyType.UnlockAccountUser, "Account <sAMAccountName> unlocked", "Hello <givenName>, your account was unlocked on <_date_>.");
             ServiceFixture.SaveAccountManagement(settings);
             using (var smtp = new SmtpServer())
-            using (var trial = new TrialCount())
+            using (var trial = new TrialState())
             using (var client = service.NewClient())
             {
                 try
@@ -304,27 +267,50 @@ namespace Tests
                 }
             }
         }
-    
+
         [Fact]
-        public void TrialCounter_CountsTrialOperationsUpToFiftyThenExpiresTheTrial()
+        public void ChangePasswordMail_HasItsCaseAndTemplate()
         {
-            using (var trial = new TrialCount())
+            // the ChangePassword op stops at DirectoryEntry.Invoke on Mono, so its mail is sent here as the op sends it
+            var settings = new AccountManagement();
+            settings.ssSelfService.emailNotify[EmailNotifyType.ChangePassword] = Template(EmailNotifyType.ChangePassword, "Password of <sAMAccountName> changed", "Hello <givenName>.");
+            ServiceFixture.SaveAccountManagement(settings);
+            using (var smtp = new SmtpServer())
             {
                 try
                 {
-                    CalneVan.ServiceHelperUtil.RegisterTokenCount(49);
-                    Assert.Equal(LicStatus.Trial, Enum.Parse(typeof(LicStatus), CalneVan.ServiceHelperUtil.RefreshDomainLicense(SambaDC.Scope)));
-                    CalneVan.ServiceHelperUtil.CheckTrailLimitation(SambaDC.Scope);
-                    Assert.Equal(50, trial.Count);
-                    CalneVan.ServiceHelperUtil.CheckTrailLimitation(SambaDC.Scope);
-                    Assert.Equal(50, trial.Count);
-                    Assert.Equal(LicStatus.TrialExpired, (LicStatus)CalneVan.ServiceHelperUtil.DomainsLicenseStatus[SambaDC.Scope][0]);
+                    MailSettings(smtp);
+                    CalneVan.ServiceHelperUtil.MailNotifications("bob", "PC04", SambaDC.Scope, EmailAction.ChangePassword, ClientInterface.UserWeb, SSActions.ChangePassword, 0, true, string.Empty);
+                    string mail = smtp.WaitForMail("Password of bob changed");
+                    Assert.NotNull(mail);
+                    Assert.Contains("To: bob@ssp.test", mail);
+                    Assert.Contains("Hello Bob.", mail);
                 }
                 finally
                 {
-                    trial.Dispose();
-                    CalneVan.ServiceHelperUtil.RefreshDomainLicense(SambaDC.Scope);
+                    Cleanup();
                 }
+            }
+        }
+
+        [Fact]
+        public void TrialCounter_CountsTrialOperationsUpToFiftyThenExpiresTheTrial()
+        {
+            var trial = new TrialState();
+            try
+            {
+                CalneVan.ServiceHelperUtil.RegisterTokenCount(49);
+                Assert.Equal(LicStatus.Trial, Enum.Parse(typeof(LicStatus), CalneVan.ServiceHelperUtil.RefreshDomainLicense(SambaDC.Scope)));
+                CalneVan.ServiceHelperUtil.CheckTrailLimitation(SambaDC.Scope);
+                Assert.Equal(50, trial.Count);
+                CalneVan.ServiceHelperUtil.CheckTrailLimitation(SambaDC.Scope);
+                Assert.Equal(50, trial.Count);
+                Assert.Equal(LicStatus.TrialExpired, (LicStatus)CalneVan.ServiceHelperUtil.DomainsLicenseStatus[SambaDC.Scope][0]);
+            }
+            finally
+            {
+                trial.Dispose();
+                CalneVan.ServiceHelperUtil.RefreshDomainLicense(SambaDC.Scope);
             }
         }
     }

@@ -8,7 +8,6 @@ using System.Xml.Linq;
 using GeneralLib;
 using GeneralLib.PasswordUtil;
 using ISSManager;
-using Microsoft.Win32;
 using SelfServiceComman;
 using Xunit;
 
@@ -278,6 +277,25 @@ namespace Tests
         }
 
         [Fact]
+        public void Job2_APendingRequestOfTheSameActionStopsTheInit()
+        {
+            int pending = ServiceFixture.CreateRequest("carol", SSActions.Unlock, SSStatus.Pending);
+            try
+            {
+                using (var client = service.NewClient())
+                {
+                    client.GetCommonClient(out string message).BeforeResetOrUnlockInit("carol", Scope, "PC03", Web, SSActions.Unlock, out int token, out State state, out bool selfService, "en", out message);
+                    Assert.Equal(State.RequestPending, state);
+                    Assert.Equal(0, token);
+                }
+            }
+            finally
+            {
+                SydaVan.TokenManagement.UpdateToken(pending, SSStatus.Canceled, ClientInterface.NA, string.Empty, DateTime.Now, string.Empty, string.Empty, string.Empty);
+            }
+        }
+
+        [Fact]
         public void Job3_Enrolment_AnswersSavedAndCheckedLater_TooFewAnswersRefused()
         {
             using (var client = service.NewClient())
@@ -337,58 +355,6 @@ namespace Tests
         {
             bool registered = Rows(DBVariables.enrollData, user).Any();
             Assert.True(SydaVan.EnrollManagement.SaveEnroll(user, "PC01", DateTime.Now, data, Web, AuthorizationType.User, registered, Scope, out string message), message);
-        }
-
-        /// <summary>The trial state of the install (HKCR key and InstallationSettings file), put back after each test.</summary>
-        sealed class TrialState : IDisposable
-        {
-            readonly RegistryKey root = RegistryKey.OpenBaseKey(RegistryHive.ClassesRoot, Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32);
-            readonly Dictionary<string, object> values = new Dictionary<string, object>();
-            readonly string file = StorageUtil.DMUtil.GetFilePath(DBVariables.InstallationSettings);
-            readonly string text;
-
-            public TrialState()
-            {
-                using (RegistryKey key = root.OpenSubKey(SSCommonMethods.GardaLinSSRegkeyPath))
-                {
-                    key?.GetValueNames().ToList().ForEach(n => values[n] = key.GetValue(n));
-                }
-                text = File.Exists(file) ? File.ReadAllText(file) : null;
-            }
-
-            /// <summary>Operations counted so far (the trial ends at 50).</summary>
-            public int Count
-            {
-                get
-                {
-                    using (RegistryKey key = root.OpenSubKey(SSCommonMethods.GardaLinSSRegkeyPath))
-                    {
-                        object value = key?.GetValue(DBVariables.TokCnt);
-                        return value == null ? 0 : int.Parse(PasswordUtils.GetDecryptedPasswordString((string)value));
-                    }
-                }
-
-                set
-                {
-                    using (RegistryKey key = root.OpenSubKey(SSCommonMethods.GardaLinSSRegkeyPath, true))
-                    {
-                        key.SetValue(DBVariables.TokCnt, PasswordUtils.GetEncryptPasswordString(value.ToString()));
-                    }
-                }
-            }
-
-            public void Dispose()
-            {
-                using (RegistryKey key = root.OpenSubKey(SSCommonMethods.GardaLinSSRegkeyPath, true))
-                {
-                    values.ToList().ForEach(v => key?.SetValue(v.Key, v.Value));
-                }
-                if (text != null)
-                {
-                    File.WriteAllText(file, text);
-                }
-                root.Close();
-            }
         }
     }
 }

@@ -222,7 +222,7 @@ namespace CalneVan
                     {
                         try
                         {
-                            passwordPolicy = passwordPolicies.Single(p => { return p.PolicyName.ToLower() == policyName.ToLower(); });
+                            passwordPolicy = passwordPolicies.Single(p => { return p.PolicyName.ToLower() == policyName.ToLower() || p.ADSPath.EndsWith("/" + policyName, StringComparison.OrdinalIgnoreCase); }); // msDS-ResultantPSO is the PSO's DN
                         }
                         catch
                         {
