@@ -31,17 +31,8 @@ namespace Tests
         public AdminAccountManagementTests(ServiceFixture service)
         {
             this.service = service;
-            ServiceFixture.ConfigureScope();
-            FormMain.serviceClient = service.NewClient();
-            FormMain.commonClient = FormMain.serviceClient.GetCommonClient(out string message);
-            using (var login = new FormLogin())
-            {
-                login.LoadScopes();
-                login.SetValue = SambaDC.Scope;
-                login.UserName = @"SSP\Administrator";
-                login.Password = "Passw0rd!x";
-                Assert.True(login.Login(), login.Message);
-            }
+            AdminConsoleTests.Connect(service);
+            AdminConsoleTests.Login();
         }
 
         static T Field<T>(object owner, string name)

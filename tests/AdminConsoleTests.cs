@@ -25,6 +25,12 @@ namespace Tests
         public AdminConsoleTests(ServiceFixture service)
         {
             this.service = service;
+            Connect(service);
+        }
+
+        /// <summary>The console connected to the running service with the Samba scope configured, nobody logged in.</summary>
+        internal static void Connect(ServiceFixture service)
+        {
             ServiceFixture.ConfigureScope();
             FormMain.adminClient = null;
             FormMain.serviceClient = service.NewClient();
@@ -212,7 +218,7 @@ namespace Tests
         }
 
         /// <summary>Logs the administrator in through FormLogin (sets FormMain.adminClient and the connected scope).</summary>
-        static void Login()
+        internal static void Login()
         {
             using (var login = new FormLogin())
             {

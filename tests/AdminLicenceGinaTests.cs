@@ -22,17 +22,8 @@ namespace Tests
 
         public AdminLicenceGinaTests(ServiceFixture service)
         {
-            ServiceFixture.ConfigureScope();
-            FormMain.serviceClient = service.NewClient();
-            FormMain.commonClient = FormMain.serviceClient.GetCommonClient(out string message);
-            using (var login = new FormLogin())
-            {
-                login.LoadScopes();
-                login.SetValue = SambaDC.Scope;
-                login.UserName = Admin;
-                login.Password = "Passw0rd!x";
-                Assert.True(login.Login(), login.Message);
-            }
+            AdminConsoleTests.Connect(service);
+            AdminConsoleTests.Login();
         }
 
         static T Field<T>(object owner, string name)

@@ -28,14 +28,14 @@ namespace Tests
         const string AdminPassword = "Passw0rd!x";
         readonly ServiceFixture service;
         readonly string marker = "PC" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        // exports and charts go to a folder of their own: Mono's file dialog opens in the last one used and makes thumbnails of
+        // the images it finds there, and closing it while it does so can hang
+        readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ssp-reports")).FullName;
 
         public AdminReportsTests(ServiceFixture service)
         {
             this.service = service;
-            ServiceFixture.ConfigureScope();
-            FormMain.adminClient = null;
-            FormMain.serviceClient = service.NewClient();
-            FormMain.commonClient = FormMain.serviceClient.GetCommonClient(out string message);
+            AdminConsoleTests.Connect(service);
         }
 
         static T Field<T>(object owner, string name)
@@ -221,7 +221,7 @@ namespace Tests
                 ToolStripDropDownButton export = Field<ToolStripDropDownButton>(page, "ddnExport");
                 foreach (ToolStripItem format in export.DropDownItems)
                 {
-                    string file = Path.Combine(Path.GetTempPath(), marker + "." + format.Tag.ToString().ToLower());
+                    string file = Path.Combine(folder, marker + "." + format.Tag.ToString().ToLower());
                     AnswerSaveAs(file, messages);
                     Call(page, "ddnExport_DropDownItemClicked", export, new ToolStripItemClickedEventArgs(format));
                     Assert.True(File.Exists(file) && new FileInfo(file).Length > 0, format.Tag + ": " + string.Join(" | ", messages));
@@ -240,7 +240,7 @@ namespace Tests
         public void Statistics_TheChartCountsTheDaysActions_AndIsSavedAsAnImage()
         {
             AccountManagement settings = new AccountManagement();
-            settings.hdMgrObj.helpdeskRolesDic[ObjectGuid("Administrator")] = ObjectGuid("carol");
+            settings.hdMgrObj.helpdeskRolesDic[SambaDC.ObjectGuid("Administrator")] = SambaDC.ObjectGuid("carol");
             ServiceFixture.SaveAccountManagement(settings);
             try
             {
@@ -271,7 +271,7 @@ namespace Tests
                     AuditManagement.CreateLog("carol", marker, DateTime.Now, ClientInterface.HdNative, AuditType.HDUnlock, SSActions.Unlock, SSStatus.Failed, "failed", token, SambaDC.Scope);
                     Assert.Equal(before + 1, today());
 
-                    string file = Path.Combine(Path.GetTempPath(), marker + ".bmp");
+                    string file = Path.Combine(folder, marker + ".bmp");
                     AnswerSaveAs(file, null);
                     Call(statistics, "tsbtnSave_Click", null, EventArgs.Empty);
                     Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(file).Take(4));
@@ -315,23 +315,6 @@ namespace Tests
                 object chart = Field<object>(statistics, "chartStatistics");
                 IList series = (IList)chart.GetType().GetProperty("Series").GetValue(chart);
                 Assert.Equal(11, ((IList)series[0].GetType().GetProperty("Points").GetValue(series[0])).Count);
-            }
-        }
-
-        /// <summary>objectGUID of a user (Mono cannot read it over LDAP: samba-tool reads it from the DC's database).</summary>
-        static string ObjectGuid(string user)
-        {
-            string dc = Environment.GetEnvironmentVariable("DC_DIR") ?? Path.Combine(Environment.GetEnvironmentVariable("TMPDIR") ?? "/tmp", "ssp-dc");
-            var info = new ProcessStartInfo("samba-tool", string.Format("user show {0} --attributes=objectGUID -s {1}/etc/smb.conf -H {1}/private/sam.ldb", user, dc))
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            };
-            using (Process process = Process.Start(info))
-            {
-                string output = process.StandardOutput.ReadToEnd();
-                process.WaitForExit();
-                return output.Split('\n').First(l => l.StartsWith("objectGUID:")).Substring(11).Trim();
             }
         }
     }

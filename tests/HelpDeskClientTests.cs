@@ -33,8 +33,8 @@ namespace Tests
             this.running = running;
             if (roles == null)
             {
-                helpDesk = ObjectGuid("user", "Administrator");
-                roles = string.Join(";", new[] { "alice", "bob", "carol" }.Select(u => ObjectGuid("user", u)));
+                helpDesk = SambaDC.ObjectGuid("Administrator");
+                roles = string.Join(";", new[] { "alice", "bob", "carol" }.Select(u => SambaDC.ObjectGuid(u)));
             }
             AccountManagement settings = new AccountManagement();
             settings.hdMgrObj.ShowReset = settings.hdMgrObj.ShowUnlock = true;
@@ -45,22 +45,6 @@ namespace Tests
         public void Dispose()
         {
             ServiceFixture.SaveAccountManagement(new AccountManagement());
-        }
-
-        static string ObjectGuid(string kind, string name)
-        {
-            string dc = Environment.GetEnvironmentVariable("DC_DIR") ?? Path.Combine(Environment.GetEnvironmentVariable("TMPDIR") ?? "/tmp", "ssp-dc");
-            ProcessStartInfo info = new ProcessStartInfo("samba-tool", string.Format("{0} show {1} --attributes=objectGUID -s {2}/etc/smb.conf -H {2}/private/sam.ldb", kind, name, dc))
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            };
-            using (Process process = Process.Start(info))
-            {
-                string output = process.StandardOutput.ReadToEnd();
-                process.WaitForExit();
-                return output.Split('\n').First(l => l.StartsWith("objectGUID:")).Substring(11).Trim();
-            }
         }
 
         static T Get<T>(object o, string name)
