@@ -28,6 +28,15 @@ namespace Tests
             Connect(service);
         }
 
+        /// <summary>Mono's file dialogs open in the folder used last (MWFConfig) and make thumbnails of its images on a thread that
+        /// invokes the dialog: closing the dialog meanwhile can hang. The tests' dialogs open in an empty folder of their own.</summary>
+        internal static string FileDialogFolder()
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ssp-dialogs")).FullName;
+            typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig").GetMethod("SetValue").Invoke(null, new object[] { "FileDialog", "LastFolder", folder });
+            return folder;
+        }
+
         /// <summary>The console connected to the running service with the Samba scope configured, nobody logged in.</summary>
         internal static void Connect(ServiceFixture service)
         {

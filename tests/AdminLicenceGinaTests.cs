@@ -73,7 +73,7 @@ namespace Tests
         [Fact]
         public void Licences_ListRefreshedShowsTheTrial_RequestOpens_BadLicenceFileIsRefused()
         {
-            string badFile = Path.Combine(Path.GetTempPath(), "ssp-not-a-licence.lic");
+            string badFile = Path.Combine(AdminConsoleTests.FileDialogFolder(), "ssp-not-a-licence.lic");
             File.WriteAllText(badFile, "<Lic><LicKey>not-a-licence-key</LicKey></Lic>");
             bool hadLicences = File.Exists(SSCommanVariables.GetLicenseFilePath);
             try

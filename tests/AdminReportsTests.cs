@@ -28,9 +28,7 @@ namespace Tests
         const string AdminPassword = "Passw0rd!x";
         readonly ServiceFixture service;
         readonly string marker = "PC" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        // exports and charts go to a folder of their own: Mono's file dialog opens in the last one used and makes thumbnails of
-        // the images it finds there, and closing it while it does so can hang
-        readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ssp-reports")).FullName;
+        readonly string folder = AdminConsoleTests.FileDialogFolder();
 
         public AdminReportsTests(ServiceFixture service)
         {
