@@ -503,29 +503,19 @@ namespace Tests
         public void Multilingual_ListsTheServicesLanguagesAndTexts_ChecksALanguageName()
         {
             Login();
-            var german = new LanguageSettings { Language = "de", DisplayName = "Deutsch" };
-            german.KeysValues.Add(new LKeysValues { Key = "Welcome", Value = "Willkommen" });
-            var file = Path.Combine(GeneralVariables.GetConfigDirectory, SSCommanVariables.Language);
-            File.WriteAllText(file, LanguageSettings.GetXMlFromListInstance(new System.Collections.Generic.List<LanguageSettings> { german }));
-            try
+            using (var page = new UCCustomization())
             {
-                using (var page = new UCCustomization())
-                {
-                    Assert.Equal("de", page.Languages.SelectedLanguage);
-                    var texts = Field<DataGridView>(page, "dgvTexts");
-                    Assert.Equal(new[] { "Willkommen" }, texts.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["Value"].Value));
+                Assert.Equal("English", page.Languages.SelectedLanguage); // the language file the service ships
+                var texts = Field<DataGridView>(page, "dgvTexts");
+                Assert.Contains(texts.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells["Key"].Value == "NO_PERMISSION_FOR_OPERATION"
+                    && (string)r.Cells["Value"].Value == "You have no permission to do this for this user.");
 
-                    var check = Field<TextBox>(page.Languages, "tbLanguage");
-                    Assert.False(page.Languages.CheckLanguage());
-                    check.Text = "de";
-                    Assert.True(page.Languages.CheckLanguage());
-                    check.Text = "tlh";
-                    Assert.False(page.Languages.CheckLanguage());
-                }
-            }
-            finally
-            {
-                File.Delete(file);
+                var check = Field<TextBox>(page.Languages, "tbLanguage");
+                Assert.False(page.Languages.CheckLanguage());
+                check.Text = "English";
+                Assert.True(page.Languages.CheckLanguage());
+                check.Text = "tlh";
+                Assert.False(page.Languages.CheckLanguage());
             }
         }
 

@@ -466,6 +466,11 @@ namespace Tests
                 Find<Button>(page, "btnUnlock").PerformClick();
                 Assert.Equal("Please specify a user.", Find<Label>(page, "lblMessage").Text);
 
+                // mistake: a user outside the help desk's role; the service's key is shown in the text of its language file
+                Find<TextBox>(page, "tbUser").Text = "Administrator";
+                Find<Button>(page, "btnUnlock").PerformClick();
+                Assert.Equal("You have no permission to do this for this user.", Find<Label>(page, "lblMessage").Text);
+
                 Find<TextBox>(page, "tbUser").Text = "carol";
                 Find<Button>(page, "btnUnlock").PerformClick();
 
@@ -551,7 +556,7 @@ namespace Tests
                 Find<TextBox>(properties, "tbValue").Text = text;
                 Find<Button>(properties, "btnOK").PerformClick();
 
-                Assert.Equal("USER_PROFILE_UPDATED", info.Text);
+                Assert.Equal("The user's profile has been updated.", info.Text); // the service's key, in the text of its language file
                 Assert.Equal(text, SambaDC.Read("CN=Alice Anders," + SambaDC.Users, "description"));
             }
             finally

@@ -79,8 +79,21 @@ namespace Tests
             Assert.Equal("Hallo", back[0].KeysValues[0].Value);
             Assert.Equal(1, back[0].KeysValues[0].DynamicValue);
 
-            Assert.True(SSCommonMethods.SaveSettings(xml, SSCommanVariables.Language));
-            Assert.Equal("Hallo", LanguageSettings.GetLanguageValue("Hello", "de"));
+            string file = Path.Combine(GeneralVariables.GetConfigDirectory, SSCommanVariables.Language);
+            string shipped = File.Exists(file) ? File.ReadAllText(file) : null;
+            try
+            {
+                Assert.True(SSCommonMethods.SaveSettings(xml, SSCommanVariables.Language));
+                Assert.Equal("Hallo", LanguageSettings.GetLanguageValue("Hello", "de"));
+            }
+            finally
+            {
+                File.Delete(file);
+                if (shipped != null)
+                {
+                    File.WriteAllText(file, shipped);
+                }
+            }
         }
 
         [Fact]

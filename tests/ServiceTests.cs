@@ -195,6 +195,7 @@ namespace Tests
             var german = new LanguageSettings { Language = "de", DisplayName = "Deutsch" };
             german.KeysValues.Add(new LKeysValues { Key = "Welcome", Value = "Willkommen" });
             var file = Path.Combine(GeneralVariables.GetConfigDirectory, SSCommanVariables.Language);
+            string shipped = File.ReadAllText(file);
             File.WriteAllText(file, LanguageSettings.GetXMlFromListInstance(new List<LanguageSettings> { english, german }));
             try
             {
@@ -207,7 +208,47 @@ namespace Tests
             }
             finally
             {
-                File.Delete(file);
+                File.WriteAllText(file, shipped);
+            }
+        }
+
+        [Fact]
+        public void LanguageFile_TheShippedEnglishTextsAnswerALoginAnEnrolmentAndAReset()
+        {
+            const string Question = "Name of your first pet?";
+            var settings = new AccountManagement();
+            settings.ssRegObj.noofAnswersToReg = 1;
+            settings.ssRegObj.minAnsLength = 3;
+            settings.ssRegObj.Questionlist.Add(Question);
+            ServiceFixture.SaveAccountManagement(settings);
+            try
+            {
+                using (var client = service.NewClient())
+                {
+                    ICommonClient common = client.GetCommonClient(out string message);
+                    Assert.False(common.LoginUser("alice", "wrong", "PC01", ClientInterface.UserWeb, SambaDC.Scope, out message,
+                        out bool registered, out bool selfService, out bool helpDesk, out bool licensed, "English"));
+                    Assert.Equal("Invalid user name or password.", message);
+
+                    List<string> rules = common.GetEntrollInfo("alice", SambaDC.Scope, "English", out message);
+                    Assert.Equal(new[] { "Choose your questions from the list.", "An answer must have at least 3 characters.", "Each answer must be different." }, rules);
+                    string answers = new System.Xml.Linq.XElement("Items", new System.Xml.Linq.XElement("Item", new System.Xml.Linq.XElement("Question", Question),
+                        new System.Xml.Linq.XElement("Answer", PasswordUtils.GetEncryptPasswordString("ab")))).ToString();
+                    IUserClient user = client.GetUserClient(@"SSP\alice", "AlicePassw0rd!", SambaDC.Scope, out message);
+                    Assert.False(user.SaveEnroll("alice", "PC01", DateTime.Now, answers, ClientInterface.UserWeb, AuthorizationType.User, false,
+                        SambaDC.Scope, true, "English", out message));
+                    Assert.Equal("An answer has fewer characters than required.", message);
+
+                    // bob is in neither the self-service nor a help-desk list of the scope
+                    common.BeforeResetOrUnlockInit("bob", SambaDC.Scope, "PC02", ClientInterface.UserWeb, SSActions.Reset, out int token,
+                        out State state, out selfService, "English", out message);
+                    Assert.Equal(State.DisplayMsg, state);
+                    Assert.Equal("Self service is not available for you.", message);
+                }
+            }
+            finally
+            {
+                ServiceFixture.SaveAccountManagement(new AccountManagement());
             }
         }
 

@@ -84,10 +84,6 @@ namespace Tests
         [Fact]
         public void Job8_HomeStatisticsAuditLanguagePagesSettingsAndDnOfAGuid()
         {
-            var english = new LanguageSettings { Language = "en", DisplayName = "English" };
-            english.KeysValues.Add(new LKeysValues { Key = "Welcome", Value = "Welcome to self service" });
-            var file = Path.Combine(GeneralVariables.GetConfigDirectory, SSCommanVariables.Language);
-            File.WriteAllText(file, LanguageSettings.GetXMlFromListInstance(new List<LanguageSettings> { english }));
             var settings = new AccountManagement();
             settings.ssSelfService.ShowReset = true;
             settings.hdMgrObj.ShowUnlock = true;
@@ -108,8 +104,8 @@ namespace Tests
                     Assert.Equal(before + 1, resetsToday());
                     Assert.True(File.Exists(Path.Combine(GeneralVariables.GetDomainConfigFolder(SambaDC.Scope), "HomeStatistics.xml")));
 
-                    Assert.Contains("Welcome to self service", common.GetLanguageSettings());
-                    Assert.Equal("Welcome to self service", user.GetKeysAndValues("en")["Welcome"]);
+                    Assert.Contains("language=\"English\"", common.GetLanguageSettings()); // the language file the service ships
+                    Assert.Equal("You have no permission to do this for this user.", user.GetKeysAndValues("English")["NO_PERMISSION_FOR_OPERATION"]);
                     Assert.Equal(new[] { "25", "50", "100" }, common.GetPageSizes());
                     Assert.True(common.GetSelfServiceSettings(SambaDC.Scope).ShowReset);
                     Assert.True(common.GetHelpDeskSettings("alice", SambaDC.Scope).ShowUnlock);
@@ -122,7 +118,6 @@ namespace Tests
             }
             finally
             {
-                File.Delete(file);
                 ServiceFixture.SaveAccountManagement(new AccountManagement());
             }
         }
@@ -194,11 +189,6 @@ namespace Tests
             settings.ssSelfService.ListSelfService.Add(SambaDC.ObjectGuid("alice"));
             settings.ulogonSettings = new ULogonSetting { ldabAttr = "mail", displayName = "E-mail address", emailattr = "<mail>", subject = "Your logon name", content = "Your logon name is <sAMAccountName>." };
             ServiceFixture.SaveAccountManagement(settings);
-            var english = new LanguageSettings { Language = "en", DisplayName = "English" };
-            english.KeysValues.Add(new LKeysValues { Key = "Your logon name has been sent to {0}.", Value = "Sent to {0}." });
-            english.KeysValues.Add(new LKeysValues { Key = "No user matches '{0}'.", Value = "Nobody has {0}." });
-            var language = Path.Combine(GeneralVariables.GetConfigDirectory, SSCommanVariables.Language);
-            File.WriteAllText(language, LanguageSettings.GetXMlFromListInstance(new List<LanguageSettings> { english }));
             using (var smtp = new SmtpServer())
             using (var client = service.NewClient())
             {
@@ -207,22 +197,21 @@ namespace Tests
                     MailSettings(smtp);
                     ICommonClient common = client.GetCommonClient(out string message);
                     Assert.Equal("E-mail address", common.SearchLdapName(SambaDC.Scope));
-                    Assert.True(common.FindUserLogonName(SambaDC.Scope, "alice@ssp.test", ClientInterface.UserWeb, "PC06", "en", out message), message);
-                    Assert.Equal("Sent to alice@ssp.test.", message);
+                    Assert.True(common.FindUserLogonName(SambaDC.Scope, "alice@ssp.test", ClientInterface.UserWeb, "PC06", "English", out message), message);
+                    Assert.Equal("Your logon name has been sent to alice@ssp.test.", message);
                     string mail = smtp.WaitForMail("Your logon name");
                     Assert.NotNull(mail);
                     Assert.Contains("To: alice@ssp.test", mail);
                     Assert.Contains("Your logon name is alice.", mail);
 
                     // mistake: an address no user has
-                    Assert.False(common.FindUserLogonName(SambaDC.Scope, "alicia@ssp.test", ClientInterface.UserWeb, "PC06", "en", out message));
-                    Assert.Equal("Nobody has alicia@ssp.test.", message);
+                    Assert.False(common.FindUserLogonName(SambaDC.Scope, "alicia@ssp.test", ClientInterface.UserWeb, "PC06", "English", out message));
+                    Assert.Equal("No user matches 'alicia@ssp.test'.", message);
                     Assert.Single(smtp.Mails);
                 }
                 finally
                 {
                     Cleanup();
-                    File.Delete(language);
                 }
             }
         }

@@ -72,7 +72,7 @@ namespace HelpDeskClient
             else
             {
                 lblMessage.ForeColor = Color.Red;
-                lblMessage.Text = message;
+                lblMessage.Text = ServiceText(message);
             }
         }
     }

@@ -70,7 +70,7 @@ namespace SelfServiceComman
     public static class LanguageMessage
     {
         public const string invalid_licence = "Invalid licence, contact the vendor.";
-        public const string checkRequest3 = "A request of this user is pending.";
+        public const string checkRequest3 = "No request with this number was found for this user.";
         public const string record_returned = "Records returned: ";
         public const string no_record_available = "No record available.";
     }

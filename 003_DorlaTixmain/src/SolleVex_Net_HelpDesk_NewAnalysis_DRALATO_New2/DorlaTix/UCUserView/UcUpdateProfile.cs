@@ -193,7 +193,7 @@ namespace HelpDeskClient
                         pnlContent.Controls.Add(pnlUser);
                         pnlUser.Dock = DockStyle.Fill;
                         pnlUser.Visible = true;
-                        lblInfo.Text = updateResult;
+                        lblInfo.Text = ServiceText(updateResult);
                         ((FormHDClient)this.ParentForm).SetHeader(Resources.HEAD_UpdateUserProfile);
                         ((FormHDClient)this.ParentForm).ClearUsers();
                     }
@@ -238,7 +238,7 @@ namespace HelpDeskClient
 
                     strFileContent = FormHDClient.hdClient.HDLoadTemplateWithValues(FormHDClient.LoggedInHelpDesk, tbUser.Text, FormBase.CurrentDomainScope, out strResult);
                     if (String.IsNullOrEmpty(strFileContent))
-                        lblInfo.Text = strResult;
+                        lblInfo.Text = ServiceText(strResult);
                     else
                     {
                         lblInfo.Text = "";
