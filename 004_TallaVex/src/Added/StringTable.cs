@@ -1,6 +1,7 @@
 // StringTable.StringTable: the obfuscator's lost string table of the installer (FormServiceConfig.3.cs, .4.cs,
-// AdSysNetPMInstallerView/FormServiceConfig.cs). Written for the build: each id returns the literal it stands for,
-// inferred from its use (the ids are offsets in the lost blob, 2 * length + 4 apart; most texts below fit that).
+// AdSysNetPMInstallerView/FormServiceConfig.cs, SetupWizard). Written for the build: each id returns the literal it stands
+// for, inferred from its use (the ids are offsets in the lost blob, 2 * length + 4 apart; most FormServiceConfig texts
+// below fit that).
 // File and folder names are the ones the other parts read (ServiceSetting.xml, Config/Settings.xml,
 // WebServiceSettings.xml, the RegUtils value names).
 using System.Collections.Generic;
@@ -14,6 +15,8 @@ namespace StringTable
     {
         private const string ExitSetup = "Do you want to exit the setup?";
         private const string WebSettingsFile = "WebServiceSettings.xml";
+        private const string Warning = "Warning....!", Error = "Error....!", Installed = "Installed", Uninstalled = "Uninstalled";
+        private const string MsiFilter = "Windows Installer package (*.msi)|*.msi";
         private static readonly string ServiceSettingsFile = SSCommanVariables.ServiceSettingsName.TrimStart('/', '\\');
         private static readonly string InstallModeFile = SSCommanVariables.InstallationModeXMLName.TrimStart('/', '\\');
 
@@ -38,6 +41,27 @@ namespace StringTable
             { 25602, RegUtils._Date }, { 25614, RegUtils._Version }, { 25632, RegUtils._dir },
             { 25644, ServiceSettingsFile }, { 25686, ServiceSettingsFile },
             { 25728, "The Self Service web portal is created." }, { 25790, "Required" },
+            // SetupWizard (GardaLin_V3.0 piece): uninstall questions and states, LaunchApplication's products and their
+            // programs (the service manager and consoles this tree builds), the pre-logon client download, the user
+            // portal's port (WebServiceSettings' port element)
+            { 42662, "This action will uninstall the GardaLinPM pre-logon client. Do you want continue?" }, { 42820, Warning },
+            { 42852, Uninstalled }, { 42928, "" },
+            { 42972, "This action will delete GardaLinPM helpdesk component folder as well. Do you want continue?" }, { 43130, Warning },
+            { 43162, Uninstalled }, { 43238, "" },
+            { 43282, "GardaLinPMService" }, { 43372, "GardaLinPMSS" }, { 43460, "IIS site and GardaLinPMAdminPortal application" },
+            { 43542, "GardaLinPMSSAdmin" }, { 43622, "PasswordGinaManager" },
+            { 43710, "ServiceController.exe" }, { 43770, "UserClient.exe" }, { 43820, "HelpDeskClient.exe" },
+            { 43876, "AdminConsole.exe" }, { 43928, "PasswordGinaManager.exe" },
+            { 44002, MsiFilter }, { 44048, "msi" }, { 44058, "Save the 32-bit pre-logon client setup" }, { 44180, Error },
+            { 44258, "Save the 64-bit pre-logon client setup" }, { 44380, "msi" }, { 44390, Error },
+            { 44468, WebSettingsFile }, { 44516, "port" }, { 44528, "port" }, { 44540, "http://localhost:" },
+            { 44604, "http://projects.gardalin.com/password-manager/live-demo" },
+            { 44718, "http://projects.gardalin.com/password-manager/video-guides" },
+            { 44836, Uninstalled }, { 44912, "" },
+            // SetupWizard (AD_Self_Service piece, UpdateComponentStates): the setup's own version, installed version, state
+            { 45944, "{0}" },
+            { 45988, "v" }, { 46032, Installed }, { 46072, "v" }, { 46116, Installed }, { 46156, "v" }, { 46200, Installed },
+            { 46240, "v" }, { 46284, Installed }, { 46324, "v" }, { 46368, Installed },
             // AdSysNetPMInstallerView/FormServiceConfig.cs (the IIS role install of Windows)
             { 46408, "cmd.exe" },
             { 46426, "/c start /w pkgmgr /iu:IIS-WebServerRole;IIS-WebServer;IIS-CommonHttpFeatures;IIS-StaticContent;IIS-DefaultDocument;IIS-HttpErrors;IIS-ApplicationDevelopment;IIS-ASPNET;IIS-NetFxExtensibility;IIS-ISAPIExtensions;IIS-ISAPIFilter;IIS-HealthAndDiagnostics;IIS-HttpLogging;IIS-RequestMonitor;IIS-Security;IIS-RequestFiltering;IIS-Performance;IIS-HttpCompressionStatic;IIS-WebServerManagementTools;IIS-ManagementConsole;IIS-IIS6ManagementCompatibility;IIS-Metabase;WAS-WindowsActivationService;WAS-ProcessModel;WAS-NetFxEnvironment;WAS-ConfigurationAPI" },
@@ -45,6 +69,11 @@ namespace StringTable
         };
 
         internal static string eyj01t0av(int id)
+        {
+            return strings[id];
+        }
+
+        internal static string GetString(int id)
         {
             return strings[id];
         }

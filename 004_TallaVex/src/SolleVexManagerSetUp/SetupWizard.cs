@@ -5,18 +5,12 @@ using System.ServiceProcess;
 using System.Windows.Forms;
 
 using ADLibrary;
-using GeneralLib.DB;
 using Microsoft.Win32;
 using GeneralLib.Install;
-using GeneralLib.General;
-using GeneralLib.Function;
 using ValriRix;
-using ADLibrary.BLL.Generic;
-using GeneralLib.DataStructures;
 using System.Net.NetworkInformation;
 using Microsoft.Web.Administration;
 using System.Management;
-using Storage;
 namespace Setup
 {
     public partial class SetupWizard : FormBase

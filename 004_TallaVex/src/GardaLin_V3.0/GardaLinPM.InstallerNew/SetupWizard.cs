@@ -13,6 +13,7 @@ using GeneralLib;
 
 namespace Setup
 {
+    using StringTable = global::StringTable.StringTable;
 
     public partial class SetupWizard : FormBase
     {
@@ -242,7 +243,7 @@ namespace Setup
                 SaveFileDialog1.AddExtension = true;
                 try
                 {
-                    File.Copy(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + PreLogonClient32Setup, SaveFileDialog1.FileName, true);
+                    File.Copy(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), PreLogonClient32Setup), SaveFileDialog1.FileName, true);
                 }
                 catch (Exception ex) { MessageBox.Show(ex.Message, StringTable.GetString(44180), MessageBoxButtons.OK, MessageBoxIcon.Error); }
             }
@@ -259,7 +260,7 @@ namespace Setup
                 SaveFileDialog1.AddExtension = true;
                 try
                 {
-                    File.Copy(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + PreLogonClient64Setup, SaveFileDialog1.FileName, true);
+                    File.Copy(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), PreLogonClient64Setup), SaveFileDialog1.FileName, true);
                 }
                 catch (Exception ex) { MessageBox.Show(ex.Message, StringTable.GetString(44390), MessageBoxButtons.OK, MessageBoxIcon.Error); }
             }
