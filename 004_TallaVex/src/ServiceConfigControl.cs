@@ -23,7 +23,7 @@ namespace Setup
                     link = string.Format(Cls.Constants.LinkFormatForDesktop, obj.WebServicePort);
                 }
                 tbLink.Text = link;
-                ProgramInfo programinfoObj = ProgramInfo.GetProductInfo(Cls.Constants.GinaClientName);
+                ProgramInfo programinfoObj = ProgramInfo.GetProductInfo(FormInstasller.GinaClientName);
                 if (programinfoObj.isInstalled)
                 {
                     tbGinaStatus.ForeColor = Color.Green;

@@ -32,8 +32,6 @@ namespace Cls
         public const string AdminPortalUrlFormat = "{0}://{1}/Admin/";
         public const string HelpDeskPortalUrlFormat = "{0}://{1}/HelpDesk/";
         public const string UserPortalUrlFormat = "{0}://{1}/User/";
-        // the pre-logon client package (FormInstasller.GinaClientName in the other version, AdSysNetPM FormInstaller.cs:20)
-        public const string GinaClientName = "ASNSetupMgr";
     }
 }
 

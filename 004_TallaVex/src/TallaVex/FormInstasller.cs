@@ -39,6 +39,7 @@ namespace Setup
 			return Environment.Is64BitOperatingSystem;
 		}
 
+#if OTHER_VERSION
 		private sealed class ResponseViewer
 		{
 			public string strResponse;
@@ -54,5 +55,6 @@ namespace Setup
 				frmWeb.ShowDialog();
 			}
 		}
+#endif
 	}
 }

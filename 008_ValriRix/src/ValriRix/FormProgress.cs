@@ -164,6 +164,13 @@ namespace ValriRix
             pbProgress.PerformStep();
         }
 
+        /// <summary>Shows the step now under way and advances the bar.</summary>
+        public void UpdateProgress(string progressText)
+        {
+            SetProgressText = progressText;
+            UpdateProgress();
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnStop_Click(object sender, EventArgs e)
         {

@@ -314,7 +314,7 @@ namespace Setup
             ((ProcessStartInfo)startInfo).FileName = (string)fileName;
         }
 
-        internal static object GetProductInfo(object productName)
+        internal static GeneralLib.Install.ProgramInfo GetProductInfo(object productName)
         {
             return GeneralLib.Install.ProgramInfo.GetProductInfo((string)productName);
         }
