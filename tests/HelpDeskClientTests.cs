@@ -239,22 +239,31 @@ namespace Tests
             return main;
         }
 
-        /// <summary>Runs the action while a timer answers the modal dialog of type T that it opens.</summary>
+        /// <summary>Runs the action while a timer answers the modal dialog of type T that it opens. A failure of the answer
+        /// (Mono would show it in a modal ThreadExceptionDialog) or a dialog still open 10 s after the answer closes the
+        /// dialog and fails the test once the action has returned.</summary>
         static void WithDialog<T>(Action open, Action<T> answer) where T : Form
         {
+            T dialog = null;
+            Exception failure = null;
+            DateTime deadline = DateTime.MaxValue;
             Timer timer = new Timer { Interval = 300 };
             timer.Tick += (s, e) =>
             {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (dialog != null)
+                if (dialog == null && (dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible)) != null)
                 {
-                    timer.Stop();
-                    answer(dialog);
+                    try { answer(dialog); } catch (Exception ex) { failure = ex; }
+                    deadline = DateTime.Now.AddSeconds(failure == null ? 10 : 0);
+                }
+                else if (DateTime.Now > deadline && !dialog.IsDisposed && dialog.Visible)
+                {
+                    failure = failure ?? new TimeoutException(typeof(T).Name + " still open after the answer");
+                    dialog.DialogResult = DialogResult.Cancel;
                 }
             };
             timer.Start();
-            open();
-            timer.Stop();
+            try { open(); } finally { timer.Dispose(); }
+            if (failure != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
         }
 
         static int RowOf(DataGridView grid, int token)
@@ -491,7 +500,7 @@ namespace Tests
                 WithDialog<FormObjectPicker>(() => Find<Button>(page, "btnSelectUser").PerformClick(), picker =>
                 {
                     DataGridView found = Find<DataGridView>(picker, "dgvData");
-                    Pump(() => found.Rows.Count > 0 && Find<Button>(picker, "btnSearch").Enabled);
+                    Pump(() => found.Rows.Count > 0 && Find<Button>(picker, "btnSearch").Enabled, 30);
                     found.Rows[0].Selected = true;
                     Find<Button>(picker, "btnOK").PerformClick();
                 });
