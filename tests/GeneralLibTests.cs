@@ -10,6 +10,7 @@ using System.Xml.Linq;
 using GeneralLib;
 using GeneralLib.ADUtil;
 using GeneralLib.DesktopControls;
+using GeneralLib.Install;
 using GeneralLib.MailUtil;
 using GeneralLib.PasswordUtil;
 using GeneralLib.RegUtil;
@@ -272,6 +273,56 @@ namespace Tests
             finally
             {
                 Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(uninstall);
+            }
+        }
+    }
+
+    public class GeneralLibTestsService
+    {
+        [Fact]
+        public void WinServiceInstallUtil_WithoutAServiceControlManagerRunsTheServiceUnderMonoServiceByItsName()
+        {
+            string name = "SSPTest" + Guid.NewGuid().ToString("N");
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ssp-service-" + Guid.NewGuid())).FullName;
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory).Where(f => f.EndsWith(".dll") || f.Contains("CalneVan.exe")))
+                File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            new SelfServiceComman.ServiceSetting { TcpPort = port, Host = "127.0.0.1" }.Save(Path.Combine(dir, "SSP_ServiceSetting.xml"));
+            try
+            {
+                WinServiceInstallUtil.InstallAndStart(name, "SSP test service", Path.Combine(dir, "CalneVan.exe"), null, null);
+                Assert.Equal(ServiceState.Running, WinServiceInstallUtil.GetServiceStatus(name));
+                Assert.True(Listens(port, true), "the service listens on its port");
+                WinServiceInstallUtil.StopService(name);
+                Assert.Equal(ServiceState.Stopped, WinServiceInstallUtil.GetServiceStatus(name));
+                Assert.False(Listens(port, false), "the stopped service still listens");
+                WinServiceInstallUtil.StartService(name);
+                Assert.Equal(ServiceState.Running, WinServiceInstallUtil.GetServiceStatus(name));
+                WinServiceInstallUtil.Uninstall(name);
+                Assert.Equal(ServiceState.NotFound, WinServiceInstallUtil.GetServiceStatus(name));
+                Assert.False(Listens(port, false), "the removed service still listens");
+                Assert.Throws<ApplicationException>(() => WinServiceInstallUtil.StartService(name));
+            }
+            finally
+            {
+                if (WinServiceInstallUtil.GetServiceStatus(name) != ServiceState.NotFound)
+                    WinServiceInstallUtil.Uninstall(name);
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>Whether the port takes a connection, waiting up to 20 s for the expected answer.</summary>
+        private static bool Listens(int port, bool expected)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(20); ; System.Threading.Thread.Sleep(250))
+            {
+                bool listens;
+                try { using (var client = new TcpClient()) client.Connect(IPAddress.Loopback, port); listens = true; }
+                catch (SocketException) { listens = false; }
+                if (listens == expected || DateTime.Now > end) return listens;
             }
         }
     }

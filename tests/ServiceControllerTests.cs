@@ -39,7 +39,9 @@ namespace Tests
             foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"), "*.xml"))
                 File.Copy(file, Path.Combine(dir, "Config", Path.GetFileName(file)));
             File.Delete(Path.Combine(dir, "Config", "Domains.xml")); // a fresh install: no scope yet
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SSP_ServiceSetting.xml"), Path.Combine(dir, "SSP_ServiceSetting.xml"));
+            // the service the manager installs ships beside it
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory).Where(f => f.EndsWith(".dll") || f.Contains("CalneVan.exe") || f.EndsWith("SSP_ServiceSetting.xml")))
+                File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
             typeof(GeneralVariables).GetField("exeDirectory", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, dir);
             var ended = new ManualResetEvent(false);
             var ui = new Thread(() =>
@@ -68,6 +70,7 @@ namespace Tests
             if (!ended.WaitOne(TimeSpan.FromSeconds(30)) && failure == "")
                 failure = "the service manager did not end";
             AppDomain.CurrentDomain.SetData("failure", failure);
+            ServiceFixture.UninstallService();
             try { Directory.Delete(dir, true); } catch { }
         }
 
@@ -233,28 +236,16 @@ namespace Tests
 
             Click(form, "btnNext");
             Idle(form);
-            // the settings are saved before the Service Control Manager is asked (advapi32: not on Linux)
-            Check(Text(form, "lblMainInfo").Contains("advapi32"), "install result: " + Text(form, "lblMainInfo"));
             ServiceSetting written = ServiceSetting.Load(Path.Combine(dir, "SSP_ServiceSetting.xml"));
             Check(written.TcpPort == port && written.Host == "localhost", "written: " + written.TcpPort + " " + written.Host);
-
-            form.Invoke(new Action(Application.Exit));
-            // the service's next start reads them: it listens on that port
-            var service = new CalneVan.SelfServiceManager();
-            typeof(CalneVan.SelfServiceManager).GetMethod("OnStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, new object[] { new string[0] });
-            try
+            // the service beside the manager runs (under mono-service: no Service Control Manager here) and answers on that port
+            Check(GeneralLib.Install.WinServiceInstallUtil.GetServiceStatus(SSCommanVariables.ServiceName) == GeneralLib.Install.ServiceState.Running, "install result: " + Text(form, "lblMainInfo"));
+            using (var client = new ServiceClient(written.Host, written.TcpPort.ToString()))
             {
-                using (var client = new ServiceClient(written.Host, written.TcpPort.ToString()))
-                {
-                    string message;
-                    var common = client.GetCommonClient(out message);
-                    Check(client.IsServiceRunning, "service on " + port + ": " + client.ServiceErrorMessage + message);
-                    Check(common.ServiceVersion() == typeof(CalneVan.SelfServiceManager).Assembly.GetName().Version.ToString(), "version");
-                }
-            }
-            finally
-            {
-                service.Stop();
+                string message;
+                var common = client.GetCommonClient(out message);
+                Check(client.IsServiceRunning, "service on " + port + ": " + client.ServiceErrorMessage + message);
+                Check(common.ServiceVersion() == typeof(CalneVan.SelfServiceManager).Assembly.GetName().Version.ToString(), "version");
             }
         }
 

@@ -56,6 +56,13 @@ namespace Tests
             Assert.True(failure == "", failure);
         }
 
+        /// <summary>Stops and unregisters the service a program's scenario installed (mono-service here), if any.</summary>
+        public static void UninstallService()
+        {
+            if (GeneralLib.Install.WinServiceInstallUtil.GetServiceStatus(SSCommanVariables.ServiceName) != GeneralLib.Install.ServiceState.NotFound)
+                GeneralLib.Install.WinServiceInstallUtil.Uninstall(SSCommanVariables.ServiceName);
+        }
+
         /// <summary>A client of the running service, as the consoles make one.</summary>
         public ServiceClient NewClient()
         {

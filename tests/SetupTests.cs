@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -20,7 +19,7 @@ namespace Tests
     // The installer (004): started through its own Main under X, each scenario in an AppDomain of its own (Mono keeps one
     // WinForms state per domain) whose exe folder (GeneralVariables.GetExeDirectory) is a fresh temp folder holding the
     // service manager's exe (so FormInitialize opens FormServiceConfig) and the payload. There is no SCM here: the
-    // installer runs the service with mono-service, which the scenario stops at its end by the pid of its lock file.
+    // installer runs the service with mono-service, which the scenario stops and unregisters at its end.
     [Collection(SambaDC.Collection)]
     public class SetupTests
     {
@@ -108,7 +107,7 @@ namespace Tests
             if (!ended.WaitOne(TimeSpan.FromSeconds(30)) && failure == "")
                 failure = "the installer did not end";
             AppDomain.CurrentDomain.SetData("failure", failure);
-            StopService(service);
+            ServiceFixture.UninstallService();
             Environment.SetEnvironmentVariable("MWA_APPLICATIONHOST_CONFIG", null);
             if (iisKey)
                 Registry.LocalMachine.DeleteSubKeyTree(InetStp, false);
@@ -210,13 +209,6 @@ namespace Tests
         }
 
         // ---- helpers ----
-
-        private static void StopService(string service)
-        {
-            string lockFile = Path.Combine(service, "SelfServiceManager.lock");
-            if (File.Exists(lockFile) && int.TryParse(File.ReadAllText(lockFile).Trim(), out int pid))
-                try { using (Process p = Process.GetProcessById(pid)) { p.Kill(); p.WaitForExit(10000); } } catch (ArgumentException) { }
-        }
 
         /// <summary>Waits until the wizard shows the page of the given header button; else fails with the wizard's message.</summary>
         private static void Page(Form form, string header)

@@ -1,13 +1,19 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Runtime.InteropServices;
 using System.Threading;
+using Microsoft.Win32;
 
 namespace GeneralLib.Install
 {
     /// <summary>
     /// Installs, starts, stops, removes and queries a Windows service through the Service Control Manager
-    /// (advapi32; ServiceBootFlag/ServiceError are its CreateService constants). There is no SCM on Linux: every call
-    /// fails there with DllNotFoundException.
+    /// (advapi32; ServiceBootFlag/ServiceError are its CreateService constants). Where advapi32 is missing (Mono on
+    /// Linux) mono-service stands in for the SCM: the service is registered where Windows keeps it
+    /// (HKLM\SYSTEM\CurrentControlSet\Services\&lt;name&gt;, ImagePath = the exe; Mono emulates the registry) and runs
+    /// under mono-service, whose lock file beside the exe (&lt;name&gt;.lock) holds its pid: no key = not installed, a live
+    /// pid = running, else stopped. The account (user, password) is not used there: mono-service runs as the caller.
     /// </summary>
     public static class WinServiceInstallUtil
     {
@@ -27,6 +33,10 @@ namespace GeneralLib.Install
         private const int SERVICE_STOP_PENDING = 3;
         private const int SERVICE_RUNNING = 4;
         private const int SERVICE_PAUSED = 7;
+
+        private const string ServicesKey = @"SYSTEM\CurrentControlSet\Services\";
+        private const int SIGTERM = 15;
+        private static readonly bool NoServiceControlManager = !HasServiceControlManager();
 
         [StructLayout(LayoutKind.Sequential)]
         private class SERVICE_STATUS
@@ -66,11 +76,27 @@ namespace GeneralLib.Install
         [DllImport("advapi32.dll", EntryPoint = "StartServiceW", CharSet = CharSet.Unicode, SetLastError = true)]
         private static extern int StartService(IntPtr hService, int dwNumServiceArgs, int lpServiceArgVectors);
 
+        [DllImport("libc", SetLastError = true)]
+        private static extern int kill(int pid, int sig);
+
         /// <summary>
         /// Installs the service (automatic start, under the given account or LocalSystem when user is null) and starts it.
         /// </summary>
         public static void InstallAndStart(string serviceName, string displayName, string fileName, string userName, string password)
         {
+            if (NoServiceControlManager)
+            {
+                if (GetServiceStatus(serviceName) != ServiceState.Running)
+                {
+                    using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ServicesKey + serviceName))
+                    {
+                        key.SetValue("DisplayName", displayName ?? serviceName);
+                        key.SetValue("ImagePath", fileName);
+                    }
+                }
+                StartService(serviceName);
+                return;
+            }
             IntPtr scm = OpenSCManager(SC_MANAGER_CONNECT | SC_MANAGER_CREATE_SERVICE);
             try
             {
@@ -103,6 +129,16 @@ namespace GeneralLib.Install
         /// </summary>
         public static void Uninstall(string serviceName)
         {
+            if (NoServiceControlManager)
+            {
+                if (GetImagePath(serviceName) == null)
+                {
+                    throw new ApplicationException(string.Format("Service {0} is not installed.", serviceName));
+                }
+                StopService(serviceName);
+                Registry.LocalMachine.DeleteSubKeyTree(ServicesKey + serviceName);
+                return;
+            }
             IntPtr scm = OpenSCManager(SC_MANAGER_CONNECT);
             try
             {
@@ -132,11 +168,35 @@ namespace GeneralLib.Install
 
         public static void StartService(string serviceName)
         {
+            if (NoServiceControlManager)
+            {
+                string exe = OpenImagePath(serviceName);
+                if (GetServiceStatus(serviceName) != ServiceState.Running)
+                {
+                    string dir = Path.GetDirectoryName(exe);
+                    ProcessStartInfo info = new ProcessStartInfo("mono-service", string.Format("-l:\"{0}\" -d:\"{1}\" \"{2}\"", GetLockFile(serviceName, exe), dir, exe));
+                    info.UseShellExecute = false;
+                    info.WorkingDirectory = dir;
+                    using (Process.Start(info)) { }
+                    WaitForServiceStatus(() => GetServiceStatus(serviceName), ServiceState.Stopped, ServiceState.Running);
+                }
+                return;
+            }
             WithService(serviceName, SERVICE_QUERY_STATUS | SERVICE_START, StartService);
         }
 
         public static void StopService(string serviceName)
         {
+            if (NoServiceControlManager)
+            {
+                int pid = GetRunningPid(serviceName, OpenImagePath(serviceName));
+                if (pid != 0)
+                {
+                    kill(pid, SIGTERM);
+                    WaitForServiceStatus(() => GetServiceStatus(serviceName), ServiceState.Running, ServiceState.Stopped);
+                }
+                return;
+            }
             WithService(serviceName, SERVICE_QUERY_STATUS | SERVICE_STOP, StopService);
         }
 
@@ -170,6 +230,15 @@ namespace GeneralLib.Install
 
         public static ServiceState GetServiceStatus(string serviceName)
         {
+            if (NoServiceControlManager)
+            {
+                string exe = GetImagePath(serviceName);
+                if (exe == null)
+                {
+                    return ServiceState.NotFound;
+                }
+                return GetRunningPid(serviceName, exe) != 0 ? ServiceState.Running : ServiceState.Stopped;
+            }
             IntPtr scm = OpenSCManager(SC_MANAGER_CONNECT);
             try
             {
@@ -245,14 +314,68 @@ namespace GeneralLib.Install
 
         private static bool WaitForServiceStatus(IntPtr service, ServiceState waitStatus, ServiceState desiredStatus)
         {
+            return WaitForServiceStatus(() => GetServiceStatus(service), waitStatus, desiredStatus);
+        }
+
+        private static bool WaitForServiceStatus(Func<ServiceState> getStatus, ServiceState waitStatus, ServiceState desiredStatus)
+        {
             DateTime giveUp = DateTime.Now.AddSeconds(30);
-            ServiceState state = GetServiceStatus(service);
+            ServiceState state = getStatus();
             while (state == waitStatus && DateTime.Now < giveUp)
             {
                 Thread.Sleep(250);
-                state = GetServiceStatus(service);
+                state = getStatus();
             }
             return state == desiredStatus;
+        }
+
+        private static bool HasServiceControlManager()
+        {
+            try
+            {
+                CloseServiceHandle(IntPtr.Zero);
+                return true;
+            }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>The exe registered under the service name, or null when none is (mono-service branch).</summary>
+        private static string GetImagePath(string serviceName)
+        {
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(ServicesKey + serviceName))
+            {
+                return key == null ? null : ((string)key.GetValue("ImagePath")).Trim('"');
+            }
+        }
+
+        private static string OpenImagePath(string serviceName)
+        {
+            string exe = GetImagePath(serviceName);
+            if (exe == null)
+            {
+                throw new ApplicationException(string.Format("Could not open service {0}.", serviceName));
+            }
+            return exe;
+        }
+
+        private static string GetLockFile(string serviceName, string exe)
+        {
+            return Path.Combine(Path.GetDirectoryName(exe), serviceName + ".lock");
+        }
+
+        /// <summary>The pid mono-service keeps in the service's lock file while it runs, else 0.</summary>
+        private static int GetRunningPid(string serviceName, string exe)
+        {
+            string lockFile = GetLockFile(serviceName, exe);
+            int pid;
+            if (File.Exists(lockFile) && int.TryParse(File.ReadAllText(lockFile).Trim(), out pid) && kill(pid, 0) == 0)
+            {
+                return pid;
+            }
+            return 0;
         }
     }
 }
