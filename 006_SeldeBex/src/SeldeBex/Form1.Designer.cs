@@ -563,6 +563,7 @@ namespace ServiceController
             this.Text = Resources2.StringTable.eyj01t0av(5778);
             this.FormClosing += new FormClosingEventHandler(this.Form1_FormClosing);
             this.Load += new System.EventHandler(this.Form1_Load);
+            this.Shown += new System.EventHandler(this.Form1_Shown);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.tableLayoutPanel1.PerformLayout();
             this.pnlLastFooter.ResumeLayout(false);

@@ -146,10 +146,9 @@ namespace ServiceController
 
         private void btnStart_Click(object sender, EventArgs e)
         {
-            System.ServiceProcess.ServiceController controller = new System.ServiceProcess.ServiceController(SSCommanVariables.ServiceName);
-            controller.Start();
+            WinServiceInstallUtil.StartService(SSCommanVariables.ServiceName);
             Thread.Sleep(2000);
-            this.tbStatus.Text = this.lblStatus.Text = controller.Status.ToString();
+            this.tbStatus.Text = this.lblStatus.Text = GetInstalledServiceState(SSCommanVariables.ServiceName).ToString();
             ServiceState countState = GetInstalledServiceState(SSCommanVariables.ServiceName);
             if ((countState != ServiceState.PENDING_START) && (countState != ServiceState.RUNNING))
             {
@@ -163,6 +162,12 @@ namespace ServiceController
         private void Form1_Load(object sender, EventArgs e)
         {
             this.bgwUpdateChecker.RunWorkerAsync();
+        }
+
+        // The details load once the window is shown: Mono raises Load while it is still creating the form's handle,
+        // before the form knows its thread, so bgwLoad's Invoke would build the controls on the worker thread.
+        private void Form1_Shown(object sender, EventArgs e)
+        {
             this.formProgress = new FormProgress("Loading the service details . . .", false);
             this.bgwLoad.RunWorkerAsync();
             ShowChildFormDialog(this, this.formProgress);

@@ -162,8 +162,7 @@ namespace ServiceController
 		}
 		internal static ServiceState GetInstalledServiceState(object serviceName)
 		{
-			try { return WinServiceInstallUtil.GetServiceStatus((string)serviceName); }
-			catch (DllNotFoundException) { return ServiceState.NotFound; } // no Service Control Manager (advapi32) here: not installed
+			return WinServiceInstallUtil.GetServiceStatus((string)serviceName);
 		}
 		internal static void StartBackgroundWorker(object target)
 		{

@@ -32,13 +32,12 @@ namespace ServiceController
                 {
                     btnStart.Enabled = ServiceState.Stopped == state;
                     btnStop.Enabled = ServiceState.Running == state || ServiceState.Paused == state;
-                    System.ServiceProcess.ServiceController sc = new System.ServiceProcess.ServiceController(SSCommanVariables.ServiceName);
-                    lblServiceName.Text = sc.ServiceName;
-                    tbServiceName.Text = sc.ServiceName;
-                    lblDisplayName.Text = sc.DisplayName;
-                    tbDisplayName.Text = sc.DisplayName;
+                    lblServiceName.Text = SSCommanVariables.ServiceName;
+                    tbServiceName.Text = SSCommanVariables.ServiceName;
+                    lblDisplayName.Text = SSCommanVariables.DisplayName;
+                    tbDisplayName.Text = SSCommanVariables.DisplayName;
                     lblStatus.ForeColor = GetSuccessColor();
-                    lblStatus.Text = sc.Status.ToString();
+                    lblStatus.Text = state.ToString();
                     tbStatus.Text = lblStatus.Text;
                     tbPort.Text = port.ToString();
                     pnlAfterInstall.Visible = true;
@@ -184,7 +183,6 @@ namespace ServiceController
             try
             {
                 ServiceSetting s = LoadServiceSettings(CombinePaths(GetExecutableDirectory(), SettingProvider.ServiceSettingFileName)) as ServiceSetting;
-                System.ServiceProcess.ServiceController sc = new System.ServiceProcess.ServiceController(SSCommanVariables.ServiceName);
                 try
                 {
                     if (null == s)
@@ -196,15 +194,15 @@ namespace ServiceController
                 }
                 catch { }
 
-                sc.Stop();
+                WinServiceInstallUtil.StopService(SSCommanVariables.ServiceName);
                 System.Threading.Thread.Sleep(2000);
 
 
-                sc.Start();
+                WinServiceInstallUtil.StartService(SSCommanVariables.ServiceName);
                 System.Threading.Thread.Sleep(2000);
 
 
-                tbStatus.SetText(sc.Status.ToString());
+                tbStatus.SetText(GetInstalledServiceState(SSCommanVariables.ServiceName).ToString());
                 MessageBox.Show("Service restarted successfully", SSCommanVariables.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 DialogResult = DialogResult.OK;
                 return true;

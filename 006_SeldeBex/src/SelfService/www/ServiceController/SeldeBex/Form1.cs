@@ -122,6 +122,7 @@ namespace ServiceController
             }
 
             tabControl = new HLTabControl();
+            tabControl.CreateControl(); // Mono moves a page's window only into a tab control that has one
             foreach (TabPage tp in tabs)
             {
                 tabControl.TabPages.Add(tp);
@@ -147,13 +148,12 @@ namespace ServiceController
 
         private void btnStop_Click(object sender, EventArgs e)
         {
-            System.ServiceProcess.ServiceController sc = new System.ServiceProcess.ServiceController(ConfigVariables.SelfServiceService);
-            sc.Stop();
+            WinServiceInstallUtil.StopService(ConfigVariables.SelfServiceService);
             Thread.Sleep(2000);
 
             System.Windows.Forms.TextBox textbox1 = tbStatus;
             string status;
-            lblStatus.Text = status = sc.Status.ToString();
+            lblStatus.Text = status = GetInstalledServiceState(ConfigVariables.SelfServiceService).ToString();
             textbox1.Text = status;
 
             if (ServiceState.Stopped != GetInstalledServiceState(ConfigVariables.SelfServiceService))
