@@ -9,6 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using GeneralLib;
+using GeneralLib.Install;
 using ISSManager;
 using SelfServiceComman;
 using ServiceController;
@@ -18,7 +19,9 @@ namespace Tests
 {
     // The service manager (006): started through its own Main under X, each scenario in an AppDomain of its own (Mono keeps
     // one WinForms state per domain) whose exe folder (GeneralVariables.GetExeDirectory) is a fresh temp folder holding
-    // the Config files the service ships. There is no Service Control Manager here, so the manager opens as the wizard.
+    // the Config files the service ships and the service itself. There is no Service Control Manager here: the service runs
+    // under mono-service (WinServiceInstallUtil); with none registered the manager opens as the wizard, with one running
+    // (the "Installed" scenarios) in its installed mode. Each scenario leaves no service registered.
     [Collection(SambaDC.Collection)]
     public class ServiceControllerTests
     {
@@ -43,6 +46,11 @@ namespace Tests
             foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory).Where(f => f.EndsWith(".dll") || f.Contains("CalneVan.exe") || f.EndsWith("SSP_ServiceSetting.xml")))
                 File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
             typeof(GeneralVariables).GetField("exeDirectory", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, dir);
+            if (scenario.StartsWith("Installed"))
+            {
+                new ServiceSetting { TcpPort = FreePort(), Host = "localhost" }.Save(Path.Combine(dir, "SSP_ServiceSetting.xml"));
+                WinServiceInstallUtil.InstallAndStart(SSCommanVariables.ServiceName, SSCommanVariables.DisplayName, Path.Combine(dir, GeneralVariables.ServiceExe), null, null);
+            }
             var ended = new ManualResetEvent(false);
             var ui = new Thread(() =>
             {
@@ -178,6 +186,28 @@ namespace Tests
             return port;
         }
 
+        /// <summary>Whether the control is on the screen: visible, made on the window's own thread (Mono queues the painting and
+        /// input of a window on the thread that made it) and lying inside each of its parents on the screen.</summary>
+        private static bool OnScreen(Control control)
+        {
+            for (Control c = control; c.Parent != null; c = c.Parent)
+                if (!c.Visible || c.InvokeRequired || !c.Parent.RectangleToScreen(c.Parent.ClientRectangle).Contains(c.PointToScreen(System.Drawing.Point.Empty)))
+                    return false;
+            return true;
+        }
+
+        /// <summary>Whether the service answers a client on the port of its settings.</summary>
+        private static bool Answers(string dir)
+        {
+            ServiceSetting setting = ServiceSetting.Load(Path.Combine(dir, "SSP_ServiceSetting.xml"));
+            using (var client = new ServiceClient(setting.Host, setting.TcpPort.ToString()))
+            {
+                string message;
+                var common = client.GetCommonClient(out message);
+                return client.IsServiceRunning && common.ServiceVersion() == typeof(CalneVan.SelfServiceManager).Assembly.GetName().Version.ToString();
+            }
+        }
+
         private static void Check(bool condition, string message)
         {
             if (!condition) throw new Exception(message);
@@ -198,6 +228,9 @@ namespace Tests
             Check(Text(form, "tbServiceport") == "8880", "port from the service's settings: " + Text(form, "tbServiceport"));
             Check(On(form, () => C(form, "btnNext").Visible && C(form, "pnlInstall").Visible && !C(form, "pnlAfterInstall").Visible), "wizard controls");
             Check(Text(form, "btnNext") == "Next" && Text(form, "rbScope") == "Scope Configuration", "designer texts");
+            // as the form shows itself after its own load: the service page inside its tab control, its controls on screen
+            Check(On(form, () => C(form, "tpServiceControl").Parent is HLTabControl), "the service page is in the wizard's tab control");
+            Check(On(form, () => new[] { "rbService", "lblMainInfo", "tbServiceport", "btnPortavailability", "lblInfo", "btnNext" }.All(n => OnScreen(C(form, n)))), "the service step is on screen");
         }
 
         // ---- job 2: service tab (port check, install: settings written, SCM call) ----
@@ -212,8 +245,8 @@ namespace Tests
         {
             Do(form, () => ((RadioButton)C(form, "rbManul")).Checked = true);
             Do(form, () => C(form, "tbServiceport").Text = "");
-            Click(form, "btnPortavailability");
-            Until(() => Text(form, "lblInfo") == "Enter a port number.", "the empty-port warning");
+            Click(form, "btnNext");
+            Until(() => Text(form, "lblInfo") == "Enter a port number.", "the empty-port refusal");
 
             var busy = new TcpListener(IPAddress.Any, 0);
             busy.Start();
@@ -223,6 +256,9 @@ namespace Tests
                 Do(form, () => C(form, "tbServiceport").Text = used.ToString());
                 Click(form, "btnPortavailability");
                 Until(() => Text(form, "lblIntallPortInfo").StartsWith("The port " + used + " is in use."), "the used-port warning");
+                Click(form, "btnNext");
+                Until(() => Text(form, "lblInfo") == "The port " + used + " is in use. The next free port is " + (used + 1) + ".", "the used-port refusal");
+                Check(ServiceSetting.Load(Path.Combine(dir, "SSP_ServiceSetting.xml")).TcpPort == 8880, "a refused port is not saved");
             }
             finally
             {
@@ -238,15 +274,10 @@ namespace Tests
             Idle(form);
             ServiceSetting written = ServiceSetting.Load(Path.Combine(dir, "SSP_ServiceSetting.xml"));
             Check(written.TcpPort == port && written.Host == "localhost", "written: " + written.TcpPort + " " + written.Host);
-            // the service beside the manager runs (under mono-service: no Service Control Manager here) and answers on that port
-            Check(GeneralLib.Install.WinServiceInstallUtil.GetServiceStatus(SSCommanVariables.ServiceName) == GeneralLib.Install.ServiceState.Running, "install result: " + Text(form, "lblMainInfo"));
-            using (var client = new ServiceClient(written.Host, written.TcpPort.ToString()))
-            {
-                string message;
-                var common = client.GetCommonClient(out message);
-                Check(client.IsServiceRunning, "service on " + port + ": " + client.ServiceErrorMessage + message);
-                Check(common.ServiceVersion() == typeof(CalneVan.SelfServiceManager).Assembly.GetName().Version.ToString(), "version");
-            }
+            // the service beside the manager runs (under mono-service here) and answers on that port; the wizard goes on to the scope
+            Check(WinServiceInstallUtil.GetServiceStatus(SSCommanVariables.ServiceName) == ServiceState.Running, "install result: " + Text(form, "lblMainInfo"));
+            Check(Answers(dir), "the service does not answer on " + port);
+            Until(() => On(form, () => OnScreen(C(form, "tbDomain")) && OnScreen(C(form, "tbPassword"))), "the scope step on screen");
         }
 
         // ---- job 3: scope (wizard step and UCScopes) ----
@@ -259,7 +290,7 @@ namespace Tests
 
         private static void ScopeStepScenario(Form1 form, string dir)
         {
-            // what a successful install sets (InstallService); the SCM step itself cannot run here
+            // what a successful install sets (InstallService; the service step's scenario runs it)
             SetState(form, MissingConfiguration.Scope);
             FillScope(form, "wrong-password");
             Click(form, "btnNext");
@@ -272,29 +303,25 @@ namespace Tests
             DomainSettings saved = DomainSettings.ConvertStringToInstance(File.ReadAllText(Path.Combine(dir, "Config", "Domains.xml")));
             Check(saved.Scopes.Single().Scope == SambaDC.Scope && saved.Scopes[0].Password == AdminPassword, "saved scope");
             Check(On(form, () => ((TabControl)typeof(Form1).GetField("tabControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).SelectedIndex) == 2, "database tab");
-            Check(On(form, () => ((RadioButton)C(form, "rbDatabase")).Checked && C(form, "btnNext").Visible), "database step");
+            Check(On(form, () => ((RadioButton)C(form, "rbDatabase")).Checked && OnScreen(C(form, "cmbInstance")) && OnScreen(C(form, "btnNext"))), "database step");
         }
+
+        // ---- job 3b: installed mode (status, scope list, start and stop) ----
 
         [Fact]
-        public void Scopes_AddsAScopeAndChecksItsStatusAgainstTheDomain()
+        public void Installed_ShowsTheRunningServiceAndItsScopes_AddsOneAndChecksItsStatus()
         {
-            Run(nameof(ScopesScenario));
+            Run(nameof(InstalledScopesScenario));
         }
 
-        private static void ScopesScenario(Form1 form, string dir)
+        private static void InstalledScopesScenario(Form1 form, string dir)
         {
-            // the scope list of the installed mode (LoadServiceDetails puts it into the scope tab), in a window of its own
-            ValriRix.FormBase host = null;
-            UCScopes scopes = null;
-            Do(form, () =>
-            {
-                host = new ValriRix.FormBase { Size = new System.Drawing.Size(700, 400) };
-                scopes = new UCScopes { Dock = DockStyle.Fill };
-                host.Controls.Add(scopes);
-                host.Show(form);
-            });
+            Check(Text(form, "lblStatus") == ServiceState.Running.ToString() && On(form, () => OnScreen(C(form, "btnStop")) && !C(form, "btnStart").Enabled), "status: " + Text(form, "lblStatus"));
+            // the scope list LoadServiceDetails puts into the scope tab
+            Do(form, () => ((TabControl)C(form, "tcContainer")).SelectedIndex = 1);
+            UCScopes scopes = On(form, () => C(form, "tpScopeConfig").Controls.OfType<UCScopes>().Single());
             Idle(form);
-            Check(On(form, () => ((DataGridView)C(scopes, "gvScopes")).Rows.Count) == 0, "no scope yet");
+            Check(On(form, () => OnScreen(C(scopes, "gvScopes")) && ((DataGridView)C(scopes, "gvScopes")).Rows.Count == 0), "an empty scope list on screen");
 
             Click(scopes, "btnNewScope");
             Form dialog = null;
@@ -311,7 +338,22 @@ namespace Tests
             typeof(UCScopes).GetMethod("gvScopes_CellClick", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(scopes, new object[] { null, new DataGridViewCellEventArgs(6, 0) });
             Until(() => On(form, () => Convert.ToString(((DataGridView)C(scopes, "gvScopes")).Rows[0].Cells["Status"].Value)) == "Success", "the scope's status");
-            Do(form, () => host.Close());
+        }
+
+        [Fact]
+        public void Installed_StopsAndStartsTheService()
+        {
+            Run(nameof(InstalledStopStartScenario));
+        }
+
+        private static void InstalledStopStartScenario(Form1 form, string dir)
+        {
+            Click(form, "btnStop");
+            Until(() => Text(form, "lblStatus") == ServiceState.Stopped.ToString(), "the stopped status");
+            Check(!Answers(dir) && On(form, () => C(form, "btnStart").Enabled), "the stopped service answers");
+            Click(form, "btnStart");
+            Until(() => Text(form, "lblStatus") == ServiceState.Running.ToString(), "the running status");
+            Check(Answers(dir), "the started service does not answer");
         }
 
         // ---- job 4: database (wizard step, file edition) ----
