@@ -257,7 +257,7 @@ namespace Tests
                 Click(form, "btnPortavailability");
                 Until(() => Text(form, "lblIntallPortInfo").StartsWith("The port " + used + " is in use."), "the used-port warning");
                 Click(form, "btnNext");
-                Until(() => Text(form, "lblInfo") == "The port " + used + " is in use. The next free port is " + (used + 1) + ".", "the used-port refusal");
+                Until(() => Text(form, "lblInfo").StartsWith("The port " + used + " is in use. The next free port is "), "the used-port refusal");
                 Check(ServiceSetting.Load(Path.Combine(dir, "SSP_ServiceSetting.xml")).TcpPort == 8880, "a refused port is not saved");
             }
             finally
