@@ -46,10 +46,13 @@ namespace Tests
         }
 
         /// <summary>Runs a program's screen scenario in an AppDomain of its own (Mono keeps one WinForms state per domain);
-        /// the body reads GetData("scenario") and sets "failure" ("" when it passed).</summary>
-        public static void RunInOwnDomain(string scenario, CrossAppDomainDelegate body)
+        /// the body reads GetData("scenario") and sets "failure" ("" when it passed). The domain loads the programs from
+        /// applicationBase when given (else from the tests' folder).</summary>
+        public static void RunInOwnDomain(string scenario, CrossAppDomainDelegate body, string applicationBase = null)
         {
-            AppDomain domain = AppDomain.CreateDomain(scenario, null, AppDomain.CurrentDomain.SetupInformation);
+            AppDomainSetup setup = AppDomain.CurrentDomain.SetupInformation;
+            setup.ApplicationBase = applicationBase ?? setup.ApplicationBase;
+            AppDomain domain = AppDomain.CreateDomain(scenario, null, setup);
             domain.SetData("scenario", scenario);
             domain.DoCallBack(body);
             string failure = (string)domain.GetData("failure");

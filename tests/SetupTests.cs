@@ -53,7 +53,25 @@ namespace Tests
 
         private static void Run(string scenario)
         {
-            ServiceFixture.RunInOwnDomain(scenario, RunInThisDomain);
+            if (scenario != "Demo")
+            {
+                ServiceFixture.RunInOwnDomain(scenario, RunInThisDomain);
+                return;
+            }
+            // the status form's case: the installer's files without the service manager (ServiceController.exe)
+            string baseDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
+            string app = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ssp-setup-app-" + Guid.NewGuid(), "Config")).Parent.FullName;
+            try
+            {
+                foreach (string file in Directory.GetFiles(baseDir).Where(f => !Path.GetFileName(f).StartsWith("ServiceController."))
+                    .Concat(Directory.GetFiles(Path.Combine(baseDir, "Config"))))
+                    File.Copy(file, app + file.Substring(baseDir.Length));
+                ServiceFixture.RunInOwnDomain(scenario, RunInThisDomain, app);
+            }
+            finally
+            {
+                Directory.Delete(app, true);
+            }
         }
 
         private static void RunInThisDomain()
@@ -83,6 +101,7 @@ namespace Tests
             var ended = new ManualResetEvent(false);
             var ui = new Thread(() =>
             {
+                Application.ThreadException += (o, e) => failure = e.Exception.ToString(); // an exception of a form's event
                 try { typeof(FormInitialize).Assembly.EntryPoint.Invoke(null, null); }
                 catch (Exception ex) { failure = ex.ToString(); }
                 finally { ended.Set(); }
@@ -93,7 +112,8 @@ namespace Tests
             {
                 Form form = null;
                 Type type = scenario == "Demo" ? typeof(FormDemo) : typeof(FormServiceConfig);
-                Until(() => (form = OpenForms().FirstOrDefault(f => f.GetType() == type && f.Visible)) != null, type.Name + " is shown");
+                Until(() => failure != "" || (form = OpenForms().FirstOrDefault(f => f.GetType() == type && f.Visible)) != null, type.Name + " is shown");
+                if (form == null) throw new Exception(type.Name + " is not shown");
                 form.Disposed += (o, a) => ended.Set();
                 typeof(SetupTests).GetMethod(scenario, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form, dir });
                 if (!form.IsDisposed)
@@ -180,6 +200,7 @@ namespace Tests
                 Click(form, "btnNext");
                 Page(form, "rbtnWebConfig");
                 Assert.Equal("FileSystem", XElement.Load(Path.Combine(service, "Config", "Settings.xml")).Element("Edition").Value);
+                Assert.False(Directory.Exists(Path.Combine(dir, "Config")), "the installer's own folder got the storage");
 
                 // 4. the web site: a used port is reported (the service's own: it listens on the port the installer wrote),
                 // a free one creates the site in the IIS replacement

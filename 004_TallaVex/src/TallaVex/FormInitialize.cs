@@ -22,7 +22,9 @@ namespace Setup
         {
             if (File.Exists(Path.Combine(SSCommanVariables.GetExeDirectory, "ServiceController.exe")))
             {
-                formMain = new FormServiceConfig();
+                // built in a method of its own: Mono compiles a method with the types it names, and FormServiceConfig's
+                // fields are of the service manager's types, which an install folder without ServiceController.exe lacks
+                formMain = new Func<Form>(() => new FormServiceConfig())();
             }
             else if (System.Diagnostics.Process.GetProcessesByName(Path.GetFileNameWithoutExtension("TallaVex.exe")).Length >1)
             {

@@ -113,7 +113,13 @@ private bool CreateDataBase(SelfServiceComman.DBManagement management, out strin
 		if (management.Edition.IsFileSystem || serv == ServiceState.Start || serv == ServiceState.Exists)
 		{
 			SelfServiceComman.ServiceSetting serviceSetting = (SelfServiceComman.ServiceSetting)LoadServiceSettings(CombinePaths(FormDemo.serviceExePath, StringTable.StringTable.eyj01t0av(22956)));
-			if (serviceSetting != null && CalneVan.ServiceHelperUtil.CreateDatabase(management, out message))
+			// the storage (the file edition's tables) is the service's, in its own Config folder, not the installer's
+			string installerDirectory = GeneralLib.GeneralVariables.GetExeDirectory;
+			GeneralLib.GeneralVariables.GetExeDirectory = FormDemo.serviceExePath;
+			bool created;
+			try { created = serviceSetting != null && CalneVan.ServiceHelperUtil.CreateDatabase(management, out message); }
+			finally { GeneralLib.GeneralVariables.GetExeDirectory = installerDirectory; }
+			if (created)
 			{
 				XElement database_setting = (XElement)ParseXElement(GetXmlStringFromDBManagement(management));
 				SaveXElement(database_setting, CombineThreePaths(FormDemo.serviceExePath, StringTable.StringTable.eyj01t0av(22998), StringTable.StringTable.eyj01t0av(23030)));

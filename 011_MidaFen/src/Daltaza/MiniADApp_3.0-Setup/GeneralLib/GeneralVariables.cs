@@ -34,6 +34,7 @@ namespace GeneralLib
                 }
                 return exeDirectory; 
             } 
+            set { exeDirectory = value; } // the installer points it at the service's folder while it sets up the service's storage
         }
 
         public static string GetConfigDirectory 
