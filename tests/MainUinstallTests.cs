@@ -5,14 +5,16 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using GeneralLib.Install;
 using GeneralLib.WebServerUtil;
+using ISSManager;
 using Microsoft.Win32;
 using SelfServiceComman;
 using Xunit;
 
 namespace Tests
 {
-    // The uninstaller (007): started through its own Main with the relaunch argument, run under X.
+    // The uninstaller (007): started through its own Main with the relaunch argument, run under X, on an installation.
     public class MainUinstallTests
     {
         private const string UninstallKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{5D1E0C6B-0000-4000-8000-SSPTEST00007}";
@@ -69,14 +71,27 @@ namespace Tests
             AppDomain.CurrentDomain.SetData("failure", failure);
         }
 
-        private static string LayOutInstallation(string store)
+        // The installation as the installer (004) lays it out: the service in Service/ (its files, ServiceSetting.xml with its
+        // port, registered and started as the installer does, through WinServiceInstallUtil: mono-service here), the web
+        // site and pool in the IIS replacement with Web/WebServiceSettings.xml, and the product's Uninstall entry (on
+        // Windows the MSI writes it; here the README's registration step) pointing at the install folder.
+        private static string LayOutInstallation(string store, out int port)
         {
             string root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ssp-install-" + Guid.NewGuid())).FullName;
-            foreach (string dir in new[] { "Web", "SolaceJmsService/xml", "SolaceJmsService/Data", "GinaClient", "xml" })
+            string service = Directory.CreateDirectory(Path.Combine(root, "Service", "Config")).Parent.FullName;
+            foreach (string dir in new[] { "Web", "GinaClient", "xml" })
                 Directory.CreateDirectory(Path.Combine(root, dir));
-            File.WriteAllText(Path.Combine(root, "SolaceJmsService", "Data", "Tokens.xml"), "<Tokens />");
+            string baseDir = AppDomain.CurrentDomain.BaseDirectory;
+            foreach (string file in Directory.GetFiles(baseDir).Where(f => f.EndsWith(".dll") || f.Contains("CalneVan.exe")))
+                File.Copy(file, Path.Combine(service, Path.GetFileName(file)));
+            foreach (string file in Directory.GetFiles(Path.Combine(baseDir, "Config"), "*.xml"))
+                File.Copy(file, Path.Combine(service, "Config", Path.GetFileName(file)));
+            port = IISUtil.GetUnusedSitePort(18900);
+            new ServiceSetting { TcpPort = port, Host = "localhost" }.Save(Path.Combine(service, "ServiceSetting.xml"));
+            WinServiceInstallUtil.InstallAndStart(SSCommanVariables.ServiceName, SSCommanVariables.DisplayName, Path.Combine(service, "CalneVan.exe"), null, null);
+            Assert.True(Answers(port, true), "the installed service answers");
             new WebServiceSettings { WebServicePort = 8089, WebsiteName = "SSPUninstallSite", ApplicationPool = "SSPUninstallPool" }
-                .Save(Path.Combine(root, "Web", "webserversetting.xml"));
+                .Save(Path.Combine(root, "Web", "WebServiceSettings.xml"));
             Environment.SetEnvironmentVariable("MWA_APPLICATIONHOST_CONFIG", store);
             Assert.True(IISUtil.CheckAppPool("SSPUninstallPool", IISAppPoolVersion.V4, 10, out string message), message);
             IISUtil.CreateWebSite("SSPUninstallSite", 8089, Path.Combine(root, "Web"), "SSPUninstallPool", 10, out int siteId, out message);
@@ -88,8 +103,24 @@ namespace Tests
             return root;
         }
 
+        /// <summary>Whether the service answers its client on the port, waiting up to 20 s for the expected answer.</summary>
+        private static bool Answers(int port, bool expected)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(20); ; Thread.Sleep(500))
+            {
+                bool answers;
+                using (var client = new ServiceClient("localhost", port.ToString()))
+                {
+                    client.GetCommonClient(out string message);
+                    answers = client.IsServiceRunning;
+                }
+                if (answers == expected || DateTime.Now > end) return answers;
+            }
+        }
+
         private static void CleanUp(string root, string store)
         {
+            ServiceFixture.UninstallService();
             Registry.LocalMachine.DeleteSubKeyTree(UninstallKey, false);
             Environment.SetEnvironmentVariable("MWA_APPLICATIONHOST_CONFIG", null);
             File.Delete(store);
@@ -97,17 +128,19 @@ namespace Tests
         }
 
         [Fact]
-        public void Continue_RemovesTheSiteThePoolTheDataAndTheFolders()
+        public void Continue_RemovesTheSiteThePoolTheServiceAndTheFolders()
         {
             string store = Path.Combine(Path.GetTempPath(), "mwa-" + Guid.NewGuid() + ".config");
-            string root = LayOutInstallation(store);
+            string root = LayOutInstallation(store, out int port);
             try
             {
                 RunMain("BtnContinue", DialogResult.OK);
 
                 Assert.Equal(-1, IISUtil.GetSiteId("SSPUninstallSite", out string message));
                 Assert.False(IISUtil.RemoveApplicationPool("SSPUninstallPool", out message));
-                foreach (string dir in new[] { "Web", "SolaceJmsService", "GinaClient", "xml" })
+                Assert.False(Answers(port, false), "the service still answers");
+                Assert.Equal(ServiceState.NotFound, WinServiceInstallUtil.GetServiceStatus(SSCommanVariables.ServiceName));
+                foreach (string dir in new[] { "Web", "Service", "GinaClient", "xml" })
                     Assert.False(Directory.Exists(Path.Combine(root, dir)), dir);
             }
             finally
@@ -120,13 +153,14 @@ namespace Tests
         public void Cancel_LeavesEverythingInPlace()
         {
             string store = Path.Combine(Path.GetTempPath(), "mwa-" + Guid.NewGuid() + ".config");
-            string root = LayOutInstallation(store);
+            string root = LayOutInstallation(store, out int port);
             try
             {
                 RunMain("button1", DialogResult.Yes);
 
                 Assert.Equal(1, IISUtil.GetSiteId("SSPUninstallSite", out string message));
-                Assert.True(File.Exists(Path.Combine(root, "SolaceJmsService", "Data", "Tokens.xml")));
+                Assert.True(Answers(port, true), "the service stopped");
+                Assert.True(File.Exists(Path.Combine(root, "Service", "Config", "Settings.xml")));
             }
             finally
             {
@@ -142,11 +176,6 @@ namespace Tests
             string copy = Path.Combine(tmp, "Temp", Path.GetFileName(exe));
             try
             {
-                // The copy loads its resources through the System.Resources.Extensions package that this build uses (the
-                // product's own build did not): its DLLs are put where the copy goes, beside the six files Main copies.
-                Directory.CreateDirectory(Path.Combine(tmp, "Temp"));
-                foreach (string dll in new[] { "System.Resources.Extensions", "System.Memory", "System.Buffers", "System.Runtime.CompilerServices.Unsafe", "System.Numerics.Vectors" })
-                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dll + ".dll"), Path.Combine(tmp, "Temp", dll + ".dll"));
                 var start = new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false };
                 start.EnvironmentVariables["TMPDIR"] = tmp;
                 using (Process first = Process.Start(start))
@@ -154,13 +183,17 @@ namespace Tests
 
                 foreach (string file in new[] { "ValriRix.dll", "GeneralLib.dll", "StorageUtil.dll", "SelfServiceComman.dll", "WelleTor.dll", "Microsoft.Web.Administration.dll" })
                     Assert.True(File.Exists(Path.Combine(tmp, "Temp", file)), file);
+                Func<string> running = () => Directory.GetDirectories("/proc").Select(d => Path.Combine(d, "cmdline")).Where(File.Exists)
+                    .Select(f => { try { return File.ReadAllText(f).Replace('\0', ' '); } catch { return ""; } })
+                    .FirstOrDefault(c => c.Contains(copy));
                 string relaunched = null;
                 for (int i = 0; i < 100 && relaunched == null; i++, Thread.Sleep(100))
-                    relaunched = Directory.GetDirectories("/proc").Select(d => Path.Combine(d, "cmdline")).Where(File.Exists)
-                        .Select(f => { try { return File.ReadAllText(f).Replace('\0', ' '); } catch { return ""; } })
-                        .FirstOrDefault(c => c.Contains(copy));
+                    relaunched = running();
                 Assert.NotNull(relaunched);
                 Assert.Contains("/uninstall", relaunched);
+                // the copy starts: it shows its dialog and waits there (it ended at once when it could not read its resources)
+                Thread.Sleep(8000);
+                Assert.NotNull(running());
             }
             finally
             {

@@ -47,6 +47,9 @@ namespace MainUinstall
                 string itemDiskUninstall = UninstallCandidates[i_th];
                 File.Copy(Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), itemDiskUninstall), Path.Combine(TargetDir, itemDiskUninstall), true);
             }
+            // this build reads its resources (the icon) through the System.Resources.Extensions package: the copy needs it too
+            foreach (string itemPackage in new[] { "System.Resources.Extensions.dll", "System.Memory.dll", "System.Runtime.CompilerServices.Unsafe.dll" })
+                File.Copy(Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), itemPackage), Path.Combine(TargetDir, itemPackage), true);
             System.Diagnostics.Process.Start(System.IO.Path.Combine(TargetDir, Path.GetFileName(System.Reflection.Assembly.GetExecutingAssembly().Location)), ResourceStrings.StringLookup.eyj01t0av(4880));
             Application.Exit();
         }

@@ -115,7 +115,7 @@ namespace MainUinstall
                 }
 
                 this.Invoke(new EventHandler((o, args) => formProgress.SetProgressText = "Removing agent files..."));
-                var serviceDir = Path.Combine(installLocation, "SolaceJmsService");
+                var serviceDir = Path.Combine(installLocation, "Service");
                 if (Directory.Exists(serviceDir))
                 {
                     this.Invoke(new EventHandler((o, args) => formProgress.SetProgressText = "Removing service files..."));
@@ -173,7 +173,7 @@ namespace MainUinstall
         {
             try
             {
-                WebServiceSettings webServiceSettings = WebServiceSettings.Load(Path.Combine(filePath, "Web", "webserversetting.xml"));
+                WebServiceSettings webServiceSettings = WebServiceSettings.Load(Path.Combine(filePath, "Web", "WebServiceSettings.xml"));
 
                 this.Invoke(new EventHandler((send, e1) => formProgress.SetProgressText = "Removing web site..."));
                 string message;
@@ -201,23 +201,23 @@ namespace MainUinstall
             {
                 System.Threading.Thread.Sleep(3000);
 
-                ServiceState mStatus = WinServiceInstallUtil.GetServiceStatus("SolaceJmsService");
+                ServiceState mStatus = WinServiceInstallUtil.GetServiceStatus(SSCommanVariables.ServiceName);
 
                 if (mStatus == ServiceState.Running || mStatus == ServiceState.Paused || mStatus == ServiceState.Unknown)
                 {
                     this.Invoke(new EventHandler((sender, e) => formProgress.SetProgressText = "Stopping service SolaceJmsService..."));
-                    WinServiceInstallUtil.StopService("SolaceJmsService");
-                    WinServiceInstallUtil.Uninstall("SolaceJmsService");
+                    WinServiceInstallUtil.StopService(SSCommanVariables.ServiceName);
+                    WinServiceInstallUtil.Uninstall(SSCommanVariables.ServiceName);
 
                     System.Threading.Thread.Sleep(2000);
 
                     this.Invoke(new EventHandler((sender, e) => formProgress.SetProgressText = "Uninstalling service SolaceJmsService..."));
-                    ServiceSetting serviceSetting = ServiceSetting.Load(Path.Combine(filePath, "SolaceJmsService", "websetting.xml"));
+                    ServiceSetting serviceSetting = ServiceSetting.Load(Path.Combine(filePath, "Service", "ServiceSetting.xml"));
                     
                     try
                     {
-                        if (Directory.Exists(Path.Combine(filePath, "SolaceJmsService")))
-                            Directory.Delete(Path.Combine(filePath, "SolaceJmsService"), true);
+                        if (Directory.Exists(Path.Combine(filePath, "Service")))
+                            Directory.Delete(Path.Combine(filePath, "Service"), true);
                     }
                     catch { }
 
@@ -225,15 +225,15 @@ namespace MainUinstall
                 }
                 else
                 {
-                    Process[] processes = Process.GetProcessesByName(Path.GetFileNameWithoutExtension("SolaceJmsService"));
+                    Process[] processes = Process.GetProcessesByName(Path.GetFileNameWithoutExtension(GeneralVariables.ServiceExe));
                     
                     if (processes.Length > 0)
                         processes[0].Kill();
                 }
 
-                if(File.Exists(Path.Combine(filePath, "SolaceJmsService", "xml", "DataBaseInfo.xml")))
+                if(File.Exists(Path.Combine(filePath, "Service", GeneralVariables.ConfigDirName, DBVariables.DataBaseSettingFile)))
                 {
-                    string x = XElement.Load(Path.Combine(filePath, "SolaceJmsService", "xml", "DataBaseInfo.xml")).ToString();
+                    string x = XElement.Load(Path.Combine(filePath, "Service", GeneralVariables.ConfigDirName, DBVariables.DataBaseSettingFile)).ToString();
                     var xcDb = DBManagement.GetInstanceFromXmlString(x.ToString());
                     DbUtil.DatabaseInstance = xcDb;
 
