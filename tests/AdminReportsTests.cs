@@ -47,8 +47,13 @@ namespace Tests
                 .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(owner, args);
         }
 
-        /// <summary>The main form after FirstLoad, the administrator's login and AfterConfigured, shown.</summary>
         FormMain LoggedIn()
+        {
+            return LoggedIn(service);
+        }
+
+        /// <summary>The main form after FirstLoad, the administrator's login and AfterConfigured, shown.</summary>
+        internal static FormMain LoggedIn(ServiceFixture service)
         {
             var main = new FormMain();
             new ServiceSetting { Host = "127.0.0.1", TcpPort = int.Parse(service.Port) }.Save(FormServiceConnector.SettingFilePath);
@@ -202,7 +207,9 @@ namespace Tests
                 // search within the help-desk report
                 ChooseReport(page, Features.Helpdesk, "Help desk logins");
                 LoadRange(page, "Last 90 Days", DateTime.Now, DateTime.Now);
-                Field<ToolStripTextBox>(page, "tbSearch").Text = marker;
+                ToolStripTextBox search = Field<ToolStripTextBox>(page, "tbSearch");
+                Assert.True(search.TextBox.Width >= 100 && search.Owner.DisplayRectangle.Contains(search.Bounds), "search box " + search.Bounds);   // drawn, room to type in
+                search.Text = marker;
                 Field<ToolStripButton>(page, "btnSearch").PerformClick();
                 Assert.All(grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible), r => Assert.Equal(marker, r.Cells["ComputerName"].Value));
                 Assert.False(Rows(grid, old).Single().Visible);

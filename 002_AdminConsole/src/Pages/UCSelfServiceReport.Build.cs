@@ -180,6 +180,7 @@ namespace AdminConsole
 
             this.tbSearch.Name = "tbSearch";
             this.tbSearch.Size = new Size(180, 25);
+            this.tbSearch.TextBox.MinimumSize = new Size(180, 0);   // Mono sizes a strip's text box by its text: empty, it is 0 wide
             this.btnSearch.Image = global::AdminConsole.Properties.Resources.Search;
             this.btnSearch.Name = "btnSearch";
             this.btnSearch.Text = "Search";
