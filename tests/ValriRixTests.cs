@@ -151,12 +151,16 @@ namespace Tests
                     e.Node.Nodes.Clear();
                     e.Node.Nodes.Add("OU=Sales," + e.Node.Text).Nodes.Add("");
                 };
-                picker.Show();
                 TreeView tree = Find<TreeView>(picker, "tvScope");
-                tree.Nodes[0].Expand();
-                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                picker.Shown += delegate
+                {
+                    tree.Nodes[0].Expand();
+                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                    Find<Button>(picker, "btnOK").PerformClick();
+                };
 
-                Assert.Equal("OU=Sales,DC=corp,DC=example", picker.SelectedScope);
+                Assert.Equal(DialogResult.OK, picker.ShowDialog());
+                Assert.Equal("OU=Sales,DC=corp,DC=example", picker.SelectedScope);   // read after the dialog closed, as its callers do
             }
         }
 

@@ -1,7 +1,7 @@
 // "Select a scope" dialog (missing in the first commit), written from its callers: FormObjectPicker.btnScope_Click,
 // 002 UCSelfService.cs:93,127 and FormNewHelpDesk.cs:110. A tree rooted at the current domain scope; expanding a node
 // asks Scope_Expand for its children (the callers fill them from the service's OU list, each with an empty child node
-// so that it can be expanded in turn). OK returns the selected node's DN in SelectedScope.
+// so that it can be expanded in turn). OK keeps the selected node's DN in SelectedScope.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -17,10 +17,8 @@ namespace ValriRix
 
         public ExpandEventHandler Scope_Expand;
 
-        public string SelectedScope
-        {
-            get { return tvScope.SelectedNode == null ? string.Empty : tvScope.SelectedNode.Text; }
-        }
+        /// <summary>The DN of the node selected when OK was clicked (Mono moves the tree's selection to its first node on closing).</summary>
+        public string SelectedScope { get; private set; } = string.Empty;
 
         public FormScopePicker()
         {
@@ -45,7 +43,10 @@ namespace ValriRix
             if (tvScope.SelectedNode == null)
                 MessageBox.Show("Select a scope.", ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             else
+            {
+                SelectedScope = tvScope.SelectedNode.Text;
                 DialogResult = DialogResult.OK;
+            }
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
