@@ -235,7 +235,7 @@ namespace AdminConsole
             this.tlpAdmins.Margin = new System.Windows.Forms.Padding(0);
             this.tlpAdmins.Name = "tlpAdmins";
             this.tlpAdmins.RowCount = 2;
-            this.tlpAdmins.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 13F));
+            this.tlpAdmins.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tlpAdmins.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tlpAdmins.Size = new System.Drawing.Size(179, 114);
             this.tlpAdmins.TabIndex = 8;
