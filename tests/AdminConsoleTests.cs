@@ -296,18 +296,26 @@ namespace Tests
         }
 
         [Fact]
-        public void SearchSettings_AddQuickSearchAttribute_SavedByTheService()
+        public void SearchSettings_AddQuickSearchAttribute_SavedWithTheButtonOnScreen_ShownAfterANewLogin()
         {
-            Login();
             Directory.CreateDirectory(GeneralVariables.GetDomainConfigFolder(SambaDC.Scope));
             string file = Path.Combine(SambaDC.Scope, SSCommanVariables.SearchSettingsFileName);
+            Login();
             string before = FormMain.adminClient.LoadSettings(file);
             try
             {
-                using (var page = new UCMainSearchSettings())
+                using (FormMain main = AdminReportsTests.LoggedIn(service))
                 {
-                    IntPtr handle = page.Handle;
-                    Call(page, "Initialize");
+                    Field<RadioButton>(main, "rbConfiguration").Checked = true;
+                    var page = Field<UCMainSearchSettings>(Field<UCMainConfig>(main, "ucMainConfig"), "ucsearchsetting");
+                    Application.DoEvents();
+                    foreach (Button button in new[] { Field<Button>(page, "btnSave"), Field<Button>(page, "btnCancel") })
+                    {
+                        System.Drawing.Rectangle shown = button.RectangleToScreen(button.ClientRectangle);
+                        Assert.True(button.Parent.RectangleToScreen(button.Parent.ClientRectangle).Contains(shown)
+                            && page.RectangleToScreen(page.ClientRectangle).Contains(shown), button.Name + " " + shown + " outside its panel or the page");
+                    }
+
                     var users = Field<UCSubSearchSettings>(page, "usersSettings");
                     string refused = null;
                     Answer<FormAddNewAttribute>(form =>
@@ -318,14 +326,22 @@ namespace Tests
                         ClickOk(form);
                     });
                     Call(users, "btnAddNewAttrfrQS_Click", null, EventArgs.Empty);
-
                     Assert.Equal("Enter an attribute name.", refused);
-                    Assert.True((bool)Call(page, "Save"));
+
+                    Answer<Form>(box => box.GetType().Name == "MessageBoxForm", box => box.DialogResult = DialogResult.OK);
+                    Field<Button>(page, "btnSave").PerformClick();
+                    Assert.False(users.ChangesOccure);
                 }
 
                 var saved = (SearchSetting)SearchSetting.GetInstanceFromXmlString(FormMain.adminClient.LoadSettings(file));
                 Assert.Equal((int)(SearchMode.Contains | SearchMode.EndsWith),
                     saved.searchPars[GeneralLib.DesktopControls.ObjectType.User].propertyWidSearchMode["description"]);
+                using (FormMain main = AdminReportsTests.LoggedIn(service))
+                {
+                    Field<RadioButton>(main, "rbConfiguration").Checked = true;
+                    var users = Field<UCSubSearchSettings>(Field<UCMainSearchSettings>(Field<UCMainConfig>(main, "ucMainConfig"), "ucsearchsetting"), "usersSettings");
+                    Assert.Contains("description", Field<DataGridView>(users, "dgvAttribute").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Attribute"].Value.ToString()));
+                }
             }
             finally
             {
@@ -407,6 +423,7 @@ namespace Tests
                 {
                     var grid = Field<DataGridView>(page, "dgvMacros");
                     Assert.Equal(MacroSettings.defNotifyMacros.Keys, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["Id"].Value));
+                    Assert.Equal("{@Macro.Notify.LettersCreated}", grid.Rows[1].Cells["Description"].Value);   // the description, not the element
                     grid.Rows[0].Cells["Description"].Value = "";
                     Assert.False(page.SaveSettings());
 
@@ -416,6 +433,7 @@ namespace Tests
 
                 var saved = MacroSettings.GetInstanceFromXmlString(FormMain.adminClient.LoadMacroSettings(true, SambaDC.Scope), true);
                 Assert.Equal("Leave created for {FolderName}", saved.Macros[MacroSettings.defNotifyMacros.Keys.First()]);
+                Assert.Equal("{@Macro.Notify.LettersCreated}", saved.Macros["LettersCreated"]);
             }
             finally
             {
@@ -464,11 +482,21 @@ namespace Tests
             {
                 using (var page = new UCScopeManagement())
                 {
+                    page.Show();
+                    Application.DoEvents();
                     UCScopes row = page.ScopeRows.Single();
                     Assert.Equal(SambaDC.Scope, Field<Label>(row, "lblManagedScope").Text);
-                    IntPtr handle = row.Handle;
                     Call(row, "bgwConnectionTest_DoWork", null, new System.ComponentModel.DoWorkEventArgs(null));
                     Assert.Equal("Success", Field<Label>(row, "lblStatus").Text);
+
+                    // a click on the shown "Administrators" link opens the scope administrators page
+                    LinkLabel link = Field<LinkLabel>(row, "lnlblAdmins");
+                    bool opened = false;
+                    Answer<UCRolemanagement>(form => { opened = true; form.DialogResult = DialogResult.Cancel; });
+                    var click = new MouseEventArgs(MouseButtons.Left, 1, link.Width / 2, link.Height / 2, 0);
+                    Call(link, "OnMouseDown", click);
+                    Call(link, "OnMouseUp", click);
+                    Assert.True(opened, "no page opened on a click at " + link.Bounds);
                 }
 
                 using (var admins = new UCRolemanagement())

@@ -91,7 +91,7 @@ namespace SelfServiceComman
             {
                 if (!macroSettings.Macros.ContainsKey(item.Key))
                 {
-                    macroSettings.Macros[item.Key] = item.Value;
+                    macroSettings.Macros[item.Key] = XElement.Parse(item.Value).Attribute("Description").Value;
                 }
             }
             return macroSettings;
