@@ -209,10 +209,12 @@ namespace Tests
                 LoadRange(page, "Last 90 Days", DateTime.Now, DateTime.Now);
                 ToolStripTextBox search = Field<ToolStripTextBox>(page, "tbSearch");
                 Assert.True(search.TextBox.Width >= 100 && search.Owner.DisplayRectangle.Contains(search.Bounds), "search box " + search.Bounds);   // drawn, room to type in
-                search.Text = marker;
+                grid.CurrentCell = Rows(grid, marker).Single().Cells["ComputerName"];   // the user stands on a record the search hides
+                search.Text = old;
                 Field<ToolStripButton>(page, "btnSearch").PerformClick();
-                Assert.All(grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible), r => Assert.Equal(marker, r.Cells["ComputerName"].Value));
-                Assert.False(Rows(grid, old).Single().Visible);
+                Assert.Equal(old, grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).Single().Cells["ComputerName"].Value);
+                Field<ToolStripButton>(page, "btnSearch").PerformClick();   // Reset: every record again
+                Assert.Single(Rows(grid, marker));
 
                 // details of the failed help-desk login (FormDetails)
                 string details = null;

@@ -95,6 +95,14 @@ namespace AdminConsole
            
             int count = 0;
             gv.CurrentCell = null;
+            DataTable table = gv.DataSource as DataTable;
+            if (table != null)
+            {
+                // a bound grid filters its view (Mono lets no row at the binding's position be hidden)
+                table.DefaultView.RowFilter = string.IsNullOrEmpty(keyWord) ? string.Empty : string.Join(" OR ", table.Columns.Cast<DataColumn>().Select(c => string.Format(
+                    "CONVERT([{0}], 'System.String') LIKE '%{1}%'", c.ColumnName, System.Text.RegularExpressions.Regex.Replace(keyWord, @"[\[\]%*]", "[$0]").Replace("'", "''"))));
+                return;
+            }
             foreach (DataGridViewRow dr in gv.Rows)
             {
                 bool visible = false;
