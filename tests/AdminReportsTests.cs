@@ -47,8 +47,13 @@ namespace Tests
                 .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(owner, args);
         }
 
-        /// <summary>The main form after FirstLoad, the administrator's login and AfterConfigured, shown.</summary>
         FormMain LoggedIn()
+        {
+            return LoggedIn(service);
+        }
+
+        /// <summary>The main form after FirstLoad, the administrator's login and AfterConfigured, shown.</summary>
+        internal static FormMain LoggedIn(ServiceFixture service)
         {
             var main = new FormMain();
             new ServiceSetting { Host = "127.0.0.1", TcpPort = int.Parse(service.Port) }.Save(FormServiceConnector.SettingFilePath);
@@ -202,10 +207,14 @@ namespace Tests
                 // search within the help-desk report
                 ChooseReport(page, Features.Helpdesk, "Help desk logins");
                 LoadRange(page, "Last 90 Days", DateTime.Now, DateTime.Now);
-                Field<ToolStripTextBox>(page, "tbSearch").Text = marker;
+                ToolStripTextBox search = Field<ToolStripTextBox>(page, "tbSearch");
+                Assert.True(search.TextBox.Width >= 100 && search.Owner.DisplayRectangle.Contains(search.Bounds), "search box " + search.Bounds);   // drawn, room to type in
+                grid.CurrentCell = Rows(grid, marker).Single().Cells["ComputerName"];   // the user stands on a record the search hides
+                search.Text = old;
                 Field<ToolStripButton>(page, "btnSearch").PerformClick();
-                Assert.All(grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible), r => Assert.Equal(marker, r.Cells["ComputerName"].Value));
-                Assert.False(Rows(grid, old).Single().Visible);
+                Assert.Equal(old, grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).Single().Cells["ComputerName"].Value);
+                Field<ToolStripButton>(page, "btnSearch").PerformClick();   // Reset: every record again
+                Assert.Single(Rows(grid, marker));
 
                 // details of the failed help-desk login (FormDetails)
                 string details = null;
