@@ -15,7 +15,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The admin console's Account Management page (issue 11): FormAccountManagement and its pages against the running service
+    /// The admin console's Account Management page: FormAccountManagement and its pages against the running service
     /// (ServiceFixture) and the Samba domain. Each test logs the administrator in, sets a page (one mistake first), saves, and
     /// checks the service's AccountManagement.xml of the scope, what the service answers from it, and the page reopened.
     /// Run under xvfb-run.

@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The admin console's Registration (licences) and Logon Client (GINA) pages (issue 12 jobs 3 and 4), driven through their own
+    /// The admin console's Registration (licences) and Logon Client (GINA) pages, driven through their own
     /// handlers against the running service (ServiceFixture, trial install) and the Samba domain. Run under xvfb-run.
     /// </summary>
     [Collection(SambaDC.Collection)]

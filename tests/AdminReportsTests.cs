@@ -15,7 +15,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The admin console's audit reports and statistics (issue 12 jobs 1-2) and the Home page's report link (issue 10 job 1),
+    /// The admin console's audit reports and statistics and the Home page's report link,
     /// after an administrator login, against the running service (ServiceFixture) and the Samba domain. Run under xvfb-run.
     /// Audit records come from the service's operations (a self-service login, a help-desk login); records dated in the past
     /// (the operations stamp "now") and admin-interface records (no operation writes one) go through the service's own

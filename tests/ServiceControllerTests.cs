@@ -213,7 +213,7 @@ namespace Tests
             if (!condition) throw new Exception(message);
         }
 
-        // ---- job 1: start ----
+        // ---- start ----
 
         [Fact]
         public void Start_LoadsTheServiceDetailsAndOpensTheWizard()
@@ -233,7 +233,7 @@ namespace Tests
             Check(On(form, () => new[] { "rbService", "lblMainInfo", "tbServiceport", "btnPortavailability", "lblInfo", "btnNext" }.All(n => OnScreen(C(form, n)))), "the service step is on screen");
         }
 
-        // ---- job 2: service tab (port check, install: settings written, SCM call) ----
+        // ---- service tab (port check, install: settings written, SCM call) ----
 
         [Fact]
         public void ServiceTab_ChecksThePortAndWritesTheSettingsTheServiceStartsOn()
@@ -280,7 +280,7 @@ namespace Tests
             Until(() => On(form, () => OnScreen(C(form, "tbDomain")) && OnScreen(C(form, "tbPassword"))), "the scope step on screen");
         }
 
-        // ---- job 3: scope (wizard step and UCScopes) ----
+        // ---- scope (wizard step and UCScopes) ----
 
         [Fact]
         public void ScopeStep_RefusesAWrongPasswordThenSavesTheScopeAndGoesToTheDatabase()
@@ -306,7 +306,7 @@ namespace Tests
             Check(On(form, () => ((RadioButton)C(form, "rbDatabase")).Checked && OnScreen(C(form, "cmbInstance")) && OnScreen(C(form, "btnNext"))), "database step");
         }
 
-        // ---- job 3b: installed mode (status, scope list, start and stop) ----
+        // ---- installed mode (status, scope list, start and stop) ----
 
         [Fact]
         public void Installed_ShowsTheRunningServiceAndItsScopes_AddsOneAndChecksItsStatus()
@@ -356,7 +356,7 @@ namespace Tests
             Check(Answers(dir), "the started service does not answer");
         }
 
-        // ---- job 4: database (wizard step, file edition) ----
+        // ---- database (wizard step, file edition) ----
 
         [Fact]
         public void DatabaseStep_SetsUpTheFileStorageAndEnds()
@@ -378,7 +378,7 @@ namespace Tests
             Check(XElement.Load(Path.Combine(dir, "Config", DBVariables.InstallationSettings + ".xml")).Elements().Count() == 1, "installation row");
         }
 
-        // ---- job 5: exit with confirmation ----
+        // ---- exit with confirmation ----
 
         [Fact]
         public void Close_AsksBeforeEnding()

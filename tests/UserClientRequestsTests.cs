@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Issue 8 jobs 5-9: the end user's operations of the service (ICommonClient / IUserClient) started in this process
+    /// The end user's operations of the service (ICommonClient / IUserClient) started in this process
     /// (ServiceFixture) against the Samba domain, with the file edition for data.
     /// </summary>
     [Collection(SambaDC.Collection)]
@@ -52,7 +52,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job7_RequestSavedListedCancelledAndItsStatusChecked()
+        public void RequestSavedListedCancelledAndItsStatusChecked()
         {
             using (var client = service.NewClient())
             {
@@ -82,7 +82,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job8_HomeStatisticsAuditLanguagePagesSettingsAndDnOfAGuid()
+        public void HomeStatisticsAuditLanguagePagesSettingsAndDnOfAGuid()
         {
             var settings = new AccountManagement();
             settings.ssSelfService.ShowReset = true;
@@ -123,7 +123,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job5_OwnProfileLoadedUpdatedInAdWithTokenAuditAndMail()
+        public void OwnProfileLoadedUpdatedInAdWithTokenAuditAndMail()
         {
             var settings = new AccountManagement();
             settings.propertiesObj = new ADPropertiesTemplate { AccType = ObjectType.User };
@@ -182,7 +182,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job6_LogonNameFoundByMailAddressAndSentByMail()
+        public void LogonNameFoundByMailAddressAndSentByMail()
         {
             var settings = new AccountManagement();
             settings.ssSelfService.ShowFinLogOnName = true;
@@ -217,7 +217,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job9_HelpDeskUnlockSendsTheUnlockMailAndCountsOneTrialOperation()
+        public void HelpDeskUnlockSendsTheUnlockMailAndCountsOneTrialOperation()
         {
             var settings = new AccountManagement();
             settings.hdMgrObj.helpdeskRolesDic[SambaDC.ObjectGuid("Administrator")] = SambaDC.ObjectGuid("carol");

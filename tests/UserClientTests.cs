@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Issue 8 jobs 1-4: the end user's login, forgot password / unlock, enrolment and change of password through the
+    /// The end user's login, forgot password / unlock, enrolment and change of password through the
     /// service started in this process (ServiceFixture), the Samba domain, the file edition and mail to SmtpServer.
     /// The scope: self service for alice and carol (not bob), reset/unlock/change password shown, two questions to enrol,
     /// all of them and a mailed code to verify.
@@ -113,7 +113,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job1_LoginUser_SelfServiceMemberLogsIn_OneOutsideTheScopeIsRefused()
+        public void LoginUser_SelfServiceMemberLogsIn_OneOutsideTheScopeIsRefused()
         {
             EnrollManagementSave("alice", Answers(Q1, "Rex the dog", Q2, "Hamburg"));
             using (var client = service.NewClient())
@@ -142,7 +142,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job1And2_ASpentTrialRefusesLoginAndReset()
+        public void ASpentTrialRefusesLoginAndReset()
         {
             trial.Count = 50;
             using (var client = service.NewClient())
@@ -158,7 +158,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job2_ForgotPassword_AnswersAndMailedCodeVerifyTheToken_ResetRunsUpToSetPassword()
+        public void ForgotPassword_AnswersAndMailedCodeVerifyTheToken_ResetRunsUpToSetPassword()
         {
             EnrollManagementSave("alice", Answers(Q1, "Rex the dog", Q2, "Hamburg"));
             using (var client = service.NewClient())
@@ -206,7 +206,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job2_UnlockAccount_VerifiedTokenUnlocksCarol_TokenAuditMailAndTrialCount()
+        public void UnlockAccount_VerifiedTokenUnlocksCarol_TokenAuditMailAndTrialCount()
         {
             const string CarolDn = "CN=Carol Cooper," + SambaDC.Users;
             EnrollManagementSave("carol", Answers(Q1, "Tom", Q2, "Leeds"));
@@ -251,7 +251,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job2_ThirdWrongAnswerBlocksTheUserForTheBlockTime()
+        public void ThirdWrongAnswerBlocksTheUserForTheBlockTime()
         {
             EnrollManagementSave("carol", Answers(Q1, "Tom", Q2, "Leeds"));
             int token = 0;
@@ -277,7 +277,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job2_APendingRequestOfTheSameActionStopsTheInit()
+        public void APendingRequestOfTheSameActionStopsTheInit()
         {
             int pending = ServiceFixture.CreateRequest("carol", SSActions.Unlock, SSStatus.Pending);
             try
@@ -296,7 +296,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job3_Enrolment_AnswersSavedAndCheckedLater_TooFewAnswersRefused()
+        public void Enrolment_AnswersSavedAndCheckedLater_TooFewAnswersRefused()
         {
             using (var client = service.NewClient())
             {
@@ -324,7 +324,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job4_ChangePassword_WrongOldPasswordRefused_RightOneRunsUpToChangePassword()
+        public void ChangePassword_WrongOldPasswordRefused_RightOneRunsUpToChangePassword()
         {
             using (var client = service.NewClient())
             {

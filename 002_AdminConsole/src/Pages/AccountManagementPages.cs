@@ -1,6 +1,6 @@
 // The account-management host and the dialogs its pages call that the first commit does not have (FormMain.cs:17,126-142;
 // UCResetAndUnlock.cs:271-326; UCAllHelpDeskSettings.cs:16-72; UCEmailNotification.cs:446,509; UCHDEmailNotification.cs:97,127).
-// Written from the callers for issue 11: the pages are the first commit's; this file hosts them, loads and saves the scope's
+// Written from the callers: the pages are the first commit's; this file hosts them, loads and saves the scope's
 // AccountManagement settings through the service, and gives FormConfigAttribute (the profile attribute dialog) its list.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// FormDemo's missing parts (setup.md §1 group C, §3a): the install folders (declared nowhere; assigned in
+// FormDemo's missing parts: the install folders (declared nowhere; assigned in
 // Form_Demo_Program.cs), the xmlUtils helper the installer pieces use, the control fields and a designer for the
 // status form (its eleven handlers are in 12.0.0/Source/Setup/FormDemo.cs), LoadDetails (FormInitialize.cs:129) and the
 // small helpers the handlers call.

@@ -17,7 +17,7 @@ using SydaVan;
 namespace CalneVan
 {
     /// <summary>
-    /// The lost piece of ASNSSManager: the private one-line helpers the other pieces call (service.md section 3.2).
+    /// The lost piece of ASNSSManager: the private one-line helpers the other pieces call.
     /// Each one forwards to the method or member of the tree that does the work.
     /// </summary>
     public partial class ASNSSManager

@@ -10,8 +10,8 @@ using SydaVan;
 namespace CalneVan
 {
     /// <summary>
-    /// The contract operations no piece of ASNSSManager implements (service.md section 2.3, "MISSING"); each one calls the
-    /// existing method the map names for it, in the form of the neighbouring operations.
+    /// The contract operations no piece of ASNSSManager implements; each one calls the
+    /// existing method that does its work, in the form of the neighbouring operations.
     /// </summary>
     public partial class ASNSSManager
     {

@@ -1,5 +1,5 @@
-// The service manager's start (missing from the first commit): hdsvc.md §0.2. Form1 loads the service details itself
-// at its first showing (Form1_Load), which decides between the installed mode and the wizard.
+// The service manager's start (missing from the first commit). Form1 loads the service details itself
+// at its first showing (Form1_Shown), which decides between the installed mode and the wizard.
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
