@@ -199,6 +199,7 @@ namespace HelpDeskClient
             this.notContainsToolStripMenuItem.Text = "notContains";
             this.notEqualsToolStripMenuItem.Text = "notEquals";
             this.tstbKeyword.Name = "tstbKeyword";
+            this.tstbKeyword.TextBox.MinimumSize = new Size(150, 0); // Mono lays a tool-strip text box out at its text's width
             this.tsbSearch.DisplayStyle = ToolStripItemDisplayStyle.Text;
             this.tsbSearch.Name = "tsbSearch";
             this.tsbSearch.Text = "Show Less";
