@@ -28,7 +28,14 @@ namespace HelpDeskClient
             try
             {
                 string message = string.Empty;
-                e.Result = hdClient.GetHelpDeskNotifyReports(LoggedInHelpDesk, FormBase.CurrentDomainScope, lastNotified, out message).Rows.Count > 0;
+                // on the UI thread like the console's other calls: the one session channel takes no second call at once
+                // (Mono's net.tcp client takes the next reply on the channel, not its own); request times are kept to the second
+                this.Invoke((EventHandler)delegate
+                {
+                    DateTime checkFrom = lastNotified;
+                    lastNotified = DateTime.Now.AddSeconds(-1);
+                    e.Result = hdClient.GetHelpDeskNotifyReports(LoggedInHelpDesk, FormBase.CurrentDomainScope, checkFrom, out message).Rows.Count > 0;
+                });
             }
             catch (Exception)
             {
@@ -46,7 +53,6 @@ namespace HelpDeskClient
                 this.trayIcon.ShowBalloonTip(0x7530);
                 this.ShowRequests();
             }
-            lastNotified = DateTime.Now;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
