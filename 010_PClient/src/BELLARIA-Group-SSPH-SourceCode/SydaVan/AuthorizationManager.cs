@@ -103,7 +103,7 @@ namespace SydaVan
             try
             {
                 DirectoryEntry searchRoot = string.IsNullOrEmpty(((ScopeManagement)scopeManagement).Password) ? new DirectoryEntry(ldapUrl) : new DirectoryEntry(ldapUrl, ((ScopeManagement)scopeManagement).Username, ((ScopeManagement)scopeManagement).Password);
-                DirectorySearcher searcher = new DirectorySearcher(searchRoot, "(&(objectClass=*)(anr=" + EscapeLdapFilterValue((string)NameOfObject) + "))", new string[] { "objectSID", "distinguishedName" });
+                DirectorySearcher searcher = new DirectorySearcher(searchRoot, "(&(objectClass=*)(anr==" + EscapeLdapFilterValue((string)NameOfObject) + "))", new string[] { "objectSID", "distinguishedName" });
                 SearchResult objSR;
                 objSR = searcher.FindOne();
                 if (objSR != null)
@@ -152,7 +152,7 @@ namespace SydaVan
             try
             {
                 DirectoryEntry searchRoot = string.IsNullOrEmpty(((ScopeManagement)scopeManagement).Password) ? new DirectoryEntry(ldapUrl) : new DirectoryEntry(ldapUrl, ((ScopeManagement)scopeManagement).Username, ((ScopeManagement)scopeManagement).Password);
-                DirectorySearcher searcher = new DirectorySearcher(searchRoot, "(&(objectClass=*)(anr=" + EscapeLdapFilterValue((string)NameOfObject) + "))", new string[] { "objectClass", "member", "distinguishedName" });
+                DirectorySearcher searcher = new DirectorySearcher(searchRoot, "(&(objectClass=*)(anr==" + EscapeLdapFilterValue((string)NameOfObject) + "))", new string[] { "objectClass", "memberOf", "distinguishedName" });
                 SearchResult objSR;
                 objSR = searcher.FindOne();
                 if (objSR != null)
@@ -161,7 +161,7 @@ namespace SydaVan
                     {
                         users.Add(LDAPUtil.GetPropertyValue(objSR, "distinguishedName").ToString());
                     }
-                    users.AddRange(LDAPUtil.GetPropertyValue(objSR, "member").ToString().Split(';'));
+                    users.AddRange(LDAPUtil.GetPropertyValue(objSR, "memberOf").ToString().Split(';'));
                 }
                 else
                 {
