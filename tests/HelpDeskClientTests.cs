@@ -608,5 +608,194 @@ namespace Tests
                 Close(main);
             }
         }
+
+        [Fact]
+        public void Reports_TheKeywordBoxIsOnScreenAndItsKeywordFiltersTheHistory()
+        {
+            string message;
+            FormHDClient main = LoggedIn();
+            try
+            {
+                Assert.True(FormHDClient.hdClient.HDProcessUnlock(Admin, "ws1", "bob", SambaDC.Scope, ClientInterface.HelpDesk, out message), message);
+                Assert.True(FormHDClient.hdClient.HDProcessUnlock(Admin, "ws1", "carol", SambaDC.Scope, ClientInterface.HelpDesk, out message), message);
+                Get<RadioButton>(main, "radioButton5").Checked = true;
+                Application.DoEvents();
+                UcHDReports page = Get<UcHDReports>(main, "ucReports");
+                DataGridView grid = Find<DataGridView>(page, "dgvRequests");
+                ToolStripTextBox keyword = Get<ToolStripTextBox>(page, "tstbKeyword");
+
+                // the box a user types the keyword into has room on the tool strip (Mono laid it out zero-wide)
+                Assert.True(keyword.Bounds.Width >= 100, "keyword box " + keyword.Bounds);
+                keyword.TextBox.Focus();
+                keyword.TextBox.SelectedText = "bob";
+                Get<ToolStripButton>(page, "tsbSearch").PerformClick();
+
+                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => r.Visible);
+                Assert.True(grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).All(r => r.Cells.Cast<DataGridViewCell>().Any(c => Convert.ToString(c.Value).Contains("bob"))));
+                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => !r.Visible);
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void Notification_ARequestFiledInTheSecondACheckEndedIsNoticedByTheNextCheck()
+        {
+            FormHDClient main = LoggedIn();
+            try
+            {
+                System.ComponentModel.BackgroundWorker worker = Get<System.ComponentModel.BackgroundWorker>(main, "bgwNotify");
+                Action check = () =>
+                {
+                    Call(main, "tmrNotify_Tick", null, EventArgs.Empty);
+                    Pump(() => !worker.IsBusy, 10);
+                };
+                // request times are kept to the second: file one in the very second a check ended
+                DateTime ended;
+                int tries = 0;
+                do
+                {
+                    Pump(() => DateTime.Now.Millisecond < 100, 2);
+                    check();
+                    Get<Timer>(main, "tmrBlink").Stop();
+                    ended = DateTime.Now;
+                    ServiceFixture.CreateRequest("alice", SSActions.Unlock, SSStatus.Requested);
+                }
+                while (DateTime.Now.Second != ended.Second && ++tries < 5);
+
+                check();
+
+                Assert.True(Get<Timer>(main, "tmrBlink").Enabled);
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        /// <summary>Passes the console's calls on to its help-desk channel and notes when one starts while another is running.</summary>
+        class OverlapWatch : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            readonly ISSManager.IHDClient channel;
+            int running;
+            public bool Overlapped;
+
+            public OverlapWatch(ISSManager.IHDClient channel) : base(typeof(ISSManager.IHDClient))
+            {
+                this.channel = channel;
+            }
+
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage message)
+            {
+                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)message;
+                object[] args = call.Args;
+                if (System.Threading.Interlocked.Increment(ref running) > 1)
+                    Overlapped = true;
+                try
+                {
+                    object result = call.MethodBase.Invoke(channel, args);
+                    return new System.Runtime.Remoting.Messaging.ReturnMessage(result, args, args.Length, call.LogicalCallContext, call);
+                }
+                catch (TargetInvocationException ex)
+                {
+                    return new System.Runtime.Remoting.Messaging.ReturnMessage(ex.InnerException, call);
+                }
+                finally
+                {
+                    System.Threading.Interlocked.Decrement(ref running);
+                }
+            }
+        }
+
+        [Fact]
+        public void Notification_TheCheckNeverRunsBesideACallOfTheConsole()
+        {
+            int token = ServiceFixture.CreateRequest("carol", SSActions.Unlock, SSStatus.Requested);
+            FormHDClient main = LoggedIn();
+            ISSManager.IHDClient channel = FormHDClient.hdClient;
+            OverlapWatch watch = new OverlapWatch(channel);
+            try
+            {
+                FormHDClient.hdClient = (ISSManager.IHDClient)watch.GetTransparentProxy();
+                System.ComponentModel.BackgroundWorker worker = Get<System.ComponentModel.BackgroundWorker>(main, "bgwNotify");
+
+                // the one session channel answers calls in turn; Mono's client takes the next answer on it, not its own
+                // (a check beside the Process dialog's call got a TimeoutException and broke the session)
+                Call(main, "tmrNotify_Tick", null, EventArgs.Empty);
+                DateTime end = DateTime.Now.AddSeconds(1.5);
+                while (DateTime.Now < end)
+                    Assert.Equal("carol", FormHDClient.hdClient.GetTokenObjectByToken(token).UserName);
+                Pump(() => !worker.IsBusy, 10);
+
+                Assert.False(watch.Overlapped);
+                Assert.Equal("carol", FormHDClient.hdClient.GetTokenObjectByToken(token).UserName);
+            }
+            finally
+            {
+                FormHDClient.hdClient = channel;
+                Close(main);
+            }
+        }
+
+        /// <summary>objectGUID of a group, read with samba-tool as SambaDC.ObjectGuid reads a user's.</summary>
+        static string GroupGuid(string group)
+        {
+            var info = new ProcessStartInfo("samba-tool", "group show " + group + " -H ldap://127.0.0.1 -U Administrator%Passw0rd!x -W SSP --attributes=objectGUID")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            };
+            using (var process = Process.Start(info))
+            {
+                var output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return output.Split('\n').Single(l => l.StartsWith("objectGUID: ")).Substring(12).Trim();
+            }
+        }
+
+        [Fact]
+        public void Login_AMemberOfAGroupGivenARoleLogsInAndProcessesARequestTheRoleCovers()
+        {
+            AccountManagement settings = new AccountManagement();
+            settings.hdMgrObj.ShowUnlock = true;
+            settings.hdMgrObj.helpdeskRolesDic[GroupGuid("HelpDesk")] = SambaDC.ObjectGuid("carol"); // alice and bob are in HelpDesk
+            ServiceFixture.SaveAccountManagement(settings);
+            for (int i = 0; i < 3; i++)
+            {
+                try { SambaDC.Bind(@"SSP\carol", "wrong"); } catch { }
+            }
+            int token = ServiceFixture.CreateRequest("carol", SSActions.Unlock, SSStatus.Requested);
+            FormHDClient main = Connected();
+            try
+            {
+                FormHDClient.hdClient = null;
+                FormStartup startup = Login(main, @"SSP\alice", "AlicePassw0rd!");
+                Assert.True(FormHDClient.hdClient != null, Find<Label>(startup, "lblMessage").Text);
+
+                UcNewRequests page = Get<UcNewRequests>(main, "ucRequests");
+                DataGridView grid = Find<DataGridView>(page, "dgvRequests");
+                int row = RowOf(grid, token);
+                Assert.True(row >= 0, "request " + token + " not listed");
+                SSStatus shown = SSStatus.None;
+                WithDialog<FormResetRequest>(
+                    () => Call(page, "dgvRequests_CellContentClick", grid, new DataGridViewCellEventArgs(6, row)),
+                    dialog =>
+                    {
+                        Find<Button>(dialog, "btnProcess").PerformClick();
+                        shown = dialog.Status;
+                        if (dialog.Visible)
+                            dialog.Close();
+                    });
+
+                Assert.Equal(SSStatus.Completed, shown);
+                Assert.Equal("0", SambaDC.Read("CN=Carol Cooper," + SambaDC.Users, "lockoutTime"));
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
     }
 }
