@@ -198,7 +198,7 @@ namespace Tests
                 TableLayoutPanel layout = Get<TableLayoutPanel>(main, "tlpMain");
                 Assert.Equal(0f, layout.RowStyles[3].Height);
 
-                // logout (its question answered Yes) restores the login layout (J6)
+                // logout (its question answered Yes) restores the login layout
                 Timer answer = new Timer { Interval = 200 };
                 answer.Tick += (s, e) =>
                 {

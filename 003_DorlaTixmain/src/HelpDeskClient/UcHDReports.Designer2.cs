@@ -48,7 +48,7 @@ namespace HelpDeskClient
             lblResult.Text = string.Format("Records : {0}", dgvRequests.Rows.Count);
         }
 
-        /// <summary>Export menu (HTML / EXCEL / PDF / WORD): asks for the file and exports the loaded report (J9).</summary>
+        /// <summary>Export menu (HTML / EXCEL / PDF / WORD): asks for the file and exports the loaded report.</summary>
         private void ExportClick(object sender, EventArgs e)
         {
             string message;

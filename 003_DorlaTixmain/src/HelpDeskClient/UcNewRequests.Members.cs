@@ -1,5 +1,5 @@
 // Members of UcNewRequests that its callers use and the first commit lacks: the constructor taking the logged-in
-// help desk (COL/.../FormHDClient.cs:155/215; the name goes to HDProcessRequest, J4) and EnableTimer (:78).
+// help desk (COL/.../FormHDClient.cs:155/215; the name goes to HDProcessRequest) and EnableTimer (:78).
 namespace HelpDeskClient
 {
     public partial class UcNewRequests
