@@ -66,10 +66,10 @@ namespace Tests
             }
         }
 
-        /// <summary>objectGUID of a user, read with samba-tool (Mono's System.DirectoryServices cannot read GUID bytes).</summary>
-        public static string ObjectGuid(string user)
+        /// <summary>objectGUID of a user (or a group), read with samba-tool (Mono's System.DirectoryServices cannot read GUID bytes).</summary>
+        public static string ObjectGuid(string name, string kind = "user")
         {
-            var info = new ProcessStartInfo("samba-tool", "user show " + user + " -H ldap://127.0.0.1 -U Administrator%Passw0rd!x -W SSP --attributes=objectGUID")
+            var info = new ProcessStartInfo("samba-tool", kind + " show " + name + " -H ldap://127.0.0.1 -U Administrator%Passw0rd!x -W SSP --attributes=objectGUID")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true

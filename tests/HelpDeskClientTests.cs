@@ -605,7 +605,11 @@ namespace Tests
 
                 ToolStripDropDownButton filters = Get<ToolStripDropDownButton>(page, "tsbddSearchFilters");
                 Call(filters, "OnDropDownItemClicked", new ToolStripItemClickedEventArgs(filters.DropDownItems[3]));
-                Get<ToolStripTextBox>(page, "tstbKeyword").Text = "carol";
+                // the box a user types the keyword into has room on the tool strip (Mono laid it out zero-wide)
+                ToolStripTextBox keyword = Get<ToolStripTextBox>(page, "tstbKeyword");
+                Assert.True(keyword.Bounds.Width >= 100, "keyword box " + keyword.Bounds);
+                keyword.TextBox.Focus();
+                keyword.TextBox.SelectedText = "carol";
                 Get<ToolStripButton>(page, "tsbSearch").PerformClick();
                 Assert.True(grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).All(r => r.Cells.Cast<DataGridViewCell>().Any(c => "carol".Equals(c.Value))));
                 Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => !r.Visible);
@@ -616,37 +620,6 @@ namespace Tests
                 Assert.True((bool)page.GetType().GetMethod("ExportReport", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, args), (string)args[2]);
                 Assert.Contains("carol", File.ReadAllText(file));
                 File.Delete(file);
-            }
-            finally
-            {
-                Close(main);
-            }
-        }
-
-        [Fact]
-        public void Reports_TheKeywordBoxIsOnScreenAndItsKeywordFiltersTheHistory()
-        {
-            string message;
-            FormHDClient main = LoggedIn();
-            try
-            {
-                Assert.True(FormHDClient.hdClient.HDProcessUnlock(Admin, "ws1", "bob", SambaDC.Scope, ClientInterface.HelpDesk, out message), message);
-                Assert.True(FormHDClient.hdClient.HDProcessUnlock(Admin, "ws1", "carol", SambaDC.Scope, ClientInterface.HelpDesk, out message), message);
-                Get<RadioButton>(main, "radioButton5").Checked = true;
-                Application.DoEvents();
-                UcHDReports page = Get<UcHDReports>(main, "ucReports");
-                DataGridView grid = Find<DataGridView>(page, "dgvRequests");
-                ToolStripTextBox keyword = Get<ToolStripTextBox>(page, "tstbKeyword");
-
-                // the box a user types the keyword into has room on the tool strip (Mono laid it out zero-wide)
-                Assert.True(keyword.Bounds.Width >= 100, "keyword box " + keyword.Bounds);
-                keyword.TextBox.Focus();
-                keyword.TextBox.SelectedText = "bob";
-                Get<ToolStripButton>(page, "tsbSearch").PerformClick();
-
-                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => r.Visible);
-                Assert.True(grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).All(r => r.Cells.Cast<DataGridViewCell>().Any(c => Convert.ToString(c.Value).Contains("bob"))));
-                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => !r.Visible);
             }
             finally
             {
@@ -753,28 +726,12 @@ namespace Tests
             }
         }
 
-        /// <summary>objectGUID of a group, read with samba-tool as SambaDC.ObjectGuid reads a user's.</summary>
-        static string GroupGuid(string group)
-        {
-            var info = new ProcessStartInfo("samba-tool", "group show " + group + " -H ldap://127.0.0.1 -U Administrator%Passw0rd!x -W SSP --attributes=objectGUID")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            };
-            using (var process = Process.Start(info))
-            {
-                var output = process.StandardOutput.ReadToEnd();
-                process.WaitForExit();
-                return output.Split('\n').Single(l => l.StartsWith("objectGUID: ")).Substring(12).Trim();
-            }
-        }
-
         [Fact]
         public void Login_AMemberOfAGroupGivenARoleLogsInAndProcessesARequestTheRoleCovers()
         {
             AccountManagement settings = new AccountManagement();
             settings.hdMgrObj.ShowUnlock = true;
-            settings.hdMgrObj.helpdeskRolesDic[GroupGuid("HelpDesk")] = SambaDC.ObjectGuid("carol"); // alice and bob are in HelpDesk
+            settings.hdMgrObj.helpdeskRolesDic[SambaDC.ObjectGuid("HelpDesk", "group")] = SambaDC.ObjectGuid("carol"); // alice and bob are in HelpDesk
             ServiceFixture.SaveAccountManagement(settings);
             for (int i = 0; i < 3; i++)
             {

@@ -335,8 +335,9 @@ namespace Tests
             Click(dialog, "btnSave");
             Until(() => On(form, () => ((DataGridView)C(scopes, "gvScopes")).Rows.Count) == 1, "the new scope in the list");
 
-            typeof(UCScopes).GetMethod("gvScopes_CellClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(scopes, new object[] { null, new DataGridViewCellEventArgs(6, 0) });
+            // the click on the row's status cell, on the screen's thread (it shows the progress dialog until the check ends)
+            scopes.BeginInvoke(new Action(() => typeof(UCScopes).GetMethod("gvScopes_CellClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(scopes, new object[] { null, new DataGridViewCellEventArgs(6, 0) })));
             Until(() => On(form, () => Convert.ToString(((DataGridView)C(scopes, "gvScopes")).Rows[0].Cells["Status"].Value)) == "Success", "the scope's status");
         }
 

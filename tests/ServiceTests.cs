@@ -54,7 +54,11 @@ namespace Tests
             setup.ApplicationBase = applicationBase ?? setup.ApplicationBase;
             AppDomain domain = AppDomain.CreateDomain(scenario, null, setup);
             domain.SetData("scenario", scenario);
-            domain.DoCallBack(body);
+            // on a thread of its own, so that a scenario that waits for ever fails the test instead of holding the run
+            var thread = new System.Threading.Thread(() => domain.DoCallBack(body)) { IsBackground = true };
+            thread.SetApartmentState(System.Threading.ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromMinutes(5)), scenario + " did not end within 5 minutes");
             string failure = (string)domain.GetData("failure");
             Assert.True(failure == "", failure);
         }
