@@ -174,6 +174,7 @@ namespace GeneralLib.Install
                 if (GetServiceStatus(serviceName) != ServiceState.Running)
                 {
                     string dir = Path.GetDirectoryName(exe);
+                    File.Delete(GetLockFile(serviceName, exe)); // left by a process that ended without its stop (mono-service would refuse to start)
                     ProcessStartInfo info = new ProcessStartInfo("mono-service", string.Format("-l:\"{0}\" -d:\"{1}\" \"{2}\"", GetLockFile(serviceName, exe), dir, exe));
                     info.UseShellExecute = false;
                     info.WorkingDirectory = dir;
