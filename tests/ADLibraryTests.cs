@@ -39,23 +39,7 @@ namespace Tests
             if (Type.GetType("Mono.Runtime") != null)
             {
                 mono_install_unhandled_exception_hook(dlsym(IntPtr.Zero, "mono_thread_exit"), IntPtr.Zero);
-                TakeLdapReaderAbort();
             }
-        }
-
-        /// <summary>
-        /// Novell's Connection.shutdown aborts the reader thread right after it closes the socket that thread reads, so
-        /// the abort meets the thread while it ends with the read's exception, and Mono (arm64) now and then crashes
-        /// ending a thread that an abort reached there. The abort is taken and reset in a short wait of the thread's
-        /// unhandled-exception event instead (no message printed); the thread then ends as above.
-        /// </summary>
-        public static void TakeLdapReaderAbort()
-        {
-            AppDomain.CurrentDomain.UnhandledException += (sender, e) =>
-            {
-                try { System.Threading.Thread.Sleep(200); }
-                catch (System.Threading.ThreadAbortException) { System.Threading.Thread.ResetAbort(); }
-            };
         }
 
         [DllImport("__Internal")]

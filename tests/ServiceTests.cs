@@ -54,7 +54,6 @@ namespace Tests
             setup.ApplicationBase = applicationBase ?? setup.ApplicationBase;
             AppDomain domain = AppDomain.CreateDomain(scenario, null, setup);
             domain.SetData("scenario", scenario);
-            domain.DoCallBack(SambaDC.TakeLdapReaderAbort);
             // on a thread of its own, so that a scenario that waits for ever fails the test instead of holding the run
             var thread = new System.Threading.Thread(() => domain.DoCallBack(body)) { IsBackground = true };
             thread.SetApartmentState(System.Threading.ApartmentState.STA);
