@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.DirectoryServices;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using ADLibrary;
 using GeneralLib;
 using GeneralLib.ADUtil;
@@ -26,27 +25,6 @@ namespace Tests
         public const string Collection = "Samba AD DC";
         public const string Scope = "DC=ssp,DC=test";
         public const string Users = "CN=Users,DC=ssp,DC=test";
-
-        /// <summary>
-        /// Mono's Novell.Directory.Ldap now and then ends its reader thread with an unhandled exception at an LDAP
-        /// disconnect. The service and the programs that bind to AD run with legacyUnhandledExceptionPolicy, so that it
-        /// ends only that thread; Mono reads that setting only from the config of the process's exe (here the SDK's test
-        /// host), so the test host gets it through Mono's embedding API: an unhandled exception ends its thread
-        /// (mono_thread_exit, what the setting does).
-        /// </summary>
-        static SambaDC()
-        {
-            if (Type.GetType("Mono.Runtime") != null)
-            {
-                mono_install_unhandled_exception_hook(dlsym(IntPtr.Zero, "mono_thread_exit"), IntPtr.Zero);
-            }
-        }
-
-        [DllImport("__Internal")]
-        static extern void mono_install_unhandled_exception_hook(IntPtr hook, IntPtr data);
-
-        [DllImport("libc")]
-        static extern IntPtr dlsym(IntPtr handle, string symbol);
 
         public SambaDC()
         {
