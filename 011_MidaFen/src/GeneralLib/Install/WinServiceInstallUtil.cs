@@ -174,8 +174,9 @@ namespace GeneralLib.Install
                 if (GetServiceStatus(serviceName) != ServiceState.Running)
                 {
                     string dir = Path.GetDirectoryName(exe);
-                    File.Delete(GetLockFile(serviceName, exe)); // left by a process that ended without its stop (mono-service would refuse to start)
-                    ProcessStartInfo info = new ProcessStartInfo("mono-service", string.Format("-l:\"{0}\" -d:\"{1}\" \"{2}\"", GetLockFile(serviceName, exe), dir, exe));
+                    string lockFile = GetLockFile(serviceName, exe);
+                    File.Delete(lockFile); // left by a process that ended without its stop (mono-service would refuse to start)
+                    ProcessStartInfo info = new ProcessStartInfo("mono-service", string.Format("-l:\"{0}\" -d:\"{1}\" \"{2}\"", lockFile, dir, exe));
                     info.UseShellExecute = false;
                     info.WorkingDirectory = dir;
                     using (Process.Start(info)) { }
