@@ -594,6 +594,32 @@ namespace Tests
                 Assert.Contains("carol", string.Join("|", Find<DataGridView>(details, "dgvDetails").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].FormattedValue)));
                 details.Close();
 
+                // User / is / carol: the column menu holds the header texts
+                ToolStripDropDownButton filters = Get<ToolStripDropDownButton>(page, "tsbddSearchFilters");
+                Call(filters, "OnDropDownItemClicked", new ToolStripItemClickedEventArgs(filters.DropDownItems[3]));
+                ToolStripDropDownButton columns = Get<ToolStripDropDownButton>(page, "tsbddSearchCols");
+                Call(columns, "OnDropDownItemClicked", new ToolStripItemClickedEventArgs(columns.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "User")));
+                // the box a user types the keyword into has room on the tool strip (Mono laid it out zero-wide)
+                ToolStripTextBox keyword = Get<ToolStripTextBox>(page, "tstbKeyword");
+                Assert.True(keyword.Bounds.Width >= 100, "keyword box " + keyword.Bounds);
+                ToolStripButton search = Get<ToolStripButton>(page, "tsbSearch");
+                Label found = Find<Label>(page, "lblSearchcount");
+                keyword.TextBox.Focus();
+                keyword.TextBox.SelectedText = "carol";
+                search.PerformClick();
+                Assert.True(grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).All(r => "carol".Equals(r.Cells["colUser"].Value)));
+                Assert.Equal("Count: " + grid.Rows.Cast<DataGridViewRow>().Count(r => r.Visible), found.Text);
+                Assert.NotEqual("Count: 0", found.Text);
+                search.PerformClick(); // Show More
+                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => r.Visible && "bob".Equals(r.Cells["colUser"].Value));
+                // a keyword no row matches (the row at the binding's position too) leaves an empty list
+                keyword.TextBox.SelectedText = "zzznomatch";
+                search.PerformClick();
+                Assert.Equal("Count: 0", found.Text);
+                Assert.DoesNotContain(grid.Rows.Cast<DataGridViewRow>(), r => r.Visible);
+                search.PerformClick();
+                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => r.Visible && "carol".Equals(r.Cells["colUser"].Value));
+
                 // Custom dates (From/To shown) and Load
                 ToolStripDropDownButton dates = Get<ToolStripDropDownButton>(page, "tscmbFilter");
                 Call(dates, "OnDropDownItemClicked", new ToolStripItemClickedEventArgs(dates.DropDownItems[4]));
@@ -602,18 +628,6 @@ namespace Tests
                 Get<BindingNavigator>(page, "bnFilter").Items["tsbtnLoad"].PerformClick();
                 Pump(() => Get<FormProgress>(page, "formProgress").IsDisposed, 10);
                 Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => r.Cells["colUser"].FormattedValue.ToString() == "carol");
-
-                ToolStripDropDownButton filters = Get<ToolStripDropDownButton>(page, "tsbddSearchFilters");
-                Call(filters, "OnDropDownItemClicked", new ToolStripItemClickedEventArgs(filters.DropDownItems[3]));
-                // the box a user types the keyword into has room on the tool strip (Mono laid it out zero-wide)
-                ToolStripTextBox keyword = Get<ToolStripTextBox>(page, "tstbKeyword");
-                Assert.True(keyword.Bounds.Width >= 100, "keyword box " + keyword.Bounds);
-                keyword.TextBox.Focus();
-                keyword.TextBox.SelectedText = "carol";
-                Get<ToolStripButton>(page, "tsbSearch").PerformClick();
-                Assert.True(grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).All(r => r.Cells.Cast<DataGridViewCell>().Any(c => "carol".Equals(c.Value))));
-                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => !r.Visible);
-                Assert.NotEqual("Count: 0", Find<Label>(page, "lblSearchcount").Text);
 
                 string file = Path.Combine(Path.GetTempPath(), "hdreport" + Guid.NewGuid().ToString("N") + ".html");
                 object[] args = { WelleTor.FileType.HTML, file, null };

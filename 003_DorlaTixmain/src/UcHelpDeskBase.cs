@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Util;
 #endif
 using System.ComponentModel;
+using System.Data;
 using System.Linq;
 #if OTHER_VERSION
 using AdSecurityCtrl;
@@ -102,6 +103,8 @@ namespace HelpDeskClient
                 tsbSearch.Text = "Show More";
                 tsbSearch.Image = Properties.Resources.ClearSearch;
                 int count = 0;
+                // Mono lets no row at the binding's position be hidden: the grid is bound to the matching rows instead
+                DataTable found = requests == null ? null : requests.Clone();
 
                 foreach (DataGridViewRow row in dgvRequests.Rows)
                 {
@@ -111,7 +114,7 @@ namespace HelpDeskClient
                     {
                         if (!string.Equals(tsbddSearchCols.Text, "All Fields", StringComparison.InvariantCultureIgnoreCase))
                         {
-                            if (tsbddSearchCols.Text != cell.OwningColumn.DataPropertyName)
+                            if (tsbddSearchCols.Text != cell.OwningColumn.DataPropertyName && tsbddSearchCols.Text != cell.OwningColumn.HeaderText)
                                 continue;
                         }
                         if (cell.Value == null)
@@ -143,11 +146,13 @@ namespace HelpDeskClient
                             break;
                         }
                     }
-                    // the row at the grid's currency position cannot be hidden: move the position on first
-                    if (!show && dgvRequests.BindingContext[dgvRequests.DataSource].Position == row.Index && row.Index + 1 < dgvRequests.Rows.Count)
-                        dgvRequests.BindingContext[dgvRequests.DataSource].Position = row.Index + 1;
-                    row.Visible = show;
+                    if (found == null)
+                        row.Visible = show;
+                    else if (show)
+                        found.ImportRow(((DataRowView)row.DataBoundItem).Row);
                 }
+                if (found != null)
+                    dgvRequests.DataSource = found;
                 lblSearchcount.Text = "Count: " + count;
             }
             else
@@ -156,6 +161,7 @@ namespace HelpDeskClient
                 tsbSearch.Text = "Show Less";
                 tsbSearch.Image = Properties.Resources.Search;
                 tstbKeyword.Text = "";
+                dgvRequests.DataSource = requests;
                 foreach (DataGridViewRow row in dgvRequests.Rows)
                 {
                     row.Visible = true;
