@@ -93,7 +93,7 @@ namespace StorageUtil
                 return false;
             }
             TimeSpan blockTime = ((DateTime)last[DBVariables.Time]).AddMinutes(accountManagement.ssVerificationObj.blocktime) - DateTime.Now;
-            remMin = blockTime.Minutes;
+            remMin = (int)blockTime.TotalMinutes;
             return blockTime.TotalMinutes > 0;
         }
 

@@ -643,13 +643,13 @@ namespace ADLibrary
             var scopeMgmt = DomainSettings.ConfiguredScopes.ContainsKey(scope.ToLower()) ? DomainSettings.ConfiguredScopes[scope.ToLower()] : null;
             var objGuidDnlist = new Dictionary<string, string>();
             var message = string.Empty;
-            var sessionedDc = GetConnectedDC(scopeMgmt, out message);
+            var sessionedDc = scopeMgmt == null ? string.Empty : GetConnectedDC(scopeMgmt, out message);
             foreach (var objGui in objGuidlist)
             {
                 try
                 {
-                    var ldapPath = string.Format("LDAP://{0}/<GUID={1}>", sessionedDc, objGui);
-                    var userEntry = string.IsNullOrEmpty(scopeMgmt.Password) ? new DirectoryEntry(ldapPath) : new DirectoryEntry(ldapPath, scopeMgmt.Username, scopeMgmt.Password);
+                    var ldapPath = string.IsNullOrEmpty(sessionedDc) ? string.Format("LDAP://<GUID={0}>", objGui) : string.Format("LDAP://{0}/<GUID={1}>", sessionedDc, objGui);
+                    var userEntry = (scopeMgmt == null || string.IsNullOrEmpty(scopeMgmt.Password)) ? new DirectoryEntry(ldapPath) : new DirectoryEntry(ldapPath, scopeMgmt.Username, scopeMgmt.Password);
                     message = string.Empty;
                     objGuidDnlist[objGui] = (string)userEntry.Properties["distinguishedName"].Value;
                 }
@@ -669,12 +669,12 @@ namespace ADLibrary
             var objclassDnlist = new Dictionary<string, string>();
             var scopeMgmt = DomainSettings.ConfiguredScopes.ContainsKey(scopeDn.ToLower()) ? DomainSettings.ConfiguredScopes[scopeDn.ToLower()] : null;
             var message = string.Empty;
-            var dc = GetConnectedDC(scopeMgmt, out message);
+            var dc = scopeMgmt == null ? string.Empty : GetConnectedDC(scopeMgmt, out message);
             foreach (var objGui in objGuidlist)
             {
                 try
                 {
-                    var ldapPath = string.Format("LDAP://{0}/<GUID={1}>", dc, objGui);
+                    var ldapPath = string.IsNullOrEmpty(dc) ? string.Format("LDAP://<GUID={0}>", objGui) : string.Format("LDAP://{0}/<GUID={1}>", dc, objGui);
                     message = string.Empty;
                     var userEntry = (scopeMgmt == null || string.IsNullOrEmpty(scopeMgmt.Password)) ? new DirectoryEntry(ldapPath) : new DirectoryEntry(ldapPath, scopeMgmt.Username, scopeMgmt.Password);
                     var strDN = (string)userEntry.Properties["distinguishedName"].Value;
@@ -868,24 +868,24 @@ namespace ADLibrary
                                     break;
                                 case "msds-lockoutobservationwindow":
                                     timeSpan = TimeSpan.FromTicks(Convert.ToInt64(((ResultPropertyValueCollection)resultProperty.Value)[0]));
-                                    if (timeSpan.Minutes < 0)
+                                    if (timeSpan.TotalMinutes < 0)
                                     {
-                                        policy.LockoutObservation = -timeSpan.Minutes;
+                                        policy.LockoutObservation = (int)Math.Min(-timeSpan.TotalMinutes, int.MaxValue);
                                     }
                                     else
                                     {
-                                        policy.LockoutObservation = timeSpan.Minutes;
+                                        policy.LockoutObservation = (int)timeSpan.TotalMinutes;
                                     }
                                     break;
                                 case "msds-lockoutduration":
                                     timeSpan = TimeSpan.FromTicks(Convert.ToInt64(((ResultPropertyValueCollection)resultProperty.Value)[0]));
-                                    if (timeSpan.Minutes < 0)
+                                    if (timeSpan.TotalMinutes < 0)
                                     {
-                                        policy.LockoutDuration = -timeSpan.Minutes;
+                                        policy.LockoutDuration = (int)Math.Min(-timeSpan.TotalMinutes, int.MaxValue);
                                     }
                                     else
                                     {
-                                        policy.LockoutDuration = timeSpan.Minutes;
+                                        policy.LockoutDuration = (int)timeSpan.TotalMinutes;
                                     }
                                     break;
 
@@ -954,14 +954,8 @@ namespace ADLibrary
             using (var defaultPolicy = string.IsNullOrEmpty(scopeManagement.Password) ? new DirectoryEntry(ldapPath) : new DirectoryEntry(ldapPath, scopeManagement.Username, scopeManagement.Password))
             {
                 int num;
-                if (int.TryParse(defaultPolicy.Properties["maxPwdAge"].Value.ToString(), out num))
-                {
-                    passwordPolicy.MaxPasswordAge = num;
-                }
-                if (int.TryParse(defaultPolicy.Properties["minPwdAge"].Value.ToString(), out num))
-                {
-                    passwordPolicy.MinPasswordAge = num;
-                }
+                passwordPolicy.MaxPasswordAge = Math.Abs(TimeSpan.FromTicks(GetLargeIntegerValue(defaultPolicy.Properties["maxPwdAge"].Value)).Days);
+                passwordPolicy.MinPasswordAge = Math.Abs(TimeSpan.FromTicks(GetLargeIntegerValue(defaultPolicy.Properties["minPwdAge"].Value)).Days);
                 if (int.TryParse(defaultPolicy.Properties["minPwdLength"].Value.ToString(), out num))
                 {
                     passwordPolicy.MinPasswordLength = num;
@@ -974,14 +968,8 @@ namespace ADLibrary
                 {
                     passwordPolicy.LockoutThreshold = num;
                 }
-                if (int.TryParse(defaultPolicy.Properties["lockOutObservationWindow"].Value.ToString(), out num))
-                {
-                    passwordPolicy.LockoutObservation = num;
-                }
-                if (int.TryParse(defaultPolicy.Properties["lockoutduration"].Value.ToString(), out num))
-                {
-                    passwordPolicy.LockoutDuration = num;
-                }
+                passwordPolicy.LockoutObservation = (int)Math.Min(Math.Abs(TimeSpan.FromTicks(GetLargeIntegerValue(defaultPolicy.Properties["lockOutObservationWindow"].Value)).TotalMinutes), int.MaxValue);
+                passwordPolicy.LockoutDuration = (int)Math.Min(Math.Abs(TimeSpan.FromTicks(GetLargeIntegerValue(defaultPolicy.Properties["lockoutduration"].Value)).TotalMinutes), int.MaxValue);
                 passwordPolicy.PasswordHistoryLength = Convert.ToInt32(defaultPolicy.Properties["pwdHistoryLength"].Value);
             }
             return passwordPolicy;
@@ -1095,6 +1083,14 @@ namespace ADLibrary
         }
 
         #endregion
+
+        private static long GetLargeIntegerValue(object value)
+        {
+            if (!value.GetType().IsCOMObject) return Convert.ToInt64(value);
+            var high = (int)value.GetType().InvokeMember("HighPart", System.Reflection.BindingFlags.GetProperty, null, value, null);
+            var low = (int)value.GetType().InvokeMember("LowPart", System.Reflection.BindingFlags.GetProperty, null, value, null);
+            return ((long)high << 32) + (uint)low;
+        }
 
         private static string EscapeLdapFilterValue(string value)
         {

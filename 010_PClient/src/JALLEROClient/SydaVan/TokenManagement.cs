@@ -544,7 +544,7 @@ namespace SydaVan
                     DateTime lUserTime = (DateTime)dtres[0][DBVariables.Time];
                     TimeSpan blockTime = lUserTime.AddMinutes(accountManagement.ssVerificationObj.blocktime) - DateTime.Now;
 
-                    remMin = blockTime.Minutes;
+                    remMin = (int)blockTime.TotalMinutes;
 
                     if (blockTime.TotalMinutes > 0)
                     {
