@@ -42,17 +42,18 @@ namespace ADLibrary
         {
             message = string.Empty;
             success = false;
+            bool allSet = true;
             foreach (KeyValuePair<string, object> obj in objData)
             {
                 string message1 = string.Empty;
-                SetAttribute(objEntry, obj.Key, obj.Value, updateMode, scopeMgmt, audittype, out success, language, out message1);
+                allSet &= SetAttribute(objEntry, obj.Key, obj.Value, updateMode, scopeMgmt, audittype, out success, language, out message1);
                 if (!string.IsNullOrWhiteSpace(message1))
                     message += message1 + Environment.NewLine;
             }
             try
             {
                 objEntry.CommitChanges();
-                success = success || string.IsNullOrWhiteSpace(message);
+                success = (success && allSet) || string.IsNullOrWhiteSpace(message);
             }
             catch (Exception ex)
             {
