@@ -356,11 +356,9 @@ namespace AdminConsole
         #region Background worker
         private void bgwDelete_DoWork(object sender, DoWorkEventArgs e)
         {
-            Invoke(new MethodInvoker(delegate
-                {
                     bool isCompleteDelete = bool.Parse(e.Argument.ToString());
 
-                    string scopeDn = lblManagedScope.Text;
+                    string scopeDn = (string)Invoke(new Func<string>(() => lblManagedScope.Text));
 
                     DomainSettings domainSettings = (DomainSettings)DomainSettings.ConvertStringToInstance(FormMain.adminClient.LoadSettings(SSCommanVariables.DomainSettingsFileName));
 
@@ -379,6 +377,8 @@ namespace AdminConsole
                         FormMain.adminClient.DeleteScope(scopeDn);
                     }
 
+            Invoke(new MethodInvoker(delegate
+                {
                     ((FormMain)this.ParentForm.ParentForm).LoadScopes();
 
                     ((UCScopeManagement)this.ParentForm).LoadScopes();
@@ -391,15 +391,19 @@ namespace AdminConsole
         private void bgwDelete_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             formProgress.Close();
+            if (e.Error != null)
+                MessageBox.Show(e.Error.Message, SSCommanVariables.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         private void bgwConnectionTest_DoWork(object sender, DoWorkEventArgs e)
         {
+            string status = string.Empty;
+            string scopeDn = (string)Invoke(new Func<string>(() => lblManagedScope.Text));
+            bool isConnected = FormMain.adminClient.CheckScopeStatus(scopeDn, out status);
+
             Invoke(new MethodInvoker(delegate
                     {
-                        string status = string.Empty;
-
-                        if (FormMain.adminClient.CheckScopeStatus(lblManagedScope.Text, out status))
+                        if (isConnected)
                             lblStatus.Text = ASSresx.Success;
                         else
                             lblStatus.Text = status;
@@ -410,6 +414,8 @@ namespace AdminConsole
         private void bgwConnectionTest_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             formProgress.Close();
+            if (e.Error != null)
+                lblStatus.Text = e.Error.Message;
         }
         #endregion
         private void panel8_SizeChanged(object sender, EventArgs e)
