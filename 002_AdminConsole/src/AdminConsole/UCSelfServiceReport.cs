@@ -170,12 +170,13 @@ namespace AdminConsole
             
             if(feature.Count() == 0)
             { rss = ListSSRequestStatus.Instance.DataSource.ListSSRequestStatus .Where(
-                (s => s.REQUEST_DATE >= fromDate.Value.Date && s.REQUEST_DATE <= toDate.Value.Date && s.STATUS == status && s.RequestAction == action)).ToList(); } else
+                (s => s.REQUEST_DATE >= fromDate.Value.Date && s.REQUEST_DATE <= toDate.Value.Date && (status == "" || s.STATUS == status) && (action == "" || s.RequestAction == action))).ToList(); } else
             { rss =  ListSSRequestStatus.Instance.DataSource.ListSSRequestStatus .Where(
-                             (s => s.REQUEST_DATE >= fromDate.Value.Date && s.REQUEST_DATE <= toDate.Value.Date && s.STATUS == status && s.RequestAction == action && s.FEATURE == feature ) ).ToList(); }
+                             (s => s.REQUEST_DATE >= fromDate.Value.Date && s.REQUEST_DATE <= toDate.Value.Date && (status == "" || s.STATUS == status) && (action == "" || s.RequestAction == action) && s.FEATURE == feature ) ).ToList(); }
 
             this.dgvReports.DataSource = rss;
-            this.dgvReports.Sort(this.dgvReports.Columns[3], ListSortDirection.Descending);
+            string sortProperty = this.dgvReports.Columns[3].DataPropertyName;
+            this.dgvReports.DataSource = rss.OrderByDescending(r => typeof(SSRequestStatus).GetProperty(sortProperty).GetValue(r, null)).ToList();
 
         }));
         }
