@@ -89,10 +89,16 @@ namespace AdminConsole
         private void bgwCopy_DoWork(object sender, DoWorkEventArgs e)
         {
             string result = string.Empty;
-            GetSettings();
-            Save();
+            this.Invoke(new EventHandler(delegate
+            {
+                GetSettings();
+                Save();
+            }));
             FormMain.adminClient.CopySettingsToAllDomains(FormBase.CurrentDomainScope, SSCommanVariables.SearchSettingsFileName, out result);
-            MessageBox.Show(result, SSCommanVariables.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            this.Invoke(new EventHandler(delegate
+            {
+                MessageBox.Show(result, SSCommanVariables.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }));
         }
 
         private void bgwCopy_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
