@@ -245,7 +245,7 @@ namespace AdminConsole
             errorProvider1.Clear();
             string outputValue = string.Empty;
             List<string> lstUsers = new List<string>();
-            if (FormMain.adminClient.CheckUserExist(tbHDUser.Text.Split(new string[] {";"}, StringSplitOptions.RemoveEmptyEntries).ToList(), SelfServiceComman.GlobalVariables.ConnectedScope, out lstUsers, out outputValue))
+            if (FormMain.adminClient != null && FormMain.adminClient.CheckUserExist(tbHDUser.Text.Split(new string[] {";"}, StringSplitOptions.RemoveEmptyEntries).ToList(), SelfServiceComman.GlobalVariables.ConnectedScope, out lstUsers, out outputValue))
             {
                 List<string> lstUserAlreadyAdded = new List<string>();
                 foreach (DataGridViewRow dr in dgvHD.Rows)
