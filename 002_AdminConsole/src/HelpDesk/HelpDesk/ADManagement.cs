@@ -70,6 +70,7 @@ namespace AdminConsole
                 if (System.Windows.Forms.DialogResult.OK == System.Windows.Forms.MessageBox.Show(ValriRix.Translator.GetMessageString("ASNResource",Constants.deleteOnRow), SelfServiceComman.SSCommanVariables.ApplicationName, System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question))
                 {
                     dgvHelpDesk.Rows.RemoveAt(e.RowIndex);
+                    ChangesOccure = true;
                 }
             }
         }
