@@ -107,9 +107,9 @@ namespace AdminConsole
         {
             FormAddNewAttribute form = null;
             form = new FormAddNewAttribute(false, _objectType);
-            foreach (DataGridViewRow row in dgvAttribute.Rows)
+            foreach (var item in lstbxUAttr.Items)
             {
-                form.existAttributes.Add(row.Cells[2].Value.ToString());
+                form.existAttributes.Add(item.ToString());
             }
             form.ShowInTaskbar = false;
             form.SetHeader = this.Text;
