@@ -234,7 +234,8 @@ namespace HelpDeskClient
             {
                 try
                 {
-                    pbLogo.Image = System.Drawing.Image.FromStream(ms);
+                    using (System.Drawing.Image tmp = System.Drawing.Image.FromStream(ms))
+                        pbLogo.Image = new System.Drawing.Bitmap(tmp);
                 }
                 catch
                 {

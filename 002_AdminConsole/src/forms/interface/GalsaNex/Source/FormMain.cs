@@ -38,7 +38,8 @@ namespace AdminConsole
             {
                 try
                 {
-                    pbLogo.Image = Image.FromStream(ms);
+                    using (Image tmp = Image.FromStream(ms))
+                        pbLogo.Image = new Bitmap(tmp);
                 }
                 catch { }
             }
