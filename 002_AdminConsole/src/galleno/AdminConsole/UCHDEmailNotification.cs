@@ -123,7 +123,10 @@ namespace AdminConsole
             FormNotification formNotification;
             emailNotify = new SelfServiceComman.EmailNotify();
             emailNotify.NotifyType = (EmailNotifyType)(Enum.Parse(typeof(SelfServiceComman.EmailNotifyType), (sender as LinkLabel).Tag.ToString()));
-            emailNotify = listEmailNotify[emailNotify.NotifyType];
+            if (listEmailNotify.ContainsKey(emailNotify.NotifyType))
+            {
+                emailNotify = listEmailNotify[emailNotify.NotifyType];
+            }
             formNotification = new FormNotification();
             formNotification.Subject = emailNotify.Subject;
             formNotification.Content = emailNotify.Content;
