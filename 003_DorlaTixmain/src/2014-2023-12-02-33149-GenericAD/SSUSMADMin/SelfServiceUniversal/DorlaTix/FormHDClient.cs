@@ -120,12 +120,17 @@ namespace HelpDeskClient
         /// <param name="isInfo"></param>
         public void SetMessage(string message, bool messageStatus, bool isInfo)
         {
+            lblMessage.Text = message;
+            lblMessage.Visible = true;
+
             if (isInfo)
             {
-                return;
+                lblMessage.ForeColor = Color.Blue;
             }
-
-            lblMessage.ForeColor = messageStatus ? Color.Red : Color.Blue;
+            else
+            {
+                lblMessage.ForeColor = messageStatus ? Color.Red : Color.Blue;
+            }
         }
 
         /// <summary>
