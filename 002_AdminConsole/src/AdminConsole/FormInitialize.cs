@@ -42,6 +42,12 @@ namespace AdminConsole
 
         private void bgwIntialize_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                MessageBox.Show(this, e.Error.Message, "Initialization failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Close();
+                return;
+            }
             this.formMain.Show();
             this.Hide();
         }

@@ -136,6 +136,12 @@ namespace Setup
 
         private void bgwIntialize_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                MessageBox.Show(this, e.Error.Message, "Initialization failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Close();
+                return;
+            }
             formMain.Show();
             this.Hide();
         }

@@ -45,6 +45,12 @@ namespace HelpDeskClient
 
         private void bgwIntialize_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                MessageBox.Show(this, e.Error.Message, "Initialization failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Close();
+                return;
+            }
             formMain.Show();
             this.Hide();
         }
