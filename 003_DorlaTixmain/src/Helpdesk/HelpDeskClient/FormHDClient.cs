@@ -213,6 +213,7 @@ namespace HelpDeskClient
 
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             ucLogin.FocusLoginId();
         }
 
@@ -382,7 +383,18 @@ namespace HelpDeskClient
         private void FormHDClient_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (!minimizedToTray && !e.Cancel)
-                FormHDClient.client.ExpireSession(FormHDClient.client.GetReadableServerName(ucLogin.LoginServer), ucLogin.LoginUser, ucLogin.Loginpassword);
+            {
+                try
+                {
+                    FormHDClient.client.ExpireSession(FormHDClient.client.GetReadableServerName(ucLogin.LoginServer), ucLogin.LoginUser, ucLogin.Loginpassword);
+                }
+                catch (CommunicationException)
+                {
+                }
+                catch (TimeoutException)
+                {
+                }
+            }
         }
 
         private void bgwUpdateChecker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
@@ -391,13 +403,13 @@ namespace HelpDeskClient
             updater.CheckForUpdate();
             if (updater.HasUpdate)
             {
-                if (MessageBox.Show("Software Updates are available. \n\nClick OK to start updating now.", "ASPIRE", MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == System.Windows.Forms.DialogResult.OK)
+                if ((DialogResult)this.Invoke(new Func<DialogResult>(() => MessageBox.Show("Software Updates are available. \n\nClick OK to start updating now.", "ASPIRE", MessageBoxButtons.OKCancel, MessageBoxIcon.Information))) == System.Windows.Forms.DialogResult.OK)
                 {
-                    this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                    this.Invoke((MethodInvoker)delegate { this.Cursor = System.Windows.Forms.Cursors.WaitCursor; });
                     UpdateFiles files = client.GetUpdateFiles(updater.CurrentVersion);
 
                     updater.Update(files);
-                    this.Cursor = System.Windows.Forms.Cursors.Default;
+                    this.Invoke((MethodInvoker)delegate { this.Cursor = System.Windows.Forms.Cursors.Default; });
                     string updater_location = System.Reflection.Assembly.GetAssembly(typeof(FormHDClient)).CodeBase.ToString();
                     updater_location = updater_location.Substring(0, updater_location.LastIndexOf('/') + 1) + "Updater.exe";
                     if (updater_location.ToLower().StartsWith("file:///"))
