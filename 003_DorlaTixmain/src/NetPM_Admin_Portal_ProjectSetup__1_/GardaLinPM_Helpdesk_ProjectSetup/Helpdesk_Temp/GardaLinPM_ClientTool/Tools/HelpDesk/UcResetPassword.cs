@@ -480,6 +480,11 @@ namespace HelpDeskClient
         private void bgwReset_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             formProgress.Close();
+            if (e.Error != null)
+            {
+                lblMessage.Visible = true;
+                lblMessage.Text = e.Error.Message;
+            }
         }
 
         private void bgwInitialize_DoWork(object sender, DoWorkEventArgs e)
@@ -490,6 +495,14 @@ namespace HelpDeskClient
         private void bgwInitialize_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             formProgress.Close();
+            if (e.Error != null)
+            {
+                pnlReset.Visible = false;
+                lblResetInfo.Visible = false;
+                pnlUser.Visible = true;
+                lblMessage.Visible = true;
+                lblMessage.Text = e.Error.Message;
+            }
         }
 
         private void bgwCancel_DoWork(object sender, DoWorkEventArgs e)
@@ -500,6 +513,11 @@ namespace HelpDeskClient
         private void bgwCancel_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {            
             formProgress.Close();            
+            if (e.Error != null)
+            {
+                lblMessage.Visible = true;
+                lblMessage.Text = e.Error.Message;
+            }
         }
 
 
