@@ -217,6 +217,8 @@ namespace HelpDeskClient
         void bgwUpdate_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             formProgress.Close();
+            if (e.Error != null)
+                lblInfo.Text = e.Error.Message;
         }
 
         /// <summary>
@@ -295,6 +297,8 @@ namespace HelpDeskClient
         void bgwNext_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             formProgress.Close();
+            if (e.Error != null)
+                lblInfo.Text = e.Error.Message;
         }
 
         /// <summary>
