@@ -103,6 +103,7 @@ namespace HelpDeskClient
                 tsbSearch.Text = "Show More";
                 tsbSearch.Image = Properties.Resources.ClearSearch;
                 int count = 0;
+                bool negated = tsbddSearchFilters.Text.ToLower() == "notcontains" || tsbddSearchFilters.Text.ToLower() == "notequals";
                 // Mono lets no row at the binding's position be hidden: the grid is bound to the matching rows instead
                 DataTable found = requests == null ? null : requests.Clone();
 
@@ -140,12 +141,13 @@ namespace HelpDeskClient
                                 show = !string.Equals(cell.Value.ToString(), tstbKeyword.Text, StringComparison.InvariantCultureIgnoreCase);
                                 break;
                         }
-                        if (show)
+                        if (negated ? !show : show)
                         {
-                            count++;
                             break;
                         }
                     }
+                    if (show)
+                        count++;
                     if (found == null)
                         row.Visible = show;
                     else if (show)
