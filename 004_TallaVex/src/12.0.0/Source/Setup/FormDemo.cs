@@ -86,6 +86,8 @@ namespace Setup
 
             ScopeManagement scopeMgmt = domainSettings.Scopes.Find(o => string.Equals(o.Scope, lblScope.GetText(),
                 StringComparison.InvariantCultureIgnoreCase));
+            if (scopeMgmt == null)
+                return;
             if (!ADCommonMethods.CheckScopeStatus(scopeMgmt, null, out error))
             {
                 lblScopeStatus.ForeColor = Color.Red;
@@ -146,13 +148,19 @@ namespace Setup
             }
 
             DomainSettings domainSettings = (DomainSettings)DeserializeDomainSettings(pass);
+            if (domainSettings.Scopes.Count == 0)
+            {
+                llblManageScope.Visible = true;
+                lblRemoteScopoeError.Visible = true;
+                return;
+            }
 
             // Several scopes: pick the one of the local domain, otherwise the first one
             ScopeManagement scopeMgmt;
             if (domainSettings.Scopes.Count <= 1 || !IsCurrentDomain())
                 scopeMgmt = domainSettings.Scopes[0];
             else
-                scopeMgmt = domainSettings.Scopes.Find(o => string.Equals(o.Scope, localscopeMgmt.Scope, StringComparison.InvariantCultureIgnoreCase));
+                scopeMgmt = domainSettings.Scopes.Find(o => string.Equals(o.Scope, localscopeMgmt.Scope, StringComparison.InvariantCultureIgnoreCase)) ?? domainSettings.Scopes[0];
             lblScope.SetText(scopeMgmt.Scope);
 
             lblDomainController.SetText(ADCommonMethods.GetConnectedDC(scopeMgmt, out error));
@@ -188,7 +196,8 @@ namespace Setup
         {
             string error = string.Empty;
 
-            if (File.Exists(Path.Combine(serviceExePath, GeneralVariables.ConfigDirName, SSCommanVariables.DomainSettingsFileName)))
+            if (File.Exists(Path.Combine(serviceExePath, GeneralVariables.ConfigDirName, SSCommanVariables.DomainSettingsFileName))
+                && ((DomainSettings)DeserializeDomainSettings(XDocument.Load(Path.Combine(serviceExePath, GeneralVariables.ConfigDirName, SSCommanVariables.DomainSettingsFileName)).ToString())).Scopes.Count > 0)
             {
                 ScopeManagement localscopeMgmt = GetLocalScope();
                 string strTemp = Path.Combine(serviceExePath, GeneralVariables.ConfigDirName, SSCommanVariables.DomainSettingsFileName);
@@ -201,7 +210,7 @@ namespace Setup
                     scopeMgmt = domainSettings.Scopes[0];
                 else
                     scopeMgmt = domainSettings.Scopes.Find(o => string.Equals(o.Scope, localscopeMgmt.Scope,
-                           StringComparison.InvariantCultureIgnoreCase));
+                           StringComparison.InvariantCultureIgnoreCase)) ?? domainSettings.Scopes[0];
                 lblScope.SetText(scopeMgmt.Scope);
 
                 lblDomainController.SetText(ADCommonMethods.GetConnectedDC(scopeMgmt, out error));
