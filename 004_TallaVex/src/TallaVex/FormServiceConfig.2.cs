@@ -141,7 +141,7 @@ namespace Setup
                 catch { }
                 // stoppen
                 sController.Stop();
-                Thread.Sleep(2000);
+                sController.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(30));
                 // starten
                 sController.Start();
                 Thread.Sleep(2000);
