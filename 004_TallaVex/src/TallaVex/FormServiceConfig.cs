@@ -99,7 +99,8 @@ namespace Setup
 
         private void LoadDatabaseDetails()
         {
-            if (!File.Exists(Path.Combine(FormDemo.serviceExePath, SelfServiceComman.SSCommanVariables.FileName + ".exe.config")))
+            if (!File.Exists(Path.Combine(FormDemo.serviceExePath, SelfServiceComman.SSCommanVariables.FileName + ".exe.config"))
+                || !File.Exists(Path.Combine(FormDemo.serviceExePath, GeneralVariables.ConfigDirName, SelfServiceComman.SSCommanVariables.DBSettings)))
             {
                 totalsteps++;
                 currentConfig[totalsteps - 1] = MissingConfiguration.Database;
