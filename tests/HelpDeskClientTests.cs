@@ -527,6 +527,9 @@ namespace Tests
                 Assert.Equal("The method or operation is not implemented.", message.Text);
 
                 int token = Get<int>(page, "token");
+                // bob's token resets no other user
+                Assert.False(FormHDClient.hdClient.HDPasswordReset("carol@ssp.test", FormBase.CurrentDomainScope, token, false, true, "NewCarolPassw0rd!", PasswordChangeOptions.Zero, out string refused));
+                Assert.Equal("You are not authorized to access this functionality for this user.", refused);
                 Answering(DialogResult.OK, () => Find<Button>(page, "btnCancelReset").PerformClick());
                 Assert.Equal(0, Get<int>(page, "token"));
                 Assert.Equal(SSStatus.Cancelled, FormHDClient.hdClient.GetTokenObjectByToken(token).Status);

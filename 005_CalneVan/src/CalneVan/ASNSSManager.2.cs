@@ -155,6 +155,14 @@ namespace CalneVan
 
                 TokenManagement userDataset = (TokenManagement)GetTokenObject(token);
 
+                //  Only the user the token was created for may be reset with it
+                if (userDataset == null ||
+                    !string.Equals((string)GetTokenUserName(userDataset), userName, StringComparison.OrdinalIgnoreCase))
+                {
+                    message = Messages.MSG_USER_NOT_AUTH_TO_ACCESS_THIS_FUNCTIONALITY;
+                    return false;
+                }
+
                 string userDn = string.Empty;
 
 
