@@ -206,6 +206,12 @@ namespace CalneVan
             }
             catch (Exception x)
             {
+                state = SelfServiceComman.State.DisplayMsg;
+                message = x.Message;
+                CreateAuditLog(username, computerName, GetCurrentTime(), interfaceType,
+                    action == SelfServiceComman.SSActions.Unlock ? SelfServiceComman.AuditType.PasswordUnlockFail : SelfServiceComman.AuditType.PasswordResetFail,
+                    action, SelfServiceComman.SSStatus.Completed, message, token, scopeDn);
+                token = 0;
             }
         }     
 
