@@ -220,6 +220,9 @@ namespace Tests
                     Assert.True(common.ActionVisibilty(Scope, SSActions.Unlock, "en", out message), message);
                     common.BeforeResetOrUnlockInit("carol", Scope, "PC03", Web, SSActions.Unlock, out int token, out State state, out bool selfService, "en", out message);
                     Assert.Equal(State.QuestionsFirst, state);
+                    // not verified yet: no unlock
+                    Assert.False(common.Unlock(token, "carol", AuditType.UnlockUserAccount, string.Empty, out message));
+                    Assert.NotEqual("0", SambaDC.Read(CarolDn, "lockoutTime"));
                     // the mail first this time (the client's choice), then the answers
                     Assert.True(common.SendMailVerificationCode(token, out message, "en"));
                     Assert.Equal(SendMailText, message);

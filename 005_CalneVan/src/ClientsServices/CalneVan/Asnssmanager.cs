@@ -101,7 +101,7 @@ namespace CalneVan
             try
             {
                 TokenManagement t = (TokenManagement)(GetTokenObject(token));
-                if (!StringEqual(GetTokenUserName(t), username))
+                if (!StringEqual(GetTokenUserName(t), username) || GetTokenStatus(t) != SSStatus.Verified)
                 {
                     message = AppLanguage.GetMessageText((int)MSG_CODES.MSG_2044);
                     return false;
@@ -161,6 +161,11 @@ namespace CalneVan
             {
 
                 TokenManagement t = (TokenManagement)(GetTokenObject(token));
+                if (!StringEqual(GetTokenUserName(t), username) || !StringEqual(GetTokenDomainName(t), domain))
+                {
+                    message = AppLanguage.GetMessageText((int)MSG_CODES.MSG_2073);
+                    return false;
+                }
 
                 ssMange = (AccountManagement)LoadAccount(domain);
 
