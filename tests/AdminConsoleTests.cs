@@ -152,6 +152,9 @@ namespace Tests
                 Assert.False(login.Login());
                 Assert.False(string.IsNullOrEmpty(login.Message));
             }
+            // a refused login hands out no scope settings (they hold the service account)
+            Assert.False(FormMain.commonClient.LoginAdmin(Admin, "wrong-password", SambaDC.Scope, out string scopeXml, out string message));
+            Assert.Equal(string.Empty, scopeXml);
 
             Assert.Null(FormMain.adminClient);
         }

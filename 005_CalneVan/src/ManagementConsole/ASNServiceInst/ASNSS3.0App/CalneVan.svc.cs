@@ -185,7 +185,7 @@ namespace CalneVan
             try
             {
                 ScopeManagement objscope = (ScopeManagement)SSCommonMethods.LoadscopeSettingsForScope(scopeDn);
-                scopeManagement = (string)ScopeToXmlString(objscope);
+                string scopeXml = (string)ScopeToXmlString(objscope);
                 objscope.Scope = ADCommonMethods.GetScopeDnFromDomain(objscope.DomainName, out message);
                 if (!ADCommonMethods.CheckScopeStatus(objscope, null, out message))
                 {
@@ -207,6 +207,10 @@ namespace CalneVan
                         || string.Equals(objscope.Username, userName, StringComparison.InvariantCultureIgnoreCase))
                     {
                         res = AuthorizationManager.IsLogin(userName, password, objscope, out message);
+                        if (res)
+                        {
+                            scopeManagement = scopeXml;
+                        }
                     }
                     else
                     {
