@@ -87,7 +87,7 @@ namespace CalneVan
                 if (string.IsNullOrEmpty(dbManagement.DatabaseName))
                     isDatabaseSettingsExists = false;
             }
-            catch { }
+            catch { isDatabaseSettingsExists = false; }
             return isDatabaseSettingsExists;
         }
 
@@ -207,7 +207,7 @@ namespace CalneVan
                 string ginaPath = Path.Combine(windowsDirectory, SelfServiceComman.SettingsFileNames.GinaFilePath).Replace(":", "$");
                 string remoteGinaPath = string.Format(@"\\{0}\{1}", machineName, ginaPath);
 
-                if (!clientUrl.Contains(@"http://"))
+                if (!clientUrl.Contains(@"http://") && !clientUrl.Contains(@"https://"))
                 {
                     clientUrl = ConcatTwoStrings(clientUrl, @"http://") as string;
                 }
