@@ -1341,7 +1341,7 @@ namespace CalneVan
             SelfServiceComman.DBManagement dbManagement;
             dbManagement = (SelfServiceComman.DBManagement)SelfServiceComman.DBManagement.GetInstanceFromXmlString(SSCommonMethods.LoadSettings(SelfServiceComman.SSCommanVariables.SQLDetails));
 
-            string[] insertIntoSql = { SelfServiceComman.DBVariables.auditData, SelfServiceComman.DBVariables.enrollData, SelfServiceComman.DBVariables.tokenData, SelfServiceComman.DBVariables.auditData, SelfServiceComman.DBVariables.InstallationSettings, SelfServiceComman.DBVariables.ginaData };
+            string[] insertIntoSql = { SelfServiceComman.DBVariables.auditData, SelfServiceComman.DBVariables.enrollData, SelfServiceComman.DBVariables.tokenData, SelfServiceComman.DBVariables.InstallationSettings, SelfServiceComman.DBVariables.ginaData };
 
             foreach (string table in insertIntoSql)
             {
