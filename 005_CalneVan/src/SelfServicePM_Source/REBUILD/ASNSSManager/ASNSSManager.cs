@@ -41,7 +41,7 @@ namespace CalneVan
 
             try
             {
-                string macroSettingsFN = (string)(isNotify ? CombinePaths(scope, SSCommanVariables.MacroActionsFileName) : CombinePaths(scope, SSCommanVariables.MacroMgmtFileName));
+                string macroSettingsFN = (string)(isNotify ? SSCommanVariables.MacroActionsFileName : SSCommanVariables.MacroMgmtFileName);
 
                 foreach (ScopeManagement sm in DomainSettings.ConfiguredScopes.Values)
                 {
@@ -49,7 +49,7 @@ namespace CalneVan
                     {
                         if (!String.Equals(sm.Scope, scope))
                         {
-                            CopyFile(CombinePaths(GetConfigDirectoryPath(), sm.Scope, macroSettingsFN), CombinePaths(GetConfigDirectoryPath(), scope, macroSettingsFN), true);
+                            CopyFile(CombinePaths(GetConfigDirectoryPath(), scope, macroSettingsFN), CombinePaths(GetConfigDirectoryPath(), sm.Scope, macroSettingsFN), true);
 
                             message = MessageStore.GetMessage(MessageCode.MacroSettingsCopySuccess);
                         }
