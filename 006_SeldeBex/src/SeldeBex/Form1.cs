@@ -104,12 +104,13 @@ namespace ServiceController
 
         private void btnPortavailability_Click(object sender, EventArgs e)
         {
-            if (string.IsNullOrEmpty(this.tbServiceport.Text))
+            int num;
+            if (string.IsNullOrEmpty(this.tbServiceport.Text) || !int.TryParse(this.tbServiceport.Text, out num))
             {
                 this.lblInfo.Text = MessageStore.RetrieveMessage(MsgIndex.EMPTY_PORT_MESS);
                 return;
             }
-            int num = Convert.ToInt32(this.tbServiceport.Text);
+
             int num2 = GetUnusedPort(num);
             if (num != num2)
             {
@@ -125,12 +126,13 @@ namespace ServiceController
 
         private void btnInstalledPortAvailability_Click(object sender, EventArgs e)
         {
-            if (string.IsNullOrEmpty(this.tbPort.Text))
+            int num;
+            if (string.IsNullOrEmpty(this.tbPort.Text) || !int.TryParse(this.tbPort.Text, out num))
             {
                 this.lblInfo.Text = MessageStore.RetrieveMessage(MsgIndex.EMPTY_PORT_MESS);
                 return;
             }
-            int num = Convert.ToInt32(this.tbPort.Text);
+
             int num2 = GetUnusedPort(num);
             if (num != num2)
             {
