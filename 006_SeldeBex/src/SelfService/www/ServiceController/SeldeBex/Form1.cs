@@ -25,12 +25,11 @@ namespace ServiceController
 
             if (!installed)
             {
-                if (string.IsNullOrEmpty(tbServiceport.Text))
+                if (string.IsNullOrEmpty(tbServiceport.Text) || !int.TryParse(tbServiceport.Text, out port))
                 {
                     lblInfo.Text = Strings.WarningPortEmpty;
                     return false;
                 }
-                port = int.Parse(tbServiceport.Text);
                 sPort = GetUnusedPort(port);
                 if (port != sPort)
                 {
@@ -41,12 +40,11 @@ namespace ServiceController
             }
             else
             {
-                if (string.IsNullOrEmpty(tbPort.Text))
+                if (string.IsNullOrEmpty(tbPort.Text) || !int.TryParse(tbPort.Text, out port))
                 {
                     lblInfo.Text = Strings.WarningPortEmpty;
                     return false;
                 }
-                port = int.Parse(tbPort.Text);
                 sPort = GetUnusedPort(port);
                 if (port != sPort)
                 {
