@@ -119,7 +119,7 @@ namespace ServiceController
                     s.Host = "localhost";
                     SaveServiceSettings(s, CombinePaths(GetExecutableDirectory(), SettingProvider.ServiceSettingFileName));
                 }
-                catch { }
+                catch { throw; }
 
                 System.Threading.Thread.Sleep(2000);
                 InstallAndStartService(SSCommanVariables.ServiceName, SSCommanVariables.DisplayName, CombinePaths(GetExecutableDirectory(), GeneralVariables.ServiceExe),
@@ -192,7 +192,7 @@ namespace ServiceController
                     changesOccur = false;
                     lblInstalledPortInfo.Text = "Ports: " + s.TcpPort;
                 }
-                catch { }
+                catch { throw; }
 
                 WinServiceInstallUtil.StopService(SSCommanVariables.ServiceName);
                 System.Threading.Thread.Sleep(2000);
