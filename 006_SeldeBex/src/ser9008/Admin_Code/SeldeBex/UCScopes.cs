@@ -171,29 +171,26 @@ namespace ServiceController
 
         private void bgwCheckStatus_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            this.Invoke(new EventHandler(delegate(Object o, EventArgs a)
-            {
             int index;
             DomainSettings settings;
             ScopeManagement scope = null;
             string scopename = string.Empty;
-            string scopevalue;
+            string scopevalue = null;
                       index = int.Parse(e.Argument.ToString());
-                      scopevalue = gvScopes.Rows[index].Cells[Scope.Name].Value.ToString();
+                      this.Invoke(new EventHandler(delegate(Object o, EventArgs a)
+                      {
+                          scopevalue = gvScopes.Rows[index].Cells[Scope.Name].Value.ToString();
+                      }));
                       settings = (DomainSettings)DomainSettings.ConvertStringToInstance((string)SSCommonMethods.LoadSettings(SSCommanVariables.DomainSettingsFileName));
                       scope = settings.Scopes.Find(s => s.Scope.Equals(scopevalue, StringComparison.InvariantCultureIgnoreCase));
                       if (scope != null)
                       {
-                          if (!ADCommonMethods.CheckScopeStatus(scope, null, out scopename))
+                          string status = ADCommonMethods.CheckScopeStatus(scope, null, out scopename) ? "Success" : scopename;
+                          this.Invoke(new EventHandler(delegate(Object o, EventArgs a)
                           {
-                              gvScopes.Rows[index].Cells["Status"].Value = scopename;
-                          }
-                          else
-                          {
-                              gvScopes.Rows[index].Cells["Status"].Value = "Success";
-                          }
+                              gvScopes.Rows[index].Cells["Status"].Value = status;
+                          }));
                       }
-            }));
         }
 
         private void bgwCheckStatus_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
