@@ -203,6 +203,15 @@ namespace MainUinstall
 
                 ServiceState mStatus = WinServiceInstallUtil.GetServiceStatus(SSCommanVariables.ServiceName);
 
+                string dbSettingPath = Path.Combine(filePath, "Service", GeneralVariables.ConfigDirName, DBVariables.DataBaseSettingFile);
+                string x = null;
+                try
+                {
+                    if (File.Exists(dbSettingPath))
+                        x = XElement.Load(dbSettingPath).ToString();
+                }
+                catch { }
+
                 if (mStatus == ServiceState.Running || mStatus == ServiceState.Paused || mStatus == ServiceState.Unknown)
                 {
                     this.Invoke(new EventHandler((sender, e) => formProgress.SetProgressText = "Stopping service SolaceJmsService..."));
@@ -231,14 +240,17 @@ namespace MainUinstall
                         processes[0].Kill();
                 }
 
-                if(File.Exists(Path.Combine(filePath, "Service", GeneralVariables.ConfigDirName, DBVariables.DataBaseSettingFile)))
+                if(x != null)
                 {
-                    string x = XElement.Load(Path.Combine(filePath, "Service", GeneralVariables.ConfigDirName, DBVariables.DataBaseSettingFile)).ToString();
                     var xcDb = DBManagement.GetInstanceFromXmlString(x.ToString());
-                    DbUtil.DatabaseInstance = xcDb;
+                    // the file edition's tables were in Service/Config, removed with the folder
+                    if (!xcDb.Edition.IsFileSystem)
+                    {
+                        DbUtil.DatabaseInstance = xcDb;
 
-                    this.Invoke(new EventHandler((sender, e) => formProgress.SetProgressText = "Uninstalling local database..."));
-                    DbUtil.DeleteDataBase();
+                        this.Invoke(new EventHandler((sender, e) => formProgress.SetProgressText = "Uninstalling local database..."));
+                        DbUtil.DeleteDataBase();
+                    }
                 }
             }
             catch { }
