@@ -160,6 +160,10 @@ namespace ValriRix
             cbEdit.Visible = attr.Editable;
             groupBox1.Text = String.Format("Dialin Callback Options ( {0} )", attr.DisplayName);
             lblHelp.Text = attr.HelpInfo;
+            string val = Convert.ToString(attr.Value);
+            tbCallbackNumber.Text = val;
+            rbNo.Checked = val.Length == 0;
+            rbAlways.Checked = val.Length > 0;
         }
 
         public override KeyValuePair<string, object> GetAttribute()
