@@ -287,7 +287,7 @@ namespace ValriRix
                 if (chart.Titles.Count > 0)
                     chart.Titles[0].ForeColor = themeManager.LabelHeaderForeColor;
 
-                for (int i = 0; i < chart.Series[0].Points.Count; i++)
+                for (int i = 0; chart.Series.Count > 0 && i < chart.Series[0].Points.Count; i++)
                 {
                     if (chart.Series[0].ChartType != SeriesChartType.Pie)
                         chart.Series[0].Points[i].Color = themeManager.ChartPoints[0];
@@ -465,7 +465,7 @@ namespace ValriRix
             if (e.Index >= 0)
             {
                 e.Graphics.DrawString(
-                    cmb.Items[(e.Index)].ToString(),
+                    cmb.GetItemText(cmb.Items[(e.Index)]),
                     e.Font,
                     new SolidBrush(Color.White),
                     new Point(e.Bounds.X, e.Bounds.Y));
@@ -723,7 +723,7 @@ namespace ValriRix
 
         public static DialogResult ShowChildDialog(Form currentForm, Form childForm)
         {
-            BELLARIAPanel trnPanel;
+            BELLARIAPanel trnPanel = null;
             DialogResult result = DialogResult.Cancel;
             try
             {
@@ -756,6 +756,13 @@ namespace ValriRix
             }
             catch
             {
+            }
+            finally
+            {
+                if (trnPanel != null && trnPanel.Parent != null)
+                {
+                    trnPanel.Parent.Controls.Remove(trnPanel);
+                }
             }
 
             return result;
