@@ -25,6 +25,11 @@ namespace ValriRix
             lblHelpText.Text = attr.HelpInfo;
 
             cbEdit.Visible = attr.Editable;
+
+            string val = Convert.ToString(attr.Value);
+            rbAllow.Checked = string.Equals(val, Boolean.TrueString, StringComparison.OrdinalIgnoreCase);
+            rbDeny.Checked = string.Equals(val, Boolean.FalseString, StringComparison.OrdinalIgnoreCase);
+            rbControl.Checked = !rbAllow.Checked && !rbDeny.Checked;
         }
         //---------------------------------------------------------------------------
         public override KeyValuePair<string,object> GetAttribute()
