@@ -191,6 +191,12 @@ namespace ValriRix
             btnStop.Visible = false;
 
             state = false;
+
+            if (e.Error != null)
+            {
+                lblResult.Text = e.Error.Message;
+                MessageBox.Show(e.Error.Message, ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void btnStop_Click(object sender, EventArgs e)
