@@ -62,7 +62,7 @@ namespace ValriRix
 
     public override System.Collections.Generic.KeyValuePair<string, object> GetAttribute()
     {
-      object value = this.rbLocal.Checked ? this.tbLocal.Text : string.Format("{0}; {1}", this.cmbConnect.SelectedItem, this.tbConnect.Text);
+      object value = !this.rbConnect.Checked ? this.tbLocal.Text : string.Format("{0}; {1}", this.cmbConnect.SelectedItem, this.tbConnect.Text);
       string key = this.NeedUpdate() ? this.AttrPar.LdapName : string.Empty;
       return new System.Collections.Generic.KeyValuePair<string, object>(key, value);
     }
