@@ -17,21 +17,25 @@ namespace ValriRix
 
         protected override void OnClick(EventArgs e)
         {
+            base.OnClick(e);
             Invalidate();
         }
 
         protected override void OnDoubleClick(EventArgs e)
         {
+            base.OnDoubleClick(e);
             Invalidate();
         }
 
         protected override void OnLostFocus(EventArgs e)
         {
+            base.OnLostFocus(e);
             Invalidate();
         }
 
         protected override void OnGotFocus(EventArgs e)
         {
+            base.OnGotFocus(e);
             Invalidate();
         }
 
