@@ -41,6 +41,12 @@ namespace WelleTor
                                 char csvchar = csvCharArray[j];
                                 if (csvchar.Equals('"'))
                                 {
+                                    if (insideQuotes && j + 1 < csvCharArray.Length && csvCharArray[j + 1] == '"')
+                                    {
+                                        strField = strField + csvchar;
+                                        j++;
+                                        continue;
+                                    }
                                     if (insideQuotes)
                                     {
                                         insideQuotes = false;
@@ -119,9 +125,9 @@ namespace WelleTor
                     foreach (var obj in tempItemArray)
                     {
                         string field = obj.ToString();
-                        if (field.Contains(","))
+                        if (field.Contains(",") || field.Contains("\""))
                         {
-                            field = string.Format("\"{0}\"", obj.ToString());
+                            field = string.Format("\"{0}\"", field.Replace("\"", "\"\""));
                         }
 
                         field = field.Replace(Environment.NewLine, string.Empty);
