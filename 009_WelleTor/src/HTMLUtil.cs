@@ -107,6 +107,7 @@ namespace WelleTor
                 image = Image.FromFile(((ExportParameter)exportParameter).ImageName);
                 MemoryStream ms = new MemoryStream();
                 image.Save(ms, ImageFormat.Png);
+                availableImage = true;
                 return Convert.ToBase64String(ms.ToArray());
             }
             catch
