@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Rdl;
 using ReportItemsChoiceType = Rdl.ItemsChoiceType15;
 using TablixItemsChioceType = Rdl.ItemsChoiceType73;
@@ -202,14 +203,14 @@ namespace WelleTor
         TablixColumnsType CreateTablixColumns()
         {
             var result = new TablixColumnsType();
-            var columnWidth = double.Parse(((string)PageWidth).Replace("in", "")) / double.Parse(m_fields.Count.ToString());
+            var columnWidth = double.Parse(((string)PageWidth).Replace("in", ""), CultureInfo.InvariantCulture) / double.Parse(m_fields.Count.ToString(), CultureInfo.InvariantCulture);
             int count;
 
             result.Items = new object[m_fields.Count];
 
             for (count = 0; count < m_fields.Count; count++)
             {
-                result.Items[count] = new TablixColumnType { Items = new object[] { columnWidth.ToString() + "in" } };
+                result.Items[count] = new TablixColumnType { Items = new object[] { columnWidth.ToString(CultureInfo.InvariantCulture) + "in" } };
             }
 
             return result;
@@ -350,7 +351,7 @@ namespace WelleTor
             var result = new TextboxType();
             result.Items = new object[] { CreateTextParagraphs("=Fields!" + fieldName + ".Value", TextMode.TablixRowCell), CreateTableCellTextboxStyle(count), true };
             result.ItemsElementName = new TextboxChoiceItem[] { TextboxChoiceItem.Paragraphs, TextboxChoiceItem.Style, TextboxChoiceItem.CanGrow };
-            result.Name = fieldName;
+            result.Name = fieldName.Replace(" ", "").Replace("-", "_");
 
             return result;
         }
