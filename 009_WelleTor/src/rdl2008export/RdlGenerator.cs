@@ -5,6 +5,7 @@ using System.Xml.Serialization;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Collections.Generic;
+using System.Globalization;
 using Rdl;
 
 namespace WelleTor
@@ -197,8 +198,8 @@ namespace WelleTor
 
             ((TableRdlGenerator)tableGen).Theme = ((ExportParameter)exportParameter).Theme;
             ((TableRdlGenerator)tableGen).Fields = m_selectedFields;
-            double difference = double.Parse(((ExportParameter)exportParameter).PageWidth.Replace("in", "")) - 1;
-            ((TableRdlGenerator)tableGen).PageWidth = difference.ToString() + "in";
+            double difference = double.Parse(((ExportParameter)exportParameter).PageWidth.Replace("in", ""), CultureInfo.InvariantCulture) - 1;
+            ((TableRdlGenerator)tableGen).PageWidth = difference.ToString(CultureInfo.InvariantCulture) + "in";
             ReportItemsType reportItems = new ReportItemsType();
             reportItems.Items =
                 new object[]
@@ -440,7 +441,7 @@ namespace WelleTor
                         "0in",
 						new VisibilityType()
 						{
-                            Items = new string[] { (string.IsNullOrEmpty(((ExportParameter)exportParameter).FooterText) && !((ExportParameter)exportParameter).needFooter) ? "True" : "False" },
+                            Items = new string[] { (string.IsNullOrEmpty(((ExportParameter)exportParameter).FooterText) || !((ExportParameter)exportParameter).needFooter) ? "True" : "False" },
                             ItemsElementName = new ItemsChoiceType7[] 
 							{ 
 								ItemsChoiceType7.Hidden
