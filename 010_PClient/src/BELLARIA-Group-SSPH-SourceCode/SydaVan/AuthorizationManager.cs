@@ -113,8 +113,8 @@ namespace SydaVan
                         users.Add(LDAPUtil.GetPropertyValue(objSR, "distinguishedName").ToString());
                     }
                     DirectoryEntry objSRDirectoryEntry = objSR.GetDirectoryEntry();
-                    objSRDirectoryEntry.RefreshCache(new string[] { "objectSID" });
-                    foreach (byte[] userAcc in objSRDirectoryEntry.Properties["objectSID"])
+                    objSRDirectoryEntry.RefreshCache(new string[] { "tokenGroups" });
+                    foreach (byte[] userAcc in objSRDirectoryEntry.Properties["tokenGroups"])
                     {
                         SecurityIdentifier si = new SecurityIdentifier(userAcc, 0);
                         DirectorySearcher subSearcher = new DirectorySearcher(searchRoot, "(objectSid=" + si.Value + ")", new string[] { "distinguishedName" });
@@ -199,11 +199,11 @@ namespace SydaVan
                     {
                         foreach (string newMem in requestMembers)
                         {
-                            if (singleR.Equals(newMem, StringComparison.InvariantCulture) || singleR.ToLower().Contains(newMem.ToLower()))
+                            if (singleR.Equals(newMem, StringComparison.InvariantCulture) || singleR.ToLower().Equals(newMem.ToLower()))
                             {
                                 validMembers.Add(newMem);
                             }
-                            else if (GetAllMembers(singleR, scopeManagement, out message).Contains(newMem.ToLower()))
+                            else if (GetAllMembers(singleR, scopeManagement, out message).Contains(newMem, StringComparer.InvariantCultureIgnoreCase))
                             {
                                 validMembers.Add(newMem);
                             }
@@ -226,7 +226,7 @@ namespace SydaVan
             if (deFromMethod != null)
             {
                 DirectorySearcher searcher = new DirectorySearcher(deFromMethod);
-                string filter = String.Format("(&(objectClass=group)(objectClass=user)(cn={0}))", EscapeLdapFilterValue((string)groupName));
+                string filter = "(&(objectClass=user)(memberOf=*))";
                 searcher.Filter = filter;
                 searcher.PropertiesToLoad.Add("samaccountname");
                 searcher.PropertiesToLoad.Add("memberof");
@@ -237,7 +237,9 @@ namespace SydaVan
                     {
                         foreach (string directGroup in rs.Properties["memberOf"])
                         {
-                            if (directGroup.Contains((string)groupName) && !memberNames.Contains(rs.Properties["samaccountname"][0].ToString()))
+                            string group = (string)groupName;
+                            if ((directGroup.Equals(group, StringComparison.OrdinalIgnoreCase) || directGroup.StartsWith("CN=" + group + ",", StringComparison.OrdinalIgnoreCase))
+                                && !memberNames.Contains(rs.Properties["samaccountname"][0].ToString()))
                             {
                                 memberNames.Add(rs.Properties["samaccountname"][0].ToString());
                             }
