@@ -132,7 +132,7 @@ namespace SydaVan
                 {
                     windowPath = wmi[ResourceHolder.Messages.eyj01t0av(17056)].ToString();
 
-                    using (ManagementObject objManagementObject = new ManagementObject(ResourceHolder.Messages.eyj01t0av(17074)))
+                    using (ManagementObject objManagementObject = new ManagementObject(conn.connectionScope, new ManagementPath(ResourceHolder.Messages.eyj01t0av(17074)), null))
                     {
                         object value = objManagementObject[ResourceHolder.Messages.eyj01t0av(17140)];
 
