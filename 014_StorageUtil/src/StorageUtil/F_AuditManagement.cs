@@ -129,7 +129,7 @@ namespace StorageUtil
             IEnumerable<DataRow> rows = audits.Rows.Cast<DataRow>().Where(r => Text(r, DBVariables.DomainName) == domain
                 && (action == SSActions.All || Text(r, DBVariables.Action) == action.ToString())
                 && (status == SSStatus.All || Text(r, DBVariables.Status) == status.ToString())
-                && (allRecords || interfaces.Contains(Text(r, DBVariables.Interface))));
+                && interfaces.Contains(Text(r, DBVariables.Interface)));
             if (!allRecords && feature == Features.PasswordReset && (action == SSActions.ResetPassword || action == SSActions.ChangePassword || action == SSActions.UnlockAccount))
             {
                 List<int> actionTokens = audits.Rows.Cast<DataRow>().Where(r => Text(r, DBVariables.DomainName) == domain && Text(r, DBVariables.Action) == action.ToString()

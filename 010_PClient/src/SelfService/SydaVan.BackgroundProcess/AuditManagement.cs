@@ -346,8 +346,8 @@ namespace SydaVan
 
             if (action == SSActions.All && status == SSStatus.All && !dateFrom.HasValue && !dateTo.HasValue)
             {
-                query = string.Format("SELECT a.{0}, a.{1}, a.{11}, a.{12}, a.{2}, a.{15}, a.{3}, a.{4}, a.{16}, t.{5}, t.{13}, t.{14}, t.{6} FROM {7} a LEFT JOIN {8} t ON a.{0} = t.{0} WHERE a.{9} = '{10}' ORDER BY a.{2} DESC",
-                    DBVariables.Token, DBVariables.UserName, DBVariables.Time, DBVariables.Action, DBVariables.Status, DBVariables.ApprovalBy, DBVariables.ApprovalTime, DBVariables.auditData, DBVariables.tokenData, DBVariables.DomainName, sqlDomain, DBVariables.ComputerName, DBVariables.Interface, DBVariables.ApprovalComp, DBVariables.ApprovalInterface, DBVariables.AuditType, DBVariables.Message);
+                query = string.Format("SELECT a.{0}, a.{1}, a.{11}, a.{12}, a.{2}, a.{15}, a.{3}, a.{4}, a.{16}, t.{5}, t.{13}, t.{14}, t.{6} FROM {7} a LEFT JOIN {8} t ON a.{0} = t.{0} WHERE a.{9} = '{10}' {17} ORDER BY a.{2} DESC",
+                    DBVariables.Token, DBVariables.UserName, DBVariables.Time, DBVariables.Action, DBVariables.Status, DBVariables.ApprovalBy, DBVariables.ApprovalTime, DBVariables.auditData, DBVariables.tokenData, DBVariables.DomainName, sqlDomain, DBVariables.ComputerName, DBVariables.Interface, DBVariables.ApprovalComp, DBVariables.ApprovalInterface, DBVariables.AuditType, DBVariables.Message, auditCondition);
             }
             else if ((action != SSActions.All || status != SSStatus.All) && !dateFrom.HasValue && !dateTo.HasValue)
             {
