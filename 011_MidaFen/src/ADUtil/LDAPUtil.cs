@@ -7,6 +7,7 @@ namespace GeneralLib.ADUtil
     using System.Globalization;
     using System.Security.Principal;
     using System.Runtime.CompilerServices;
+    using System.Text.RegularExpressions;
 
     /// <summary>
     /// Class members used to read Active Directory settings.
@@ -29,7 +30,7 @@ namespace GeneralLib.ADUtil
             try
             {
                 DirectoryEntry entry = scopeMgmt == null ? Domain.GetCurrentDomain().GetDirectoryEntry() : new DirectoryEntry(string.Format("GC://{0}/{1}", scopeMgmt.ConnectedDC, scopeMgmt.Scope), scopeMgmt.Username, scopeMgmt.Password);
-                 using (DirectorySearcher searcher = new DirectorySearcher(entry, string.Format("objectCategory={0}", objDn)))
+                 using (DirectorySearcher searcher = new DirectorySearcher(entry, string.Format("distinguishedName={0}", objDn)))
                     result = (SearchResult)searcher.FindOne();
             }
             catch
@@ -84,7 +85,7 @@ namespace GeneralLib.ADUtil
                 retValue = string.Join(".", partitions);
 
                 // Remove the dc=
-                retValue = retValue.Replace(".dc.", string.Empty);
+                retValue = Regex.Replace("." + retValue, @"\.dc\.", ".", RegexOptions.IgnoreCase).Substring(1);
             }
 
             return retValue;
