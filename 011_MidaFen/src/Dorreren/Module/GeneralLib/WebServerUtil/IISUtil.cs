@@ -305,6 +305,7 @@ namespace GeneralLib.WebServerUtil
                     var application = site.Applications.Add(string.Format(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4990), vDirName), physicalPath);
                     application.ApplicationPoolName = appPool;
                     iisManager.CommitChanges();
+                    success = true;
                 }
             }
             else
@@ -326,7 +327,7 @@ namespace GeneralLib.WebServerUtil
                             newAppEntry.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4646)][0] = true;
                             newAppEntry.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4674)].Value = 513;
                             newAppEntry.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4700)].Value = 7;
-                            iis.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4722)].Value = appPool;
+                            newAppEntry.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4722)].Value = appPool;
                             newAppEntry.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4744)][0] = vDirName;
                             newAppEntry.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4778)][0] = ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4804);
                             newAppEntry.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4810)][0] = ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4828) + iisVirtualDir.Substring(iisVirtualDir.IndexOf(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4838), ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4844).Length));
@@ -482,6 +483,7 @@ namespace GeneralLib.WebServerUtil
                 string iisVirtualDir = string.Format(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(5332), siteId, appName);
                 DirectoryEntry iis = new DirectoryEntry(iisVirtualDir);
                 iis.DeleteTree();
+                result = true;
             }
             catch (Exception ex)
             {
