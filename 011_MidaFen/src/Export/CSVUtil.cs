@@ -66,6 +66,12 @@ namespace GeneralLib.Export
                             {
                                 if (ifBetweenQuotes == true)
                                 {
+                                    if (i + 1 < chars.Length && chars[i + 1] == '"')
+                                    {
+                                        val = val + c;
+                                        i++;
+                                        continue;
+                                    }
                                     ifBetweenQuotes = false;
                                     lstVal.Add(val.Trim());
                                     val = string.Empty;
@@ -123,8 +129,8 @@ namespace GeneralLib.Export
                     string field = string.Empty;
                     foreach (object item in arrayofObjectItems)
                     {
-                        if (item.ToString().Contains(','))
-                            field = string.Format(EAConstants.DOUBLEQUOTED, item.ToString());
+                        if (item.ToString().Contains(',') || item.ToString().Contains('"'))
+                            field = string.Format(EAConstants.DOUBLEQUOTED, item.ToString().Replace("\"", "\"\""));
                         else
                             field = item.ToString();
                         if (field.Contains(Environment.NewLine))
