@@ -323,7 +323,7 @@ namespace GeneralLib.ADUtil
                 DirectoryEntry rootDSE = (scopeMgmt == null) ? Domain.GetCurrentDomain().GetDirectoryEntry() : new DirectoryEntry(string.Format("LDAP://{0}/{1}", scopeMgmt.ConnectedDC, scopeMgmt.Scope), scopeMgmt.Username, scopeMgmt.Password);
                 using (rootDSE)
                 {
-                    using (DirectorySearcher ds = new DirectorySearcher(rootDSE, "(objectClass=person)", new string[] { "SAMAccountName" }))
+                    using (DirectorySearcher ds = new DirectorySearcher(rootDSE, "(&(objectCategory=person)(objectClass=user))", new string[] { "SAMAccountName" }))
                     {
                         ds.PageSize = 1000;
                         ds.CacheResults = false;
