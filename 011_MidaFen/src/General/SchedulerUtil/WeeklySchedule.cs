@@ -31,7 +31,7 @@ namespace GeneralLib.SchedulerUtil
             }
 
             //start from start of week 
-            DateTime startDate = StartTime;
+            DateTime startDate = StartTime.Date;
             startDate = startDate.AddDays(-(int)StartTime.DayOfWeek);
 
             foreach (var weekDay in weekDays)

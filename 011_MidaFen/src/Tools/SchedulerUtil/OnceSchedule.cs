@@ -10,7 +10,7 @@ namespace GeneralLib.SchedulerUtil
         {
             status = ScheduleStatus.Active;
             double milliseconds = -1;
-            nextRun = Date.AddHours(RunHour).AddMinutes(RunMinute);
+            nextRun = Date.Date.AddHours(RunHour).AddMinutes(RunMinute);
             if (nextRun < DateTime.Now)
             {
                 nextRun = DateTime.MinValue;
