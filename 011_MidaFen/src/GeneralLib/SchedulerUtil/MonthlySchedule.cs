@@ -91,19 +91,24 @@ namespace GeneralLib.SchedulerUtil
                 if (!find)
                 {
                     scheduledTime = (DateTime.Today.AddDays(-(DateTime.Today.DayOfYear - 1))).AddHours(RunHour).AddMinutes(RunMinute);
-                    scheduledTime = scheduledTime.AddDays(MonthDates[0] - 1);
                     if (nextYear)
                     {
                         if (month > DateTime.Now.Month)
                         {
-                            scheduledTime = scheduledTime.AddMonths(month - 1);
+                            DateTime monthStart = scheduledTime.AddMonths(month - 1);
+                            int runDate = MonthDates.FirstOrDefault(d => d <= DateTime.DaysInMonth(monthStart.Year, monthStart.Month));
+                            if (runDate == 0) continue;
+                            scheduledTime = monthStart.AddDays(runDate - 1);
                             interval = (scheduledTime - DateTime.Now).TotalMilliseconds;
                             break;
                         }
                     }
                     else
                     {
-                        scheduledTime = scheduledTime.AddYears(1).AddMonths(month - 1);
+                        DateTime monthStart = scheduledTime.AddYears(1).AddMonths(month - 1);
+                        int runDate = MonthDates.FirstOrDefault(d => d <= DateTime.DaysInMonth(monthStart.Year, monthStart.Month));
+                        if (runDate == 0) continue;
+                        scheduledTime = monthStart.AddDays(runDate - 1);
                         interval = (scheduledTime - DateTime.Now).TotalMilliseconds;
                         break;
 
@@ -111,6 +116,19 @@ namespace GeneralLib.SchedulerUtil
                 }
 
                 if (find) break;
+            }
+
+            if (!find && interval <= 0)
+            {
+                foreach (int month in months)
+                {
+                    DateTime monthStart = DateTime.Today.AddDays(-(DateTime.Today.DayOfYear - 1)).AddHours(RunHour).AddMinutes(RunMinute).AddYears(1).AddMonths(month - 1);
+                    int runDate = MonthDates.FirstOrDefault(d => d <= DateTime.DaysInMonth(monthStart.Year, monthStart.Month));
+                    if (runDate == 0) continue;
+                    scheduledTime = monthStart.AddDays(runDate - 1);
+                    interval = (scheduledTime - DateTime.Now).TotalMilliseconds;
+                    break;
+                }
             }
 
             return interval;
