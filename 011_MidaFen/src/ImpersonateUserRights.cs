@@ -14,6 +14,11 @@ namespace GeneralLib.ImpersonateUtil
 	{
 		public sealed class SafeTokenHandle : Microsoft.Win32.SafeHandles.SafeHandleZeroOrMinusOneIsInvalid
 		{
+			private SafeTokenHandle()
+				: base(true)
+			{
+			}
+
 			[MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			protected override bool ReleaseHandle()
 			{
