@@ -2,6 +2,7 @@ namespace GeneralLib.MailUtil
 {
     using System;
     using System.Collections.Generic;
+    using System.ComponentModel;
     using System.Linq;
     using System.Net;
     using System.Net.Mail;
@@ -69,6 +70,7 @@ namespace GeneralLib.MailUtil
             this.client = new SmtpClient(this.hostName, this.portNumber);
             this.client.Credentials = new NetworkCredential(this.loginMailId, this.password);
             this.client.EnableSsl = sslEnabed;
+            this.client.SendCompleted += this.OnSendCompleted;
             this.attachedFilesPath = new List<string>();
         }
 
@@ -164,6 +166,21 @@ namespace GeneralLib.MailUtil
         }
 
         /// <summary>
+        /// Release message resources once an asynchronous send has completed.
+        /// </summary>
+        /// <param name="sender">Event source.</param>
+        /// <param name="e">Completion details holding the sent message.</param>
+        private void OnSendCompleted(object sender, AsyncCompletedEventArgs e)
+        {
+            MailMessage sentMail = e.UserState as MailMessage;
+            if (sentMail != null)
+            {
+                sentMail.Attachments.Remove(this.attachment);
+                sentMail.Dispose();
+            }
+        }
+
+        /// <summary>
         /// To send mail ASynchronously. Here senderId and recipient id should not be empty inorder to send mail successfully. Even if senderId is empty Email id set while login will be used as sender id.
         /// </summary>
         /// <param name="senderId">To specify senderid. If it is empty login id will be used as sender id.</param>
@@ -199,7 +216,8 @@ namespace GeneralLib.MailUtil
                 mail.IsBodyHtml = isHtml;
                 if (isAsync)
                 {
-                    this.client.SendAsync(mail, Guid.NewGuid().ToString());
+                    this.client.SendAsync(mail, mail);
+                    mail = null;
                 }
                 else
                 {
@@ -215,6 +233,7 @@ namespace GeneralLib.MailUtil
             {
                 if ((mail != null) && (mail.Attachments != null))
                 {
+                    mail.Attachments.Remove(this.attachment);
                     mail.Attachments.Dispose();
                     mail.Dispose();
                 }
