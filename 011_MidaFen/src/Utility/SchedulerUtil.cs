@@ -33,7 +33,7 @@ namespace GeneralLib.SchedulerUtil
 
             status  = ScheduleStatus.Active;
             time    = -1;
-            nextRun = (DateTime.Today).AddHours(RunHour).AddMinutes(RunMinute);
+            nextRun = (StartTime.Date).AddHours(RunHour).AddMinutes(RunMinute);
 
             while (nextRun < (DateTime.Now))
             {
