@@ -227,7 +227,7 @@ namespace SelfServiceComman
             //Add dynamic col
             table.Columns.Add("Dynamic");
             //Add rows
-            for (int i = 0; i < languagelist[0].KeysValues.Count; i++)
+            for (int i = 0; i < defaultList[0].KeysValues.Count; i++)
             {
                 object[] Items = new object[languagelist.Count + 3];
                 Items[0] = defaultList[0].KeysValues[i].Key;
@@ -237,7 +237,7 @@ namespace SelfServiceComman
                 {
                     if (instance.KeysValues.Count > 0)
                     {
-                        Items[LangCount] = instance.KeysValues[i].Value;
+                        Items[LangCount] = instance.KeysValues.Where(kv => object.Equals(kv.Key, Items[0])).Select(kv => (object)kv.Value).FirstOrDefault();
                     }
                     LangCount++;
                 }
