@@ -198,7 +198,7 @@ namespace SelfServiceComman
                 foreach (var pro in properties)
                 {
                     if (columns.Contains(pro.Name))
-                        pro.SetValue(objT, row[pro.Name], null);
+                        pro.SetValue(objT, row[pro.Name] == DBNull.Value ? null : row[pro.Name], null);
                 }
                 return objT;
             }).ToList();
@@ -223,7 +223,7 @@ namespace SelfServiceComman
             for (int i = 0; i < props.Count; i++)
             {
                 PropertyDescriptor prop = props[i];
-                table.Columns.Add(prop.Name, prop.PropertyType);
+                table.Columns.Add(prop.Name, Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType);
             }
             object[] values = new object[props.Count];
             foreach (T item in data)
@@ -243,7 +243,7 @@ namespace SelfServiceComman
         public static List<string> GetPageSize()
         {
             List<string> ls = new List<string>();
-            XElement xPageSize = XElement.Parse(SSCommonMethods.LoadSettings(System.IO.Path.Combine(SSCommanVariables.GetConfigDirectory, "PageSize.xml")));
+            XElement xPageSize = XElement.Parse(SSCommonMethods.LoadSettings("PageSize.xml"));
             foreach (XElement element in xPageSize.Elements())
             {
                 ls.Add(element.Value);
