@@ -64,6 +64,11 @@ namespace Tests
             Assert.Equal("s", back.ssSelfService.emailNotify[EmailNotifyType.ResetPasswordUser].Subject);
             Assert.Equal("%mail%", back.ssSelfService.emailNotify[EmailNotifyType.ResetNotify].To);
             Assert.Equal("true", back.hdMgrObj.helpdeskRolesDic["helpdesk"]);
+
+            // a mail without subject cannot be written: the save is refused and the stored settings stay whole
+            am.ssSelfService.emailNotify[EmailNotifyType.ResetNotify].Subject = null;
+            Assert.False(am.Save("dc=example,dc=com", out msg));
+            Assert.Equal("true", AccountManagement.Load("dc=example,dc=com").hdMgrObj.helpdeskRolesDic["helpdesk"]);
         }
 
         [Fact]

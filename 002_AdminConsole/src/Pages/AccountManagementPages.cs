@@ -126,7 +126,16 @@ namespace AdminConsole
             accountManagement.hdMgrObj = ucAllHelpDeskSettings.GetFromUI();
             accountManagement.propertiesObj = ucProfileAttributes.GetFromUI();
             string message;
-            bool saved = FormMain.adminClient.SaveAccountSettings(accountManagement.GetXMLFromInstance(), CurrentDomainScope, out message);
+            bool saved;
+            try
+            {
+                saved = FormMain.adminClient.SaveAccountSettings(accountManagement.GetXMLFromInstance(), CurrentDomainScope, out message);
+            }
+            catch (Exception ex)
+            {
+                saved = false;
+                message = ex.Message;
+            }
             lblMessage.Text = !saved ? "The service could not save the account management settings." : string.IsNullOrEmpty(message) ? "Account management settings saved." : message;
             if (saved)
             {

@@ -227,7 +227,7 @@ namespace SelfServiceComman
 
                 accMgmtSettingsEle.Add(this.propertiesObj.GetXmlFromInstance());
             }
-            catch { }
+            catch { throw; }
 
             return accMgmtSettingsEle;
         }
