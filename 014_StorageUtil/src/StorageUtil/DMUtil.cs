@@ -344,7 +344,7 @@ namespace StorageUtil
         public static DataTable GetDataTable(string sql)
         {
             DataTable table = new DataTable("Table");
-            lock (DbUtil.sqlConnection)
+            lock (DbUtil.sqlConnectionLock)
             {
                 DbUtil.sqlConnection = DbUtil.GetDBConnection();
                 using (SqlDataAdapter adapter = new SqlDataAdapter(sql, DbUtil.sqlConnection))

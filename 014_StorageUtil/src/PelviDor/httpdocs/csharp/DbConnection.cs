@@ -15,6 +15,7 @@ namespace StorageUtil
         //1.Connection
         public static SqlConnection sqlConnection;
         private static SqlConnection sqlConn; //used only by DbUtil methods
+        internal static readonly object sqlConnectionLock = new object();
 
         private static DBManagement dbManagement;
         public static DBManagement DatabaseInstance
@@ -66,7 +67,7 @@ namespace StorageUtil
                     iResult = true;
                 }
             }
-            catch (SqlException ex)
+            catch (Exception ex)
             {
                 iResult = false;
                 message = ex.Message;
@@ -117,6 +118,9 @@ namespace StorageUtil
                 sqlcmd.ExecuteNonQuery();
                 sSql = "USE master;" + "alter database " + ((DBManagement)DatabaseInstance).DatabaseName + " SET ONLINE";
                 sqlSrvrCon.ChangeDatabase("Master");
+                sqlcmd = new SqlCommand(sSql, sqlSrvrCon);
+                sqlcmd.ExecuteNonQuery();
+                sSql = "USE master;" + "drop database " + ((DBManagement)DatabaseInstance).DatabaseName;
                 sqlcmd = new SqlCommand(sSql, sqlSrvrCon);
                 sqlcmd.ExecuteNonQuery();
             }
@@ -235,7 +239,7 @@ namespace StorageUtil
             bResult = false;
             try
             {
-                lock (sqlConnection)
+                lock (sqlConnectionLock)
                 {
                     sqlConnection = GetDBConnection();
                     sqlCommand = new SqlCommand(query, sqlConnection);
@@ -265,7 +269,7 @@ namespace StorageUtil
                     else
                         return false;
 
-                lock (sqlConnection)
+                lock (sqlConnectionLock)
                 {
                     sqlConnection = GetDBConnection();
                     SqlCommand sqlcmd = new SqlCommand(DMUtil.GetDBInsertQuery(tableData), sqlConnection);
@@ -300,7 +304,7 @@ namespace StorageUtil
                 
                 else
                 {
-                    lock (sqlConnection)
+                    lock (sqlConnectionLock)
                     {
                         sqlConnection = GetDBConnection();
                         SqlCommand sqlCd = new SqlCommand(DMUtil.GetDBInsertQuery(tableData), sqlConnection);
@@ -333,7 +337,7 @@ namespace StorageUtil
                     else
                         return false;
 
-                lock (sqlConnection)
+                lock (sqlConnectionLock)
                 {
                     sqlConnection = GetDBConnection();
                     SqlCommand cmd = new SqlCommand(DMUtil.GetDBUpdateQuery(dictn, columnname, specifedval), sqlConnection);
@@ -360,7 +364,7 @@ namespace StorageUtil
             endDate = end.Date.AddHours(23).AddMinutes(59);
             startDate = start.Date.AddMinutes(1);
 
-            lock (sqlConnection)
+            lock (sqlConnectionLock)
             {
                 sqlConnection = GetDBConnection();
                 SqlCommand sqlCmd = new SqlCommand(query, sqlConnection);
@@ -383,7 +387,7 @@ namespace StorageUtil
             DataTable dtTable;
  
             dtTable = new DataTable("Orders");
-            lock (sqlConnection)
+            lock (sqlConnectionLock)
             {
                 sqlConnection = GetDBConnection();
                 SqlCommand sqlCmd = new SqlCommand(query, sqlConnection);
@@ -408,7 +412,7 @@ namespace StorageUtil
             iResult = false;
             try
             {
-                lock (sqlConnection)
+                lock (sqlConnectionLock)
                 {
                     sqlConnection = GetDBConnection();
                     SqlCommand sqlCmd = new SqlCommand(query, sqlConnection);
