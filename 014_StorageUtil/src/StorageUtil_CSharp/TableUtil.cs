@@ -71,11 +71,11 @@ namespace StorageUtil
             string _query=string.Format(Variables.insert_into_table_int, tableName, columnListStr, valueListStr);
             try
             {
-                lock(DbUtil.sqlConnection)
+                lock(DbUtil.sqlConnectionLock)
                 {
-                    using(DbUtil.sqlConnection=DbUtil.GetDBConnection())
+                    using(SqlConnection _conn=DbUtil.GetDBConnection())
                     {
-                        SqlCommand _cmd=new SqlCommand(_query, DbUtil.sqlConnection);
+                        SqlCommand _cmd=new SqlCommand(_query, _conn);
                         _cmd.ExecuteNonQuery();
                     }
                 }
@@ -83,23 +83,25 @@ namespace StorageUtil
             catch(Exception ex)
             {
                 string _strException=ex.Message;
+                throw;
             }
         }
         public static void UpdateDataInTable(string tableName, string updateString)
         {
             try
             {
-                lock(DbUtil.sqlConnection)
+                lock(DbUtil.sqlConnectionLock)
                 {
-                    using(DbUtil.sqlConnection=(SqlConnection)DbUtil.GetDBConnection())
+                    using(SqlConnection _conn=DbUtil.GetDBConnection())
                     {
-                        SqlCommand _cmd=new SqlCommand(updateString, DbUtil.sqlConnection);
+                        SqlCommand _cmd=new SqlCommand(updateString, _conn);
                         _cmd.ExecuteNonQuery();
                     }
                 }
             }
             catch(Exception)
             {
+                throw;
             }
         }
         public static bool UpdateDataInTable(string tableName, Dictionary<string, string> dicValues, string columnName, string specificVal)
@@ -109,9 +111,9 @@ namespace StorageUtil
             {
                 List<string> _columnNames=new List<string>();
                 string _query=DMUtil.GetDBUpdateQuery(dicValues, columnName, specificVal);
-                using(DbUtil.sqlConnection=DbUtil.GetDBConnection())
+                using(SqlConnection _conn=DbUtil.GetDBConnection())
                 {
-                    SqlCommand _cmd=new SqlCommand(_query, DbUtil.sqlConnection);
+                    SqlCommand _cmd=new SqlCommand(_query, _conn);
                     _cmd.ExecuteNonQuery();
                     _status=true;
                 }
