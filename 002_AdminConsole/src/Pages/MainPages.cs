@@ -1,5 +1,5 @@
 // Pages and dialogs of the main form that the first commit calls but does not have (FormMain.cs:18-29, AdminConsole/FormMain.cs:219,
-// AdminConsole/FormMain.2.cs:29,38). Written for the build as plain screens with the members their callers use; the pages'
+// AdminConsole/FormMain.LoadAndShown.cs:29,38). Written for the build as plain screens with the members their callers use; the pages'
 // own content comes with issues 10-12.
 using System;
 using System.Collections.Generic;
@@ -199,7 +199,7 @@ namespace AdminConsole
     }
 
     /// <summary>
-    /// Trial / licence notice (AdminConsole/FormMain.2.cs:29): Yes = buy, No = request a licence on the web, Cancel = go on.
+    /// Trial / licence notice (AdminConsole/FormMain.LoadAndShown.cs:29): Yes = buy, No = request a licence on the web, Cancel = go on.
     /// </summary>
     public class FormTrialInfo : FormBase
     {
@@ -242,7 +242,7 @@ namespace AdminConsole
         }
     }
 
-    /// <summary>Online licence request (AdminConsole/FormMain.2.cs:38).</summary>
+    /// <summary>Online licence request (AdminConsole/FormMain.LoadAndShown.cs:38).</summary>
     public class UcWebService : FormBase
     {
         public UcWebService(int page)

@@ -1,7 +1,7 @@
 // Cls.Constants and GardaLinPMServiceManager.Constants: the installer's constants (missing from the first commit),
 // written from their callers in ServiceConfigControl.cs (pre-logon client page, console and portal launchers).
 // The console names are the programs this tree builds (002 AdminConsole.exe, 003 HelpDeskClient.exe); the web settings
-// file is the one ConfigureIisWebsite writes (WebServiceSettings.xml, FormServiceConfig.4.cs).
+// file is the one ConfigureIisWebsite writes (WebServiceSettings.xml, FormServiceConfig.IisWebsite.cs).
 namespace Cls
 {
     internal static class Constants

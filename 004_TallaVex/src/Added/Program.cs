@@ -1,5 +1,5 @@
 // The installer's start, as 002's Program.Main, and the
-// FormInstallerApplication.Regutils holder that FormServiceConfig.2.cs calls to register and query the service.
+// FormInstallerApplication.Regutils holder that FormServiceConfig.ServiceControl.cs calls to register and query the service.
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;

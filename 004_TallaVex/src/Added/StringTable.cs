@@ -1,4 +1,4 @@
-// StringTable.StringTable: the obfuscator's lost string table of the installer (FormServiceConfig.3.cs, .4.cs,
+// StringTable.StringTable: the obfuscator's lost string table of the installer (FormServiceConfig.WebAndDatabase.cs, .IisWebsite.cs,
 // AdSysNetPMInstallerView/FormServiceConfig.cs, SetupWizard). Written for the build: each id returns the literal it stands
 // for, inferred from its use (the ids are offsets in the lost blob, 2 * length + 4 apart; most FormServiceConfig texts
 // below fit that).
@@ -22,7 +22,7 @@ namespace StringTable
 
         private static readonly Dictionary<int, string> strings = new Dictionary<int, string>
         {
-            // FormServiceConfig.3.cs
+            // FormServiceConfig.WebAndDatabase.cs
             { 22604, "AdminConsole.exe" }, { 22660, "HelpDeskClient.exe" }, { 22710, "UserClient.exe" },
             { 22764, ExitSetup }, { 22828, InstallModeFile },
             { 22870, "SqlCompact" }, { 22894, "MSSQLSERVER" }, { 22920, "MSSQL$SQLEXPRESS" },
@@ -35,7 +35,7 @@ namespace StringTable
             { 23712, ExitSetup }, { 23776, InstallModeFile },
             { 23818, "SELECT * FROM Win32_Process WHERE ProcessId = " }, { 23916, "" }, { 23922, "GetOwner" },
             { 23942, "NO OWNER" },
-            // FormServiceConfig.4.cs
+            // FormServiceConfig.IisWebsite.cs
             { 25416, WebSettingsFile }, { 25464, WebSettingsFile }, { 25512, "Web site created successfully" },
             { 25574, "Close" }, { 25588, "Close" },
             { 25602, RegUtils._Date }, { 25614, RegUtils._Version }, { 25632, RegUtils._dir },
