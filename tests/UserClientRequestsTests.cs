@@ -98,7 +98,7 @@ namespace Tests
                         .Single(i => (string)i.Attribute("Name") == "SelfServiceTrend").Elements("Value")
                         .Where(v => (string)v.Attribute("Key") == DateTime.Now.ToShortDateString()).Select(v => (int)v.Attribute("Value")).Single();
                     int before = resetsToday();
-                    var text = "job8 " + Guid.NewGuid();
+                    var text = "audit " + Guid.NewGuid();
                     Assert.True(common.SaveAudit("alice", "PC08", DateTime.Now, ClientInterface.UserWeb, AuditType.Reset, SSActions.Reset, SSStatus.Success, 0, SambaDC.Scope, text));
                     Assert.Single(AuditRows(), r => r[DBVariables.UserName] as string == "alice" && r[DBVariables.Message] as string == text);
                     Assert.Equal(before + 1, resetsToday());

@@ -1,6 +1,5 @@
 // Pages and dialogs of the main form that the first commit calls but does not have (FormMain.cs:18-29, AdminConsole/FormMain.cs:219,
-// AdminConsole/FormMain.LoadAndShown.cs:29,38). Written for the build as plain screens with the members their callers use; the pages'
-// own content comes with issues 10-12.
+// AdminConsole/FormMain.LoadAndShown.cs:29,38). Written for the build as plain screens with the members their callers use.
 using System;
 using System.Collections.Generic;
 using System.Linq;
