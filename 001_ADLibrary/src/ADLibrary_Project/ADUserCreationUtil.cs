@@ -87,8 +87,7 @@ namespace ADLibrary
             string lang = (string)language;
             try
             {
-                bool _success_ = false;
-                string _msg_ = string.Empty;
+                bool attributeSet = false;
                 string ldap_attribute_name = ((string)ldapAttr).ToLower();
                 switch (ldap_attribute_name)
                 {
@@ -96,33 +95,33 @@ namespace ADLibrary
                         string[] attrValuesArr = attrValue.ToString().Split(new char[] { ';' });
                         foreach (string val in attrValuesArr)
                         {
-                            string _trimmedValue_ = string.Empty;
+                            string groupDn = string.Empty;
                             DirectoryEntry singlevalueobj = null;
                             try
                             {
                                 if (val.Trim().StartsWith("distinguishedname="))
                                 {
-                                    _trimmedValue_ = val.Trim().Replace("distinguishedname=", string.Empty);
+                                    groupDn = val.Trim().Replace("distinguishedname=", string.Empty);
                                     if (scopeMgmt != null && !string.IsNullOrEmpty(scope.Password))
                                     {
-                                        singlevalueobj = new DirectoryEntry(string.Format("LDAP://{0}/{1}", scope.ConnectedDC, _trimmedValue_), scope.Username, scope.Password);
+                                        singlevalueobj = new DirectoryEntry(string.Format("LDAP://{0}/{1}", scope.ConnectedDC, groupDn), scope.Username, scope.Password);
                                     }
                                     else
                                     {
-                                        singlevalueobj = new DirectoryEntry(string.Format("LDAP://{0}", _trimmedValue_));
+                                        singlevalueobj = new DirectoryEntry(string.Format("LDAP://{0}", groupDn));
                                     }
                                     singlevalueobj.Properties["member"].Add(objEntry.Properties["distinguishedName"][0].ToString());
                                 }
                                 else
                                 {
-                                    _trimmedValue_ = val.Trim().Replace("yourvalue:", string.Empty);
+                                    groupDn = val.Trim().Replace("yourvalue:", string.Empty);
                                     if (scopeMgmt != null && !string.IsNullOrEmpty(scope.Password))
                                     {
-                                        singlevalueobj = new DirectoryEntry(string.Format("LDAP://{0}/{1}", scope.ConnectedDC, _trimmedValue_), scope.Username, scope.Password);
+                                        singlevalueobj = new DirectoryEntry(string.Format("LDAP://{0}/{1}", scope.ConnectedDC, groupDn), scope.Username, scope.Password);
                                     }
                                     else
                                     {
-                                        singlevalueobj = new DirectoryEntry(string.Format("LDAP://{0}", _trimmedValue_));
+                                        singlevalueobj = new DirectoryEntry(string.Format("LDAP://{0}", groupDn));
                                     }
                                     singlevalueobj.Properties["member"].Remove(objEntry.Properties["distinguishedName"][0].ToString());
                                 }
@@ -137,13 +136,13 @@ namespace ADLibrary
                     case "unreadable_attr_01":
                     case "unreadable_attr_02":
                     case "unreadable_attr_03":
-                        _success_ = true;
+                        attributeSet = true;
                         break;
                     case "unreadable_attr_04":
-                        _success_ = true;
+                        attributeSet = true;
                         break;
                     case "unreadable_attr_05":
-                        _success_ = true;
+                        attributeSet = true;
                         if (attrValue == null || (attrValue != null && string.IsNullOrWhiteSpace(attrValue.ToString())))
                         {
                             objEntry.Properties[(string)ldapAttr].Value = null;
@@ -162,7 +161,7 @@ namespace ADLibrary
                     case "unreadable_attr_07":
                     case "unreadable_attr_08":
                     case "unreadable_attr_09":
-                        _success_ = true;
+                        attributeSet = true;
                         if (attrValue == null || string.IsNullOrEmpty(attrValue.ToString()))
                         {
                             break;
@@ -203,22 +202,22 @@ namespace ADLibrary
                     case "unreadable_attr_15":
                     case "unreadable_attr_16":
                     case "unreadable_attr_17":
-                        _success_ = true;
+                        attributeSet = true;
                         string[] binaryValuesArr = attrValue.ToString().Split(new char[] { ';' });
                         foreach (string eachval in binaryValuesArr)
                         {
-                            string _trimmedbinaryvalue_ = string.Empty;
+                            string trimmedValue = string.Empty;
                             try
                             {
                                 if (eachval.Trim().StartsWith("yourvalue:"))
                                 {
-                                    _trimmedbinaryvalue_ = eachval.Trim().Replace("yourvalue:", string.Empty);
-                                    objEntry.Properties[(string)ldapAttr].Add(_trimmedbinaryvalue_);
+                                    trimmedValue = eachval.Trim().Replace("yourvalue:", string.Empty);
+                                    objEntry.Properties[(string)ldapAttr].Add(trimmedValue);
                                 }
                                 else
                                 {
-                                    _trimmedbinaryvalue_ = eachval.Trim().Replace("distinguishedname=", string.Empty);
-                                    objEntry.Properties[(string)ldapAttr].Remove(_trimmedbinaryvalue_);
+                                    trimmedValue = eachval.Trim().Replace("distinguishedname=", string.Empty);
+                                    objEntry.Properties[(string)ldapAttr].Remove(trimmedValue);
                                 }
                             }
                             catch (Exception ex2)
@@ -228,7 +227,7 @@ namespace ADLibrary
                         }
                         break;
                     default:
-                        _success_ = true;
+                        attributeSet = true;
                         if (attrValue == null || (attrValue != null && string.IsNullOrWhiteSpace(attrValue.ToString())))
                         {
                             objEntry.Properties[(string)ldapAttr].Value = null;
@@ -244,16 +243,16 @@ namespace ADLibrary
                         break;
                 }
 
-                if (_success_ && updateMode == ADUtil.AttributeUpdationMode.PropertyUpdate)
+                if (attributeSet && updateMode == ADUtil.AttributeUpdationMode.PropertyUpdate)
                 {
                     objEntry.CommitChanges();
                     success = true;
                     if ((audittype == AuditType.UnlockUser) && !string.IsNullOrEmpty(lang))
                     {
-                        message = string.Format(LanguageSettings.GetLanguageValue("lblChgd", lang), string.IsNullOrEmpty(_msg_) ? ldapAttr : _msg_, Environment.NewLine);
+                        message = string.Format(LanguageSettings.GetLanguageValue("lblChgd", lang), ldapAttr, Environment.NewLine);
                     }
                     else
-                        message = string.Format("lblChgd", string.IsNullOrEmpty(_msg_) ? ldapAttr : _msg_, Environment.NewLine);
+                        message = string.Format("lblChgd", ldapAttr, Environment.NewLine);
                 }
             }
             catch (Exception ex)

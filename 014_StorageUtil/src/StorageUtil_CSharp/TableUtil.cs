@@ -80,9 +80,8 @@ namespace StorageUtil
                     }
                 }
             }
-            catch(Exception ex)
+            catch(Exception)
             {
-                string _strException=ex.Message;
                 throw;
             }
         }
@@ -109,7 +108,6 @@ namespace StorageUtil
             bool _status=false;
             try
             {
-                List<string> _columnNames=new List<string>();
                 string _query=DMUtil.GetDBUpdateQuery(dicValues, columnName, specificVal);
                 using(SqlConnection _conn=DbUtil.GetDBConnection())
                 {
@@ -118,9 +116,8 @@ namespace StorageUtil
                     _status=true;
                 }
             }
-            catch(Exception ex)
+            catch(Exception)
             {
-                string _s=ex.Message;
             }
             return _status;
         }

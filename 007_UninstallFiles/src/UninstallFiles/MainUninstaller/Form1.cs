@@ -204,11 +204,11 @@ namespace MainUinstall
                 ServiceState mStatus = WinServiceInstallUtil.GetServiceStatus(SSCommanVariables.ServiceName);
 
                 string dbSettingPath = Path.Combine(filePath, "Service", GeneralVariables.ConfigDirName, DBVariables.DataBaseSettingFile);
-                string x = null;
+                string dbSettingsXml = null;
                 try
                 {
                     if (File.Exists(dbSettingPath))
-                        x = XElement.Load(dbSettingPath).ToString();
+                        dbSettingsXml = XElement.Load(dbSettingPath).ToString();
                 }
                 catch { }
 
@@ -240,9 +240,9 @@ namespace MainUinstall
                         processes[0].Kill();
                 }
 
-                if(x != null)
+                if(dbSettingsXml != null)
                 {
-                    var xcDb = DBManagement.GetInstanceFromXmlString(x.ToString());
+                    var xcDb = DBManagement.GetInstanceFromXmlString(dbSettingsXml);
                     // the file edition's tables were in Service/Config, removed with the folder
                     if (!xcDb.Edition.IsFileSystem)
                     {
