@@ -5,12 +5,12 @@ namespace ResourceStrings
     internal static class StringLookup
     {
         // The guard: true would stop the program before it starts. Nothing here stops it.
-        internal static bool eiHO8S4Gj(int id)
+        internal static bool GetBoolean(int id)
         {
             return false;
         }
 
-        internal static string eyj01t0av(int id)
+        internal static string GetString(int id)
         {
             switch (id)
             {

@@ -41,7 +41,7 @@ namespace AdminConsole
         public FormLicense()
         {
             InitializeComponent();
-            Text = string.Format(SResourceGetString.eyj01t0av(71736), SSCommanVariables.ApplicationName, Assembly.GetExecutingAssembly().GetName().Version);
+            Text = string.Format(SResourceGetString.GetString(71736), SSCommanVariables.ApplicationName, Assembly.GetExecutingAssembly().GetName().Version);
         }
 
         public string SetMessage
@@ -55,7 +55,7 @@ namespace AdminConsole
         private void btnBrowse_Click(object sender, EventArgs e)
         {
             OpenFileDialog openFileDialog = new OpenFileDialog();
-            openFileDialog.Filter = SResourceGetString.eyj01t0av(71792);
+            openFileDialog.Filter = SResourceGetString.GetString(71792);
             if (DialogResult.OK != openFileDialog.ShowDialog())
                 return;
 
@@ -74,7 +74,7 @@ namespace AdminConsole
             tbNoOfLic.Text = licInfo.NoOfLics.ToString();
             tbValidFrom.Text = licInfo.ValidFrom.ToLongDateString();
             tbValidTo.Text = licInfo.ValidUntil.ToLongDateString();
-            lblResult.Text = SResourceGetString.eyj01t0av(71848);
+            lblResult.Text = SResourceGetString.GetString(71848);
             btnBrowse.Enabled = false;
             backgroundWorker1.RunWorkerAsync();
         }
@@ -105,13 +105,13 @@ namespace AdminConsole
             }
             else
             {
-                if (DialogResult.Yes != MessageBox.Show(string.Format(SResourceGetString.eyj01t0av(71936), licenseInfo1.ScopeDn), SSCommanVariables.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+                if (DialogResult.Yes != MessageBox.Show(string.Format(SResourceGetString.GetString(71936), licenseInfo1.ScopeDn), SSCommanVariables.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                     return;
                 licenses.RegdLicenses[licenses.RegdLicenses.IndexOf(licenseInfo1)] = licInfo;
             }
 
             FormMain.adminClient.SaveLicence(licenses.GetXmlFromInstance().ToString());
-            MessageBox.Show(SResourceGetString.eyj01t0av(72096), SSCommanVariables.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(SResourceGetString.GetString(72096), SSCommanVariables.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             DialogResult = DialogResult.OK;
         }
 
@@ -162,95 +162,95 @@ namespace AdminConsole
             this.backgroundWorker1 = new BackgroundWorker();
             this.SuspendLayout();
 
-            this.lblResult.Font = new Font(SResourceGetString.eyj01t0av(72138), 8.25f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+            this.lblResult.Font = new Font(SResourceGetString.GetString(72138), 8.25f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
             this.lblResult.ForeColor = Color.Red;
             this.lblResult.Location = new Point(12, 9);
-            this.lblResult.Name = SResourceGetString.eyj01t0av(72182);
+            this.lblResult.Name = SResourceGetString.GetString(72182);
             this.lblResult.Size = new Size(385, 53);
             this.lblResult.TabIndex = 0;
             this.lblResult.TextAlign = ContentAlignment.MiddleLeft;
 
             this.label1.AutoSize = true;
             this.label1.Location = new Point(12, 117);
-            this.label1.Name = SResourceGetString.eyj01t0av(72204);
+            this.label1.Name = SResourceGetString.GetString(72204);
             this.label1.Size = new Size(84, 13);
             this.label1.TabIndex = 1;
-            this.label1.Text = SResourceGetString.eyj01t0av(72220);
+            this.label1.Text = SResourceGetString.GetString(72220);
 
             this.tbDomain.Location = new Point(132, 114);
-            this.tbDomain.Name = SResourceGetString.eyj01t0av(72250);
+            this.tbDomain.Name = SResourceGetString.GetString(72250);
             this.tbDomain.ReadOnly = true;
             this.tbDomain.Size = new Size(235, 20);
             this.tbDomain.TabIndex = 2;
 
             this.label2.AutoSize = true;
             this.label2.Location = new Point(12, 70);
-            this.label2.Name = SResourceGetString.eyj01t0av(72270);
+            this.label2.Name = SResourceGetString.GetString(72270);
             this.label2.Size = new Size(107, 13);
             this.label2.TabIndex = 3;
-            this.label2.Text = SResourceGetString.eyj01t0av(72286);
+            this.label2.Text = SResourceGetString.GetString(72286);
 
             this.tbFile.Location = new Point(132, 67);
-            this.tbFile.Name = SResourceGetString.eyj01t0av(72336);
+            this.tbFile.Name = SResourceGetString.GetString(72336);
             this.tbFile.ReadOnly = true;
             this.tbFile.Size = new Size(235, 20);
             this.tbFile.TabIndex = 4;
 
             this.btnBrowse.Location = new Point(373, 65);
-            this.btnBrowse.Name = SResourceGetString.eyj01t0av(72352);
+            this.btnBrowse.Name = SResourceGetString.GetString(72352);
             this.btnBrowse.Size = new Size(24, 23);
             this.btnBrowse.TabIndex = 5;
-            this.btnBrowse.Text = SResourceGetString.eyj01t0av(72374);
+            this.btnBrowse.Text = SResourceGetString.GetString(72374);
             this.btnBrowse.UseVisualStyleBackColor = true;
             this.btnBrowse.Click += new EventHandler(this.btnBrowse_Click);
 
             this.btnRegister.Enabled = false;
             this.btnRegister.Location = new Point(132, 244);
-            this.btnRegister.Name = SResourceGetString.eyj01t0av(72384);
+            this.btnRegister.Name = SResourceGetString.GetString(72384);
             this.btnRegister.Size = new Size(235, 23);
             this.btnRegister.TabIndex = 6;
-            this.btnRegister.Text = SResourceGetString.eyj01t0av(72410);
+            this.btnRegister.Text = SResourceGetString.GetString(72410);
             this.btnRegister.UseVisualStyleBackColor = true;
             this.btnRegister.Click += new EventHandler(this.btnRegister_Click);
 
             this.label3.AutoSize = true;
             this.label3.Location = new Point(12, 145);
-            this.label3.Name = SResourceGetString.eyj01t0av(72446);
+            this.label3.Name = SResourceGetString.GetString(72446);
             this.label3.Size = new Size(97, 13);
             this.label3.TabIndex = 7;
-            this.label3.Text = SResourceGetString.eyj01t0av(72462);
+            this.label3.Text = SResourceGetString.GetString(72462);
 
             this.tbNoOfLic.Location = new Point(132, 142);
-            this.tbNoOfLic.Name = SResourceGetString.eyj01t0av(72502);
+            this.tbNoOfLic.Name = SResourceGetString.GetString(72502);
             this.tbNoOfLic.ReadOnly = true;
             this.tbNoOfLic.Size = new Size(235, 20);
             this.tbNoOfLic.TabIndex = 9;
 
             this.tbValidFrom.Location = new Point(132, 168);
-            this.tbValidFrom.Name = SResourceGetString.eyj01t0av(72524);
+            this.tbValidFrom.Name = SResourceGetString.GetString(72524);
             this.tbValidFrom.ReadOnly = true;
             this.tbValidFrom.Size = new Size(235, 20);
             this.tbValidFrom.TabIndex = 10;
 
             this.tbValidTo.Location = new Point(132, 194);
-            this.tbValidTo.Name = SResourceGetString.eyj01t0av(72550);
+            this.tbValidTo.Name = SResourceGetString.GetString(72550);
             this.tbValidTo.ReadOnly = true;
             this.tbValidTo.Size = new Size(235, 20);
             this.tbValidTo.TabIndex = 11;
 
             this.label5.AutoSize = true;
             this.label5.Location = new Point(12, 171);
-            this.label5.Name = SResourceGetString.eyj01t0av(72572);
+            this.label5.Name = SResourceGetString.GetString(72572);
             this.label5.Size = new Size(53, 13);
             this.label5.TabIndex = 13;
-            this.label5.Text = SResourceGetString.eyj01t0av(72588);
+            this.label5.Text = SResourceGetString.GetString(72588);
 
             this.label6.AutoSize = true;
             this.label6.Location = new Point(12, 197);
-            this.label6.Name = SResourceGetString.eyj01t0av(72612);
+            this.label6.Name = SResourceGetString.GetString(72612);
             this.label6.Size = new Size(52, 13);
             this.label6.TabIndex = 14;
-            this.label6.Text = SResourceGetString.eyj01t0av(72628);
+            this.label6.Text = SResourceGetString.GetString(72628);
 
             this.backgroundWorker1.DoWork += new DoWorkEventHandler(this.backgroundWorker1_DoWork);
 
@@ -273,8 +273,8 @@ namespace AdminConsole
             this.FormBorderStyle = FormBorderStyle.Fixed3D;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = SResourceGetString.eyj01t0av(72654);
-            this.Text = SResourceGetString.eyj01t0av(72680);
+            this.Name = SResourceGetString.GetString(72654);
+            this.Text = SResourceGetString.GetString(72680);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -11,7 +11,7 @@ namespace AdminConsole
     /// <summary>String table of FormLicense (obfuscator getter).</summary>
     internal static class SResourceGetString
     {
-        internal static string eyj01t0av(int id)
+        internal static string GetString(int id)
         {
             switch (id)
             {

@@ -1,10 +1,10 @@
 // Lost string tables of the first commit (obfuscator getters the code calls but that exist nowhere). Each id returns the
 // literal inferred from where it is shown; the calls stay as they are.
-namespace ef1Bjw6JxXAGX04dxe
+namespace StringTable
 {
-    internal static class eYgJk0MPml23SOq7Fh
+    internal static class StringTable
     {
-        internal static string eyj01t0av(int id)
+        internal static string GetString(int id)
         {
             switch (id)
             {

@@ -33,15 +33,15 @@ namespace Setup
 
             public void RunInstallSteps(object sender, EventArgs e)
             {
-				if (StringTable.StringTable.eiHO8S4Gj(188)) {
+				if (StringTable.StringTable.GetBoolean(188)) {
 					try
 					{
 						Process deploy = new Process();
 
-						deploy.StartInfo.FileName = StringTable.StringTable.eyj01t0av(46408);
+						deploy.StartInfo.FileName = StringTable.StringTable.GetString(46408);
 						deploy.StartInfo.WorkingDirectory = Environment.SystemDirectory;
-						deploy.StartInfo.Arguments = StringTable.StringTable.eyj01t0av(46426);
-						Form.lblIISstatus.Text = StringTable.StringTable.eyj01t0av(48178);
+						deploy.StartInfo.Arguments = StringTable.StringTable.GetString(46426);
+						Form.lblIISstatus.Text = StringTable.StringTable.GetString(48178);
 						deploy.StartInfo.UseShellExecute = false;
 						deploy.StartInfo.CreateNoWindow = true;
 						deploy.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
@@ -52,7 +52,7 @@ namespace Setup
 						Form.iisversion = IISUtil.GetVersionOfIIS(out message);
 						if (Form.iisversion > 0)
 						{
-							MessageBox.Show(StringTable.StringTable.eyj01t0av(48260), SSCommanVariables.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+							MessageBox.Show(StringTable.StringTable.GetString(48260), SSCommanVariables.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 							Form.llblIISInst.Visible = false;
 							Form.panel1.Visible = false;
 							Form.panel2.Enabled = true;

@@ -68,18 +68,13 @@ namespace StringTable
             { 48178, "Installing IIS. Please wait..." }, { 48260, "IIS is installed." },
         };
 
-        internal static string eyj01t0av(int id)
-        {
-            return strings[id];
-        }
-
         internal static string GetString(int id)
         {
             return strings[id];
         }
 
         /// <summary>The obfuscator's boolean constants (188: the IIS install runs).</summary>
-        internal static bool eiHO8S4Gj(int id)
+        internal static bool GetBoolean(int id)
         {
             return id == 188;
         }

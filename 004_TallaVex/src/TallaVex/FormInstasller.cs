@@ -50,7 +50,7 @@ namespace Setup
 
 				FormWeb frmWeb = new FormWeb(uriToOpen);
 
-				frmWeb.Text = StringTable.StringTable.eyj01t0av(48314);
+				frmWeb.Text = StringTable.StringTable.GetString(48314);
 
 				frmWeb.ShowDialog();
 			}

@@ -31,7 +31,7 @@ namespace Setup
                 {
                     if (field.Text == string.Empty)
                     {
-                        errorProvider1.SetError(field, StringTable.StringTable.eyj01t0av(25790));
+                        errorProvider1.SetError(field, StringTable.StringTable.GetString(25790));
                     }
                 }
                 return;
@@ -62,7 +62,7 @@ namespace Setup
                 lbtnHelpdesk.Visible = runFirst;
 
                 WebServiceSettings settings = (WebServiceSettings)LoadWebServiceSettings(
-                    Path.Combine(FormDemo.webPagePath, StringTable.StringTable.eyj01t0av(25416)));
+                    Path.Combine(FormDemo.webPagePath, StringTable.StringTable.GetString(25416)));
                 if (settings == null)
                 {
                     settings = new WebServiceSettings();
@@ -71,20 +71,20 @@ namespace Setup
                 settings.WebsiteName = tbWebsitename.Text;
                 settings.ApplicationPool = tbApplicationPool.Text;
                 SaveWebServiceSettings(settings,
-                    Path.Combine(FormDemo.webPagePath, StringTable.StringTable.eyj01t0av(25464)));
+                    Path.Combine(FormDemo.webPagePath, StringTable.StringTable.GetString(25464)));
 
                 rbtnWebConfig.BackColor = GetButtonBackColor(FormBase.themeManager);
-                SetInfo(InfoAction.CAPTION, StringTable.StringTable.eyj01t0av(25512));
-                btnNext.Text = StringTable.StringTable.eyj01t0av(25574);
+                SetInfo(InfoAction.CAPTION, StringTable.StringTable.GetString(25512));
+                btnNext.Text = StringTable.StringTable.GetString(25574);
                 btnNext.Visible = false;
-                btnCancel.Text = StringTable.StringTable.eyj01t0av(25588);
+                btnCancel.Text = StringTable.StringTable.GetString(25588);
 
                 Dictionary<string, string> items = new Dictionary<string, string>();
-                items[StringTable.StringTable.eyj01t0av(25602)] =
+                items[StringTable.StringTable.GetString(25602)] =
                     DateTime.Now.ToString(CultureInfo.InvariantCulture);
-                items[StringTable.StringTable.eyj01t0av(25614)] =
+                items[StringTable.StringTable.GetString(25614)] =
                     Assembly.GetExecutingAssembly().GetName().Version.ToString();
-                items[StringTable.StringTable.eyj01t0av(25632)] = FormDemo.webPagePath;
+                items[StringTable.StringTable.GetString(25632)] = FormDemo.webPagePath;
 
                 tbApplicationPool.Enabled = false;
                 tbWebsitename.Enabled = false;
@@ -94,10 +94,10 @@ namespace Setup
                 GeneralLib.RegUtil.RegUtils.RegisterApplication(SSCommanVariables.ApplicationName,
                     InstallMode.ServerWeb.ToString(), items);
 
-                File.Copy(Path.Combine(FormDemo.serviceExePath, StringTable.StringTable.eyj01t0av(25644)),
-                    Path.Combine(FormDemo.webPagePath, StringTable.StringTable.eyj01t0av(25686)), true);
+                File.Copy(Path.Combine(FormDemo.serviceExePath, StringTable.StringTable.GetString(25644)),
+                    Path.Combine(FormDemo.webPagePath, StringTable.StringTable.GetString(25686)), true);
 
-                MessageBox.Show(StringTable.StringTable.eyj01t0av(25728),
+                MessageBox.Show(StringTable.StringTable.GetString(25728),
                     SSCommanVariables.ApplicationName,
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Asterisk);

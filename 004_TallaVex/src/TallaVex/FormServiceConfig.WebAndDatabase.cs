@@ -71,26 +71,26 @@ void bgwIISInst_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
     [MethodImpl(MethodImplOptions.NoInlining)]
 private void llblAdminConsole_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 {
-	StartProcess(CombinePaths(FormDemo.adminExePath, StringTable.StringTable.eyj01t0av(22604)));
+	StartProcess(CombinePaths(FormDemo.adminExePath, StringTable.StringTable.GetString(22604)));
 }
     [MethodImpl(MethodImplOptions.NoInlining)]
 private void llblHelpdesk_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 {
-	StartProcess(CombinePaths(FormDemo.helpdeskExePath, StringTable.StringTable.eyj01t0av(22660)));
+	StartProcess(CombinePaths(FormDemo.helpdeskExePath, StringTable.StringTable.GetString(22660)));
 }
     [MethodImpl(MethodImplOptions.NoInlining)]
 private void llblUser_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 {
-	StartProcess(CombinePaths(FormDemo.userExePath, StringTable.StringTable.eyj01t0av(22710)));
+	StartProcess(CombinePaths(FormDemo.userExePath, StringTable.StringTable.GetString(22710)));
 }
     [MethodImpl(MethodImplOptions.NoInlining)]
 private void btnCancel_Click(object sender, EventArgs e)
 {
-	if (System.Windows.Forms.DialogResult.OK == ShowMessageBox(StringTable.StringTable.eyj01t0av(22764), SelfServiceComman.SSCommanVariables.ApplicationName, System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Asterisk))
+	if (System.Windows.Forms.DialogResult.OK == ShowMessageBox(StringTable.StringTable.GetString(22764), SelfServiceComman.SSCommanVariables.ApplicationName, System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Asterisk))
 	{
 		if (!this.install)
 		{
-DeleteFile(CombinePaths(GetExeDirectory(), StringTable.StringTable.eyj01t0av(22828)));
+DeleteFile(CombinePaths(GetExeDirectory(), StringTable.StringTable.GetString(22828)));
 		}
 		ExitApplication();
 	}
@@ -102,7 +102,7 @@ private bool CreateDataBase(SelfServiceComman.DBManagement management, out strin
 	message = "";
 	try
 	{
-		string serviceName = string.Equals(management.Edition, StringTable.StringTable.eyj01t0av(22870), System.StringComparison.InvariantCultureIgnoreCase) ? StringTable.StringTable.eyj01t0av(22920) : StringTable.StringTable.eyj01t0av(22894);
+		string serviceName = string.Equals(management.Edition, StringTable.StringTable.GetString(22870), System.StringComparison.InvariantCultureIgnoreCase) ? StringTable.StringTable.GetString(22920) : StringTable.StringTable.GetString(22894);
 		ServiceState serv = QueryServiceState(serviceName);
 		if (serv == ServiceState.Stop)
 		{
@@ -112,7 +112,7 @@ private bool CreateDataBase(SelfServiceComman.DBManagement management, out strin
 		serv = QueryServiceState(serviceName);
 		if (management.Edition.IsFileSystem || serv == ServiceState.Start || serv == ServiceState.Exists)
 		{
-			SelfServiceComman.ServiceSetting serviceSetting = (SelfServiceComman.ServiceSetting)LoadServiceSettings(CombinePaths(FormDemo.serviceExePath, StringTable.StringTable.eyj01t0av(22956)));
+			SelfServiceComman.ServiceSetting serviceSetting = (SelfServiceComman.ServiceSetting)LoadServiceSettings(CombinePaths(FormDemo.serviceExePath, StringTable.StringTable.GetString(22956)));
 			// the storage (the file edition's tables) is the service's, in its own Config folder, not the installer's
 			string installerDirectory = GeneralLib.GeneralVariables.GetExeDirectory;
 			GeneralLib.GeneralVariables.GetExeDirectory = FormDemo.serviceExePath;
@@ -122,7 +122,7 @@ private bool CreateDataBase(SelfServiceComman.DBManagement management, out strin
 			if (created)
 			{
 				XElement database_setting = (XElement)ParseXElement(GetXmlStringFromDBManagement(management));
-				SaveXElement(database_setting, CombineThreePaths(FormDemo.serviceExePath, StringTable.StringTable.eyj01t0av(22998), StringTable.StringTable.eyj01t0av(23030)));
+				SaveXElement(database_setting, CombineThreePaths(FormDemo.serviceExePath, StringTable.StringTable.GetString(22998), StringTable.StringTable.GetString(23030)));
 				flag = true;
 				ISSManager.ServiceClient client = new ISSManager.ServiceClient(serviceSetting.Host, serviceSetting.TcpPort.ToString());
 				ISSManager.ICommonClient common_client = client.GetCommonClient(out message);
@@ -130,12 +130,12 @@ private bool CreateDataBase(SelfServiceComman.DBManagement management, out strin
 				{
 					RefreshDBManagement2(common_client);
 				}
-				message = StringTable.StringTable.eyj01t0av(23074);
+				message = StringTable.StringTable.GetString(23074);
 			}
 		}
 		else
 		{
-			message = StringTable.StringTable.eyj01t0av(23136);
+			message = StringTable.StringTable.GetString(23136);
 		}
 	}
 	catch (System.Exception ex)
@@ -151,7 +151,7 @@ private SelfServiceComman.DBManagement GetDBManagement()
 	SelfServiceComman.DBManagement result = null;
 	try
 	{
-		SelfServiceComman.ServiceSetting serviceSetting = (SelfServiceComman.ServiceSetting)LoadServiceSettings(CombinePaths(FormDemo.serviceExePath, StringTable.StringTable.eyj01t0av(23330)));
+		SelfServiceComman.ServiceSetting serviceSetting = (SelfServiceComman.ServiceSetting)LoadServiceSettings(CombinePaths(FormDemo.serviceExePath, StringTable.StringTable.GetString(23330)));
 		ISSManager.ServiceClient client = new ISSManager.ServiceClient(serviceSetting.Host, serviceSetting.TcpPort.ToString());
 		ISSManager.ICommonClient common_client = client.GetCommonClient(out message);
 		if (IsServiceRunning(client))
@@ -172,33 +172,33 @@ private string GetPortal(out string bindingInfo)
 	bindingInfo = string.Empty;
 	try
 	{
-		if (CheckFileExists(CombinePaths(FormDemo.webPagePath, StringTable.StringTable.eyj01t0av(23372))))
+		if (CheckFileExists(CombinePaths(FormDemo.webPagePath, StringTable.StringTable.GetString(23372))))
 		{
-			XElement appElement = (XElement)LoadXElement(CombinePaths(FormDemo.webPagePath, StringTable.StringTable.eyj01t0av(23420)));
-			object siteElement = GetChildElement(appElement, ToXName(StringTable.StringTable.eyj01t0av(23492)));
+			XElement appElement = (XElement)LoadXElement(CombinePaths(FormDemo.webPagePath, StringTable.StringTable.GetString(23420)));
+			object siteElement = GetChildElement(appElement, ToXName(StringTable.StringTable.GetString(23492)));
 			if (siteElement == null)
 			{
-				siteElement = new XElement((XName)ToXName(StringTable.StringTable.eyj01t0av(23518)), "");
+				siteElement = new XElement((XName)ToXName(StringTable.StringTable.GetString(23518)), "");
 			}
 			string siteValue = (string)GetElementValue(siteElement);
 			if (IsNullOrEmptyString(siteValue))
 			{
-				ShowMessageBox(StringTable.StringTable.eyj01t0av(23634), SelfServiceComman.SSCommanVariables.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+				ShowMessageBox(StringTable.StringTable.GetString(23634), SelfServiceComman.SSCommanVariables.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
 			}
 			else
 			{
 				string SiteName = string.Empty;
 				int SID = IISUtil.GetSiteId(siteValue, out SiteName);
 				Microsoft.Web.Administration.Site site = (Microsoft.Web.Administration.Site)GetIisSiteDetail(SID.ToString());
-				message = GetAttributeValue2(((Microsoft.Web.Administration.ConfigurationElementCollectionBase<Microsoft.Web.Administration.Binding>)GetSiteBindings(site))[0], StringTable.StringTable.eyj01t0av(23544)).ToString();
-				bindingInfo = GetAttributeValue2(((Microsoft.Web.Administration.ConfigurationElementCollectionBase<Microsoft.Web.Administration.Binding>)GetSiteBindings(site))[0], StringTable.StringTable.eyj01t0av(23564)).ToString();
+				message = GetAttributeValue2(((Microsoft.Web.Administration.ConfigurationElementCollectionBase<Microsoft.Web.Administration.Binding>)GetSiteBindings(site))[0], StringTable.StringTable.GetString(23544)).ToString();
+				bindingInfo = GetAttributeValue2(((Microsoft.Web.Administration.ConfigurationElementCollectionBase<Microsoft.Web.Administration.Binding>)GetSiteBindings(site))[0], StringTable.StringTable.GetString(23564)).ToString();
 				string[] siteAdress = ((IEnumerable<string>)SplitString(bindingInfo, new char[]
 				{
 					':'
 				})).ToArray();
-				if (EqualsString(siteAdress[0], StringTable.StringTable.eyj01t0av(23604)) || IsNullOrEmptyString(siteAdress[0]))
+				if (EqualsString(siteAdress[0], StringTable.StringTable.GetString(23604)) || IsNullOrEmptyString(siteAdress[0]))
 				{
-					bindingInfo = (string)ConcatStrings(StringTable.StringTable.eyj01t0av(23610), siteAdress[1]);
+					bindingInfo = (string)ConcatStrings(StringTable.StringTable.GetString(23610), siteAdress[1]);
 				}
 			}
 		}
@@ -216,20 +216,20 @@ private void FormServiceConfig_FormClosing(object sender, FormClosingEventArgs e
 	{
 		return;
 	}
-	if (System.Windows.Forms.DialogResult.OK != ShowMessageBox(StringTable.StringTable.eyj01t0av(23712), SelfServiceComman.SSCommanVariables.ApplicationName, System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Asterisk))
+	if (System.Windows.Forms.DialogResult.OK != ShowMessageBox(StringTable.StringTable.GetString(23712), SelfServiceComman.SSCommanVariables.ApplicationName, System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Asterisk))
 	{
 		return;
 	}
 	if (!this.install)
 	{
-		DeleteFile(CombinePaths(GetExeDirectory(), StringTable.StringTable.eyj01t0av(23776)));
+		DeleteFile(CombinePaths(GetExeDirectory(), StringTable.StringTable.GetString(23776)));
 	}
 	ExitApplication();
 }
     [MethodImpl(MethodImplOptions.NoInlining)]
 public string GetProcessOwner(int processid)
 {
-            string data = StringTable.StringTable.eyj01t0av(23818) + processid + StringTable.StringTable.eyj01t0av(23916);
+            string data = StringTable.StringTable.GetString(23818) + processid + StringTable.StringTable.GetString(23916);
             ManagementObjectSearcher searcher = new ManagementObjectSearcher(data);
             ManagementObjectCollection moc = searcher.Get();
             foreach (ManagementObject mo in moc)
@@ -237,12 +237,12 @@ public string GetProcessOwner(int processid)
                 string[] array = new string[2];
                 array[0] = string.Empty;
                 array[1] = string.Empty;
-                if (Convert.ToInt32(mo.InvokeMethod(StringTable.StringTable.eyj01t0av(23922), array)) == 0)
+                if (Convert.ToInt32(mo.InvokeMethod(StringTable.StringTable.GetString(23922), array)) == 0)
                 {
                     return array[0];
                 }
             }
-            return StringTable.StringTable.eyj01t0av(23942);
+            return StringTable.StringTable.GetString(23942);
     }
     }
 }

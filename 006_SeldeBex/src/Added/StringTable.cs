@@ -31,7 +31,7 @@ namespace Resources2
             { 5724, "ucdbConfiguration1" }, { 5764, "Form1" }, { 5778, "Self Service Manager" },
         };
 
-        internal static string eyj01t0av(int id)
+        internal static string GetString(int id)
         {
             string text;
             return strings.TryGetValue(id, out text) ? text : string.Empty;

@@ -95,7 +95,7 @@ namespace ServiceController
             this.tableLayoutPanel1.Dock = DockStyle.Fill;
             this.tableLayoutPanel1.Location = new System.Drawing.Point(0, 0);
             this.tableLayoutPanel1.Margin = new System.Windows.Forms.Padding(0);
-            this.tableLayoutPanel1.Name = Resources2.StringTable.eyj01t0av(3428);
+            this.tableLayoutPanel1.Name = Resources2.StringTable.GetString(3428);
             this.tableLayoutPanel1.RowCount = 6;
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(SizeType.Absolute, 0f));
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(SizeType.Absolute, 0f));
@@ -110,25 +110,25 @@ namespace ServiceController
             this.pnlLastFooter.Controls.Add(this.btnNext);
             this.pnlLastFooter.Dock = DockStyle.Right;
             this.pnlLastFooter.Location = new System.Drawing.Point(303, 528);
-            this.pnlLastFooter.Name = Resources2.StringTable.eyj01t0av(3466);
+            this.pnlLastFooter.Name = Resources2.StringTable.GetString(3466);
             this.pnlLastFooter.Size = new System.Drawing.Size(249, 24);
             this.pnlLastFooter.TabIndex = 2;
 
             this.btMainCancel.Dock = DockStyle.Right;
             this.btMainCancel.Location = new System.Drawing.Point(99, 0);
-            this.btMainCancel.Name = Resources2.StringTable.eyj01t0av(3496);
+            this.btMainCancel.Name = Resources2.StringTable.GetString(3496);
             this.btMainCancel.Size = new System.Drawing.Size(75, 24);
             this.btMainCancel.TabIndex = 1;
-            this.btMainCancel.Text = Resources2.StringTable.eyj01t0av(3524);
+            this.btMainCancel.Text = Resources2.StringTable.GetString(3524);
             this.btMainCancel.UseVisualStyleBackColor = true;
             this.btMainCancel.Click += new System.EventHandler(this.btMainCancel_Click);
 
             this.btnNext.Dock = DockStyle.Right;
             this.btnNext.Location = new System.Drawing.Point(174, 0);
-            this.btnNext.Name = Resources2.StringTable.eyj01t0av(3538);
+            this.btnNext.Name = Resources2.StringTable.GetString(3538);
             this.btnNext.Size = new System.Drawing.Size(75, 24);
             this.btnNext.TabIndex = 0;
-            this.btnNext.Text = Resources2.StringTable.eyj01t0av(3556);
+            this.btnNext.Text = Resources2.StringTable.GetString(3556);
             this.btnNext.UseVisualStyleBackColor = true;
             this.btnNext.Visible = false;
             this.btnNext.Click += new System.EventHandler(this.btnNext_Click);
@@ -139,7 +139,7 @@ namespace ServiceController
             this.pnlHeader.Dock = DockStyle.Fill;
             this.pnlHeader.Location = new System.Drawing.Point(0, 0);
             this.pnlHeader.Margin = new System.Windows.Forms.Padding(0);
-            this.pnlHeader.Name = Resources2.StringTable.eyj01t0av(3568);
+            this.pnlHeader.Name = Resources2.StringTable.GetString(3568);
             this.pnlHeader.Size = new System.Drawing.Size(555, 1);
             this.pnlHeader.TabIndex = 3;
             this.pnlHeader.Visible = false;
@@ -149,11 +149,11 @@ namespace ServiceController
             this.rbScope.Enabled = false;
             this.rbScope.FlatStyle = FlatStyle.Flat;
             this.rbScope.Location = new System.Drawing.Point(130, 0);
-            this.rbScope.Name = Resources2.StringTable.eyj01t0av(3590);
+            this.rbScope.Name = Resources2.StringTable.GetString(3590);
             this.rbScope.Size = new System.Drawing.Size(132, 30);
             this.rbScope.TabIndex = 2;
             this.rbScope.TabStop = true;
-            this.rbScope.Text = Resources2.StringTable.eyj01t0av(3608);
+            this.rbScope.Text = Resources2.StringTable.GetString(3608);
             this.rbScope.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.rbScope.UseVisualStyleBackColor = false;
 
@@ -162,11 +162,11 @@ namespace ServiceController
             this.rbDatabase.Enabled = false;
             this.rbDatabase.FlatStyle = FlatStyle.Flat;
             this.rbDatabase.Location = new System.Drawing.Point(260, 0);
-            this.rbDatabase.Name = Resources2.StringTable.eyj01t0av(3650);
+            this.rbDatabase.Name = Resources2.StringTable.GetString(3650);
             this.rbDatabase.Size = new System.Drawing.Size(185, 30);
             this.rbDatabase.TabIndex = 1;
             this.rbDatabase.TabStop = true;
-            this.rbDatabase.Text = Resources2.StringTable.eyj01t0av(3674);
+            this.rbDatabase.Text = Resources2.StringTable.GetString(3674);
             this.rbDatabase.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.rbDatabase.UseVisualStyleBackColor = false;
 
@@ -175,20 +175,20 @@ namespace ServiceController
             this.rbService.Enabled = false;
             this.rbService.FlatStyle = FlatStyle.Flat;
             this.rbService.Location = new System.Drawing.Point(2, 0);
-            this.rbService.Name = Resources2.StringTable.eyj01t0av(3722);
+            this.rbService.Name = Resources2.StringTable.GetString(3722);
             this.rbService.Size = new System.Drawing.Size(132, 30);
             this.rbService.TabIndex = 0;
             this.rbService.TabStop = true;
-            this.rbService.Text = Resources2.StringTable.eyj01t0av(3744);
+            this.rbService.Text = Resources2.StringTable.GetString(3744);
             this.rbService.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.rbService.UseVisualStyleBackColor = false;
 
             this.lblMainInfo.AutoSize = true;
             this.lblMainInfo.Dock = DockStyle.Fill;
-            this.lblMainInfo.Font = new System.Drawing.Font(Resources2.StringTable.eyj01t0av(3790), 9f, System.Drawing.FontStyle.Bold);
+            this.lblMainInfo.Font = new System.Drawing.Font(Resources2.StringTable.GetString(3790), 9f, System.Drawing.FontStyle.Bold);
             this.lblMainInfo.ForeColor = GetMainInfoForeColor();
             this.lblMainInfo.Location = new System.Drawing.Point(3, 0);
-            this.lblMainInfo.Name = Resources2.StringTable.eyj01t0av(3834);
+            this.lblMainInfo.Name = Resources2.StringTable.GetString(3834);
             this.lblMainInfo.Size = new System.Drawing.Size(549, 1);
             this.lblMainInfo.TabIndex = 4;
             this.lblMainInfo.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -223,7 +223,7 @@ namespace ServiceController
             this.tcContainer.Dock = DockStyle.Fill;
             this.tcContainer.HotTrack = true;
             this.tcContainer.Location = new System.Drawing.Point(3, 3);
-            this.tcContainer.Name = Resources2.StringTable.eyj01t0av(3860);
+            this.tcContainer.Name = Resources2.StringTable.GetString(3860);
             this.tcContainer.SelectedIndex = 0;
             this.tcContainer.Size = new System.Drawing.Size(549, 519);
             this.tcContainer.TabIndex = 1;
@@ -231,11 +231,11 @@ namespace ServiceController
             this.tpServiceControl.BackColor = GetPageBackColor();
             this.tpServiceControl.Controls.Add(this.tlpMain);
             this.tpServiceControl.Location = new System.Drawing.Point(4, 23);
-            this.tpServiceControl.Name = Resources2.StringTable.eyj01t0av(3886);
+            this.tpServiceControl.Name = Resources2.StringTable.GetString(3886);
             this.tpServiceControl.Padding = new System.Windows.Forms.Padding(3);
             this.tpServiceControl.Size = new System.Drawing.Size(541, 492);
             this.tpServiceControl.TabIndex = 0;
-            this.tpServiceControl.Text = Resources2.StringTable.eyj01t0av(3922);
+            this.tpServiceControl.Text = Resources2.StringTable.GetString(3922);
 
             this.tlpMain.ColumnCount = 3;
             this.tlpMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(SizeType.Percent, 50f));
@@ -249,7 +249,7 @@ namespace ServiceController
             this.tlpMain.Dock = DockStyle.Fill;
             this.tlpMain.Location = new System.Drawing.Point(3, 3);
             this.tlpMain.Margin = new System.Windows.Forms.Padding(0);
-            this.tlpMain.Name = Resources2.StringTable.eyj01t0av(3970);
+            this.tlpMain.Name = Resources2.StringTable.GetString(3970);
             this.tlpMain.RowCount = 5;
             this.tlpMain.RowStyles.Add(new System.Windows.Forms.RowStyle(SizeType.Absolute, 0f));
             this.tlpMain.RowStyles.Add(new System.Windows.Forms.RowStyle(SizeType.Absolute, 304f));
@@ -263,10 +263,10 @@ namespace ServiceController
             this.lblHeader.Dock = DockStyle.Fill;
             this.lblHeader.Location = new System.Drawing.Point(46, 0);
             this.lblHeader.Margin = new System.Windows.Forms.Padding(0);
-            this.lblHeader.Name = Resources2.StringTable.eyj01t0av(3988);
+            this.lblHeader.Name = Resources2.StringTable.GetString(3988);
             this.lblHeader.Size = new System.Drawing.Size(442, 1);
             this.lblHeader.TabIndex = 0;
-            this.lblHeader.Text = Resources2.StringTable.eyj01t0av(4010);
+            this.lblHeader.Text = Resources2.StringTable.GetString(4010);
             this.lblHeader.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lblHeader.Visible = false;
             this.lblHeader.Paint += new PaintEventHandler(this.lblHeader_Paint);
@@ -287,14 +287,14 @@ namespace ServiceController
             this.pnlContainer.Controls.Add(this.label1);
             this.pnlContainer.Dock = DockStyle.Fill;
             this.pnlContainer.Location = new System.Drawing.Point(49, 3);
-            this.pnlContainer.Name = Resources2.StringTable.eyj01t0av(4050);
+            this.pnlContainer.Name = Resources2.StringTable.GetString(4050);
             this.pnlContainer.Size = new System.Drawing.Size(436, 298);
             this.pnlContainer.TabIndex = 1;
 
             this.lblInfo.AutoEllipsis = true;
             this.lblInfo.BackColor = GetInfoBackColor();
             this.lblInfo.Location = new System.Drawing.Point(4, 3);
-            this.lblInfo.Name = Resources2.StringTable.eyj01t0av(4078);
+            this.lblInfo.Name = Resources2.StringTable.GetString(4078);
             this.lblInfo.Size = new System.Drawing.Size(429, 36);
             this.lblInfo.TabIndex = 22;
 
@@ -304,75 +304,75 @@ namespace ServiceController
             this.pnlInstall.Controls.Add(this.lblIntallPortInfo);
             this.pnlInstall.Controls.Add(this.rbManul);
             this.pnlInstall.Location = new System.Drawing.Point(15, 179);
-            this.pnlInstall.Name = Resources2.StringTable.eyj01t0av(4096);
+            this.pnlInstall.Name = Resources2.StringTable.GetString(4096);
             this.pnlInstall.Size = new System.Drawing.Size(396, 116);
             this.pnlInstall.TabIndex = 12;
 
             this.btnPortavailability.Enabled = false;
             this.btnPortavailability.Location = new System.Drawing.Point(271, 60);
-            this.btnPortavailability.Name = Resources2.StringTable.eyj01t0av(4120);
+            this.btnPortavailability.Name = Resources2.StringTable.GetString(4120);
             this.btnPortavailability.Size = new System.Drawing.Size(118, 23);
             this.btnPortavailability.TabIndex = 12;
-            this.btnPortavailability.Text = Resources2.StringTable.eyj01t0av(4162);
+            this.btnPortavailability.Text = Resources2.StringTable.GetString(4162);
             this.btnPortavailability.UseVisualStyleBackColor = true;
             this.btnPortavailability.Click += new System.EventHandler(this.btnPortavailability_Click);
 
             this.rbDefualt.AutoSize = true;
             this.rbDefualt.Checked = true;
             this.rbDefualt.Location = new System.Drawing.Point(13, 19);
-            this.rbDefualt.Name = Resources2.StringTable.eyj01t0av(4202);
+            this.rbDefualt.Name = Resources2.StringTable.GetString(4202);
             this.rbDefualt.Size = new System.Drawing.Size(100, 17);
             this.rbDefualt.TabIndex = 7;
             this.rbDefualt.TabStop = true;
-            this.rbDefualt.Text = Resources2.StringTable.eyj01t0av(4224);
+            this.rbDefualt.Text = Resources2.StringTable.GetString(4224);
             this.rbDefualt.UseVisualStyleBackColor = true;
             this.rbDefualt.CheckedChanged += new System.EventHandler(this.rbDefualt_CheckedChanged);
 
             this.tbServiceport.Enabled = false;
             this.tbServiceport.Location = new System.Drawing.Point(138, 62);
-            this.tbServiceport.Name = Resources2.StringTable.eyj01t0av(4260);
+            this.tbServiceport.Name = Resources2.StringTable.GetString(4260);
             this.tbServiceport.Size = new System.Drawing.Size(127, 20);
             this.tbServiceport.TabIndex = 11;
             this.tbServiceport.KeyPress += new KeyPressEventHandler(this.tbPort_KeyPress);
 
             this.lblIntallPortInfo.AutoSize = true;
             this.lblIntallPortInfo.Location = new System.Drawing.Point(135, 93);
-            this.lblIntallPortInfo.Name = Resources2.StringTable.eyj01t0av(4290);
+            this.lblIntallPortInfo.Name = Resources2.StringTable.GetString(4290);
             this.lblIntallPortInfo.Size = new System.Drawing.Size(35, 13);
             this.lblIntallPortInfo.TabIndex = 6;
-            this.lblIntallPortInfo.Text = Resources2.StringTable.eyj01t0av(4328);
+            this.lblIntallPortInfo.Text = Resources2.StringTable.GetString(4328);
 
             this.rbManul.AutoSize = true;
             this.rbManul.Location = new System.Drawing.Point(13, 63);
-            this.rbManul.Name = Resources2.StringTable.eyj01t0av(4344);
+            this.rbManul.Name = Resources2.StringTable.GetString(4344);
             this.rbManul.Size = new System.Drawing.Size(108, 17);
             this.rbManul.TabIndex = 8;
-            this.rbManul.Text = Resources2.StringTable.eyj01t0av(4362);
+            this.rbManul.Text = Resources2.StringTable.GetString(4362);
             this.rbManul.UseVisualStyleBackColor = true;
             this.rbManul.CheckedChanged += new System.EventHandler(this.rbManul_CheckedChanged);
 
             this.btnStop.Enabled = false;
             this.btnStop.Location = new System.Drawing.Point(302, 140);
-            this.btnStop.Name = Resources2.StringTable.eyj01t0av(4402);
+            this.btnStop.Name = Resources2.StringTable.GetString(4402);
             this.btnStop.Size = new System.Drawing.Size(75, 23);
             this.btnStop.TabIndex = 21;
-            this.btnStop.Text = Resources2.StringTable.eyj01t0av(4420);
+            this.btnStop.Text = Resources2.StringTable.GetString(4420);
             this.btnStop.UseVisualStyleBackColor = true;
             this.btnStop.Click += new System.EventHandler(this.btnStop_Click);
 
             this.btnStart.Enabled = false;
             this.btnStart.Location = new System.Drawing.Point(220, 140);
-            this.btnStart.Name = Resources2.StringTable.eyj01t0av(4432);
+            this.btnStart.Name = Resources2.StringTable.GetString(4432);
             this.btnStart.Size = new System.Drawing.Size(75, 23);
             this.btnStart.TabIndex = 20;
-            this.btnStart.Text = Resources2.StringTable.eyj01t0av(4452);
+            this.btnStart.Text = Resources2.StringTable.GetString(4452);
             this.btnStart.UseVisualStyleBackColor = true;
             this.btnStart.Click += new System.EventHandler(this.btnStart_Click);
 
             this.tbStatus.BorderStyle = BorderStyle.None;
             this.tbStatus.Enabled = false;
             this.tbStatus.Location = new System.Drawing.Point(133, 142);
-            this.tbStatus.Name = Resources2.StringTable.eyj01t0av(4466);
+            this.tbStatus.Name = Resources2.StringTable.GetString(4466);
             this.tbStatus.Size = new System.Drawing.Size(271, 13);
             this.tbStatus.TabIndex = 19;
             this.tbStatus.Visible = false;
@@ -380,7 +380,7 @@ namespace ServiceController
             this.tbDisplayName.BorderStyle = BorderStyle.None;
             this.tbDisplayName.Enabled = false;
             this.tbDisplayName.Location = new System.Drawing.Point(133, 88);
-            this.tbDisplayName.Name = Resources2.StringTable.eyj01t0av(4486);
+            this.tbDisplayName.Name = Resources2.StringTable.GetString(4486);
             this.tbDisplayName.Size = new System.Drawing.Size(271, 13);
             this.tbDisplayName.TabIndex = 18;
             this.tbDisplayName.Visible = false;
@@ -388,52 +388,52 @@ namespace ServiceController
             this.tbServiceName.BorderStyle = BorderStyle.None;
             this.tbServiceName.Enabled = false;
             this.tbServiceName.Location = new System.Drawing.Point(133, 39);
-            this.tbServiceName.Name = Resources2.StringTable.eyj01t0av(4516);
+            this.tbServiceName.Name = Resources2.StringTable.GetString(4516);
             this.tbServiceName.Size = new System.Drawing.Size(271, 13);
             this.tbServiceName.TabIndex = 13;
             this.tbServiceName.Visible = false;
 
             this.lblStatus.AutoSize = true;
-            this.lblStatus.Font = new System.Drawing.Font(Resources2.StringTable.eyj01t0av(4546), 8.25f, System.Drawing.FontStyle.Bold);
+            this.lblStatus.Font = new System.Drawing.Font(Resources2.StringTable.GetString(4546), 8.25f, System.Drawing.FontStyle.Bold);
             this.lblStatus.Location = new System.Drawing.Point(130, 145);
-            this.lblStatus.Name = Resources2.StringTable.eyj01t0av(4590);
+            this.lblStatus.Name = Resources2.StringTable.GetString(4590);
             this.lblStatus.Size = new System.Drawing.Size(48, 13);
             this.lblStatus.TabIndex = 17;
-            this.lblStatus.Text = Resources2.StringTable.eyj01t0av(4612);
+            this.lblStatus.Text = Resources2.StringTable.GetString(4612);
 
             this.lblDisplayName.Location = new System.Drawing.Point(130, 91);
-            this.lblDisplayName.Name = Resources2.StringTable.eyj01t0av(4630);
+            this.lblDisplayName.Name = Resources2.StringTable.GetString(4630);
             this.lblDisplayName.Size = new System.Drawing.Size(291, 13);
             this.lblDisplayName.TabIndex = 15;
-            this.lblDisplayName.Text = Resources2.StringTable.eyj01t0av(4662);
+            this.lblDisplayName.Text = Resources2.StringTable.GetString(4662);
 
             this.pnlAfterInstall.Controls.Add(this.btnInstalledPortAvailability);
             this.pnlAfterInstall.Controls.Add(this.lblInstalledPortInfo);
             this.pnlAfterInstall.Controls.Add(this.tbPort);
             this.pnlAfterInstall.Controls.Add(this.label6);
             this.pnlAfterInstall.Location = new System.Drawing.Point(22, 188);
-            this.pnlAfterInstall.Name = Resources2.StringTable.eyj01t0av(4724);
+            this.pnlAfterInstall.Name = Resources2.StringTable.GetString(4724);
             this.pnlAfterInstall.Size = new System.Drawing.Size(386, 69);
             this.pnlAfterInstall.TabIndex = 13;
             this.pnlAfterInstall.Visible = false;
 
             this.btnInstalledPortAvailability.Location = new System.Drawing.Point(264, 7);
-            this.btnInstalledPortAvailability.Name = Resources2.StringTable.eyj01t0av(4758);
+            this.btnInstalledPortAvailability.Name = Resources2.StringTable.GetString(4758);
             this.btnInstalledPortAvailability.Size = new System.Drawing.Size(118, 23);
             this.btnInstalledPortAvailability.TabIndex = 13;
-            this.btnInstalledPortAvailability.Text = Resources2.StringTable.eyj01t0av(4818);
+            this.btnInstalledPortAvailability.Text = Resources2.StringTable.GetString(4818);
             this.btnInstalledPortAvailability.UseVisualStyleBackColor = true;
             this.btnInstalledPortAvailability.Click += new EventHandler(this.btnInstalledPortAvailability_Click);
 
             this.lblInstalledPortInfo.AutoSize = true;
             this.lblInstalledPortInfo.Location = new System.Drawing.Point(108, 46);
-            this.lblInstalledPortInfo.Name = Resources2.StringTable.eyj01t0av(4858);
+            this.lblInstalledPortInfo.Name = Resources2.StringTable.GetString(4858);
             this.lblInstalledPortInfo.Size = new System.Drawing.Size(35, 13);
             this.lblInstalledPortInfo.TabIndex = 7;
-            this.lblInstalledPortInfo.Text = Resources2.StringTable.eyj01t0av(4902);
+            this.lblInstalledPortInfo.Text = Resources2.StringTable.GetString(4902);
 
             this.tbPort.Location = new System.Drawing.Point(111, 9);
-            this.tbPort.Name = Resources2.StringTable.eyj01t0av(4918);
+            this.tbPort.Name = Resources2.StringTable.GetString(4918);
             this.tbPort.Size = new System.Drawing.Size(147, 20);
             this.tbPort.TabIndex = 6;
             this.tbPort.TextChanged += new System.EventHandler(this.tbPort_TextChanged);
@@ -441,59 +441,59 @@ namespace ServiceController
 
             this.label6.AutoSize = true;
             this.label6.Location = new System.Drawing.Point(6, 12);
-            this.label6.Name = Resources2.StringTable.eyj01t0av(4934);
+            this.label6.Name = Resources2.StringTable.GetString(4934);
             this.label6.Size = new System.Drawing.Size(26, 13);
             this.label6.TabIndex = 5;
-            this.label6.Text = Resources2.StringTable.eyj01t0av(4950);
+            this.label6.Text = Resources2.StringTable.GetString(4950);
 
             this.label5.AutoSize = true;
             this.label5.Location = new System.Drawing.Point(28, 145);
-            this.label5.Name = Resources2.StringTable.eyj01t0av(4962);
+            this.label5.Name = Resources2.StringTable.GetString(4962);
             this.label5.Size = new System.Drawing.Size(37, 13);
             this.label5.TabIndex = 4;
-            this.label5.Text = Resources2.StringTable.eyj01t0av(4978);
+            this.label5.Text = Resources2.StringTable.GetString(4978);
 
             this.label3.AutoSize = true;
             this.label3.Location = new System.Drawing.Point(28, 91);
-            this.label3.Name = Resources2.StringTable.eyj01t0av(4994);
+            this.label3.Name = Resources2.StringTable.GetString(4994);
             this.label3.Size = new System.Drawing.Size(70, 13);
             this.label3.TabIndex = 2;
-            this.label3.Text = Resources2.StringTable.eyj01t0av(5010);
+            this.label3.Text = Resources2.StringTable.GetString(5010);
 
             this.lblServiceName.Location = new System.Drawing.Point(130, 42);
-            this.lblServiceName.Name = Resources2.StringTable.eyj01t0av(5038);
+            this.lblServiceName.Name = Resources2.StringTable.GetString(5038);
             this.lblServiceName.Size = new System.Drawing.Size(291, 13);
             this.lblServiceName.TabIndex = 1;
-            this.lblServiceName.Text = Resources2.StringTable.eyj01t0av(5070);
+            this.lblServiceName.Text = Resources2.StringTable.GetString(5070);
 
             this.label1.AutoSize = true;
             this.label1.Location = new System.Drawing.Point(28, 42);
-            this.label1.Name = Resources2.StringTable.eyj01t0av(5116);
+            this.label1.Name = Resources2.StringTable.GetString(5116);
             this.label1.Size = new System.Drawing.Size(72, 13);
             this.label1.TabIndex = 0;
-            this.label1.Text = Resources2.StringTable.eyj01t0av(5132);
+            this.label1.Text = Resources2.StringTable.GetString(5132);
 
             this.pnlFooter.Controls.Add(this.btnCancel);
             this.pnlFooter.Controls.Add(this.btnReStart);
             this.pnlFooter.Location = new System.Drawing.Point(49, 307);
-            this.pnlFooter.Name = Resources2.StringTable.eyj01t0av(5160);
+            this.pnlFooter.Name = Resources2.StringTable.GetString(5160);
             this.pnlFooter.Size = new System.Drawing.Size(436, 110);
             this.pnlFooter.TabIndex = 2;
 
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.Location = new System.Drawing.Point(325, 3);
-            this.btnCancel.Name = Resources2.StringTable.eyj01t0av(5182);
+            this.btnCancel.Name = Resources2.StringTable.GetString(5182);
             this.btnCancel.Size = new System.Drawing.Size(75, 23);
             this.btnCancel.TabIndex = 10;
-            this.btnCancel.Text = Resources2.StringTable.eyj01t0av(5204);
+            this.btnCancel.Text = Resources2.StringTable.GetString(5204);
             this.btnCancel.UseVisualStyleBackColor = true;
             this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
 
             this.btnReStart.Location = new System.Drawing.Point(244, 3);
-            this.btnReStart.Name = Resources2.StringTable.eyj01t0av(5220);
+            this.btnReStart.Name = Resources2.StringTable.GetString(5220);
             this.btnReStart.Size = new System.Drawing.Size(75, 23);
             this.btnReStart.TabIndex = 9;
-            this.btnReStart.Text = Resources2.StringTable.eyj01t0av(5244);
+            this.btnReStart.Text = Resources2.StringTable.GetString(5244);
             this.btnReStart.UseVisualStyleBackColor = true;
             this.btnReStart.Click += new System.EventHandler(this.btnReStart_Click);
 
@@ -501,54 +501,54 @@ namespace ServiceController
             this.lblSliter.Dock = DockStyle.Fill;
             this.lblSliter.Location = new System.Drawing.Point(46, 304);
             this.lblSliter.Margin = new System.Windows.Forms.Padding(0);
-            this.lblSliter.Name = Resources2.StringTable.eyj01t0av(5262);
+            this.lblSliter.Name = Resources2.StringTable.GetString(5262);
             this.lblSliter.Size = new System.Drawing.Size(442, 1);
             this.lblSliter.TabIndex = 3;
-            this.lblSliter.Text = Resources2.StringTable.eyj01t0av(5284);
+            this.lblSliter.Text = Resources2.StringTable.GetString(5284);
             this.lblSliter.Visible = false;
 
             this.lblServiceInfo.AutoSize = true;
             this.lblServiceInfo.Dock = DockStyle.Fill;
-            this.lblServiceInfo.Font = new System.Drawing.Font(Resources2.StringTable.eyj01t0av(5290), 8.25f, System.Drawing.FontStyle.Italic);
+            this.lblServiceInfo.Font = new System.Drawing.Font(Resources2.StringTable.GetString(5290), 8.25f, System.Drawing.FontStyle.Italic);
             this.lblServiceInfo.ForeColor = GetServiceInfoForeColor();
             this.lblServiceInfo.Location = new System.Drawing.Point(49, 431);
-            this.lblServiceInfo.Name = Resources2.StringTable.eyj01t0av(5334);
+            this.lblServiceInfo.Name = Resources2.StringTable.GetString(5334);
             this.lblServiceInfo.Size = new System.Drawing.Size(436, 55);
             this.lblServiceInfo.TabIndex = 11;
-            this.lblServiceInfo.Text = Resources2.StringTable.eyj01t0av(5366);
+            this.lblServiceInfo.Text = Resources2.StringTable.GetString(5366);
             this.lblServiceInfo.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 
             this.tpScopeConfig.BackColor = GetPageBackColor();
             this.tpScopeConfig.Controls.Add(this.formNewScopeManagement1);
             this.tpScopeConfig.Location = new System.Drawing.Point(4, 23);
-            this.tpScopeConfig.Name = Resources2.StringTable.eyj01t0av(5486);
+            this.tpScopeConfig.Name = Resources2.StringTable.GetString(5486);
             this.tpScopeConfig.Padding = new System.Windows.Forms.Padding(3);
             this.tpScopeConfig.Size = new System.Drawing.Size(541, 432);
             this.tpScopeConfig.TabIndex = 2;
-            this.tpScopeConfig.Text = Resources2.StringTable.eyj01t0av(5516);
+            this.tpScopeConfig.Text = Resources2.StringTable.GetString(5516);
 
             this.formNewScopeManagement1.Dock = DockStyle.Fill;
             this.formNewScopeManagement1.Location = new System.Drawing.Point(3, 3);
             this.formNewScopeManagement1.Margin = new System.Windows.Forms.Padding(4, 7, 4, 7);
-            this.formNewScopeManagement1.Name = Resources2.StringTable.eyj01t0av(5558);
+            this.formNewScopeManagement1.Name = Resources2.StringTable.GetString(5558);
             this.formNewScopeManagement1.Size = new System.Drawing.Size(535, 423);
             this.formNewScopeManagement1.TabIndex = 0;
 
             this.tbDBConfig.BackColor = GetPageBackColor();
             this.tbDBConfig.Controls.Add(this.ucdbConfiguration1);
             this.tbDBConfig.Location = new System.Drawing.Point(4, 23);
-            this.tbDBConfig.Name = Resources2.StringTable.eyj01t0av(5608);
+            this.tbDBConfig.Name = Resources2.StringTable.GetString(5608);
             this.tbDBConfig.Padding = new System.Windows.Forms.Padding(3);
             this.tbDBConfig.Size = new System.Drawing.Size(541, 432);
             this.tbDBConfig.TabIndex = 1;
-            this.tbDBConfig.Text = Resources2.StringTable.eyj01t0av(5632);
+            this.tbDBConfig.Text = Resources2.StringTable.GetString(5632);
 
             this.ucdbConfiguration1.AutoScroll = true;
             this.ucdbConfiguration1.Dock = DockStyle.Fill;
-            this.ucdbConfiguration1.Font = new System.Drawing.Font(Resources2.StringTable.eyj01t0av(5680), 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+            this.ucdbConfiguration1.Font = new System.Drawing.Font(Resources2.StringTable.GetString(5680), 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.ucdbConfiguration1.Location = new System.Drawing.Point(3, 3);
             this.ucdbConfiguration1.Margin = new System.Windows.Forms.Padding(0);
-            this.ucdbConfiguration1.Name = Resources2.StringTable.eyj01t0av(5724);
+            this.ucdbConfiguration1.Name = Resources2.StringTable.GetString(5724);
             this.ucdbConfiguration1.Size = new System.Drawing.Size(535, 423);
             this.ucdbConfiguration1.TabIndex = 0;
 
@@ -559,8 +559,8 @@ namespace ServiceController
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = Resources2.StringTable.eyj01t0av(5764);
-            this.Text = Resources2.StringTable.eyj01t0av(5778);
+            this.Name = Resources2.StringTable.GetString(5764);
+            this.Text = Resources2.StringTable.GetString(5778);
             this.FormClosing += new FormClosingEventHandler(this.Form1_FormClosing);
             this.Load += new System.EventHandler(this.Form1_Load);
             this.Shown += new System.EventHandler(this.Form1_Shown);

@@ -124,7 +124,7 @@ namespace AdminConsole
                 }
 
                 lblLoginUser.Text = SelfServiceComman.GlobalVariables.UserName;
-                asncmbTheme.Text = ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(83172);
+                asncmbTheme.Text = StringTable.StringTable.GetString(83172);
                 tlpMain.RowStyles[0].Height = 120f;
                 formLogin.Close();
                 formLogin = null;
@@ -134,7 +134,7 @@ namespace AdminConsole
                 if (commonClient != null)
                 {
                     lblGlobalInfo.Visible = true;
-                    lblGlobalInfo.Text = ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(83182);
+                    lblGlobalInfo.Text = StringTable.StringTable.GetString(83182);
                 }
             }
         }
@@ -148,7 +148,7 @@ namespace AdminConsole
             }
             else
             {
-                lblLicStatus.Text = ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(83450);
+                lblLicStatus.Text = StringTable.StringTable.GetString(83450);
                 return;
             }
             ValriRix.FormBase.IsTrialVersion = licStatus == SelfServiceComman.LicStatus.TrialVersion;

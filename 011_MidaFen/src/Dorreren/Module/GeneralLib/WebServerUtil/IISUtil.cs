@@ -26,14 +26,14 @@ namespace GeneralLib.WebServerUtil
 
             try
             {
-                var subKey = ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(3414);
+                var subKey = StringTable.StringTable.GetString(3414);
                 RegistryKey regKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subKey, false);
 
                 if (regKey == null)
-                    regKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(3518), false);
+                    regKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(StringTable.StringTable.GetString(3518), false);
 
                 if (regKey != null)
-                    version = (int)(regKey.GetValue(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(3574), 0) ?? 0);
+                    version = (int)(regKey.GetValue(StringTable.StringTable.GetString(3574), 0) ?? 0);
             }
             catch (Exception error)
             {
@@ -68,12 +68,12 @@ namespace GeneralLib.WebServerUtil
             var availableSiteDict = new Dictionary<string, int>();
             try
             {
-                using (DirectoryEntry iis = new DirectoryEntry(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(3602)))
+                using (DirectoryEntry iis = new DirectoryEntry(StringTable.StringTable.GetString(3602)))
                 {
                     foreach (DirectoryEntry site in iis.Children)
                     {
-                        if (site.SchemaClassName.Equals(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(3648), StringComparison.InvariantCultureIgnoreCase))
-                            availableSiteDict.Add(site.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(3676)][0].ToString(), int.Parse(site.Name));
+                        if (site.SchemaClassName.Equals(StringTable.StringTable.GetString(3648), StringComparison.InvariantCultureIgnoreCase))
+                            availableSiteDict.Add(site.Properties[StringTable.StringTable.GetString(3676)][0].ToString(), int.Parse(site.Name));
                     }
                 }
             }
@@ -161,7 +161,7 @@ namespace GeneralLib.WebServerUtil
                             applicationPool = iisManager.ApplicationPools.Add(appPoolName);
 
                         applicationPool.ProcessModel.IdentityType = ProcessModelIdentityType.NetworkService;
-                        applicationPool.ManagedRuntimeVersion = (dotNetVersion == IISAppPoolVersion.V4) ? ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(3862) : ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(3850);
+                        applicationPool.ManagedRuntimeVersion = (dotNetVersion == IISAppPoolVersion.V4) ? StringTable.StringTable.GetString(3862) : StringTable.StringTable.GetString(3850);
                         applicationPool.ManagedPipelineMode = ManagedPipelineMode.Classic;
                         applicationPool.AutoStart = true;
                         applicationPool.Enable32BitAppOnWin64 = true;
@@ -179,17 +179,17 @@ namespace GeneralLib.WebServerUtil
             {
                 try
                 {
-                    using (DirectoryEntry iis = new DirectoryEntry(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(3706)))
+                    using (DirectoryEntry iis = new DirectoryEntry(StringTable.StringTable.GetString(3706)))
                     {
                         DirectoryEntry newPool;
                         try
                         {
-                            newPool = (DirectoryEntry)iis.Children.Find(appPoolName, ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(3770));
+                            newPool = (DirectoryEntry)iis.Children.Find(appPoolName, StringTable.StringTable.GetString(3770));
                         }
                         catch (Exception ex)
                         {
                             message = ex.Message;
-                            newPool = (DirectoryEntry)iis.Children.Add(appPoolName, ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(3810));
+                            newPool = (DirectoryEntry)iis.Children.Add(appPoolName, StringTable.StringTable.GetString(3810));
                         }
                         newPool.CommitChanges();
                     }
@@ -210,7 +210,7 @@ namespace GeneralLib.WebServerUtil
             siteId = 0;
             bool result = false;
 
-            string siteDescription = string.Format(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(3874), port);
+            string siteDescription = string.Format(StringTable.StringTable.GetString(3874), port);
 
             if (iisVersion >= 7)
             {
@@ -218,7 +218,7 @@ namespace GeneralLib.WebServerUtil
                 {
                     try
                     {
-                        Site site = iisManager.Sites.Add(siteName, ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4344), siteDescription, physicalPath);
+                        Site site = iisManager.Sites.Add(siteName, StringTable.StringTable.GetString(4344), siteDescription, physicalPath);
                         site.ApplicationDefaults.ApplicationPoolName = appPool;
                         site.ServerAutoStart = true;
                         siteId = (int)site.Id;
@@ -239,31 +239,31 @@ namespace GeneralLib.WebServerUtil
             {
                 try
                 {
-                    using (DirectoryEntry iis = new DirectoryEntry(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(3888)))
+                    using (DirectoryEntry iis = new DirectoryEntry(StringTable.StringTable.GetString(3888)))
                     {
                         var bindingInfo = new object[] { siteName, new object[] { siteDescription }, physicalPath };
-                        siteId = (int)iis.Invoke(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(3934), bindingInfo);
+                        siteId = (int)iis.Invoke(StringTable.StringTable.GetString(3934), bindingInfo);
                         result = true;
-                        message = ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(3964);
+                        message = StringTable.StringTable.GetString(3964);
 
                         try
                         {
-                            DirectoryEntry iisVirtualDirEntry = new DirectoryEntry(string.Format(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4024), siteId));
+                            DirectoryEntry iisVirtualDirEntry = new DirectoryEntry(string.Format(StringTable.StringTable.GetString(4024), siteId));
 
-                            iisVirtualDirEntry.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4078)][0] = true;
-                            iisVirtualDirEntry.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4106)].Value = 513;
-                            iisVirtualDirEntry.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4132)].Value = 7;
+                            iisVirtualDirEntry.Properties[StringTable.StringTable.GetString(4078)][0] = true;
+                            iisVirtualDirEntry.Properties[StringTable.StringTable.GetString(4106)].Value = 513;
+                            iisVirtualDirEntry.Properties[StringTable.StringTable.GetString(4132)].Value = 7;
                             iisVirtualDirEntry.CommitChanges();
 
-                            iisVirtualDirEntry.Invoke(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4154), null);
-                            iisVirtualDirEntry.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4168)].Value = appPool;
+                            iisVirtualDirEntry.Invoke(StringTable.StringTable.GetString(4154), null);
+                            iisVirtualDirEntry.Properties[StringTable.StringTable.GetString(4168)].Value = appPool;
                             iisVirtualDirEntry.CommitChanges();
 
                             IISUtil.SetAccessRuleForNetworkService(physicalPath);
                         }
                         catch (Exception ex)
                         {
-                            message += string.Format(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4190), Environment.NewLine, ex.Message);
+                            message += string.Format(StringTable.StringTable.GetString(4190), Environment.NewLine, ex.Message);
                         }
                     }
                 }
@@ -277,8 +277,8 @@ namespace GeneralLib.WebServerUtil
             try
             {
                 string appCmdFolder = Environment.GetFolderPath(Environment.SpecialFolder.Windows);
-                appCmdFolder = Path.Combine(appCmdFolder, ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4356));
-                ProcessStartInfo info = new ProcessStartInfo(appCmdFolder, ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4464));
+                appCmdFolder = Path.Combine(appCmdFolder, StringTable.StringTable.GetString(4356));
+                ProcessStartInfo info = new ProcessStartInfo(appCmdFolder, StringTable.StringTable.GetString(4464));
                 info.WindowStyle = ProcessWindowStyle.Hidden;
                 Process.Start(info);
             }
@@ -302,7 +302,7 @@ namespace GeneralLib.WebServerUtil
                 using (ServerManager iisManager = new ServerManager())
                 {
                     Site site = iisManager.Sites[siteName];
-                    var application = site.Applications.Add(string.Format(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4990), vDirName), physicalPath);
+                    var application = site.Applications.Add(string.Format(StringTable.StringTable.GetString(4990), vDirName), physicalPath);
                     application.ApplicationPoolName = appPool;
                     iisManager.CommitChanges();
                     success = true;
@@ -312,28 +312,28 @@ namespace GeneralLib.WebServerUtil
             {
                 try
                 {
-                    string iisVirtualDir = string.Format(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4488), siteId);
+                    string iisVirtualDir = string.Format(StringTable.StringTable.GetString(4488), siteId);
                     using (DirectoryEntry iis = new DirectoryEntry(iisVirtualDir))
                     {
                         var schemaClassName = iis.SchemaClassName.ToString();
                         Console.WriteLine(schemaClassName);
 
-                        if (schemaClassName.EndsWith(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4552)) || schemaClassName.EndsWith(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4568)))
+                        if (schemaClassName.EndsWith(StringTable.StringTable.GetString(4552)) || schemaClassName.EndsWith(StringTable.StringTable.GetString(4568)))
                         {
                             DirectoryEntries iisEntries = iis.Children;
-                            DirectoryEntry newAppEntry = iisEntries.Add(vDirName, schemaClassName.Replace(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4592), ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4610)));
+                            DirectoryEntry newAppEntry = iisEntries.Add(vDirName, schemaClassName.Replace(StringTable.StringTable.GetString(4592), StringTable.StringTable.GetString(4610)));
 
-                            newAppEntry.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4634)][0] = physicalPath;
-                            newAppEntry.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4646)][0] = true;
-                            newAppEntry.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4674)].Value = 513;
-                            newAppEntry.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4700)].Value = 7;
-                            newAppEntry.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4722)].Value = appPool;
-                            newAppEntry.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4744)][0] = vDirName;
-                            newAppEntry.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4778)][0] = ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4804);
-                            newAppEntry.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4810)][0] = ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4828) + iisVirtualDir.Substring(iisVirtualDir.IndexOf(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4838), ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4844).Length));
+                            newAppEntry.Properties[StringTable.StringTable.GetString(4634)][0] = physicalPath;
+                            newAppEntry.Properties[StringTable.StringTable.GetString(4646)][0] = true;
+                            newAppEntry.Properties[StringTable.StringTable.GetString(4674)].Value = 513;
+                            newAppEntry.Properties[StringTable.StringTable.GetString(4700)].Value = 7;
+                            newAppEntry.Properties[StringTable.StringTable.GetString(4722)].Value = appPool;
+                            newAppEntry.Properties[StringTable.StringTable.GetString(4744)][0] = vDirName;
+                            newAppEntry.Properties[StringTable.StringTable.GetString(4778)][0] = StringTable.StringTable.GetString(4804);
+                            newAppEntry.Properties[StringTable.StringTable.GetString(4810)][0] = StringTable.StringTable.GetString(4828) + iisVirtualDir.Substring(iisVirtualDir.IndexOf(StringTable.StringTable.GetString(4838), StringTable.StringTable.GetString(4844).Length));
                             newAppEntry.CommitChanges();
 
-                            Console.WriteLine(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4860));
+                            Console.WriteLine(StringTable.StringTable.GetString(4860));
                         }
 
                         success = true;
@@ -341,7 +341,7 @@ namespace GeneralLib.WebServerUtil
                 }
                 catch (Exception err)
                 {
-                    message = string.Format(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(4876), err.Message);
+                    message = string.Format(StringTable.StringTable.GetString(4876), err.Message);
                 }
             }
             return success;
@@ -355,9 +355,9 @@ namespace GeneralLib.WebServerUtil
 
             try
             {
-                using (DirectoryEntry iis = new DirectoryEntry(string.Format(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(5002), siteId)))
+                using (DirectoryEntry iis = new DirectoryEntry(string.Format(StringTable.StringTable.GetString(5002), siteId)))
                 {
-                    DirectoryEntry item = iis.Children.Find(appName, ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(5066));
+                    DirectoryEntry item = iis.Children.Find(appName, StringTable.StringTable.GetString(5066));
                     isExists = null != item;
                 }
             }
@@ -408,7 +408,7 @@ namespace GeneralLib.WebServerUtil
                         return true;
                     }
                 }
-                string iisVirtualDir = string.Format(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(5102), appPoolName);
+                string iisVirtualDir = string.Format(StringTable.StringTable.GetString(5102), appPoolName);
                 DirectoryEntry iis = new DirectoryEntry(iisVirtualDir);
                 iis.DeleteTree();
                 result = true;
@@ -425,11 +425,11 @@ namespace GeneralLib.WebServerUtil
         public static string GetWebsiteID(string websiteName)
         {
             string result = String.Empty;
-            DirectoryEntry root = new DirectoryEntry(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(5174));
+            DirectoryEntry root = new DirectoryEntry(StringTable.StringTable.GetString(5174));
             foreach (DirectoryEntry entry in root.Children)
             {
-                if (entry.SchemaClassName == ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(5220)
-                    && entry.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(5248)][0].ToString() == websiteName)
+                if (entry.SchemaClassName == StringTable.StringTable.GetString(5220)
+                    && entry.Properties[StringTable.StringTable.GetString(5248)][0].ToString() == websiteName)
                 {
                     result = entry.Name;
                     break;
@@ -458,7 +458,7 @@ namespace GeneralLib.WebServerUtil
                         return true;
                     }
                 }
-                string iisVirtualDir = string.Format(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(5278), IISUtil.GetWebsiteID(siteName));
+                string iisVirtualDir = string.Format(StringTable.StringTable.GetString(5278), IISUtil.GetWebsiteID(siteName));
                 DirectoryEntry iis = new DirectoryEntry(iisVirtualDir);
                 iis.DeleteTree();
                 result = true;
@@ -480,7 +480,7 @@ namespace GeneralLib.WebServerUtil
 
             try
             {
-                string iisVirtualDir = string.Format(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(5332), siteId, appName);
+                string iisVirtualDir = string.Format(StringTable.StringTable.GetString(5332), siteId, appName);
                 DirectoryEntry iis = new DirectoryEntry(iisVirtualDir);
                 iis.DeleteTree();
                 result = true;
@@ -500,8 +500,8 @@ namespace GeneralLib.WebServerUtil
 
             string bindingInfo = string.Empty;
 
-            using (DirectoryEntry site = new DirectoryEntry(string.Format(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(5404), siteId)))
-                bindingInfo = site.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(5458)][0].ToString();
+            using (DirectoryEntry site = new DirectoryEntry(string.Format(StringTable.StringTable.GetString(5404), siteId)))
+                bindingInfo = site.Properties[StringTable.StringTable.GetString(5458)][0].ToString();
 
             if (!string.IsNullOrEmpty(bindingInfo))
             {
@@ -518,8 +518,8 @@ namespace GeneralLib.WebServerUtil
         {
             string result;
             
-            using (DirectoryEntry iisVirtualDirEntry = new DirectoryEntry(string.Format(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(5490), siteId)))
-                result = iisVirtualDirEntry.Properties[ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(5544)][0].ToString();
+            using (DirectoryEntry iisVirtualDirEntry = new DirectoryEntry(string.Format(StringTable.StringTable.GetString(5490), siteId)))
+                result = iisVirtualDirEntry.Properties[StringTable.StringTable.GetString(5544)][0].ToString();
 
             return result;
         }
@@ -533,7 +533,7 @@ namespace GeneralLib.WebServerUtil
                 message = string.Empty;
                 ServerManager iisManager = new ServerManager();
                 Site site = iisManager.Sites[siteName];
-                id = Int32.Parse(site.GetAttributeValue(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(5576)).ToString());
+                id = Int32.Parse(site.GetAttributeValue(StringTable.StringTable.GetString(5576)).ToString());
             }
             catch (Exception ex)
             {

@@ -1,12 +1,12 @@
 using System.Collections.Generic;
 
-namespace ef1Bjw6JxXAGX04dxe
+namespace StringTable
 {
     /// <summary>
     /// The lost string table of IISUtil: each id returns the literal inferred from its use (registry keys of IIS,
     /// ADSI metabase paths and property names of the IIS 6 path, MWA binding/protocol values).
     /// </summary>
-    internal static class eYgJk0MPml23SOq7Fh
+    internal static class StringTable
     {
         private static readonly Dictionary<int, string> strings = new Dictionary<int, string>
         {
@@ -70,7 +70,7 @@ namespace ef1Bjw6JxXAGX04dxe
             { 5576, "id" },
         };
 
-        internal static string eyj01t0av(int id)
+        internal static string GetString(int id)
         {
             return strings[id];
         }

@@ -41,7 +41,7 @@ namespace EmbeddedAssemblies
                     SetUseMachineKeyStore(true);
                     System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
                     byte[] nameBytes = (byte[])GetEncodedBytes(GetUnicodeEncoding(), GetShortName((string)TrimString(GetRequestedName(args))));
-                    string resourceName = (string)ConcatStrings(ef1Bjw6JxXAGX04dxe.eYgJk0MPml23SOq7Fh.eyj01t0av(20460), ToBase64(ComputeHash(md5, nameBytes)));
+                    string resourceName = (string)ConcatStrings(StringTable.StringTable.GetString(20460), ToBase64(ComputeHash(md5, nameBytes)));
                     System.IO.Stream resourceStream = (System.IO.Stream)OpenResourceStream(TypeFromHandle(ResolveTypeHandle(33554517)).Assembly, resourceName);
                     if (resourceStream != null)
                     {

@@ -19,8 +19,8 @@ namespace SydaVan
         #region Variable
         private const string WmiNamespace = @"\root\CIMV2";
         private const string GardaLinLogonClientXPMsi = "GardaLinLogonClientXP.msi";
-        public static string GardaLinSSLogonProvider32Msi = ResourceHolder.Messages.eyj01t0av(18274);
-        public static string GardaLinSSLogonProvider64Msi = ResourceHolder.Messages.eyj01t0av(18338);
+        public static string GardaLinSSLogonProvider32Msi = ResourceHolder.Messages.GetString(18274);
+        public static string GardaLinSSLogonProvider64Msi = ResourceHolder.Messages.GetString(18338);
         /// <summary>Product (uninstall entry) of the service, whose install folder holds the logon provider packages (name as the installer's SetupWizard gives it).</summary>
         public static string GardaLinSSRegkeyPath = "GardaLinPMService";
         #endregion
@@ -42,18 +42,18 @@ namespace SydaVan
 
             ginaManagement.ComputerName = computerName;
             ginaManagement.DomainName = scope.Scope;
-            ginaManagement.Action = ResourceHolder.Messages.eyj01t0av(16576);
+            ginaManagement.Action = ResourceHolder.Messages.GetString(16576);
 
             windowsDir = WindowsDirectory(computerName, scope, out message);
 
-            path = Path.Combine(windowsDir, string.Format(ResourceHolder.Messages.eyj01t0av(16606), ResourceHolder.Messages.eyj01t0av(16634)))
-                .Replace(ResourceHolder.Messages.eyj01t0av(16694), ResourceHolder.Messages.eyj01t0av(16700));
-            clientPath = string.Format(ResourceHolder.Messages.eyj01t0av(16706), computerName, path);
+            path = Path.Combine(windowsDir, string.Format(ResourceHolder.Messages.GetString(16606), ResourceHolder.Messages.GetString(16634)))
+                .Replace(ResourceHolder.Messages.GetString(16694), ResourceHolder.Messages.GetString(16700));
+            clientPath = string.Format(ResourceHolder.Messages.GetString(16706), computerName, path);
 
             if (!File.Exists(clientPath))
                 return ginaManagement;
 
-            ginaManagement.Action = ResourceHolder.Messages.eyj01t0av(16728);
+            ginaManagement.Action = ResourceHolder.Messages.GetString(16728);
 
             fileVersionInfo = FileVersionInfo.GetVersionInfo(clientPath);
             ginaManagement.Version = fileVersionInfo.ProductVersion;
@@ -62,9 +62,9 @@ namespace SydaVan
             ginaManagement.Time = fileInfo.CreationTime;
             ginaManagement.Status = "";
 
-            path = Path.Combine(windowsDir, ResourceHolder.Messages.eyj01t0av(16750))
-                .Replace(ResourceHolder.Messages.eyj01t0av(16804), ResourceHolder.Messages.eyj01t0av(16810));
-            clientPath = string.Format(ResourceHolder.Messages.eyj01t0av(16816), computerName, path);
+            path = Path.Combine(windowsDir, ResourceHolder.Messages.GetString(16750))
+                .Replace(ResourceHolder.Messages.GetString(16804), ResourceHolder.Messages.GetString(16810));
+            clientPath = string.Format(ResourceHolder.Messages.GetString(16816), computerName, path);
 
             if (!File.Exists(clientPath))
                 return ginaManagement;
@@ -78,7 +78,7 @@ namespace SydaVan
                     switch (count)
                     {
                         case 0:
-                            if (line.Contains(ResourceHolder.Messages.eyj01t0av(16838)))
+                            if (line.Contains(ResourceHolder.Messages.GetString(16838)))
                                 line = line.Split(new char[] { '?' })[0];
                             ginaManagement.Link = line;
                             break;
@@ -91,7 +91,7 @@ namespace SydaVan
                 }
             }
 
-            ginaManagement.Status = ResourceHolder.Messages.eyj01t0av(16844);
+            ginaManagement.Status = ResourceHolder.Messages.GetString(16844);
 
             return ginaManagement;
         }
@@ -114,39 +114,39 @@ namespace SydaVan
             ushort ProcessorArchitecture;
             RemoteMSIInstallationUtil remoteInstallation;
 
-            message = string.Format(ResourceHolder.Messages.eyj01t0av(16862), isInst ? ResourceHolder.Messages.eyj01t0av(16924) : ResourceHolder.Messages.eyj01t0av(16898));
+            message = string.Format(ResourceHolder.Messages.GetString(16862), isInst ? ResourceHolder.Messages.GetString(16924) : ResourceHolder.Messages.GetString(16898));
 
-            if (!clientUrl.Contains(ResourceHolder.Messages.eyj01t0av(16946)))
-                clientUrl = string.Format(ResourceHolder.Messages.eyj01t0av(16952), clientUrl);
+            if (!clientUrl.Contains(ResourceHolder.Messages.GetString(16946)))
+                clientUrl = string.Format(ResourceHolder.Messages.GetString(16952), clientUrl);
 
             try
             {
                 MachineConnection conn = GetConnection(computerName, scope, out message);
 
-                ObjectQuery objQuery = new ObjectQuery(ResourceHolder.Messages.eyj01t0av(16982));
+                ObjectQuery objQuery = new ObjectQuery(ResourceHolder.Messages.GetString(16982));
 
                 conn.connectionScope.Connect();
                 ManagementObjectSearcher searcher = new ManagementObjectSearcher(conn.connectionScope, objQuery);
 
                 foreach (ManagementObject wmi in searcher.Get())
                 {
-                    windowPath = wmi[ResourceHolder.Messages.eyj01t0av(17056)].ToString();
+                    windowPath = wmi[ResourceHolder.Messages.GetString(17056)].ToString();
 
-                    using (ManagementObject objManagementObject = new ManagementObject(conn.connectionScope, new ManagementPath(ResourceHolder.Messages.eyj01t0av(17074)), null))
+                    using (ManagementObject objManagementObject = new ManagementObject(conn.connectionScope, new ManagementPath(ResourceHolder.Messages.GetString(17074)), null))
                     {
-                        object value = objManagementObject[ResourceHolder.Messages.eyj01t0av(17140)];
+                        object value = objManagementObject[ResourceHolder.Messages.GetString(17140)];
 
                         ProcessorArchitecture = (ushort)value;
 
-                        if (windowPath.Contains(ResourceHolder.Messages.eyj01t0av(17168)))
-                            osVersion = ResourceHolder.Messages.eyj01t0av(17178);
-                        else if (windowPath.Contains(ResourceHolder.Messages.eyj01t0av(17190)))
-                            osVersion = ResourceHolder.Messages.eyj01t0av(17200);
+                        if (windowPath.Contains(ResourceHolder.Messages.GetString(17168)))
+                            osVersion = ResourceHolder.Messages.GetString(17178);
+                        else if (windowPath.Contains(ResourceHolder.Messages.GetString(17190)))
+                            osVersion = ResourceHolder.Messages.GetString(17200);
 
                         if (ProcessorArchitecture == 0)
-                            architecture = ResourceHolder.Messages.eyj01t0av(17212);
+                            architecture = ResourceHolder.Messages.GetString(17212);
                         else if (ProcessorArchitecture == 9)
-                            architecture = ResourceHolder.Messages.eyj01t0av(17226);
+                            architecture = ResourceHolder.Messages.GetString(17226);
                     }
 
                     break;
@@ -162,19 +162,19 @@ namespace SydaVan
                 {
                     RegistryKey localMachine = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, computerName, RegistryView.Default);
 
-                    RegistryKey key = localMachine.OpenSubKey(ResourceHolder.Messages.eyj01t0av(17240), false);
+                    RegistryKey key = localMachine.OpenSubKey(ResourceHolder.Messages.GetString(17240), false);
 
-                    if (key.GetValue(ResourceHolder.Messages.eyj01t0av(17332)).ToString().ToLowerInvariant().Contains(ResourceHolder.Messages.eyj01t0av(17364)))
-                        osVersion = ResourceHolder.Messages.eyj01t0av(17374);
+                    if (key.GetValue(ResourceHolder.Messages.GetString(17332)).ToString().ToLowerInvariant().Contains(ResourceHolder.Messages.GetString(17364)))
+                        osVersion = ResourceHolder.Messages.GetString(17374);
                     else
-                        osVersion = ResourceHolder.Messages.eyj01t0av(17386);
+                        osVersion = ResourceHolder.Messages.GetString(17386);
 
-                    key = localMachine.OpenSubKey(ResourceHolder.Messages.eyj01t0av(17398), false);
+                    key = localMachine.OpenSubKey(ResourceHolder.Messages.GetString(17398), false);
 
-                    if (key.GetValue(ResourceHolder.Messages.eyj01t0av(17522)).ToString().ToLowerInvariant().Contains(ResourceHolder.Messages.eyj01t0av(17570)))
-                        architecture = ResourceHolder.Messages.eyj01t0av(17578);
+                    if (key.GetValue(ResourceHolder.Messages.GetString(17522)).ToString().ToLowerInvariant().Contains(ResourceHolder.Messages.GetString(17570)))
+                        architecture = ResourceHolder.Messages.GetString(17578);
                     else
-                        architecture = ResourceHolder.Messages.eyj01t0av(17592);
+                        architecture = ResourceHolder.Messages.GetString(17592);
                 }
                 catch
                 {
@@ -184,14 +184,14 @@ namespace SydaVan
             remoteInstallation = new RemoteMSIInstallationUtil();
             path = string.Empty;
 
-            if (osVersion == ResourceHolder.Messages.eyj01t0av(17606))
+            if (osVersion == ResourceHolder.Messages.GetString(17606))
             {
-                if (architecture.Equals(ResourceHolder.Messages.eyj01t0av(17630)))
-                    path = Path.Combine(msiFolderPath, ResourceHolder.Messages.eyj01t0av(17644));
+                if (architecture.Equals(ResourceHolder.Messages.GetString(17630)))
+                    path = Path.Combine(msiFolderPath, ResourceHolder.Messages.GetString(17644));
             }
-            else if (osVersion == ResourceHolder.Messages.eyj01t0av(17618))
+            else if (osVersion == ResourceHolder.Messages.GetString(17618))
             {
-                if (architecture.Equals(ResourceHolder.Messages.eyj01t0av(17698)))
+                if (architecture.Equals(ResourceHolder.Messages.GetString(17698)))
                     path = Path.Combine(msiFolderPath, GardaLinSSLogonProvider32Msi);
                 else
                     path = Path.Combine(msiFolderPath, GardaLinSSLogonProvider64Msi);
@@ -203,7 +203,7 @@ namespace SydaVan
             status = remoteInstallation.RemoteMSIInstallation_NTLM(computerName, scope, path, allUsers, isInst, out message);
 
             if (!status && Environment.MachineName.Equals(computerName, StringComparison.OrdinalIgnoreCase))
-                status = InstallorUninstall(isInst, path, ResourceHolder.Messages.eyj01t0av(17712), out message);
+                status = InstallorUninstall(isInst, path, ResourceHolder.Messages.GetString(17712), out message);
 
             if (status)
             {
@@ -215,9 +215,9 @@ namespace SydaVan
 
                 windowsDir = WindowsDirectory(computerName, scope, out dirMessage);
 
-                ginaInfPath = Path.Combine(windowsDir, ResourceHolder.Messages.eyj01t0av(17800))
-                    .Replace(ResourceHolder.Messages.eyj01t0av(17854), ResourceHolder.Messages.eyj01t0av(17860));
-                clientPath = string.Format(ResourceHolder.Messages.eyj01t0av(17866), computerName, ginaInfPath);
+                ginaInfPath = Path.Combine(windowsDir, ResourceHolder.Messages.GetString(17800))
+                    .Replace(ResourceHolder.Messages.GetString(17854), ResourceHolder.Messages.GetString(17860));
+                clientPath = string.Format(ResourceHolder.Messages.GetString(17866), computerName, ginaInfPath);
 
                 File.WriteAllLines(clientPath, lines, Encoding.Unicode);
             }
@@ -233,9 +233,9 @@ namespace SydaVan
             MachineConnection connection;
 
             if (Environment.MachineName.Equals(machineName, StringComparison.InvariantCultureIgnoreCase))
-                connection = new MachineConnection(ResourceHolder.Messages.eyj01t0av(17888), null, null, null, machineName, out message);
+                connection = new MachineConnection(ResourceHolder.Messages.GetString(17888), null, null, null, machineName, out message);
             else
-                connection = new MachineConnection(ResourceHolder.Messages.eyj01t0av(17914), scopeMgmt.Username, scopeMgmt.Password, scopeMgmt.DomainName, machineName, out message);
+                connection = new MachineConnection(ResourceHolder.Messages.GetString(17914), scopeMgmt.Username, scopeMgmt.Password, scopeMgmt.DomainName, machineName, out message);
 
             return connection;
         }
@@ -295,13 +295,13 @@ namespace SydaVan
                     options.Password = scopeMgmt.Password;
                 }
 
-                ManagementScope managementScope = new ManagementScope(string.Format(ResourceHolder.Messages.eyj01t0av(17940), machineName), options);
-                SelectQuery selectQuery = new SelectQuery(ResourceHolder.Messages.eyj01t0av(17976));
+                ManagementScope managementScope = new ManagementScope(string.Format(ResourceHolder.Messages.GetString(17940), machineName), options);
+                SelectQuery selectQuery = new SelectQuery(ResourceHolder.Messages.GetString(17976));
                 ManagementObjectSearcher searcher = new ManagementObjectSearcher(managementScope, selectQuery);
 
                 foreach (ManagementObject wmi in searcher.Get())
                 {
-                    windowsDir = wmi[ResourceHolder.Messages.eyj01t0av(18080)].ToString();
+                    windowsDir = wmi[ResourceHolder.Messages.GetString(18080)].ToString();
                     break;
                 }
             }
@@ -320,22 +320,22 @@ namespace SydaVan
             try
             {
                 Process process = new Process();
-                process.StartInfo.FileName = ResourceHolder.Messages.eyj01t0av(18116);
+                process.StartInfo.FileName = ResourceHolder.Messages.GetString(18116);
 
                 ProgramInfo programInfo = ProgramInfo.GetProductInfo(productName);
 
                 string package = isInst ? path : programInfo.productID;
                 if (package != null)
                     package = package.Replace("\"", string.Empty);
-                string action = isInst ? ResourceHolder.Messages.eyj01t0av(18142) : ResourceHolder.Messages.eyj01t0av(18148);
+                string action = isInst ? ResourceHolder.Messages.GetString(18142) : ResourceHolder.Messages.GetString(18148);
 
-                process.StartInfo.Arguments = string.Format(ResourceHolder.Messages.eyj01t0av(18170), action, package);
+                process.StartInfo.Arguments = string.Format(ResourceHolder.Messages.GetString(18170), action, package);
                 process.Start();
                 process.WaitForInputIdle();
                 process.WaitForExit();
                 process.Close();
 
-                message = string.Format(ResourceHolder.Messages.eyj01t0av(18190), isInst ? ResourceHolder.Messages.eyj01t0av(18252) : ResourceHolder.Messages.eyj01t0av(18226));
+                message = string.Format(ResourceHolder.Messages.GetString(18190), isInst ? ResourceHolder.Messages.GetString(18252) : ResourceHolder.Messages.GetString(18226));
                 status = true;
             }
             catch (Exception ex)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace ResourceHolder
 {
     /// <summary>
-    /// String table of ClientInstUtil, lost from the first commit (the calls ResourceHolder.Messages.eyj01t0av(id) stay).
+    /// String table of ClientInstUtil, lost from the first commit (the calls ResourceHolder.Messages.GetString(id) stay).
     /// Each literal is inferred from its use; the id spacing gives its length (next id = id + 4 + 2 * length), which the
     /// WMI queries, registry paths, share formats and MSI names below meet.
     /// </summary>
@@ -80,7 +80,7 @@ namespace ResourceHolder
             { 18338, "GardaLinSSLogonProviderx64.msi" },
         };
 
-        internal static string eyj01t0av(int id)
+        internal static string GetString(int id)
         {
             string value;
             return strings.TryGetValue(id, out value) ? value : string.Empty;
