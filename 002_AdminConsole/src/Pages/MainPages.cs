@@ -1,5 +1,5 @@
 // Pages and dialogs of the main form that the first commit calls but does not have (FormMain.cs:18-29, AdminConsole/FormMain.cs:219,
-// AdminConsole/FormMain.LoadAndShown.cs:29,38). Written for the build as plain screens with the members their callers use.
+// FormMain.LoadAndShown.cs:29,38). Written for the build as plain screens with the members their callers use.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -198,7 +198,7 @@ namespace AdminConsole
     }
 
     /// <summary>
-    /// Trial / licence notice (AdminConsole/FormMain.LoadAndShown.cs:29): Yes = buy, No = request a licence on the web, Cancel = go on.
+    /// Trial / licence notice (FormMain.LoadAndShown.cs:29): Yes = buy, No = request a licence on the web, Cancel = go on.
     /// </summary>
     public class FormTrialInfo : FormBase
     {
@@ -241,7 +241,7 @@ namespace AdminConsole
         }
     }
 
-    /// <summary>Online licence request (AdminConsole/FormMain.LoadAndShown.cs:38).</summary>
+    /// <summary>Online licence request (FormMain.LoadAndShown.cs:38).</summary>
     public class UcWebService : FormBase
     {
         public UcWebService(int page)

@@ -1,5 +1,5 @@
 // A piece of UCSelfServiceReport written for the build. The first commit's Designer piece
-// (AdminCon/Controls/UCSelfServiceReport.Designer.cs) declares the fields but has no InitializeComponent; this one creates them
+// (UCSelfServiceReport.Designer.cs) declares the fields but has no InitializeComponent; this one creates them
 // (grid columns and export items as the Designer names them) and wires the handlers the other pieces define. It also holds the
 // members the pieces call but that exist nowhere: getRSM, bgwSearch_Invoke, and this version's bgwReportLoad_DoWork (the WCF
 // loader of PresentationApp/.../UCSelfServiceReport.cs:85 replaces the other version's local data source).

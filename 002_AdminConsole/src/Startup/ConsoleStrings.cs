@@ -1,6 +1,6 @@
 // Lost string tables and small constant holders of the admin console: the first commit calls them
-// (ADMTool/FormLicense.cs, GalsaNex/UIs/Search_Settings/MainSearchSettings_UC_.cs, AdminConsole/AdminConsole/UCScopes.cs,
-// HelpDesk/HelpDesk/ADManagement.cs, PresentationApp/.../UCSelfServiceReport.cs, ADManage/.../UCSelfServiceReport.cs) but
+// (FormLicense.cs, MainSearchSettings_UC_.cs, UCScopes.cs,
+// ADManagement.cs, PresentationApp/.../UCSelfServiceReport.cs, ADManage/.../UCSelfServiceReport.cs) but
 // they exist nowhere. Each returns the literal inferred from where it is shown; the calls stay as they are.
 using System;
 using System.ComponentModel;
@@ -49,7 +49,7 @@ namespace AdminConsole
     }
 
     /// <summary>
-    /// Resource keys of the console (HelpDesk/HelpDesk/ADManagement.cs:70: Translator.GetMessageString("ASNResource", Constants.deleteOnRow)).
+    /// Resource keys of the console (ADManagement.cs:70: Translator.GetMessageString("ASNResource", Constants.deleteOnRow)).
     /// In the AdminConsole namespace it wins over SelfServiceComman.Constants, which has no such key.
     /// </summary>
     internal static class Constants
@@ -123,7 +123,7 @@ namespace AdminConsole.Admin
 
 namespace ASNParameterManagement.ParameterCommons
 {
-    /// <summary>Separator of multi-valued LDAP attribute values (HelpDesk/HelpDesk/ADManagement.cs:87-128 split them on ';').</summary>
+    /// <summary>Separator of multi-valued LDAP attribute values (ADManagement.cs:87-128 split them on ';').</summary>
     internal static class ParameterManipulationCommon
     {
         internal const string LDAPAttributeValueSEPARATOR = ";";
