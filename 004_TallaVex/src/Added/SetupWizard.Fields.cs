@@ -1,4 +1,4 @@
-// SetupWizard's field block (missing from the first commit: TallaVex/SetupWizard.Designer.cs builds the controls but
+// SetupWizard's field block (missing from the first commit: SetupWizard.Designer.cs builds the controls but
 // declares none of them), the component names its constructor sets, and what its five pieces call under names that
 // exist nowhere else: the installed-state lookups (all ProgramInfo.GetProductInfo, the Uninstall registry), the
 // configurator start, the OS check, the message box, and the types of the update check (bgwUpdateChecker_DoWork).
