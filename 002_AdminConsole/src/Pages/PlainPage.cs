@@ -104,7 +104,7 @@ namespace AdminConsole
 
     /// <summary>
     /// AdminConsole.HLTabControl (UCAllHelpDeskSettings.cs:98,114): a TabControl whose tab headers are hidden, as
-    /// ServiceController.HLTabControl (006_SeldeBex/src/SeldeBex/MainForm.cs:6) and Setup.HLTabControl do; the callers name it in
+    /// ServiceController.HLTabControl (006_SeldeBex/src/MainForm.cs:6) and Setup.HLTabControl do; the callers name it in
     /// this namespace, which references neither program.
     /// </summary>
     internal class HLTabControl : System.Windows.Forms.TabControl
