@@ -1,5 +1,5 @@
 // ValriRix.Translator.GetMessageString(resourceName, key): localised message texts (missing in the first commit;
-// caller 002 HelpDesk/HelpDesk/ADManagement.cs:70 with ("ASNResource", Constants.deleteOnRow)). No resource named
+// caller 002 ADManagement.cs:70 with ("ASNResource", Constants.deleteOnRow)). No resource named
 // "ASNResource" is in the first commit, so this is a lost string table: each key returns the text inferred from its use.
 using System.Collections.Generic;
 
