@@ -325,7 +325,7 @@ namespace AdminConsole
             this.lblinfo.Name = "lblinfo";
             this.lblinfo.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // bgwScopeConnection: the scope switch of this version (Root/C_/GalsaNex/Forms/FormMain.cs:18 -> ScopeChanges)
+            // bgwScopeConnection: the scope switch of this version (FormMain.FormLoadWorker.cs:18 -> ScopeChanges)
             // 
             this.bgwScopeConnection.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerFormLoad_DoWork);
             this.bgwScopeConnection.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.bgwScopeConnection_RunWorkerCompleted);

@@ -1,4 +1,4 @@
-// Pages and dialogs of the main form that the first commit calls but does not have (FormMain.cs:18-29, AdminConsole/FormMain.cs:219,
+// Pages and dialogs of the main form that the first commit calls but does not have (FormMain.cs:18-29, FormMain.FirstLoad.cs:219,
 // FormMain.LoadAndShown.cs:29,38). Written for the build as plain screens with the members their callers use.
 using System;
 using System.Collections.Generic;
@@ -38,7 +38,7 @@ namespace AdminConsole
             UpdateUI();
         }
 
-        /// <summary>Reloads the statistics and refreshes the page (after login and after a theme change, AdminConsole/FormMain.cs:201).</summary>
+        /// <summary>Reloads the statistics and refreshes the page (after login and after a theme change, FormMain.FirstLoad.cs:201).</summary>
         public void UpdateUI()
         {
             lblHeader.Text = string.Format("Home - {0}", GlobalVariables.ConnectedScopeName);
@@ -173,7 +173,7 @@ namespace AdminConsole
         }
     }
 
-    /// <summary>About box (AdminConsole/FormMain.cs:217-221; FormMain.cs:327-331).</summary>
+    /// <summary>About box (FormMain.FirstLoad.cs:217-221; FormMain.cs:327-331).</summary>
     public class AboutBox1 : FormBase
     {
         public AboutBox1()

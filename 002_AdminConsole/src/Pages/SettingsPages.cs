@@ -1,7 +1,7 @@
 // Configuration / admin pages and dialogs that the first commit calls but does not have (UCMainConfig.cs:28-31,270-329;
 // UCAllLanguageSetting.cs:22-27,276-390; UCScopes.cs:316-427; UCSubSearchSettings.cs:44-118; UCResetAndUnlock.cs:273-322;
 // UCEmailNotification.cs/UCHDEmailNotification.cs (FormNotification); UCAllHelpDeskSettings.cs:104-118; FormRegisteredLicenses.cs:126;
-// ADManage/ADManager/UCSelfServiceReport.cs:51). Written for the build as plain screens with the members their callers use.
+// UCSelfServiceReport.Search.cs:51). Written for the build as plain screens with the members their callers use.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -2,7 +2,7 @@
 // (UCSelfServiceReport.Designer.cs) declares the fields but has no InitializeComponent; this one creates them
 // (grid columns and export items as the Designer names them) and wires the handlers the other pieces define. It also holds the
 // members the pieces call but that exist nowhere: getRSM, bgwSearch_Invoke, and this version's bgwReportLoad_DoWork (the WCF
-// loader of PresentationApp/.../UCSelfServiceReport.cs:85 replaces the other version's local data source).
+// loader of UCSelfServiceReport.ChartAndSearch.cs:85 replaces the other version's local data source).
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -255,7 +255,7 @@ namespace AdminConsole
         }
     }
 
-    /// <summary>UCStatistics.LoadReport (ADManage/ADManager/UCSelfServiceReport.cs:83): applies the report's action and status to the filters.</summary>
+    /// <summary>UCStatistics.LoadReport (UCSelfServiceReport.Search.cs:83): applies the report's action and status to the filters.</summary>
     public partial class UCStatistics : ValriRix.FormBase
     {
         public void LoadReport(bool loadChart)
@@ -275,7 +275,7 @@ namespace AdminConsole
         }
     }
 
-    /// <summary>CommonMethods.PaintHeader (AdminConsole/UCSelfServiceReport.cs:124): the header painter of FormBase.</summary>
+    /// <summary>CommonMethods.PaintHeader (UCSelfServiceReport.cs:124): the header painter of FormBase.</summary>
     internal static class CommonMethods
     {
         internal static void PaintHeader(object sender, PaintEventArgs e)

@@ -1,6 +1,6 @@
 // Lost string tables and small constant holders of the admin console: the first commit calls them
 // (FormLicense.cs, MainSearchSettings_UC_.cs, UCScopes.cs,
-// ADManagement.cs, PresentationApp/.../UCSelfServiceReport.cs, ADManage/.../UCSelfServiceReport.cs) but
+// ADManagement.cs, UCSelfServiceReport.ChartAndSearch.cs, UCSelfServiceReport.Search.cs) but
 // they exist nowhere. Each returns the literal inferred from where it is shown; the calls stay as they are.
 using System;
 using System.ComponentModel;
@@ -105,7 +105,7 @@ namespace AdminConsole
 
 namespace AdminConsole.Admin
 {
-    /// <summary>String resources of the report page (Admin.Resources.GetString, PresentationApp/.../UCSelfServiceReport.cs:80-121).</summary>
+    /// <summary>String resources of the report page (Admin.Resources.GetString, UCSelfServiceReport.ChartAndSearch.cs:80-121).</summary>
     internal static class Resources
     {
         internal static string GetString(string key)

@@ -1,4 +1,4 @@
-// FormLogin: missing from the first commit (FormMain.cs:22; ScopeChanges, admcon/ASNFriendlyAdminConsole/FormMain.cs:76-81).
+// FormLogin: missing from the first commit (FormMain.cs:22; ScopeChanges, FormMain.AfterLogin.cs:76-81).
 // An administrator logs in to one scope: ICommonClient.LoginAdmin checks the user in the service, then
 // ServiceClient.GetAdminClient builds the admin proxy (FormMain.adminClient) and FormMain.SetGlobalVariables stores the session.
 // As a dialog (scope switch) it closes with OK; embedded in FormStartup it hands over to FormMain.AfterConfigured.

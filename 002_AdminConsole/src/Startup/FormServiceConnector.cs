@@ -1,4 +1,4 @@
-// FormServiceConnector: missing from the first commit (called at AdminConsole/FormMain.cs:63-66,110-113). It edits the host and
+// FormServiceConnector: missing from the first commit (called at FormMain.FirstLoad.cs:63-66,110-113). It edits the host and
 // the port of the Self Service service in <console folder>/ServiceSetting.xml (the file FirstLoad reads), checks that the
 // service answers there, saves, and closes with OK.
 using System;

@@ -1,4 +1,4 @@
-// FormStartup: missing from the first commit (AdminConsole/FormMain.cs:47,87,120; FormMain.cs:29). FirstLoad embeds it in
+// FormStartup: missing from the first commit (FormMain.FirstLoad.cs:47,87,120; FormMain.cs:29). FirstLoad embeds it in
 // pnlStartup; its `startup` state (MissingConfiguration) decides what it shows:
 //   None  - no ServiceSetting.xml: the service connection (FormServiceConnector, embedded), then FirstLoad again;
 //   Host  - the service has no domain yet: configure the first domain (GetLocalDomainSetting, CheckScopeStatusBeforeConfigure,

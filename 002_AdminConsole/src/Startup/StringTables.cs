@@ -8,9 +8,9 @@ namespace StringTable
         {
             switch (id)
             {
-                case 83172: return "Select Theme";                // asncmbTheme.Text after login (cf. AdminConsole/FormMain.cs:166)
-                case 83182: return "RESYNC IN PROGRESS . . .";    // lblGlobalInfo after login (cf. AdminConsole/FormMain.cs:172)
-                case 83450: return "Not connected";               // lblLicStatus when no admin proxy exists (admcon/.../FormMain.cs:150)
+                case 83172: return "Select Theme";                // asncmbTheme.Text after login (cf. FormMain.FirstLoad.cs:166)
+                case 83182: return "RESYNC IN PROGRESS . . .";    // lblGlobalInfo after login (cf. FormMain.FirstLoad.cs:172)
+                case 83450: return "Not connected";               // lblLicStatus when no admin proxy exists (FormMain.AfterLogin.cs:150)
                 default: return string.Empty;
             }
         }
