@@ -1,5 +1,5 @@
 // FormHDClient's designer part (missing in the first commit): creates the controls that
-// Helpdesk/HelpDeskClient/FormHDClient.cs declares (:20-57) and wires the handlers of the kept design
+// FormHDClient.Actions.cs declares (:20-57) and wires the handlers of the kept design
 // (FormHDClient.cs, 2014-.../FormHDClient.cs, COL/.../FormHDClient.cs). Layout: tlpMain row 0 header, row 1
 // message line, row 2 the menu and the pages (0% until LoginCompleted), row 3 the embedded FormStartup (100%);
 // tlpLeft rows 2-4 hold reset, unlock and profile (SetFrontControlVisibility).
