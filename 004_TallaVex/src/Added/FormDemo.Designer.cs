@@ -1,6 +1,6 @@
 // FormDemo's missing parts: the install folders (declared nowhere; assigned in
 // Form_Demo_Program.cs), the xmlUtils helper the installer pieces use, the control fields and a designer for the
-// status form (its eleven handlers are in 12.0.0/Source/Setup/FormDemo.cs), LoadDetails (FormInitialize.cs:129) and the
+// status form (its eleven handlers are in FormDemo.cs), LoadDetails (FormInitialize.cs:129) and the
 // small helpers the handlers call.
 using System;
 using System.Diagnostics;

@@ -1,5 +1,5 @@
-// FormServiceConfig's designer part (missing from the first commit: the field block is in Zoom/Installer/TSetup/
-// FormServiceConfig.cs, but no InitializeComponent). Written from the controls and handlers the eleven pieces use:
+// FormServiceConfig's designer part (missing from the first commit: the field block is in
+// FormServiceConfig.Components.cs, but no InitializeComponent). Written from the controls and handlers the eleven pieces use:
 // tlpMain rows 0-4 and 7 are the wizard (header radio buttons, info lines, the page host that
 // HideHeader fills, the message line), rows 5-6 the installed mode (launch toolbar, tabs); the tab order is
 // Service, Scope, Database, Web (SetNextStep), then PreLogon. The footer (Next/Cancel) is docked below.

@@ -1,5 +1,5 @@
 // StringTable.StringTable: the obfuscator's lost string table of the installer (FormServiceConfig.WebAndDatabase.cs, .IisWebsite.cs,
-// AdSysNetPMInstallerView/FormServiceConfig.cs, SetupWizard). Written for the build: each id returns the literal it stands
+// FormServiceConfig.IisRoleInstall.cs, SetupWizard). Written for the build: each id returns the literal it stands
 // for, inferred from its use (the ids are offsets in the lost blob, 2 * length + 4 apart; most FormServiceConfig texts
 // below fit that).
 // File and folder names are the ones the other parts read (ServiceSetting.xml, Config/Settings.xml,
@@ -41,7 +41,7 @@ namespace StringTable
             { 25602, RegUtils._Date }, { 25614, RegUtils._Version }, { 25632, RegUtils._dir },
             { 25644, ServiceSettingsFile }, { 25686, ServiceSettingsFile },
             { 25728, "The Self Service web portal is created." }, { 25790, "Required" },
-            // SetupWizard (GardaLin_V3.0 piece): uninstall questions and states, LaunchApplication's products and their
+            // SetupWizard (SetupWizard.LaunchAndStatus.cs): uninstall questions and states, LaunchApplication's products and their
             // programs (the service manager and consoles this tree builds), the pre-logon client download, the user
             // portal's port (WebServiceSettings' port element)
             { 42662, "This action will uninstall the GardaLinPM pre-logon client. Do you want continue?" }, { 42820, Warning },
@@ -58,11 +58,11 @@ namespace StringTable
             { 44604, "http://projects.gardalin.com/password-manager/live-demo" },
             { 44718, "http://projects.gardalin.com/password-manager/video-guides" },
             { 44836, Uninstalled }, { 44912, "" },
-            // SetupWizard (AD_Self_Service piece, UpdateComponentStates): the setup's own version, installed version, state
+            // SetupWizard (SetupWizard.ComponentStates.cs, UpdateComponentStates): the setup's own version, installed version, state
             { 45944, "{0}" },
             { 45988, "v" }, { 46032, Installed }, { 46072, "v" }, { 46116, Installed }, { 46156, "v" }, { 46200, Installed },
             { 46240, "v" }, { 46284, Installed }, { 46324, "v" }, { 46368, Installed },
-            // AdSysNetPMInstallerView/FormServiceConfig.cs (the IIS role install of Windows)
+            // FormServiceConfig.IisRoleInstall.cs (the IIS role install of Windows)
             { 46408, "cmd.exe" },
             { 46426, "/c start /w pkgmgr /iu:IIS-WebServerRole;IIS-WebServer;IIS-CommonHttpFeatures;IIS-StaticContent;IIS-DefaultDocument;IIS-HttpErrors;IIS-ApplicationDevelopment;IIS-ASPNET;IIS-NetFxExtensibility;IIS-ISAPIExtensions;IIS-ISAPIFilter;IIS-HealthAndDiagnostics;IIS-HttpLogging;IIS-RequestMonitor;IIS-Security;IIS-RequestFiltering;IIS-Performance;IIS-HttpCompressionStatic;IIS-WebServerManagementTools;IIS-ManagementConsole;IIS-IIS6ManagementCompatibility;IIS-Metabase;WAS-WindowsActivationService;WAS-ProcessModel;WAS-NetFxEnvironment;WAS-ConfigurationAPI" },
             { 48178, "Installing IIS. Please wait..." }, { 48260, "IIS is installed." },
