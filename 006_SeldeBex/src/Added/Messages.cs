@@ -1,6 +1,6 @@
 // The service manager's lost message stores and small helpers (missing from the first commit; written from their callers
-// in Form1's pieces): MessageStore/MsgIndex (SeldeBex/Form1.cs), Strings and StringTable.StrNext (www piece),
-// ConfigVariables and SettingProvider (www piece), UtilityConfig.DrawWaterMarkerImage (SeldeBex/Form1.cs) and the
+// in Form1's pieces): MessageStore/MsgIndex (Form1.cs), Strings and StringTable.StrNext (Form1.Wizard.cs),
+// ConfigVariables and SettingProvider (Form1.Wizard.cs), UtilityConfig.DrawWaterMarkerImage (Form1.cs) and the
 // extensions Control.SetText / Exception.FullInformation (PMSvcSettings.cs).
 using System;
 using System.Drawing;
