@@ -612,7 +612,7 @@ namespace Tests
 
         static DomainSettings ServiceDomains()
         {
-            return (DomainSettings)DomainSettings.ConvertStringToInstance(FormMain.adminClient.LoadSettings(SSCommanVariables.DomainSettingsFileName));
+            return DomainSettings.ConvertStringToInstance(FormMain.adminClient.LoadSettings(SSCommanVariables.DomainSettingsFileName));
         }
 
         [Fact]

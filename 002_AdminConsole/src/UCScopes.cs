@@ -309,7 +309,7 @@ namespace AdminConsole
 
         private void pbxEdit_Click(object sender, EventArgs e)
         {
-            List<ScopeManagement> scopes = ((DomainSettings)DomainSettings.ConvertStringToInstance(FormMain.adminClient.LoadSettings(SSCommanVariables.DomainSettingsFileName))).Scopes;
+            List<ScopeManagement> scopes = DomainSettings.ConvertStringToInstance(FormMain.adminClient.LoadSettings(SSCommanVariables.DomainSettingsFileName)).Scopes;
 
             int scopeIndex;
 
@@ -360,7 +360,7 @@ namespace AdminConsole
 
                     string scopeDn = (string)Invoke(new Func<string>(() => lblManagedScope.Text));
 
-                    DomainSettings domainSettings = (DomainSettings)DomainSettings.ConvertStringToInstance(FormMain.adminClient.LoadSettings(SSCommanVariables.DomainSettingsFileName));
+                    DomainSettings domainSettings = DomainSettings.ConvertStringToInstance(FormMain.adminClient.LoadSettings(SSCommanVariables.DomainSettingsFileName));
 
                     ScopeManagement currentScope = domainSettings.Scopes.Find(x => x.Scope.Equals(scopeDn, StringComparison.InvariantCultureIgnoreCase));
                     

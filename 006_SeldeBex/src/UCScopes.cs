@@ -88,7 +88,7 @@ namespace ServiceController
             {
                 return;
             }
-            domainsettings = (DomainSettings)DomainSettings.ConvertStringToInstance((string)SSCommonMethods.LoadSettings(SSCommanVariables.DomainSettingsFileName));
+            domainsettings = DomainSettings.ConvertStringToInstance(SSCommonMethods.LoadSettings(SSCommanVariables.DomainSettingsFileName));
             scope = gvScopes.Rows[e.RowIndex].Cells[Scope.Name].Value.ToString();
             if (e.ColumnIndex == 0)
             {
@@ -161,7 +161,7 @@ namespace ServiceController
             }
             else
             {
-                DomainSettings settings = (DomainSettings)DomainSettings.ConvertStringToInstance((string)SSCommonMethods.LoadSettings(SSCommanVariables.DomainSettingsFileName));
+                DomainSettings settings = DomainSettings.ConvertStringToInstance(SSCommonMethods.LoadSettings(SSCommanVariables.DomainSettingsFileName));
                 foreach (ScopeManagement sm in settings.Scopes)
                 {
                     gvScopes.Rows.Add(null, sm.DomainName, sm.ScopeName, sm.Scope, sm.Username, string.Join(Resources.DelimiterForScope, sm.DomainControllers), Resources.DcUnknown, "");
@@ -181,7 +181,7 @@ namespace ServiceController
                       {
                           scopevalue = gvScopes.Rows[index].Cells[Scope.Name].Value.ToString();
                       }));
-                      settings = (DomainSettings)DomainSettings.ConvertStringToInstance((string)SSCommonMethods.LoadSettings(SSCommanVariables.DomainSettingsFileName));
+                      settings = DomainSettings.ConvertStringToInstance(SSCommonMethods.LoadSettings(SSCommanVariables.DomainSettingsFileName));
                       scope = settings.Scopes.Find(s => s.Scope.Equals(scopevalue, StringComparison.InvariantCultureIgnoreCase));
                       if (scope != null)
                       {

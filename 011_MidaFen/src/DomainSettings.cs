@@ -98,7 +98,7 @@ namespace GeneralLib
                 if (File.Exists(GeneralVariables.GetDomainSettingsFilePath))
                 {
                     element = XElement.Load(GeneralVariables.GetDomainSettingsFilePath);
-                    settings = (DomainSettings)DomainSettings.ConvertStringToInstance(element.ToString());
+                    settings = DomainSettings.ConvertStringToInstance(element.ToString());
                 }
             }
             catch (System.Exception)

@@ -25,10 +25,10 @@ namespace StorageUtil
             {
                 if (dbManagement == null)
                 {
-                    string xmlFilePath = (string)SelfServiceComman.SSCommonMethods.LoadSettings(DBVariables.DatabaseConfigurationFileName);
-                    if (!string.IsNullOrEmpty(xmlFilePath))
+                    string dbSettingsXml = SelfServiceComman.SSCommonMethods.LoadSettings(DBVariables.DatabaseConfigurationFileName);
+                    if (!string.IsNullOrEmpty(dbSettingsXml))
                     {
-                        dbManagement = (DBManagement)DBManagement.GetInstanceFromXmlString(xmlFilePath);
+                        dbManagement = DBManagement.GetInstanceFromXmlString(dbSettingsXml);
                     }
                     else
                     {
@@ -113,14 +113,14 @@ namespace StorageUtil
             SqlConnection sqlSrvrCon = GetServerConnection();
             try
             {
-                string sSql = "USE master;" + "alter database " + ((DBManagement)DatabaseInstance).DatabaseName + " SET OFFLINE WITH ROLLBACK IMMEDIATE";
+                string sSql = "USE master;" + "alter database " + DatabaseInstance.DatabaseName + " SET OFFLINE WITH ROLLBACK IMMEDIATE";
                 SqlCommand sqlcmd = new SqlCommand(sSql, sqlSrvrCon);
                 sqlcmd.ExecuteNonQuery();
-                sSql = "USE master;" + "alter database " + ((DBManagement)DatabaseInstance).DatabaseName + " SET ONLINE";
+                sSql = "USE master;" + "alter database " + DatabaseInstance.DatabaseName + " SET ONLINE";
                 sqlSrvrCon.ChangeDatabase("Master");
                 sqlcmd = new SqlCommand(sSql, sqlSrvrCon);
                 sqlcmd.ExecuteNonQuery();
-                sSql = "USE master;" + "drop database " + ((DBManagement)DatabaseInstance).DatabaseName;
+                sSql = "USE master;" + "drop database " + DatabaseInstance.DatabaseName;
                 sqlcmd = new SqlCommand(sSql, sqlSrvrCon);
                 sqlcmd.ExecuteNonQuery();
             }
@@ -141,17 +141,17 @@ namespace StorageUtil
         {
             try
             {
-                string[] instanceName = ((DBManagement)DatabaseInstance).SqlInstance.Split(new string[] { "\\" },StringSplitOptions.None);
+                string[] instanceName = DatabaseInstance.SqlInstance.Split(new string[] { "\\" },StringSplitOptions.None);
 
                 if (instanceName.Length > 1)
                 {
                     if (instanceName[1].Equals("SQLExpress", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        ((DBManagement)DatabaseInstance).SqlInstance = instanceName[0];
+                        DatabaseInstance.SqlInstance = instanceName[0];
                     }
                 }
 
-                sqlConn = new SqlConnection(string.Format(StorageUtil.SqlDBVariables.SqlWinAuthenticationConnectionConstant, ((DBManagement)DatabaseInstance).SqlInstance));
+                sqlConn = new SqlConnection(string.Format(StorageUtil.SqlDBVariables.SqlWinAuthenticationConnectionConstant, DatabaseInstance.SqlInstance));
 
                 sqlConn.Open();
             }
@@ -171,15 +171,15 @@ namespace StorageUtil
             {
                 if (DatabaseInstance == null)
                 {
-                    DatabaseInstance=(DBManagement)DBManagement.GetInstanceFromXmlString((string)SelfServiceComman.SSCommonMethods.LoadSettings(DBVariables.DatabaseConfigurationFileName));
+                    DatabaseInstance=DBManagement.GetInstanceFromXmlString(SelfServiceComman.SSCommonMethods.LoadSettings(DBVariables.DatabaseConfigurationFileName));
                 }
 
-                if (((DBManagement)DatabaseInstance).Edition != "FileSystem")
+                if (DatabaseInstance.Edition != "FileSystem")
                 {
                     if (sqlConn != null && sqlConn.State != ConnectionState.Closed)
                         return sqlConn;
 
-                    if (string.Equals(((DBManagement)DatabaseInstance).Edition, "SqlCompact", StringComparison.InvariantCultureIgnoreCase))
+                    if (string.Equals(DatabaseInstance.Edition, "SqlCompact", StringComparison.InvariantCultureIgnoreCase))
                         instanceName = "MSSQL$SQLEXPRESS";
                     else
                         instanceName = "MSSQLSERVER";
@@ -196,7 +196,7 @@ namespace StorageUtil
 
                     if (dbServiceState == ServiceState.StartPending || dbServiceState == ServiceState.Running)
                     {
-                        sqlConn = new SqlConnection(string.Format(DbQueries.SqlWinAuthenticationConnectionConstant, ((DBManagement)DatabaseInstance).SqlInstance, ((DBManagement)DatabaseInstance).DatabaseName));
+                        sqlConn = new SqlConnection(string.Format(DbQueries.SqlWinAuthenticationConnectionConstant, DatabaseInstance.SqlInstance, DatabaseInstance.DatabaseName));
                         sqlConn.Open();
                     }
                 }

@@ -150,7 +150,7 @@ namespace AdminConsole
             {
                 return;
             }
-            DomainSettings domainSettings = (DomainSettings)DomainSettings.ConvertStringToInstance(FormMain.adminClient.LoadSettings(SSCommanVariables.DomainSettingsFileName));
+            DomainSettings domainSettings = DomainSettings.ConvertStringToInstance(FormMain.adminClient.LoadSettings(SSCommanVariables.DomainSettingsFileName));
             foreach (GeneralLib.ScopeManagement scope in domainSettings.Scopes)
             {
                 ScopeInfo info = new ScopeInfo();

@@ -950,7 +950,7 @@ namespace AdminConsole
                 lblMessage.Text = string.IsNullOrEmpty(message) ? "The domain refused the account." : message;
                 return false;
             }
-            DomainSettings domainSettings = (DomainSettings)DomainSettings.ConvertStringToInstance(FormMain.adminClient.LoadSettings(SSCommanVariables.DomainSettingsFileName));
+            DomainSettings domainSettings = DomainSettings.ConvertStringToInstance(FormMain.adminClient.LoadSettings(SSCommanVariables.DomainSettingsFileName));
             int index = domainSettings.Scopes.FindIndex(o => o.Scope.Equals(scope.Scope, StringComparison.InvariantCultureIgnoreCase));
             if (index < 0)
             {
