@@ -83,7 +83,7 @@ namespace AdminConsole
             base.Dispose(disposing);
         }
 
-        void rb5_CheckedChanged(object sender, EventArgs e)
+        void rbTab_CheckedChanged(object sender, EventArgs e)
         {
             this.tcContainer.SelectedIndex = int.Parse((sender as RadioButton).Name.Replace("rb", string.Empty));
         }
@@ -170,7 +170,7 @@ namespace AdminConsole
             this.rb2.TabIndex = 8;
             this.rb2.Text = "Email notification";
             this.rb2.UseVisualStyleBackColor = true;
-            this.rb2.CheckedChanged += new System.EventHandler(this.rb5_CheckedChanged);
+            this.rb2.CheckedChanged += new System.EventHandler(this.rbTab_CheckedChanged);
             // 
             // rb1
             // 
@@ -184,7 +184,7 @@ namespace AdminConsole
             this.rb1.TabIndex = 7;
             this.rb1.Text = "Reset password";
             this.rb1.UseVisualStyleBackColor = true;
-            this.rb1.CheckedChanged += new System.EventHandler(this.rb5_CheckedChanged);
+            this.rb1.CheckedChanged += new System.EventHandler(this.rbTab_CheckedChanged);
             // 
             // rb0
             // 
@@ -200,7 +200,7 @@ namespace AdminConsole
             this.rb0.TabStop = true;
             this.rb0.Text = "Manage objects";
             this.rb0.UseVisualStyleBackColor = true;
-            this.rb0.CheckedChanged += new System.EventHandler(this.rb5_CheckedChanged);
+            this.rb0.CheckedChanged += new System.EventHandler(this.rbTab_CheckedChanged);
             // 
             // tcContainer
             // 
