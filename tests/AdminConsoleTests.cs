@@ -416,6 +416,7 @@ namespace Tests
         [Fact]
         public void Macros_EditedDescriptionSavedByTheService_EmptyOneRefused()
         {
+            const string Other = "DC=other,DC=test";
             Login();
             Directory.CreateDirectory(GeneralVariables.GetDomainConfigFolder(SambaDC.Scope));
             string file = Path.Combine(SambaDC.Scope, SSCommanVariables.MacroActionsFileName);
@@ -437,10 +438,26 @@ namespace Tests
                 var saved = MacroSettings.GetInstanceFromXmlString(FormMain.adminClient.LoadMacroSettings(true, SambaDC.Scope), true);
                 Assert.Equal("Leave created for {FolderName}", saved.Macros[MacroSettings.defNotifyMacros.Keys.First()]);
                 Assert.Equal("{@Macro.Notify.LettersCreated}", saved.Macros["LettersCreated"]);
+
+                // Apply All copies this scope's macros to the other scopes, leaving this scope's as they are
+                DomainSettings domains = ServiceDomains();
+                ScopeManagement other = ScopeManagement.GetInstanceFromXmlStr(domains.Scopes.Single().ConvertInstanceToString());
+                other.Scope = Other;
+                other.ScopeName = other.DomainName = "other.test";
+                domains.Scopes.Add(other);
+                Assert.True(FormMain.adminClient.SaveSettings(domains.ConvertInstanceToString(), SSCommanVariables.DomainSettingsFileName));
+                DomainSettings.ConfiguredScopes = null; // the service reads Domains.xml again, as after a restart
+                Directory.CreateDirectory(GeneralVariables.GetDomainConfigFolder(Other));
+                using (var page = new FormMacros(true, false))
+                    Call(page, "btnApplyAll_Click", null, EventArgs.Empty);
+                foreach (string scope in new[] { SambaDC.Scope, Other })
+                    Assert.Equal("Leave created for {FolderName}", MacroSettings.GetInstanceFromXmlString(FormMain.adminClient.LoadMacroSettings(true, scope), true).Macros[MacroSettings.defNotifyMacros.Keys.First()]);
             }
             finally
             {
                 RestoreSettings(file, before);
+                ServiceFixture.ConfigureScope();
+                if (Directory.Exists(GeneralVariables.GetDomainConfigFolder(Other))) Directory.Delete(GeneralVariables.GetDomainConfigFolder(Other), true);
             }
         }
 
