@@ -196,14 +196,11 @@ namespace Setup
         {
             string error = string.Empty;
 
-            if (File.Exists(Path.Combine(serviceExePath, GeneralVariables.ConfigDirName, SSCommanVariables.DomainSettingsFileName))
-                && ((DomainSettings)DeserializeDomainSettings(XDocument.Load(Path.Combine(serviceExePath, GeneralVariables.ConfigDirName, SSCommanVariables.DomainSettingsFileName)).ToString())).Scopes.Count > 0)
+            string strTemp = Path.Combine(serviceExePath, GeneralVariables.ConfigDirName, SSCommanVariables.DomainSettingsFileName);
+            DomainSettings domainSettings = File.Exists(strTemp) ? (DomainSettings)DeserializeDomainSettings(XDocument.Load(strTemp).ToString()) : null;
+            if (domainSettings != null && domainSettings.Scopes.Count > 0)
             {
                 ScopeManagement localscopeMgmt = GetLocalScope();
-                string strTemp = Path.Combine(serviceExePath, GeneralVariables.ConfigDirName, SSCommanVariables.DomainSettingsFileName);
-                string pass = XDocument.Load(strTemp).ToString();
-
-                DomainSettings domainSettings = (DomainSettings)DeserializeDomainSettings(pass);
 
                 ScopeManagement scopeMgmt;
                 if (domainSettings.Scopes.Count <= 1 || !IsCurrentDomain())
