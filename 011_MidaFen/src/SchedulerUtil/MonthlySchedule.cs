@@ -95,20 +95,18 @@ namespace GeneralLib.SchedulerUtil
                     {
                         if (month > DateTime.Now.Month)
                         {
-                            DateTime monthStart = scheduledTime.AddMonths(month - 1);
-                            int runDate = MonthDates.FirstOrDefault(d => d <= DateTime.DaysInMonth(monthStart.Year, monthStart.Month));
-                            if (runDate == 0) continue;
-                            scheduledTime = monthStart.AddDays(runDate - 1);
+                            DateTime runTime = FirstRunIn(scheduledTime.AddMonths(month - 1));
+                            if (runTime == DateTime.MinValue) continue;
+                            scheduledTime = runTime;
                             interval = (scheduledTime - DateTime.Now).TotalMilliseconds;
                             break;
                         }
                     }
                     else
                     {
-                        DateTime monthStart = scheduledTime.AddYears(1).AddMonths(month - 1);
-                        int runDate = MonthDates.FirstOrDefault(d => d <= DateTime.DaysInMonth(monthStart.Year, monthStart.Month));
-                        if (runDate == 0) continue;
-                        scheduledTime = monthStart.AddDays(runDate - 1);
+                        DateTime runTime = FirstRunIn(scheduledTime.AddYears(1).AddMonths(month - 1));
+                        if (runTime == DateTime.MinValue) continue;
+                        scheduledTime = runTime;
                         interval = (scheduledTime - DateTime.Now).TotalMilliseconds;
                         break;
 
@@ -122,16 +120,21 @@ namespace GeneralLib.SchedulerUtil
             {
                 foreach (int month in months)
                 {
-                    DateTime monthStart = DateTime.Today.AddDays(-(DateTime.Today.DayOfYear - 1)).AddHours(RunHour).AddMinutes(RunMinute).AddYears(1).AddMonths(month - 1);
-                    int runDate = MonthDates.FirstOrDefault(d => d <= DateTime.DaysInMonth(monthStart.Year, monthStart.Month));
-                    if (runDate == 0) continue;
-                    scheduledTime = monthStart.AddDays(runDate - 1);
+                    DateTime runTime = FirstRunIn(DateTime.Today.AddDays(-(DateTime.Today.DayOfYear - 1)).AddHours(RunHour).AddMinutes(RunMinute).AddYears(1).AddMonths(month - 1));
+                    if (runTime == DateTime.MinValue) continue;
+                    scheduledTime = runTime;
                     interval = (scheduledTime - DateTime.Now).TotalMilliseconds;
                     break;
                 }
             }
 
             return interval;
+        }
+        /// <summary>The month's first chosen date that it has, at the run time; DateTime.MinValue when it has none of them.</summary>
+        private DateTime FirstRunIn(DateTime monthStart)
+        {
+            int runDate = MonthDates.FirstOrDefault(d => d <= DateTime.DaysInMonth(monthStart.Year, monthStart.Month));
+            return runDate == 0 ? DateTime.MinValue : monthStart.AddDays(runDate - 1);
         }
         private double GetIntervalByDays(List<int> months, out DateTime scheduledTime)
         {
