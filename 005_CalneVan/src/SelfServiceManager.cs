@@ -92,8 +92,9 @@ namespace CalneVan
                     netTcpBinding.ReliableSession.Enabled = true;
                     netTcpBinding.ReliableSession.InactivityTimeout = TimeSpan.MaxValue;
                 }
-                netTcpBinding.ReceiveTimeout = TimeSpan.MaxValue;
-                netTcpBinding.SendTimeout = TimeSpan.MaxValue;
+                // no limit, as long as a socket takes: Mono sets these as int milliseconds, and TimeSpan.MaxValue overflows to a negative value on x86-64
+                netTcpBinding.ReceiveTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
+                netTcpBinding.SendTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
 
                 netTcpBinding.ReaderQuotas.MaxDepth = 100;
                 netTcpBinding.ReaderQuotas.MaxStringContentLength = int.MaxValue;

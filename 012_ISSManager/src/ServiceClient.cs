@@ -153,8 +153,9 @@ namespace ISSManager
                 netTcpBinding.ReliableSession.Enabled = true;
                 netTcpBinding.ReliableSession.InactivityTimeout = TimeSpan.MaxValue;
             }
-            netTcpBinding.ReceiveTimeout = TimeSpan.MaxValue;
-            netTcpBinding.SendTimeout = TimeSpan.MaxValue;
+            // no limit, as long as a socket takes: Mono sets these as int milliseconds, and TimeSpan.MaxValue overflows to a negative value on x86-64
+            netTcpBinding.ReceiveTimeout = TimeSpan.FromMilliseconds(Int32.MaxValue);
+            netTcpBinding.SendTimeout = TimeSpan.FromMilliseconds(Int32.MaxValue);
             netTcpBinding.ReaderQuotas.MaxDepth = 100;
             netTcpBinding.ReaderQuotas.MaxStringContentLength = Int32.MaxValue;
             netTcpBinding.ReaderQuotas.MaxArrayLength = Int32.MaxValue;
@@ -176,7 +177,7 @@ namespace ISSManager
                 this.serviceState = CommunicationState.Faulted;
                 this.serviceErrorMessage = ex.Message;
             }
-            ((IContextChannel)channel).OperationTimeout = TimeSpan.MaxValue;
+            ((IContextChannel)channel).OperationTimeout = TimeSpan.FromMilliseconds(Int32.MaxValue);
             return channel;
         }
     }
