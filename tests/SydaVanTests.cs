@@ -149,6 +149,7 @@ namespace Tests
                 Assert.True(EnrollManagement.SaveEnroll("alice", "PC1", Day, Answers("Pet?", "Rex", "Town?", "Oslo"), ClientInterface.UserWeb, AuthorizationType.User, false, Scope, out message));
                 Assert.True(EnrollManagement.IsRegistered("alice", Scope));
                 Assert.False(EnrollManagement.IsRegistered("alice", "DC=other,DC=test"));
+                Assert.True(EnrollManagement.SaveEnroll("alice", "PC2", Day, Answers("Pet?", "Tom"), ClientInterface.UserWeb, AuthorizationType.User, false, "DC=other,DC=test", out message));
                 Assert.Equal("Pet?#Town?", EnrollManagement.GetRegisteredQuestins("alice", Scope, out message));
                 Assert.Equal("Rex", EnrollManagement.GetAnswer("alice", Scope, "Pet?"));
                 Assert.Equal(string.Empty, EnrollManagement.GetAnswer("alice", Scope, "Car?"));
@@ -156,6 +157,7 @@ namespace Tests
                 Assert.True(EnrollManagement.SaveEnroll("alice", "PC1", Day, Answers("Pet?", "Max"), ClientInterface.UserWeb, AuthorizationType.User, true, Scope, out message));
                 Assert.Equal("Max", EnrollManagement.GetAnswer("alice", Scope, "Pet?"));
                 Assert.Equal("Pet?", EnrollManagement.GetRegisteredQuestins("alice", Scope, out message));
+                Assert.Equal("Tom", EnrollManagement.GetAnswer("alice", "DC=other,DC=test", "Pet?")); // the same name in another domain keeps its answers
             }
         }
 
@@ -171,7 +173,10 @@ namespace Tests
                 Assert.Equal(string.Empty, VerificationManagement.GetVerificationCode(8));
 
                 Assert.True(VerificationManagement.SaveGinaInstallDetail("WS1", "ADMINPC", "admin", "Installed", "", Scope, "Install", "3.0", "http://x", "Reset"));
+                Assert.True(VerificationManagement.SaveGinaInstallDetail("WS1", "ADMINPC", "admin", "Installed", "", "DC=other,DC=test", "Install", "3.0", "http://x", "Reset"));
                 Assert.True(VerificationManagement.SaveGinaInstallDetail("WS1", "ADMINPC", "admin", "Failed", "no share", Scope, "Install", "3.0", "http://x", "Reset"));
+                Assert.True(VerificationManagement.UpdateGinaInstallDetail(new GinaManagement { ComputerName = "WS1", DomainName = Scope, Status = "Failed", Message = "no share" }, out message));
+                Assert.Equal("Installed", VerificationManagement.GetAllGinaDataByDomain("DC=other,DC=test").Rows[0][DBVariables.Status]); // the same-named computer of another domain
                 Assert.True(VerificationManagement.IsInstalled("WS1", Scope));
                 Assert.False(VerificationManagement.IsInstalled("WS2", Scope));
                 var installs = VerificationManagement.GetAllGinaDataByDomain(Scope);

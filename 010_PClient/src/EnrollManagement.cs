@@ -30,7 +30,7 @@ namespace SydaVan
 
             if (isRegistered == true)
             {
-                return DbUtil.UpdateCommon(DBVariables.enrollData, (o as Dictionary<string, string>), DBVariables.UserName, userName, out message);
+                return DbUtil.UpdateCommon(DBVariables.enrollData, (o as Dictionary<string, string>), DBVariables.UserName, userName, DBVariables.DomainName, domainName, out message);
             }
             else
             {

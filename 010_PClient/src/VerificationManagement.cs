@@ -64,7 +64,7 @@ namespace SydaVan
 			if (!IsInstalled(computerName, domainName))
 				return DbUtil.InsertCommon(DBVariables.ginaDataTable, dict, out message);
 			else
-				return DbUtil.UpdateCommon(DBVariables.ginaDataTable, dict, DBVariables.ComputerName, computerName, out message);
+				return DbUtil.UpdateCommon(DBVariables.ginaDataTable, dict, DBVariables.ComputerName, computerName, DBVariables.DomainName, domainName, out message);
 		}
 		public static bool UpdateGinaInstallDetail(SelfServiceComman.GinaManagement ginaManagement, out string message)
 		{
@@ -77,7 +77,7 @@ namespace SydaVan
 			dict[DBVariables.Version] = ginaManagement.Version;
 			dict[DBVariables.Link] = ginaManagement.Link;
 			dict[DBVariables.LinkText] = ginaManagement.LinkText;
-			return DbUtil.UpdateCommon(DBVariables.ginaDataTable, dict, DBVariables.ComputerName, ginaManagement.ComputerName, out message);
+			return DbUtil.UpdateCommon(DBVariables.ginaDataTable, dict, DBVariables.ComputerName, ginaManagement.ComputerName, DBVariables.DomainName, ginaManagement.DomainName, out message);
 		}
 		public static GinaManagement GetGinaObjectByComputer(string domainName, string computerName)
 		{

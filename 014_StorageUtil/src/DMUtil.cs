@@ -110,7 +110,7 @@ namespace StorageUtil
         /// <summary>
         /// Sets the given columns on every row of a table file whose column <paramref name="columnName"/> holds <paramref name="specifiedValue"/>.
         /// </summary>
-        public static bool UpdateFileSystem(string fileName, Dictionary<string, string> tableData, string columnName, string specifiedValue, out string message)
+        public static bool UpdateFileSystem(string fileName, Dictionary<string, string> tableData, string columnName, string specifiedValue, string columnName2, string specifiedValue2, out string message)
         {
             message = string.Empty;
             try
@@ -123,7 +123,7 @@ namespace StorageUtil
                         return false;
                     }
                     XElement root = XElement.Load(GetFilePath(fileName));
-                    foreach (XElement row in root.Elements().Where(r => r.Element(columnName) != null && r.Element(columnName).Value == specifiedValue))
+                    foreach (XElement row in root.Elements().Where(r => r.Element(columnName) != null && r.Element(columnName).Value == specifiedValue && (columnName2 == null || (string)r.Element(columnName2) == specifiedValue2)))
                     {
                         foreach (KeyValuePair<string, string> column in GetColumns(tableData))
                         {
@@ -326,11 +326,11 @@ namespace StorageUtil
         /// <summary>
         /// UPDATE statement for a row dictionary, for the rows whose <paramref name="columnName"/> holds <paramref name="specifiedValue"/>.
         /// </summary>
-        public static string GetDBUpdateQuery(Dictionary<string, string> tableData, string columnName, string specifiedValue)
+        public static string GetDBUpdateQuery(Dictionary<string, string> tableData, string columnName, string specifiedValue, string columnName2 = null, string specifiedValue2 = null)
         {
             return string.Format("UPDATE [{0}] SET {1} WHERE [{2}] = {3}", GetTableName(tableData),
                 string.Join(", ", GetColumns(tableData).Select(c => "[" + c.Key + "] = " + SqlValue(c.Value))),
-                columnName, SqlValue(specifiedValue));
+                columnName, SqlValue(specifiedValue)) + (columnName2 == null ? string.Empty : string.Format(" AND [{0}] = {1}", columnName2, SqlValue(specifiedValue2)));
         }
 
         private static string SqlValue(string value)

@@ -325,11 +325,18 @@ namespace StorageUtil
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool UpdateCommon(string fileName, Dictionary<string,string> dictn, string columnname,  string specifedval,out string message)
         {
+            return UpdateCommon(fileName, dictn, columnname, specifedval, null, null, out message);
+        }
+
+        /// <summary>Updates the rows that match both columns (a name that can stand in several domains, with its domain).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool UpdateCommon(string fileName, Dictionary<string,string> dictn, string columnname,  string specifedval, string columnname2, string specifedval2, out string message)
+        {
             message = string.Empty;
             try
             {
                 if (DatabaseInstance.Edition == "FileSystem")
-                    if (DMUtil.UpdateFileSystem(fileName, dictn, columnname, specifedval,out message))
+                    if (DMUtil.UpdateFileSystem(fileName, dictn, columnname, specifedval, columnname2, specifedval2, out message))
                     {
                         message = "successful";
                         return true;
@@ -340,7 +347,7 @@ namespace StorageUtil
                 lock (sqlConnectionLock)
                 {
                     sqlConnection = GetDBConnection();
-                    SqlCommand cmd = new SqlCommand(DMUtil.GetDBUpdateQuery(dictn, columnname, specifedval), sqlConnection);
+                    SqlCommand cmd = new SqlCommand(DMUtil.GetDBUpdateQuery(dictn, columnname, specifedval, columnname2, specifedval2), sqlConnection);
                     cmd.ExecuteNonQuery();
                 }
                 message = "successful";
