@@ -186,6 +186,7 @@ namespace SydaVan
             List<string> validMembers = new List<string>();
             message = string.Empty;
             string keyOfThisHelpDeskr = string.Empty;
+            AccountManagement accountManagement = (AccountManagement)AccountManagement.Load(scopeManagement.Scope);
             foreach (string res in accountManagement.hdMgrObj.helpdeskRolesDic.Keys)
             {
                 if (res.Split(';').ToList().Contains(helpdesk))
@@ -272,7 +273,7 @@ namespace SydaVan
                 AccountManagement.Load(scopeManagement.Scope);
                 parents = GetPossibleUserOccurances(username, scopeManagement, false, true);
                 parents = parents.ConvertAll(x => x.ToLower());
-                accountManagement = (AccountManagement)AccountManagement.Load(scopeManagement.Scope);
+                AccountManagement accountManagement = (AccountManagement)AccountManagement.Load(scopeManagement.Scope);
                 converteSSValues = ADCommonMethods.GetobjectClassAndDNFromObjectGuid(accountManagement.ssSelfService.ListSelfService, scopeManagement.Scope).Keys.ToList().ConvertAll(x => x.ToLower());
                 return parents.Intersect(converteSSValues).Count() > 0;
             }
