@@ -354,6 +354,8 @@ namespace Tests
                 SambaDC.Bind(@"SSP\bob", "BobPassw0rd!");
                 Assert.Equal(SSStatus.Requested, FormHDClient.hdClient.GetTokenObjectByToken(token).Status);
                 Assert.Equal(string.Empty, grid.Rows[row].Cells["colHelpDesk"].Value);
+                Assert.True(FormHDClient.hdClient.UpdateToken(token, SSStatus.Requested, ClientInterface.HelpDesk, "called back", null, "", "", ""));
+                Assert.Equal("called back", FormHDClient.hdClient.GetTokenObjectByToken(token).Data);
             }
             finally
             {

@@ -183,7 +183,7 @@ namespace CalneVan
                     }
                 }
 
-                return TokenManagement.UpdateToken(token, status, approvalInterface, string.Empty, approvalTime, approvalComputer, approvalBy, message);
+                return TokenManagement.UpdateToken(token, status, approvalInterface, data, approvalTime, approvalComputer, approvalBy, message);
             }
             catch
             {

@@ -1280,9 +1280,12 @@ namespace CalneVan
 
             List<string> mailToList = new List<string>();
             message = string.Empty;
+            GeneralLib.ScopeManagement scopeManagement = GetScopeMgmtInstance(((SelfServiceComman.EmailObject)emailObj).ScopeDn);
             foreach (string member in memberList)
             {
-                mailToList.Add(SydaVan.TokenManagement.ResolveMacros(((SelfServiceComman.EmailNotify)emailNot).To, ((SelfServiceComman.EmailObject)emailObj).password, ((SelfServiceComman.EmailObject)emailObj).Token, ((SelfServiceComman.EmailObject)emailObj).Username, ((SelfServiceComman.EmailObject)emailObj).ScopeDn, out message));
+                // the 'To' field names the help-desk member's address: its macros are resolved for the member's logon name
+                string memberName = ADLibrary.ADCommonMethods.LogOnName(scopeManagement, "distinguishedName", member, out message).FirstOrDefault() ?? member;
+                mailToList.Add(SydaVan.TokenManagement.ResolveMacros(((SelfServiceComman.EmailNotify)emailNot).To, ((SelfServiceComman.EmailObject)emailObj).password, ((SelfServiceComman.EmailObject)emailObj).Token, memberName, ((SelfServiceComman.EmailObject)emailObj).ScopeDn, out message));
             }
 
             if (mailToList.Count == 0)
