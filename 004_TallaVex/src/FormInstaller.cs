@@ -93,7 +93,7 @@ namespace Setup
                 {
                     DeleteDirectory(fileRemove);
                     fileRemove = (string)System.IO.Path.GetDirectoryName(fileRemove);
-                    fileCount = System.IO.Directory.GetFiles(System.IO.Path.GetDirectoryName(fileRemove)).Length;
+                    fileCount = System.IO.Directory.GetFiles(fileRemove).Length;
                 }
 
                 if (fileCount == 0 && EndsWithText(fileRemove, SelfServiceComman.SSCommanVariables.CompanyName))
@@ -163,24 +163,24 @@ namespace Setup
 
                 if (fileCount == 0 && EndsWithText(fileRemove, SelfServiceComman.SSCommanVariables.ApplicationName))
                 {
+                    DeleteEmptyDir(fileRemove);
                     fileRemove = (string)System.IO.Path.GetDirectoryName(fileRemove);
-                    fileCount = System.IO.Directory.GetFiles(System.IO.Path.GetDirectoryName(fileRemove)).Length;
-                    DeleteDirectory(fileRemove);
+                    fileCount = System.IO.Directory.GetFiles(fileRemove).Length;
                 }
 
                 if (fileCount == 0 && EndsWithText(fileRemove, SelfServiceComman.SSCommanVariables.CompanyName))
                 {
-                    DeleteDirectory(fileRemove);
+                    DeleteEmptyDir(fileRemove);
                 }
 
                 Thread.Sleep(1000);
-                formProgress.UpdateProgress("Removing Installed Components");
-                Uninstall(WebComponentName);
             }
             catch (Exception ex)
             {
-                ex.ToString();
+                MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+            formProgress.UpdateProgress("Removing Installed Components");
+            Uninstall(WebComponentName);
         }
 
         private void UpdateServiceState(object sender, EventArgs e)

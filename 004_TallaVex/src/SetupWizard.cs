@@ -138,7 +138,7 @@ namespace Setup
                 }
 
                 proc.StartInfo.FileName = "msiexec.exe";
-                var cmdLinParams = isInst ? @" /qr /i {0}" : @" /qr /x {1}";
+                var cmdLinParams = isInst ? @" /qr /i ""{0}""" : @" /qr /x {1}";
                 proc.StartInfo.Arguments = string.Format(cmdLinParams, path, productid);
                 proc.Start();
                 proc.WaitForExit();

@@ -3,7 +3,7 @@
 // component (service, web portal, pre-logon client), the version labels LoadDetails fills, the portal links, the
 // background workers; the handlers of the pieces are wired to the controls they update. Also the members the pieces
 // call and nothing holds: the msiexec install/uninstall, the component's configurator start, stopping the service and
-// its process, removing the install folder and its registry record, and the two uninstall starts.
+// its process, removing the install folder and its registry record, the service's install and the two uninstall starts.
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -26,6 +26,7 @@ namespace Setup
         // product names (as the Uninstall registry lists them) and setup files of the AdSysNet components
         private readonly string ServiceComponentName = "ADSysNetPMService";
         private readonly string WebComponentName = "ADSysNetPMWeb";
+        private readonly string ServiceComponentSetUp = "ADSysNetPMServiceSetup.msi";
         private readonly string UserComponentSetUp = "ADSysNetPMWebSetup.msi";
         private readonly string AdminConsoleSetUp = "ADSysNetPMAdminSetup.exe";
         private readonly string HelpDeskSetUp = "ADSysNetPMHelpDeskSetup.exe";
@@ -51,8 +52,8 @@ namespace Setup
             this.SuspendLayout();
             AddTitle("Self Service service", 12);
             this.lblSvcInstalledVer = AddLabel("Not installed", 36);
-            this.btnSvcInst = AddButton("Install", 0, 60, null);
-            this.btnSvcRepair = AddButton("Repair", 1, 60, null);
+            this.btnSvcInst = AddButton("Install", 0, 60, btnSvcInst_Click);
+            this.btnSvcRepair = AddButton("Repair", 1, 60, btnSvcInst_Click);
             this.btnSvcUninst = AddButton("Uninstall", 2, 60, btnSvcUninst_Click);
             this.btnLaunchService = AddButton("Configure", 3, 60, UpdateServiceState);
             AddTitle("Web portals", 104);
@@ -141,6 +142,13 @@ namespace Setup
             Invoke(new MethodInvoker(LoadDetails));
         }
 
+        /// <summary>Install and Repair of the service: msiexec installs its package, then the buttons show the installed state.</summary>
+        private void btnSvcInst_Click(object sender, EventArgs e)
+        {
+            InstallorUninstall(true, ServiceComponentSetUp, ServiceComponentName);
+            LoadDetails();
+        }
+
         private void btnSvcUninst_Click(object sender, EventArgs e)
         {
             DialogResult answer = MessageBox.Show("The service will be removed. Delete its database as well?", "Uninstall", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
@@ -184,7 +192,7 @@ namespace Setup
                 using (Process proc = new Process())
                 {
                     proc.StartInfo.FileName = "msiexec.exe";
-                    proc.StartInfo.Arguments = isInst ? " /qr /i " + path : " /qr /x " + GetProductInfo(productName).productID;
+                    proc.StartInfo.Arguments = isInst ? " /qr /i \"" + path + "\"" : " /qr /x " + GetProductInfo(productName).productID;
                     proc.Start();
                     proc.WaitForExit();
                 }

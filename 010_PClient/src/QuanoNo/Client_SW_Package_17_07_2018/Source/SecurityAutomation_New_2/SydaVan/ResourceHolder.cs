@@ -71,7 +71,7 @@ namespace ResourceHolder
             { 18116, "msiexec.exe" },
             { 18142, "i" },
             { 18148, "uninstall" },
-            { 18170, "/{0} {1}" },
+            { 18170, "/{0} \"{1}\"" },
             { 18190, "{0} successfully" },
             { 18226, "Uninstalled" },
             { 18252, "Installed" },
