@@ -152,6 +152,8 @@ namespace Tests
 
                     Field<NumericUpDown>(reset, "nudInvalidAttm").Value = 5;
                     Assert.True(form.SaveSettings(), form.Message);
+                    FormBase.CurrentDomainScope = string.Empty; // no scope chosen: nothing is saved
+                    try { Assert.False(form.SaveSettings()); } finally { FormBase.CurrentDomainScope = SambaDC.Scope; }
 
                     ConfigureMailServer();
                     form.SetMailConfigVisible();

@@ -147,6 +147,16 @@ namespace Tests
                     Assert.Equal("Install", row.Cells[DBVariables.Action].Value);
                     Assert.Equal(SSStatus.Failed.ToString(), row.Cells[DBVariables.Status].Value);
                     Assert.Equal(Admin, row.Cells[DBVariables.InstalledBy].Value);
+
+                    var client = FormMain.adminClient; // no connection: the page shows the error, the click handlers go on
+                    FormMain.adminClient = null;
+                    try
+                    {
+                        Assert.False(page.InstallClient("PC01", true));
+                        Assert.StartsWith("PC01: ", page.Message);
+                        Assert.Null(page.CheckStatus("PC01"));
+                    }
+                    finally { FormMain.adminClient = client; }
                 }
             }
             finally

@@ -110,6 +110,11 @@ namespace AdminConsole
         /// <summary>Checks every page, collects the settings and saves them through the service; false (and the page shown) when a page refuses.</summary>
         public bool SaveSettings()
         {
+            if (FormMain.adminClient == null || string.IsNullOrEmpty(CurrentDomainScope))
+            {
+                lblMessage.Text = "The service could not save the account management settings.";
+                return false;
+            }
             if (!Validate(ucSelfService, ucSelfService.UIValidation(), "Check the self-service settings.")
                 || !Validate(ucResetAndUnlock, ucResetAndUnlock.UIValidation(), "Check the verification settings: the e-mail needs a subject, the %VERIFICATION_CODE% macro in its content and the e-mail address attribute.")
                 || !Validate(ucAllHelpDeskSettings, ucAllHelpDeskSettings.UIValidation(), "Check the help-desk settings."))

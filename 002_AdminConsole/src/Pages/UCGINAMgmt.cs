@@ -118,7 +118,16 @@ namespace AdminConsole
         public GinaManagement CheckStatus(string computerName)
         {
             string message;
-            GinaManagement gina = FormMain.adminClient.CheckGinaStatus(computerName, GlobalVariables.ConnectedScope, out message);
+            GinaManagement gina;
+            try
+            {
+                gina = FormMain.adminClient.CheckGinaStatus(computerName, GlobalVariables.ConnectedScope, out message);
+            }
+            catch (Exception ex)
+            {
+                gina = null;
+                message = ex.Message;
+            }
             LoadComputers();
             lblMessage.Text = string.Format("{0}: {1} {2}", computerName, gina == null ? string.Empty : gina.Action, message).Trim();
             return gina;
@@ -132,8 +141,17 @@ namespace AdminConsole
                 return false;
             }
             string message;
-            bool done = FormMain.adminClient.GinaInstallation(computerName, tbLink.Text.Trim(), tbLinkText.Text, GlobalVariables.ConnectedScope,
-                GlobalVariables.UserName, Environment.MachineName, isInstallation, out message);
+            bool done;
+            try
+            {
+                done = FormMain.adminClient.GinaInstallation(computerName, tbLink.Text.Trim(), tbLinkText.Text, GlobalVariables.ConnectedScope,
+                    GlobalVariables.UserName, Environment.MachineName, isInstallation, out message);
+            }
+            catch (Exception ex)
+            {
+                done = false;
+                message = ex.Message;
+            }
             LoadComputers();
             lblMessage.ForeColor = done ? Color.Green : Color.Firebrick;
             lblMessage.Text = string.Format("{0}: {1}", computerName, message);
