@@ -1,8 +1,10 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Xml.Linq;
 using System.Xml.Serialization;
 using Rdl;
 using WelleTor;
@@ -80,7 +82,9 @@ namespace Tests
             var fields = new System.Collections.Generic.List<string> { "UserName", "Action" };
             generatorType.GetProperty("AllFields").SetValue(generator, fields);
             generatorType.GetProperty("SelectedFields").SetValue(generator, fields);
-            generatorType.GetField("exportParameter").SetValue(generator, Parameter(FileType.PDF, "x.pdf"));
+            ExportParameter gray = Parameter(FileType.PDF, "x.pdf");
+            gray.Theme = "Gray";
+            generatorType.GetField("exportParameter").SetValue(generator, gray);
             MemoryStream rdl = new MemoryStream();
             generatorType.GetMethod("WriteXml").Invoke(generator, new object[] { rdl });
 
@@ -93,6 +97,19 @@ namespace Tests
             FieldsType fieldsType = (FieldsType)Array.Find(dataSets.DataSet[0].Items, i => i is FieldsType);
             Assert.Equal(new[] { "UserName", "Action" }, Array.ConvertAll(fieldsType.Field, f => (string)f.Items[0]));
             Assert.Contains("=Fields!Action.Value", xml);
+            XNamespace ns = "http://schemas.microsoft.com/sqlserver/reporting/2008/01/reportdefinition";
+            XElement cell = XDocument.Parse(xml).Descendants(ns + "Textbox").First(t => (string)t.Attribute("Name") == "Action");
+            Assert.NotEqual(((string)cell.Element(ns + "Style").Element(ns + "BackgroundColor")).ToUpperInvariant(),
+                ((string)cell.Descendants(ns + "TextRun").First().Element(ns + "Style").Element(ns + "Color")).ToUpperInvariant()); // the values can be read
+        }
+
+        [Fact]
+        public void CsvReaders_ARowWiderThanTheHeaderIsAnError()
+        {
+            string file = Path.Combine(dir, "wide.csv");
+            File.WriteAllText(file, "User,Action\nalice,Reset,extra\n");
+            Assert.Throws<ArgumentException>(() => CSVUtil.GetDatatableFromCSV(file));
+            Assert.Throws<ArgumentException>(() => GeneralLib.Export.CSVUtil.GetDatatableFromCSV(file));
         }
 
         [Fact]

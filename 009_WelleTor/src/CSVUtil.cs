@@ -98,6 +98,7 @@ namespace WelleTor
             catch (Exception exp)
             {
                 Console.WriteLine(exp.Message.ToString());
+                throw;
             }
             return dataTable;
         }

@@ -52,7 +52,7 @@ namespace WelleTor
                         fontColor = "#009e71";
                         break;
                     case "dark": case "Gray":
-                        fontColor = "#FFFFFF";
+                        fontColor = "#000000";
                         break;
                 }
 

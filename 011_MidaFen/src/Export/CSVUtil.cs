@@ -101,6 +101,7 @@ namespace GeneralLib.Export
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message.ToString());
+                throw;
             }
             return dt;
         }
