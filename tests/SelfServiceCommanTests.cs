@@ -217,6 +217,12 @@ namespace Tests
             Dictionary<string, List<string>> content = AutoCompletionContent.GetControlContent(AutoContentApllication.HelpDesk.ToString(), "UcUpdateProfile");
             Assert.Equal(new[] { "alice", "bob" }, content["tbUser"]);
             Assert.Equal(new[] { "a@x" }, content["tbMail"]);
+
+            string file = Path.Combine(SSCommanVariables.GetExeDirectory, "AutoCompletionContent.xml");
+            File.Delete(file);
+            Directory.CreateDirectory(file); // the file cannot be written
+            try { Assert.False(AutoCompletionContent.SaveContent("HDClient", "UcUpdateProfile", new Dictionary<string, string> { { "tbUser", "carol" } }, out msg)); }
+            finally { Directory.Delete(file); }
         }
 
         [Fact]

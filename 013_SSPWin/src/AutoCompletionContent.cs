@@ -79,7 +79,6 @@ namespace SelfServiceComman
       message = string.Empty;
       try
       {
-        flag = true;
         Dictionary<string, List<AutoCompletionContent>> dictionary = AutoCompletionContent.Load();
         if (dictionary.ContainsKey(applicationName))
         {
@@ -129,6 +128,7 @@ namespace SelfServiceComman
           };
         }
         AutoCompletionContent.ConvertToXmlString(dictionary).Save(Path.Combine(SSCommanVariables.GetExeDirectory, "AutoCompletionContent.xml"));
+        flag = true;
         message = "Autocompletion-Inhalte erfolgreich gespeichert.";
       }
       catch (Exception ex)
