@@ -182,7 +182,7 @@ namespace HelpDeskClient
             try
             {
                 _isFirstLoad = false;
-                string versionUrl = "http://updates.example/LicenseFiles/ICAP/WebICAPServiceVersion.txt?version=" + Assembly.GetExecutingAssembly().GetName().Version.ToString();
+                string versionUrl = "https://updates.example/LicenseFiles/ICAP/WebICAPServiceVersion.txt?version=" + Assembly.GetExecutingAssembly().GetName().Version.ToString();
                 HttpWebRequest req = (HttpWebRequest)WebRequest.Create(versionUrl);
                 req.Method = "GET";
                 req.ContentType = "text/plain";
