@@ -92,8 +92,8 @@ namespace CalneVan
                     netTcpBinding.ReliableSession.Enabled = true;
                     netTcpBinding.ReliableSession.InactivityTimeout = TimeSpan.MaxValue;
                 }
-                // no limit, as long as a socket takes: Mono sets these as int milliseconds, and TimeSpan.MaxValue overflows to a negative value on x86-64
-                netTcpBinding.ReceiveTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
+                netTcpBinding.ReceiveTimeout = TimeSpan.MaxValue;
+                // no limit, as long as a socket takes: Mono sets it as int milliseconds, and TimeSpan.MaxValue overflows to a negative value on x86-64
                 netTcpBinding.SendTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
 
                 netTcpBinding.ReaderQuotas.MaxDepth = 100;
