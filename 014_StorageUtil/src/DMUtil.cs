@@ -108,7 +108,8 @@ namespace StorageUtil
         }
 
         /// <summary>
-        /// Sets the given columns on every row of a table file whose column <paramref name="columnName"/> holds <paramref name="specifiedValue"/>.
+        /// Sets the given columns on every row of a table file whose column <paramref name="columnName"/> holds <paramref name="specifiedValue"/>
+        /// (and, when <paramref name="columnName2"/> is given, whose <paramref name="columnName2"/> holds <paramref name="specifiedValue2"/>).
         /// </summary>
         public static bool UpdateFileSystem(string fileName, Dictionary<string, string> tableData, string columnName, string specifiedValue, string columnName2, string specifiedValue2, out string message)
         {
@@ -324,7 +325,8 @@ namespace StorageUtil
         }
 
         /// <summary>
-        /// UPDATE statement for a row dictionary, for the rows whose <paramref name="columnName"/> holds <paramref name="specifiedValue"/>.
+        /// UPDATE statement for a row dictionary, for the rows whose <paramref name="columnName"/> holds <paramref name="specifiedValue"/>
+        /// (and, when <paramref name="columnName2"/> is given, whose <paramref name="columnName2"/> holds <paramref name="specifiedValue2"/>).
         /// </summary>
         public static string GetDBUpdateQuery(Dictionary<string, string> tableData, string columnName, string specifiedValue, string columnName2 = null, string specifiedValue2 = null)
         {
