@@ -10,7 +10,8 @@ namespace Tests
 {
     // The installer's two component screens (004), which nothing in this version starts: each is constructed and shown
     // under X in an AppDomain of its own (Mono keeps one WinForms state per domain), with one product entered in the
-    // Uninstall registry (what an MSI install leaves), and its load job reads every component's installed state there.
+    // Uninstall registry (what an MSI install leaves), and its load job reads every component's installed state there;
+    // FormInstasller's Configure of the service then starts the configurator from the install folder entered there.
     public class SetupWizardTests
     {
         private const string UninstallKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{5D1E0C6B-0000-4000-8000-SSPTEST00004}";
@@ -31,10 +32,17 @@ namespace Tests
         {
             bool wizard = (string)AppDomain.CurrentDomain.GetData("scenario") == "SetupWizard";
             string failure = "";
+            // the service's install folder, with a configurator that leaves a mark when started
+            string configurator = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ssp-setup-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(configurator);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(configurator, "ServiceController.exe"), "#!/bin/sh\ntouch \"$0.started\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + System.IO.Path.Combine(configurator, "ServiceController.exe")).WaitForExit();
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(UninstallKey))
             {
                 key.SetValue("DisplayName", wizard ? "GardaLinPMSSAdmin" : "ADSysNetPMService");
                 key.SetValue("DisplayVersion", "3.0.1");
+                if (!wizard)
+                    key.SetValue("InstallLocation", configurator);
             }
             SetupWizard.ApplicationPolicy.CheckForUpdates = false; // no request to the maker's site from a test
             Form form = null;
@@ -73,6 +81,9 @@ namespace Tests
                     Assert.False(Enabled(form, "btnWebUninst") || Enabled(form, "btnWebConfig") || Enabled(form, "llblOpenWeb"));
                     Assert.True(Enabled(form, "btnWebInst"));
                     Assert.False(Enabled(form, "btnGinaUninst") || Enabled(form, "btnLaunchGina"));
+                    // Configure of the service starts its configurator, the service manager
+                    form.BeginInvoke(new Action(((Button)Field(form, "btnLaunchService")).PerformClick));
+                    Until(() => System.IO.File.Exists(System.IO.Path.Combine(configurator, "ServiceController.exe.started")), "the service manager is started");
                 }
             }
             catch (Exception ex)
@@ -85,6 +96,7 @@ namespace Tests
                     form.BeginInvoke(new Action(form.Close));
                 ui.Join(TimeSpan.FromSeconds(20));
                 Registry.LocalMachine.DeleteSubKeyTree(UninstallKey, false);
+                System.IO.Directory.Delete(configurator, true);
             }
             AppDomain.CurrentDomain.SetData("failure", failure);
         }

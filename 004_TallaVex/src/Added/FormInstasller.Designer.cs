@@ -30,6 +30,8 @@ namespace Setup
         private readonly string UserComponentSetUp = "ADSysNetPMWebSetup.msi";
         private readonly string AdminConsoleSetUp = "ADSysNetPMAdminSetup.exe";
         private readonly string HelpDeskSetUp = "ADSysNetPMHelpDeskSetup.exe";
+        // the service's configurator: the service manager, in the service's install folder
+        private readonly string ServiceConfigurator = "ServiceController.exe";
 
         private FormProgress formProgress;
         private bool _deleteDatabase;
@@ -212,12 +214,12 @@ namespace Setup
             InstallorUninstall(false, string.Empty, productName);
         }
 
-        /// <summary>Starts the component's configuration program (named after it, in its install folder).</summary>
-        private static void ConfigureComponent(string componentName, string installationPath)
+        /// <summary>Starts the component's configuration program in its install folder: the service manager for the service, else the program named after the component.</summary>
+        private void ConfigureComponent(string componentName, string installationPath)
         {
             try
             {
-                using (Process process = Process.Start(Path.Combine(installationPath, componentName + ".exe")))
+                using (Process process = Process.Start(Path.Combine(installationPath, componentName == ServiceComponentName ? ServiceConfigurator : componentName + ".exe")))
                 {
                     process.WaitForInputIdle();
                 }
