@@ -34,9 +34,10 @@ namespace Tests
             string failure = "";
             // the service's install folder, with a configurator that leaves a mark when started
             string configurator = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ssp-setup-" + Guid.NewGuid().ToString("N"));
+            string serviceManager = System.IO.Path.Combine(configurator, "ServiceController.exe");
             System.IO.Directory.CreateDirectory(configurator);
-            System.IO.File.WriteAllText(System.IO.Path.Combine(configurator, "ServiceController.exe"), "#!/bin/sh\ntouch \"$0.started\"\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + System.IO.Path.Combine(configurator, "ServiceController.exe")).WaitForExit();
+            System.IO.File.WriteAllText(serviceManager, "#!/bin/sh\ntouch \"$0.started\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + serviceManager).WaitForExit();
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(UninstallKey))
             {
                 key.SetValue("DisplayName", wizard ? "GardaLinPMSSAdmin" : "ADSysNetPMService");
@@ -83,7 +84,7 @@ namespace Tests
                     Assert.False(Enabled(form, "btnGinaUninst") || Enabled(form, "btnLaunchGina"));
                     // Configure of the service starts its configurator, the service manager
                     form.BeginInvoke(new Action(((Button)Field(form, "btnLaunchService")).PerformClick));
-                    Until(() => System.IO.File.Exists(System.IO.Path.Combine(configurator, "ServiceController.exe.started")), "the service manager is started");
+                    Until(() => System.IO.File.Exists(serviceManager + ".started"), "the service manager is started");
                 }
             }
             catch (Exception ex)
